@@ -1,0 +1,42 @@
+using Borland.Vcl.Units;
+using Borland.Delphi;
+using Borland.Delphi.Units;
+using Borland.Vcl;
+
+namespace siDialog_reg.Units
+{
+  public sealed class siDialog_reg
+  {
+    static siDialog_reg()
+    {
+      // The units this one depends on are initialized first, so their state is ready before
+      // registration runs.
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.SysUtils).TypeHandle);
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Classes).TypeHandle);
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siDialog.Units.siDialog).TypeHandle);
+      InitializeUnit();
+    }
+    public static void Register()
+    {
+      string StringData = "siDialogs";
+      // The array length must equal the number of dialog classes added below; all are registered
+      // under the "siDialogs" palette page.
+      global::Borland.Delphi.__na21253d601aa31a4612b438b[] RecData = new Borland.Delphi.__na21253d601aa31a4612b438b[11];
+      RecData[0] = siDialog.TsiOpenDialog.Meta.Instance;
+		RecData[1] = siDialog.TsiSaveDialog.Meta.Instance;
+		RecData[2] = siDialog.TsiOpenPictureDialog.Meta.Instance;
+		RecData[3] = siDialog.TsiSavePictureDialog.Meta.Instance;
+		RecData[4] = siDialog.TsiFontDialog.Meta.Instance;
+		RecData[5] = siDialog.TsiColorDialog.Meta.Instance;
+		RecData[6] = siDialog.TsiPrintDialog.Meta.Instance;
+		RecData[7] = siDialog.TsiPrinterSetupDialog.Meta.Instance;
+		RecData[8] = siDialog.TsiFindDialog.Meta.Instance;
+		RecData[9] = siDialog.TsiReplaceDialog.Meta.Instance;
+		RecData[10] = siDialog.TsiBrowseForFolder.Meta.Instance;
+      Borland.Vcl.Units.Classes.RegisterComponents(StringData, RecData);
+    } // Register
+    public static void InitializeUnit()
+    {}
+  } // siDialog_reg
+}
