@@ -6,7 +6,7 @@ namespace MemIni
   /// instances owned by this class, and nothing is written to disk until UpdateFile is called.
   /// </summary>
   [global::Borland.Delphi.TUnitNameAttribute("MemIni")]
-  public class TsiMemIniFile : TsiCustomIniFile, global::System.IDisposable
+  public class TMemIniFile : TsiCustomIniFile, global::System.IDisposable
   {
     internal global::Borland.Vcl.TStringList FSections;
     internal string FFileName;
@@ -47,7 +47,7 @@ namespace MemIni
       else
         Clear();
     } // LoadValues
-    public TsiMemIniFile([global::System.Runtime.InteropServices.InAttribute] string FileName) : base(FileName)
+    public TMemIniFile([global::System.Runtime.InteropServices.InAttribute] string FileName) : base(FileName)
     {
       this.FFileName = FileName;
       this.FSections = new global::Borland.Vcl.TStringList();
@@ -336,9 +336,9 @@ namespace MemIni
         aStream.Free();
       }
     } // LoadFromFile
-    static TsiMemIniFile()
+    static TMemIniFile()
     {
       global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(System.Reflection.Assembly.GetExecutingAssembly().GetType("MemIni.Units.MemIni").TypeHandle);
     }
-  } // TsiMemIniFile
+  } // TMemIniFile
 } // MemIni

@@ -21,6 +21,8 @@ namespace MemIni
   public abstract partial class TsiCustomIniFile
   {
     internal string FFileName;
+    /// <summary>The texts WriteBool stores for false and true; ReadBool reads them back as integers.</summary>
+    internal static class BoolStrings { internal static readonly string[] Values = { "0", "1" }; }
     public abstract string ReadString([In] string Section, [In] string Ident, [In] string Default);
     public abstract void WriteString([In] string Section, [In] string Ident, [In] string Value);
     public abstract void ReadSection([In] string Section, TStrings Strings);
@@ -222,10 +224,10 @@ namespace MemIni
     {
       TObjectHelper.Free(this);
     } // Free
-    [return: TAliasTypeAttribute(typeof(__na21253d601aa31a4612b438b))]
-    public __na21253d601aa31a4612b438b ClassType()
+    [return: TAliasTypeAttribute(typeof(ClassReference))]
+    public ClassReference ClassType()
     {
-      __na21253d601aa31a4612b438b result;
+      ClassReference result;
       result = TObjectHelper.ClassType(this);
       return result;
     } // ClassType
@@ -244,10 +246,10 @@ namespace MemIni
       return result;
     } // ClassNameIs
     [TMethodAttribute(4)]
-    [return: TAliasTypeAttribute(typeof(__na21253d601aa31a4612b438b))]
-    public static __na21253d601aa31a4612b438b ClassParent(Meta Self)
+    [return: TAliasTypeAttribute(typeof(ClassReference))]
+    public static ClassReference ClassParent(Meta Self)
     {
-      __na21253d601aa31a4612b438b result;
+      ClassReference result;
       result = TObjectHelper.ClassParent(Self);
       return result;
     } // ClassParent
@@ -259,7 +261,7 @@ namespace MemIni
       return result;
     } // ClassInfo
     [TMethodAttribute(4)]
-    public static bool InheritsFrom(Meta Self, __na21253d601aa31a4612b438b AClass)
+    public static bool InheritsFrom(Meta Self, ClassReference AClass)
     {
       bool result;
       result = TObjectHelper.InheritsFrom(Self, AClass);
@@ -289,6 +291,32 @@ namespace MemIni
     {
       TObjectHelper.Dispatch(this, ref Message);
     } // Dispatch
+    [CLSCompliant(false)]
+    [ComVisible(false)]
+    public partial class Meta : ClassReference
+    {
+      public static Meta fs;
+
+      static Meta()
+      {
+        // Creates the shared class-reference instance first, then runs the TsiCustomIniFile class
+        // constructor, so that type's static state is ready before the reference is used.
+        TsiCustomIniFile.Meta.fs = new TsiCustomIniFile.Meta();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (TsiCustomIniFile).TypeHandle);
+      }
+
+      public Meta()
+      {
+        // Binds this class reference to TsiCustomIniFile.
+        this.FInstanceTypeHandle = typeof (TsiCustomIniFile).TypeHandle;
+      }
+
+      public virtual object CreateIniFile([In] string FileName)
+      {
+        object obj = Activator.CreateInstance(typeof (TsiCustomIniFile), FileName);
+        return obj;
+      }
+    }
     static TsiCustomIniFile()
     {
       global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(System.Reflection.Assembly.GetExecutingAssembly().GetType("MemIni.Units.MemIni").TypeHandle);

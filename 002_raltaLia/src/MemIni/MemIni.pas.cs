@@ -15,8 +15,11 @@ namespace MemIni
   using MemIni.Units;
 
   [Borland.Delphi.TUnitName ( @"MemIni" )]
-  public partial class TMemIniEntry : MarshalByRefObject, IDisposable, Borland.Vcl.__n529e580687b6b2426e710764
+  public partial class TMemIniEntry : MarshalByRefObject, IDisposable, Borland.Vcl.IVclPersistent
   {
+    internal TStringList FKeys;
+    protected internal bool Disposed_;
+
     /// <summary>
     /// Disposed_ guards against freeing twice; Clear releases the owned value objects before the
     /// list itself is freed.
@@ -295,7 +298,7 @@ namespace MemIni
       TPersistentHelper.AssignTo(this, Dest);
     }
 
-    void __n529e580687b6b2426e710764.AssignTo(MarshalByRefObject Dest) 
+    void IVclPersistent.AssignTo(MarshalByRefObject Dest) 
     {
       this.AssignTo(Dest);
     }
@@ -305,7 +308,7 @@ namespace MemIni
       TPersistentHelper.DefineProperties(this, Filer);
     }
 
-    void __n529e580687b6b2426e710764.DefineProperties(TFiler Filer) 
+    void IVclPersistent.DefineProperties(TFiler Filer) 
     {
       this.DefineProperties(Filer);
     }
@@ -315,7 +318,7 @@ namespace MemIni
       return TPersistentHelper.GetOwner(this);
     }
 
-    MarshalByRefObject __n529e580687b6b2426e710764.GetOwner() 
+    MarshalByRefObject IVclPersistent.GetOwner() 
     {
       return this.GetOwner();
     }
@@ -341,6 +344,8 @@ namespace MemIni
     [ComVisible( false )]
     public partial class EntryClass : ClassReference
     {
+      public static EntryClass fu;
+
       public EntryClass()
       {
         this.FInstanceTypeHandle = typeof(TMemIniEntry).TypeHandle;
