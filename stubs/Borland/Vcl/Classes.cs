@@ -19,6 +19,8 @@ namespace Borland.Vcl
   public interface IDesignerNotify { }
 
   public abstract class TFiler { }
+  public class TReader : TFiler { }
+  public class TWriter : TFiler { }
 
   /// <summary>TPersistent's methods for classes that derive from MarshalByRefObject.</summary>
   public static class TPersistentHelper

@@ -13,6 +13,15 @@ namespace Borland.Vcl.Units
     /// </summary>
     internal sealed class Windows
     {
+        internal const int DT_LEFT = 0, DT_WORDBREAK = 0x10, DT_SINGLELINE = 0x20, DT_EXPANDTABS = 0x40, DT_CALCRECT = 0x400;
+        internal const int SW_SHOWNORMAL = 1, DEFAULT_CHARSET = 1, ODS_SELECTED = 1;
+
+        /// <summary>
+        /// The stand-in (stubs/win32) has a fixed 1024 x 768 screen and 32 x 32 icons.
+        /// </summary>
+        [DllImport("user32.dll", EntryPoint="GetSystemMetrics", CharSet=CharSet.Ansi, SetLastError=true), SuppressUnmanagedCodeSecurity]
+        internal static extern int GetSystemMetrics(int nIndex);
+
         /// <summary>
         /// Wraps to zero after about 49.7 days, so compare elapsed times by unsigned subtraction.
         /// </summary>
