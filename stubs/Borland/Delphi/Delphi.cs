@@ -145,3 +145,17 @@ namespace Borland.Delphi
     }
   }
 }
+
+namespace Borland.Delphi
+{
+  /// <summary>Delphi's AnsiString: bytes in the system ANSI code page.</summary>
+  public struct AnsiString
+  {
+    public byte[] Data;
+    public AnsiString(string S) { Data = Ansi.Default.GetBytes(S ?? ""); }
+    public override string ToString() => Data == null ? "" : Ansi.Default.GetString(Data);
+  }
+
+  /// <summary>Base of the alias types that name a class reference ("TXClass = class of TX").</summary>
+  public class TAliasTypeBase { }
+}

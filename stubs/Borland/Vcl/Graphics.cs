@@ -1,0 +1,95 @@
+// Stand-in for VCL.NET's Graphics unit (Borland.Vcl): colours, fonts and a canvas that draws nothing. Its text
+// metrics are fixed and the same as stubs/win32's DrawText: 8 pixels a character, 16 pixels a line.
+using System;
+using Borland.Delphi;
+
+namespace Borland.Vcl
+{
+  public enum TColor
+  {
+    clBlack = 0x000000, clRed = 0x0000FF, clFuchsia = 0xFF00FF, clWhite = 0xFFFFFF,
+    clHighlight = unchecked((int)0xFF00000D), clHighlightText = unchecked((int)0xFF00000E),
+    clBtnFace = unchecked((int)0xFF00000F), clBtnShadow = unchecked((int)0xFF000010), clGrayText = unchecked((int)0xFF000011),
+    clBtnHighlight = unchecked((int)0xFF000014), clWindow = unchecked((int)0xFF000005), clWindowText = unchecked((int)0xFF000008)
+  }
+
+  public enum TFontCharset : byte
+  {
+    ANSI_CHARSET = 0, DEFAULT_CHARSET = 1, SYMBOL_CHARSET = 2, MAC_CHARSET = 77, SHIFTJIS_CHARSET = 128,
+    HANGEUL_CHARSET = 129, JOHAB_CHARSET = 130, GB2312_CHARSET = 134, CHINESEBIG5_CHARSET = 136, GREEK_CHARSET = 161,
+    TURKISH_CHARSET = 162, VIETNAMESE_CHARSET = 163, HEBREW_CHARSET = 177, ARABIC_CHARSET = 178, BALTIC_CHARSET = 186,
+    RUSSIAN_CHARSET = 204, THAI_CHARSET = 222, EASTEUROPE_CHARSET = 238, OEM_CHARSET = 255
+  }
+
+  public enum TFontStyle { fsBold, fsItalic, fsUnderline, fsStrikeOut }
+  [Flags] public enum TFontStyles { fsBold = 1, fsItalic = 2, fsUnderline = 4, fsStrikeOut = 8 }
+
+  public abstract class TGraphicsObject : MarshalByRefObject, IVclPersistent
+  {
+    public TNotifyEvent OnChange { get; set; }
+    protected void Changed() => OnChange?.Invoke(this);
+    public virtual void Assign(MarshalByRefObject Source) => TPersistentHelper.Assign(this, Source);
+    public void Free() { }
+    void IVclPersistent.AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo(this, Dest);
+    void IVclPersistent.DefineProperties(TFiler Filer) { }
+    MarshalByRefObject IVclPersistent.GetOwner() => null;
+  }
+
+  public class TFont : TGraphicsObject
+  {
+    string FName = "MS Sans Serif";
+    int FSize = 8;
+    TFontCharset FCharset = TFontCharset.DEFAULT_CHARSET;
+    TColor FColor = TColor.clWindowText;
+    TFontStyles FStyle;
+
+    public string Name { get => FName; set { FName = value; Changed(); } }
+    public int Size { get => FSize; set { FSize = value; Changed(); } }
+    public int Height { get => -FSize * 96 / 72; set { FSize = -value * 72 / 96; Changed(); } }
+    public TFontCharset Charset { get => FCharset; set { FCharset = value; Changed(); } }
+    public TColor Color { get => FColor; set { FColor = value; Changed(); } }
+    public TFontStyles Style { get => FStyle; set { FStyle = value; Changed(); } }
+    public int Handle => 1;
+
+    public override void Assign(MarshalByRefObject Source)
+    {
+      if (Source is TFont F) { FName = F.FName; FSize = F.FSize; FCharset = F.FCharset; FColor = F.FColor; FStyle = F.FStyle; Changed(); }
+      else base.Assign(Source);
+    }
+  }
+
+  public class TBrush : TGraphicsObject { public TColor Color { get; set; } = TColor.clWhite; }
+  public class TPen : TGraphicsObject { public TColor Color { get; set; } = TColor.clBlack; }
+
+  /// <summary>A canvas that draws nothing and measures text with the fixed metrics.</summary>
+  public class TCanvas : MarshalByRefObject, IDisposable
+  {
+    public const int CharWidth = 8, LineHeight = 16;
+    public TFont Font { get; set; } = new TFont();
+    public TBrush Brush { get; } = new TBrush();
+    public TPen Pen { get; } = new TPen();
+    public uint Handle { get; set; } = 1;
+    public TPoint PenPos;
+
+    public int TextWidth(string Text) => (Text?.Length ?? 0) * CharWidth;
+    public int TextHeight(string Text) => LineHeight;
+    public TSize TextExtent(string Text) => new TSize { cx = TextWidth(Text), cy = TextHeight(Text) };
+    public void TextOut(int X, int Y, string Text) { PenPos.X = X + TextWidth(Text); PenPos.Y = Y; }
+    public void TextRect(TRect Rect, int X, int Y, string Text) { }
+    public void FillRect(TRect Rect) { }
+    public void MoveTo(int X, int Y) { PenPos.X = X; PenPos.Y = Y; }
+    public void LineTo(int X, int Y) { PenPos.X = X; PenPos.Y = Y; }
+    public void Dispose() { }
+    public void Free() { }
+  }
+}
+
+namespace Borland.Vcl.Units
+{
+  public sealed class Graphics
+  {
+    public const TColor clBlack = TColor.clBlack, clWindow = TColor.clWindow, clWindowText = TColor.clWindowText,
+      clHighlight = TColor.clHighlight, clHighlightText = TColor.clHighlightText, clBtnShadow = TColor.clBtnShadow,
+      clBtnHighlight = TColor.clBtnHighlight;
+  }
+}
