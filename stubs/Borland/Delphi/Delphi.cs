@@ -61,6 +61,7 @@ namespace Borland.Delphi
   public class ClassReference
   {
     protected RuntimeTypeHandle FInstanceTypeHandle;
+    protected ClassReference FClassParent;
     static readonly ConcurrentDictionary<Type, ClassReference> Known = new ConcurrentDictionary<Type, ClassReference>();
 
     public ClassReference() { }
@@ -68,17 +69,23 @@ namespace Borland.Delphi
 
     public Type InstanceType => Type.GetTypeFromHandle(FInstanceTypeHandle);
 
-    /// <summary>The class reference of a type: the meta class nested in it where it declares one.</summary>
+    /// <summary>The class reference of a type: an instance of the meta class nested in it or, where it declares
+    /// none, in its nearest ancestor that does, so that it is a "class of" that ancestor too.</summary>
     public static ClassReference Of(Type T)
     {
       if (T == null) return null;
       return Known.GetOrAdd(T, t =>
       {
-        foreach (Type n in t.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)
-                            .Where(n => typeof(ClassReference).IsAssignableFrom(n) && !n.IsAbstract && n.GetConstructor(Type.EmptyTypes) != null))
+        for (Type c = t; c != null; c = c.BaseType)
         {
-          ClassReference r = (ClassReference)Activator.CreateInstance(n);
-          if (r.InstanceType == t) return r;
+          Type[] metas = c.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)
+            .Where(n => typeof(ClassReference).IsAssignableFrom(n) && !n.IsAbstract && !n.ContainsGenericParameters
+                        && n.GetConstructor(Type.EmptyTypes) != null).ToArray();
+          Type meta = metas.FirstOrDefault(m => !metas.Any(o => o != m && m.IsAssignableFrom(o)));
+          if (meta == null) continue;
+          ClassReference r = (ClassReference)Activator.CreateInstance(meta);
+          r.FInstanceTypeHandle = t.TypeHandle;
+          return r;
         }
         return new ClassReference(t);
       });

@@ -18,7 +18,7 @@ namespace Borland.Vcl
 
   public interface IDesignerNotify { }
 
-  public abstract class TFiler { }
+  public abstract partial class TFiler { }
   public class TReader : TFiler { }
   public class TWriter : TFiler { }
 
@@ -340,7 +340,9 @@ namespace Borland.Vcl
     public long Size { get => FStream.Length; set => FStream.SetLength(value); }
 
     public int Read(byte[] Buffer, int Offset, int Count) => FStream.Read(Buffer, Offset, Count);
+    public int Read(ref byte[] Buffer, int Count) => FStream.Read(Buffer, 0, Count);
     public void Write(byte[] Buffer, int Offset, int Count) => FStream.Write(Buffer, Offset, Count);
+    public void Write(byte[] Buffer, int Count) => FStream.Write(Buffer, 0, Count);
 
     internal byte[] ReadRest()
     {
@@ -379,6 +381,6 @@ namespace Borland.Vcl
 namespace Borland.Vcl.Units
 {
   /// <summary>Unit classes whose initialisation the project's units run first.</summary>
-  public sealed class Classes { }
+  public sealed partial class Classes { }
   public sealed class IniFiles { }
 }

@@ -85,7 +85,6 @@ namespace Borland.Vcl
     public class TMetaClass : ClassReference
     {
       public static TMetaClass Metadata = new TMetaClass(typeof(TCollection));
-      protected ClassReference FClassParent;
       public TMetaClass() { }
       public TMetaClass(Type InstanceType) : base(InstanceType) { }
       public virtual object CreateInstance(TCollectionItem.__n60825413b35711fca7359582 ItemClass) =>

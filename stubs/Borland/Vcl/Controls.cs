@@ -1,0 +1,210 @@
+// Stand-in for VCL.NET's controls (Borland.Vcl): the control classes this project and its example use, as plain
+// components with the published properties of the VCL names and types. Nothing is drawn and no window exists.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Borland.Delphi;
+
+namespace Borland.Vcl
+{
+  public enum TAlign { alNone, alTop, alBottom, alLeft, alRight, alClient, alCustom }
+  public enum TAlignment { taLeftJustify, taRightJustify, taCenter }
+  public enum TTextLayout { tlTop, tlCenter, tlBottom }
+  public enum TCursor : short { crDefault = 0, crHourGlass = -11 }
+  public enum TModalResult { }
+
+  /// <summary>TComponent for the stand-in's own components: the component helper with TComponent's virtuals.</summary>
+  public class TComponent : Component, IVclComponent, IVclPersistent
+  {
+    public TComponent(Component AOwner) { TComponentHelper.Create(this, AOwner); }
+
+    public string Name { get => TComponentHelper.get_Name(this); set => TComponentHelper.SetName(this, value); }
+    public int Tag { get; set; }
+    public Component Owner => TComponentHelper.get_Owner(this);
+
+    protected internal virtual void Notification(Component AComponent, TOperation Operation) => TComponentHelper.Notification(this, AComponent, Operation);
+    protected internal virtual void Loaded() => TComponentHelper.Loaded(this);
+    protected internal virtual void AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo(this, Dest);
+    protected internal virtual void DefineProperties(TFiler Filer) { }
+    public virtual void Assign(MarshalByRefObject Source) => TPersistentHelper.Assign(this, Source);
+    public virtual void Destroy() { }
+    public void Free() { Destroy(); Dispose(); }
+
+    void IVclComponent.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
+    void IVclComponent.Loaded() => Loaded();
+    void IVclComponent.SetName(string NewName) => TComponentHelper.SetName(this, NewName);
+    void IVclComponent.GetChildren(TGetChildProc Proc, Component Root) { }
+    Component IVclComponent.GetChildOwner() => null;
+    Component IVclComponent.GetChildParent() => this;
+    void IVclComponent.PaletteCreated() { }
+    void IVclComponent.ReadState(TReader Reader) { }
+    void IVclComponent.SetChildOrder(Component Child, int Order) { }
+    void IVclComponent.Updating() => TComponentHelper.Updating(this);
+    void IVclComponent.Updated() => TComponentHelper.Updated(this);
+    void IVclComponent.ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
+    void IVclComponent.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
+    void IVclComponent.ValidateInsert(Component AComponent) { }
+    void IVclComponent.WriteState(TWriter Writer) { }
+    void IVclPersistent.AssignTo(MarshalByRefObject Dest) => AssignTo(Dest);
+    void IVclPersistent.DefineProperties(TFiler Filer) => DefineProperties(Filer);
+    MarshalByRefObject IVclPersistent.GetOwner() => Owner;
+  }
+
+  public class TControl : TComponent
+  {
+    TWinControl FParent;
+    string FCaption = "";
+    TFont FFont = new TFont();
+
+    public TControl(Component AOwner) : base(AOwner) { }
+
+    /// <summary>"class of TControl", with the virtual constructor.</summary>
+    public class TControlClass : Borland.Delphi.ClassReference
+    {
+      public virtual object Create(Component AOwner) => Activator.CreateInstance(InstanceType, AOwner);
+      public virtual object CreateInstance(Component AOwner) => Create(AOwner);
+    }
+
+    public static Type ClassInfo(TControlClass Self) => Self.InstanceType;
+
+    public TWinControl Parent
+    {
+      get => FParent;
+      set
+      {
+        if (FParent == value) return;
+        FParent?.FControls.Remove(this);
+        FParent = value;
+        FParent?.FControls.Add(this);
+      }
+    }
+
+    public string Caption { get => FCaption; set { FCaption = value ?? ""; TextChanged(); } }
+    public string Hint { get; set; } = "";
+    public bool ShowHint { get; set; }
+    public TFont Font { get => FFont; set => FFont.Assign(value); }
+    public bool ParentFont { get; set; } = true;
+    public TColor Color { get; set; } = TColor.clBtnFace;
+    public int Left { get; set; }
+    public int Top { get; set; }
+    public virtual int Width { get; set; }
+    public virtual int Height { get; set; }
+    public int ClientWidth { get => Width; set => Width = value; }
+    public int ClientHeight { get => Height; set => Height = value; }
+    public bool Visible { get; set; } = true;
+    public bool Enabled { get; set; } = true;
+    public TAlign Align { get; set; }
+    public TCursor Cursor { get; set; }
+    public int HelpContext { get; set; }
+    public TBasicAction Action { get; set; }
+    public TNotifyEvent OnClick { get; set; }
+
+    public TRect BoundsRect
+    {
+      get => new TRect { Left = Left, Top = Top, Right = Left + Width, Bottom = Top + Height };
+      set => SetBounds(value.Left, value.Top, value.Right - value.Left, value.Bottom - value.Top);
+    }
+
+    public void SetBounds(int ALeft, int ATop, int AWidth, int AHeight) { Left = ALeft; Top = ATop; Width = AWidth; Height = AHeight; }
+    protected virtual void TextChanged() { }
+    public virtual void Click() => OnClick?.Invoke(this);
+    public void Invalidate() { }
+    public void Repaint() { }
+    public void Update() { }
+    public void Show() { Visible = true; }
+    public void Hide() { Visible = false; }
+    public void BringToFront() { }
+    public int DrawTextBiDiModeFlagsReadingOnly() => 0;
+  }
+
+  public class TWinControl : TControl
+  {
+    internal readonly List<TControl> FControls = new List<TControl>();
+    public TWinControl(Component AOwner) : base(AOwner) { }
+    public int ControlCount => FControls.Count;
+    public TControl get_Controls(int Index) => FControls[Index];
+    public uint Handle => 1;
+    public int TabOrder { get; set; }
+    public bool TabStop { get; set; }
+    public bool CanFocus() => Visible && Enabled;
+    public virtual void SetFocus() { if (GetParentForm(this) is TCustomForm F) F.ActiveControl = this; }
+    public bool Focused() => GetParentForm(this) is TCustomForm F && F.ActiveControl == this;
+
+    public static TCustomForm GetParentForm(TControl Control)
+    {
+      while (Control != null && !(Control is TCustomForm)) Control = Control.Parent;
+      return Control as TCustomForm;
+    }
+  }
+
+  public class TGraphicControl : TControl
+  {
+    public TGraphicControl(Component AOwner) : base(AOwner) { }
+    public TCanvas Canvas { get; } = new TCanvas();
+    protected internal virtual void Paint() { }
+  }
+
+  public class TCustomLabel : TGraphicControl
+  {
+    public TCustomLabel(Component AOwner) : base(AOwner) { }
+    public bool AutoSize { get; set; } = true;
+    public bool WordWrap { get; set; }
+    public TAlignment Alignment { get; set; }
+    public TTextLayout Layout { get; set; }
+    public bool Transparent { get; set; }
+    public bool ShowAccelChar { get; set; } = true;
+    public TWinControl FocusControl { get; set; }
+
+    /// <summary>An auto-sized label takes the size of its text in the canvas's fixed metrics.</summary>
+    protected override void TextChanged()
+    {
+      if (!AutoSize) return;
+      string[] Lines = Caption.Split('\n');
+      int W = 0;
+      foreach (string L in Lines) W = Math.Max(W, Canvas.TextWidth(L.TrimEnd('\r')));
+      if (!WordWrap) Width = W;
+      Height = Lines.Length * TCanvas.LineHeight;
+    }
+  }
+
+  public class TLabel : TCustomLabel { public TLabel(Component AOwner) : base(AOwner) { } }
+
+  public class TButtonControl : TWinControl { public TButtonControl(Component AOwner) : base(AOwner) { } }
+
+  public class TButton : TButtonControl
+  {
+    public TButton(Component AOwner) : base(AOwner) { }
+    public int ModalResult { get; set; }
+    public bool Default { get; set; }
+    public bool Cancel { get; set; }
+
+    /// <summary>A click runs OnClick, then a button with a ModalResult gives it to its form, which closes it.</summary>
+    public override void Click()
+    {
+      base.Click();
+      if (ModalResult != 0 && GetParentForm(this) is TCustomForm F) F.ModalResult = ModalResult;
+    }
+  }
+
+  public class TCustomEdit : TWinControl
+  {
+    string FText = "";
+    public TCustomEdit(Component AOwner) : base(AOwner) { }
+    public string Text { get => FText; set { FText = value ?? ""; OnChange?.Invoke(this); } }
+    public int MaxLength { get; set; }
+    public char PasswordChar { get; set; }
+    public bool ReadOnly { get; set; }
+    public TNotifyEvent OnChange { get; set; }
+    public void SelectAll() { }
+  }
+
+  public class TEdit : TCustomEdit { public TEdit(Component AOwner) : base(AOwner) { } }
+
+  public class TMemo : TCustomEdit
+  {
+    public TMemo(Component AOwner) : base(AOwner) { }
+    public TStrings Lines { get => FLines; set => FLines.Assign(value); }
+    readonly TStringList FLines = new TStringList();
+    public bool WordWrap { get; set; } = true;
+  }
+}

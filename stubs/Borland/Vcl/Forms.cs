@@ -1,0 +1,175 @@
+// Stand-in for VCL.NET's Forms unit (Borland.Vcl): forms, the screen and the application. Nothing is drawn and
+// nothing waits for input. A form built with TForm(AOwner) reads its view, `<FormClass>.nfm` embedded beside
+// its class. ShowModal runs OnShow, makes the form Screen.ActiveForm and raises Screen.OnActiveFormChange, where
+// a test or the example acts as the user; then it returns the form's ModalResult, or mrCancel when nothing set
+// it, as closing the window does.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Borland.Delphi;
+
+namespace Borland.Vcl
+{
+  public enum TFormBorderStyle { bsNone, bsSingle, bsSizeable, bsDialog, bsToolWindow, bsSizeToolWin }
+  public enum TPosition { poDesigned, poDefault, poDefaultPosOnly, poDefaultSizeOnly, poScreenCenter, poDesktopCenter, poMainFormCenter, poOwnerFormCenter }
+  public enum TCloseAction { caNone, caHide, caFree, caMinimize }
+  public enum TBiDiMode { bdLeftToRight, bdRightToLeft, bdRightToLeftNoAlign, bdRightToLeftReadingOnly }
+  public enum FormCreateOptions { }
+
+  public delegate void TCloseEvent(object Sender, ref TCloseAction Action);
+  public delegate void TCloseQueryEvent(object Sender, ref bool CanClose);
+
+  public class EResNotFound : Exception { public EResNotFound(string Msg) : base(Msg) { } }
+
+  public class TCustomForm : TWinControl
+  {
+    public TCustomForm(Component AOwner) : base(AOwner) { }
+
+    public int ModalResult { get; set; }
+    public TWinControl ActiveControl { get; set; }
+    public TFormBorderStyle BorderStyle { get; set; } = TFormBorderStyle.bsSizeable;
+    public TPosition Position { get; set; }
+    public bool KeyPreview { get; set; }
+    public TBiDiMode BiDiMode { get; set; }
+    public TCanvas Canvas { get; } = new TCanvas();
+    public TNotifyEvent OnCreate { get; set; }
+    public TNotifyEvent OnShow { get; set; }
+    public TNotifyEvent OnDestroy { get; set; }
+    public TCloseEvent OnClose { get; set; }
+    public TCloseQueryEvent OnCloseQuery { get; set; }
+
+    public new void Show()
+    {
+      Visible = true;
+      OnShow?.Invoke(this);
+      Units.Forms.Screen.Activate(this);
+    }
+
+    public virtual int ShowModal()
+    {
+      ModalResult = 0;
+      Visible = true;
+      OnShow?.Invoke(this);
+      TCustomForm Previous = Units.Forms.Screen.ActiveForm;
+      Units.Forms.Screen.Activate(this);
+      if (ModalResult != 0 && !CloseQuery())
+      {
+        // the form refused to close: the user gets one more turn
+        ModalResult = 0;
+        Units.Forms.Screen.Activate(this);
+      }
+      if (ModalResult == 0) ModalResult = Units.Controls.mrCancel;
+      TCloseAction Action = TCloseAction.caHide;
+      OnClose?.Invoke(this, ref Action);
+      Visible = false;
+      Units.Forms.Screen.Activate(Previous);
+      return ModalResult;
+    }
+
+    public bool CloseQuery()
+    {
+      bool CanClose = true;
+      OnCloseQuery?.Invoke(this, ref CanClose);
+      return CanClose;
+    }
+
+    /// <summary>Close of a modal form sets mrCancel; of a shown form, runs OnClose and hides it.</summary>
+    public void Close()
+    {
+      if (!CloseQuery()) return;
+      TCloseAction Action = TCloseAction.caHide;
+      OnClose?.Invoke(this, ref Action);
+      if (Units.Forms.Screen.ActiveForm == this && ModalResult == 0) ModalResult = Units.Controls.mrCancel;
+      Visible = false;
+      if (Action == TCloseAction.caFree) Release();
+    }
+
+    public void Release() => Free();
+
+    public override void Destroy()
+    {
+      OnDestroy?.Invoke(this);
+      if (Units.Forms.Screen.ActiveForm == this) Units.Forms.Screen.Activate(null);
+      base.Destroy();
+    }
+  }
+
+  public class TForm : TCustomForm
+  {
+    /// <summary>Creates the form from its view (the form class's embedded `.nfm`), then runs OnCreate.</summary>
+    public TForm(Component AOwner) : base(AOwner)
+    {
+      if (!TViewReader.ReadView(this))
+        throw new EResNotFound($"Resource {GetType().Name} not found");
+      OnCreate?.Invoke(this);
+    }
+
+    /// <summary>CreateNew: a form without a view.</summary>
+    public TForm(Component AOwner, int Dummy, FormCreateOptions Options) : base(AOwner)
+    {
+      OnCreate?.Invoke(this);
+    }
+
+    /// <summary>"class of TForm", with the virtual constructors.</summary>
+    public class FormBase : TControl.TControlClass
+    {
+      public static FormBase __nb235c1e93c71e7796b98d39c = new FormBase();
+      public override object Create(Component AOwner) => Activator.CreateInstance(InstanceType, AOwner);
+      public virtual object CreateNew(Component AOwner, int Dummy = 0, FormCreateOptions Options = 0) =>
+        Activator.CreateInstance(InstanceType, AOwner, Dummy, Options);
+    }
+  }
+
+  public class TScreen : TComponent
+  {
+    public TScreen() : base(null) { }
+    public TCustomForm ActiveForm { get; private set; }
+    public TCustomForm ActiveCustomForm => ActiveForm;
+    /// <summary>Raised whenever the active form changes: where the user acts on a shown dialog.</summary>
+    public TNotifyEvent OnActiveFormChange { get; set; }
+    public TCursor Cursor { get; set; }
+    public int Width => 1024;
+    public int Height => 768;
+    public int MonitorCount => 1;
+    public TStrings Fonts { get; } = new TStringList { Text = "MS Sans Serif\r\nArial\r\nTahoma\r\nCourier New\r\n" };
+
+    internal void Activate(TCustomForm Form)
+    {
+      if (ActiveForm == Form) return;
+      ActiveForm = Form;
+      OnActiveFormChange?.Invoke(this);
+    }
+  }
+
+  public class TApplication : TComponent
+  {
+    public TApplication() : base(null) { }
+    public string Title { get; set; } = "";
+    public TForm MainForm { get; set; }
+    public string Hint { get; set; } = "";
+    public string HelpFile { get; set; } = "";
+    public int HelpContext { get; set; }
+    public TBiDiMode BiDiMode { get; set; }
+    public uint Handle => 1;
+    public void ProcessMessages() { }
+  }
+}
+
+namespace Borland.Vcl.Units
+{
+  public sealed class Forms
+  {
+    public static readonly TScreen Screen = new TScreen();
+    public static readonly TApplication Application = new TApplication();
+    public static object DisableTaskWindows(uint ActiveWindow) => null;
+    public static void EnableTaskWindows(object WindowList) { }
+    public static object SaveFocusState() => null;
+    public static void RestoreFocusState(object FocusState) { }
+  }
+
+  public sealed class Controls
+  {
+    public const int mrNone = 0, mrOk = 1, mrCancel = 2, mrAbort = 3, mrRetry = 4, mrIgnore = 5, mrYes = 6, mrNo = 7,
+      mrAll = 8, mrNoToAll = 9, mrYesToAll = 10;
+  }
+}
