@@ -105,6 +105,7 @@ namespace Borland.Delphi
     public static ClassReference ClassType(object Self) => ClassReference.Of(Self.GetType());
 
     public static string ClassName(ClassReference Self) => Self.InstanceType.Name;
+    public static string ClassName(object Self) => Self is ClassReference C ? ClassName(C) : Self.GetType().Name;
 
     public static bool ClassNameIs(ClassReference Self, string Name) =>
       string.Equals(ClassName(Self), Name, StringComparison.OrdinalIgnoreCase);
@@ -161,8 +162,15 @@ namespace Borland.Delphi
     public byte[] Data;
     public AnsiString(string S) { Data = Ansi.Default.GetBytes(S ?? ""); }
     public override string ToString() => Data == null ? "" : Ansi.Default.GetString(Data);
+    public static implicit operator string(AnsiString A) => A.ToString();
+    public static implicit operator AnsiString(string S) => new AnsiString(S);
   }
 
   /// <summary>Base of the alias types that name a class reference ("TXClass = class of TX").</summary>
   public class TAliasTypeBase { }
+}
+
+namespace Borland.Delphi
+{
+  [AttributeUsage(AttributeTargets.All)] public sealed class IInterfaceAttribute : Attribute { }
 }

@@ -20,7 +20,7 @@ namespace Borland.Vcl
 
   public abstract partial class TFiler { }
   public class TReader : TFiler { }
-  public class TWriter : TFiler { }
+  public partial class TWriter : TFiler { }
 
   /// <summary>TPersistent's methods for classes that derive from MarshalByRefObject.</summary>
   public static class TPersistentHelper
@@ -56,7 +56,8 @@ namespace Borland.Vcl
 
   public enum TDuplicates { dupIgnore, dupAccept, dupError }
 
-  public class EStringListError : Exception { public EStringListError(string Msg) : base(Msg) { } }
+  public class EListError : Exception { public EListError(string Msg) : base(Msg) { } }
+  public class EStringListError : EListError { public EStringListError(string Msg) : base(Msg) { } }
 
   /// <summary>A list of strings, each with an object.</summary>
   public abstract class TStrings : MarshalByRefObject, IVclPersistent
@@ -343,6 +344,52 @@ namespace Borland.Vcl
     public int Read(ref byte[] Buffer, int Count) => FStream.Read(Buffer, 0, Count);
     public void Write(byte[] Buffer, int Offset, int Count) => FStream.Write(Buffer, Offset, Count);
     public void Write(byte[] Buffer, int Count) => FStream.Write(Buffer, 0, Count);
+
+    // the value-typed overloads: Count bytes of the value, little-endian
+    ulong ReadValue(int Count)
+    {
+      byte[] B = new byte[8];
+      int N = FStream.Read(B, 0, Math.Min(Count, 8));
+      if (N < Count) throw new EReadError("Stream read error");
+      return BitConverter.ToUInt64(B, 0);
+    }
+    void WriteValue(ulong V, int Count) => FStream.Write(BitConverter.GetBytes(V), 0, Math.Min(Count, 8));
+    public int Read(ref char Buffer, int Count) { Buffer = (char)ReadValue(Count); return Count; }
+    public int Read(ref byte Buffer, int Count) { Buffer = (byte)ReadValue(Count); return Count; }
+    public int Read(ref ushort Buffer, int Count) { Buffer = (ushort)ReadValue(Count); return Count; }
+    public int Read(ref uint Buffer, int Count) { Buffer = (uint)ReadValue(Count); return Count; }
+    public int Read(ref int Buffer, int Count) { Buffer = (int)ReadValue(Count); return Count; }
+    public void Write(char Buffer, int Count) => WriteValue(Buffer, Count);
+    public void Write(byte Buffer, int Count) => WriteValue(Buffer, Count);
+    public void Write(ushort Buffer, int Count) => WriteValue(Buffer, Count);
+    public void Write(uint Buffer, int Count) => WriteValue(Buffer, Count);
+    public void Write(int Buffer, int Count) => WriteValue((uint)Buffer, Count);
+
+    public long CopyFrom(TStream Source, long Count)
+    {
+      if (Count == 0) { Source.Position = 0; Count = Source.Size; }
+      byte[] B = new byte[Count];
+      int N = Source.FStream.Read(B, 0, (int)Count);
+      FStream.Write(B, 0, N);
+      return N;
+    }
+
+    /// <summary>Writes a component (with the components it owns) in the stand-in's component format, the text form of views.</summary>
+    public void WriteComponent(System.ComponentModel.Component Instance)
+    {
+      byte[] B = Encoding.UTF8.GetBytes(TViewWriter.Write(Instance));
+      FStream.Write(B, 0, B.Length);
+    }
+
+    /// <summary>Reads a component written by WriteComponent into Instance, or into a new one of the stored class.</summary>
+    public System.ComponentModel.Component ReadComponent(System.ComponentModel.Component Instance)
+    {
+      long Start = Position;
+      string Text = Encoding.UTF8.GetString(ReadRest());
+      var (Result, Length) = TViewReader.ReadComponent(Text, Instance);
+      Position = Start + Encoding.UTF8.GetByteCount(Text.Substring(0, Length));
+      return Result;
+    }
 
     internal byte[] ReadRest()
     {

@@ -44,7 +44,6 @@ namespace Borland.Vcl
 
   [AttributeUsage(AttributeTargets.All)] public sealed class TComponentNameAttribute : Attribute { }
   [AttributeUsage(AttributeTargets.All)] public sealed class VariantAttribute : Attribute { }
-  [AttributeUsage(AttributeTargets.All)] public sealed class IInterfaceAttribute : Attribute { }
 
   /// <summary>The site a component is placed on in a designer; nothing places components here.</summary>
   public class TComponentSite { }
@@ -306,6 +305,22 @@ namespace Borland.Vcl
     public static void DefineProperties(Component Self, TFiler Filer) { }
     public static void ReadState(Component Self, TReader Reader) { }
     public static void WriteState(Component Self, TWriter Writer) { }
+  }
+
+  /// <summary>The class methods of Exception: an exception of the class referred to, with the formatted message.</summary>
+  public static class ExceptionHelper
+  {
+    public static Exception CreateFmt(ClassReference Self, string Msg, object[] Args) => Create(Self, Units.SysUtils.Format(Msg, Args), 0);
+    public static Exception CreateHelp(ClassReference Self, string Msg, int AHelpContext) => Create(Self, Msg, AHelpContext);
+    public static Exception CreateFmtHelp(ClassReference Self, string Msg, object[] Args, int AHelpContext) => Create(Self, Units.SysUtils.Format(Msg, Args), AHelpContext);
+    public static int HResult(Exception Self) => Self.HResult;
+
+    static Exception Create(ClassReference Self, string Msg, int AHelpContext)
+    {
+      Exception E = (Exception)Activator.CreateInstance(Self.InstanceType, new object[] { Msg });
+      E.Data["HelpContext"] = AHelpContext;
+      return E;
+    }
   }
 
   /// <summary>TBasicAction: an action that a component can execute or update.</summary>

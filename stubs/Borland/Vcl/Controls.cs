@@ -11,7 +11,15 @@ namespace Borland.Vcl
   public enum TAlignment { taLeftJustify, taRightJustify, taCenter }
   public enum TTextLayout { tlTop, tlCenter, tlBottom }
   public enum TCursor : short { crDefault = 0, crHourGlass = -11 }
-  public enum TModalResult { }
+  public enum TConstraintSize { }
+
+  public class TSizeConstraints : MarshalByRefObject
+  {
+    public TConstraintSize MaxWidth { get; set; }
+    public TConstraintSize MaxHeight { get; set; }
+    public TConstraintSize MinWidth { get; set; }
+    public TConstraintSize MinHeight { get; set; }
+  }
 
   /// <summary>TComponent for the stand-in's own components: the component helper with TComponent's virtuals.</summary>
   public class TComponent : Component, IVclComponent, IVclPersistent
@@ -27,8 +35,9 @@ namespace Borland.Vcl
     protected internal virtual void AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo(this, Dest);
     protected internal virtual void DefineProperties(TFiler Filer) { }
     public virtual void Assign(MarshalByRefObject Source) => TPersistentHelper.Assign(this, Source);
-    public virtual void Destroy() { }
-    public void Free() { Destroy(); Dispose(); }
+    protected internal bool Disposed_;
+    public virtual void Destroy() { Disposed_ = true; }
+    public void Free() { if (!Disposed_) Destroy(); Dispose(); }
 
     void IVclComponent.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
     void IVclComponent.Loaded() => Loaded();
@@ -115,6 +124,10 @@ namespace Borland.Vcl
     public void Hide() { Visible = false; }
     public void BringToFront() { }
     public int DrawTextBiDiModeFlagsReadingOnly() => 0;
+    public TBiDiMode BiDiMode { get; set; }
+    public bool UseRightToLeftAlignment() => BiDiMode == TBiDiMode.bdRightToLeft;
+    public TSizeConstraints Constraints { get; } = new TSizeConstraints();
+    public TRect ClientRect => new TRect { Right = ClientWidth, Bottom = ClientHeight };
   }
 
   public class TWinControl : TControl
@@ -207,4 +220,49 @@ namespace Borland.Vcl
     readonly TStringList FLines = new TStringList();
     public bool WordWrap { get; set; } = true;
   }
+}
+
+namespace Borland.Vcl
+{
+  public class TIcon : TGraphicsObject { public uint Handle { get; set; } }
+  public class TPicture : TGraphicsObject { public TIcon Icon { get; } = new TIcon(); }
+
+  public class TImage : TGraphicControl
+  {
+    public TImage(Component AOwner) : base(AOwner) { }
+    public TPicture Picture { get; } = new TPicture();
+  }
+
+  /// <summary>A control that shows a list of strings and selects one.</summary>
+  public class TCustomListControl : TWinControl
+  {
+    readonly TStringList FItems = new TStringList();
+    int FItemIndex = -1;
+    public TCustomListControl(Component AOwner) : base(AOwner) { }
+    public TStrings Items { get => FItems; set => FItems.Assign(value); }
+    public int ItemIndex { get => FItemIndex < FItems.Count ? FItemIndex : -1; set => FItemIndex = value >= -1 && value < FItems.Count ? value : -1; }
+    public TNotifyEvent OnChange { get; set; }
+  }
+
+  public class TListBox : TCustomListControl { public TListBox(Component AOwner) : base(AOwner) { } }
+
+  public enum TComboBoxStyle { csDropDown, csSimple, csDropDownList, csOwnerDrawFixed, csOwnerDrawVariable }
+
+  public class TCustomComboBox : TCustomListControl
+  {
+    public TCustomComboBox(Component AOwner) : base(AOwner) { }
+    public string Text { get => ItemIndex >= 0 ? Items[ItemIndex] : ""; set => ItemIndex = Items.IndexOf(value); }
+    public TComboBoxStyle Style { get; set; }
+  }
+
+  public class TComboBox : TCustomComboBox { public TComboBox(Component AOwner) : base(AOwner) { } }
+}
+
+namespace Borland.Vcl.Units
+{
+  /// <summary>Unit classes whose initialisation the project's units run first.</summary>
+  public sealed class StdCtrls { }
+  public sealed class Messages { }
+  public sealed class ExtCtrls { }
+  public sealed class Menus { }
 }

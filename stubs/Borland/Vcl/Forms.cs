@@ -19,6 +19,15 @@ namespace Borland.Vcl
   public delegate void TCloseEvent(object Sender, ref TCloseAction Action);
   public delegate void TCloseQueryEvent(object Sender, ref bool CanClose);
 
+  public class TMonitor
+  {
+    public int Left => 0;
+    public int Top => 0;
+    public int Width => 1024;
+    public int Height => 768;
+    public bool Primary => true;
+  }
+
   public class EResNotFound : Exception { public EResNotFound(string Msg) : base(Msg) { } }
 
   public class TCustomForm : TWinControl
@@ -32,6 +41,8 @@ namespace Borland.Vcl
     public bool KeyPreview { get; set; }
     public TBiDiMode BiDiMode { get; set; }
     public TCanvas Canvas { get; } = new TCanvas();
+    public TMonitor Monitor => Units.Forms.Screen.get_Monitors(0);
+    public string HelpFile { get; set; } = "";
     public TNotifyEvent OnCreate { get; set; }
     public TNotifyEvent OnShow { get; set; }
     public TNotifyEvent OnDestroy { get; set; }
@@ -131,6 +142,8 @@ namespace Borland.Vcl
     public int Width => 1024;
     public int Height => 768;
     public int MonitorCount => 1;
+    static readonly TMonitor TheMonitor = new TMonitor();
+    public TMonitor get_Monitors(int Index) => TheMonitor;
     public TStrings Fonts { get; } = new TStringList { Text = "MS Sans Serif\r\nArial\r\nTahoma\r\nCourier New\r\n" };
 
     internal void Activate(TCustomForm Form)

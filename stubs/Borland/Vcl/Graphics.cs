@@ -58,7 +58,8 @@ namespace Borland.Vcl
     }
   }
 
-  public class TBrush : TGraphicsObject { public TColor Color { get; set; } = TColor.clWhite; }
+  public enum TBrushStyle { bsSolid, bsClear }
+  public class TBrush : TGraphicsObject { public TColor Color { get; set; } = TColor.clWhite; public TBrushStyle Style { get; set; } }
   public class TPen : TGraphicsObject { public TColor Color { get; set; } = TColor.clBlack; }
 
   /// <summary>A canvas that draws nothing and measures text with the fixed metrics.</summary>

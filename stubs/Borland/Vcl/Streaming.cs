@@ -52,7 +52,7 @@ namespace Borland.Vcl
   {
     readonly string T;
     int P;
-    readonly Component Root;
+    Component Root;
     readonly List<(object Obj, PropertyInfo Prop, string Name)> Fixups = new List<(object, PropertyInfo, string)>();
 
     TViewReader(string Text, Component Root) { T = Text; this.Root = Root; }
@@ -71,11 +71,29 @@ namespace Borland.Vcl
       return false;
     }
 
+    /// <summary>Reads one component written by TStream.WriteComponent: into Instance, or into a new component of
+    /// the stored class. Returns it and the number of characters read.</summary>
+    public static (Component Result, int Length) ReadComponent(string Text, Component Instance)
+    {
+      TViewReader R = new TViewReader(Text, Instance);
+      if (Instance == null)
+      {
+        int Save = R.P;
+        R.Expect("object", "inherited"); string Name = R.Ident(); R.Expect(":");
+        ClassReference C = Units.Classes.GetClass(R.Ident()) ?? throw new EClassNotFound($"Class {Name} not found");
+        R.Root = TComponentHelper.CreateFromClass(C, null);
+        R.P = Save;
+      }
+      R.ReadRoot();
+      return (R.Root, R.P);
+    }
+
     void ReadRoot()
     {
       TComponentHelper.BeginLoading(Root);
       Expect("object", "inherited");
-      Ident(); Expect(":"); Ident();
+      string RootName = Ident(); Expect(":"); Ident();
+      if (string.IsNullOrEmpty(TComponentHelper.get_Name(Root)) && !(Root is TForm)) TComponentHelper.SetName(Root, RootName);
       ReadBody(Root);
       foreach (var (Obj, Prop, Name) in Fixups)
         Prop.SetValue(Obj, TComponentHelper.FindComponent(Root, Name) ?? throw new EReadError($"Invalid property value: {Name}"));
@@ -275,6 +293,126 @@ namespace Borland.Vcl
       string W = Token();
       if (!Words.Any(X => string.Equals(X, W, StringComparison.OrdinalIgnoreCase)))
         throw new EReadError($"'{Words[0]}' expected but '{W}' found");
+    }
+  }
+}
+
+namespace Borland.Vcl
+{
+  /// <summary>The filer that collects the binary properties a persistent defines when it is written.</summary>
+  public partial class TWriter
+  {
+    internal readonly List<(string Name, byte[] Data)> Binary = new List<(string, byte[])>();
+
+    public override void DefineBinaryProperty(string Name, TStreamProc ReadData, TStreamProc WriteData, bool HasData)
+    {
+      if (!HasData || WriteData == null) return;
+      TMemoryStream S = new TMemoryStream();
+      WriteData(S);
+      S.Position = 0;
+      Binary.Add((Name, S.ReadRest()));
+    }
+  }
+
+  /// <summary>Writes a component in the text form format: its stored published properties, its binary properties,
+  /// and the components it owns.</summary>
+  public static class TViewWriter
+  {
+    public static string Write(Component Instance)
+    {
+      StringBuilder B = new StringBuilder();
+      WriteObject(B, Instance, "", Instance);
+      return B.ToString();
+    }
+
+    static void WriteObject(StringBuilder B, Component C, string Indent, Component Root)
+    {
+      B.Append(Indent).Append("object ").Append(TComponentHelper.get_Name(C)).Append(": ").Append(C.GetType().Name).Append('\n');
+      WriteProperties(B, C, "", Indent + "  ", Root);
+      if (C == Root || TComponentHelper.get_Owner(C) == Root)
+        for (int I = 0; I < TComponentHelper.get_ComponentCount(C); I++)
+          WriteObject(B, TComponentHelper.get_Components(C, I), Indent + "  ", Root);
+      B.Append(Indent).Append("end\n");
+    }
+
+    static bool Stored(object Obj, PropertyInfo P)
+    {
+      MethodInfo S = Obj.GetType().GetMethod("stored_" + P.Name, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
+      return S == null || (bool)S.Invoke(Obj, null);
+    }
+
+    static void WriteProperties(StringBuilder B, object Obj, string Path, string Indent, Component Root)
+    {
+      foreach (PropertyInfo P in Units.TypInfo.GetPropList(Obj.GetType(), Units.TypInfo.tkProperties, false).Cast<PropertyInfo>())
+      {
+        if (P.Name == "Name" || !Stored(Obj, P)) continue;
+        object V = P.GetValue(Obj);
+        string N = Path + P.Name;
+        bool Settable = P.SetMethod != null && P.SetMethod.IsPublic;
+        if (V is TStrings L)
+        {
+          B.Append(Indent).Append(N).Append(".Strings = (");
+          for (int I = 0; I < L.Count; I++) B.Append('\n').Append(Indent).Append("  ").Append(Quote(L[I]));
+          B.Append(")\n");
+        }
+        else if (V is TCollection Coll)
+        {
+          B.Append(Indent).Append(N).Append(" = <");
+          for (int I = 0; I < Coll.Count; I++)
+          {
+            B.Append('\n').Append(Indent).Append("  item\n");
+            WriteProperties(B, Coll.get_Items(I), "", Indent + "    ", Root);
+            B.Append(Indent).Append("  end");
+          }
+          B.Append(">\n");
+        }
+        else if (V is Component Ref)
+        {
+          if (Settable && (TComponentHelper.get_Owner(Ref) == Root || TComponentHelper.get_Owner(Ref) == TComponentHelper.get_Owner(Root)))
+            B.Append(Indent).Append(N).Append(" = ").Append(TComponentHelper.get_Name(Ref)).Append('\n');
+        }
+        else if (V is MarshalByRefObject Sub)
+          WriteProperties(B, Sub, N + ".", Indent, Root);
+        else if (Settable && V != null && !(V is Delegate))
+        {
+          string Text = V switch
+          {
+            string S => Quote(S),
+            AnsiString A => Quote(A.ToString()),
+            char Ch => Quote(Ch.ToString()),
+            bool Bo => Bo ? "True" : "False",
+            Enum E when E.GetType().IsDefined(typeof(FlagsAttribute), false) =>
+              "[" + string.Join(", ", Enum.GetValues(E.GetType()).Cast<Enum>().Where(F => Convert.ToInt64(F) != 0 && E.HasFlag(F)).Select(F => F.ToString())) + "]",
+            Enum E => Enum.IsDefined(E.GetType(), E) ? E.ToString() : Convert.ToInt64(E).ToString(CultureInfo.InvariantCulture),
+            double D => D.ToString("0.0###############", CultureInfo.InvariantCulture),
+            IConvertible I => Convert.ToInt64(I).ToString(CultureInfo.InvariantCulture),
+            _ => null
+          };
+          if (Text != null) B.Append(Indent).Append(N).Append(" = ").Append(Text).Append('\n');
+        }
+      }
+      if (Obj is IVclPersistent Pers)
+      {
+        TWriter W = new TWriter();
+        Pers.DefineProperties(W);
+        foreach (var (Name, Data) in W.Binary)
+          B.Append(Indent).Append(Path).Append(Name).Append(" = {").Append(Convert.ToHexString(Data)).Append("}\n");
+      }
+    }
+
+    /// <summary>A string as the text form writes it: quoted runs, with #n for control characters and quotes doubled.</summary>
+    static string Quote(string S)
+    {
+      if (S.Length == 0) return "''";
+      StringBuilder B = new StringBuilder();
+      bool InQuote = false;
+      foreach (char C in S)
+      {
+        if (C < ' ') { if (InQuote) { B.Append('\''); InQuote = false; } B.Append('#').Append((int)C); }
+        else { if (!InQuote) { B.Append('\''); InQuote = true; } B.Append(C == '\'' ? "''" : C.ToString()); }
+      }
+      if (InQuote) B.Append('\'');
+      return B.ToString();
     }
   }
 }

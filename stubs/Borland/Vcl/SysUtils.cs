@@ -14,6 +14,87 @@ namespace Borland.Vcl.Units
 {
   public sealed class SysUtils
   {
+    static readonly DateTimeFormatInfo DF = CultureInfo.CurrentCulture.DateTimeFormat;
+    static readonly NumberFormatInfo NF = CultureInfo.CurrentCulture.NumberFormat;
+
+    /// <summary>The locale's format settings, which a language component's Locales list may change.</summary>
+    public static string CurrencyString = NF.CurrencySymbol, ThousandSeparator = NF.NumberGroupSeparator,
+      DecimalSeparator = NF.NumberDecimalSeparator, DateSeparator = DF.DateSeparator, ShortDateFormat = DF.ShortDatePattern,
+      LongDateFormat = DF.LongDatePattern, TimeSeparator = DF.TimeSeparator, TimeAMString = DF.AMDesignator,
+      TimePMString = DF.PMDesignator, ShortTimeFormat = DF.ShortTimePattern, LongTimeFormat = DF.LongTimePattern;
+    public static string[] ShortMonthNames = DF.AbbreviatedMonthNames[..12], LongMonthNames = DF.MonthNames[..12],
+      ShortDayNames = DF.AbbreviatedDayNames, LongDayNames = DF.DayNames;
+
+    public static readonly string EmptyStr = "";
+
+    public static string UpperCase(string S) => (S ?? "").ToUpperInvariant();
+    public static string AnsiUpperCase(string S) => (S ?? "").ToUpper(CultureInfo.InvariantCulture);
+    public static string LowerCase(string S) => (S ?? "").ToLowerInvariant();
+    public static string AnsiLowerCase(string S) => (S ?? "").ToLower(CultureInfo.InvariantCulture);
+    public static string Trim(string S) => (S ?? "").Trim(' ', '\t', '\r', '\n', '\0');
+    public static int CompareText(string S1, string S2) => string.Compare(S1 ?? "", S2 ?? "", StringComparison.OrdinalIgnoreCase);
+    public static int CompareStr(string S1, string S2) => string.CompareOrdinal(S1 ?? "", S2 ?? "");
+    public static bool SameText(string S1, string S2) => CompareText(S1, S2) == 0;
+    public static string ExpandFileName(string FileName) => Path.GetFullPath(FileName);
+    public static string ExtractFileExt(string FileName) => Path.GetExtension(FileName ?? "");
+    public static string ExtractFileName(string FileName) => Path.GetFileName(FileName ?? "");
+    public static string IntToStr(long Value) => Value.ToString(CultureInfo.InvariantCulture);
+
+    public static int StrToInt(string S)
+    {
+      int R = StrToIntDef(S, 0);
+      if (R == 0 && StrToIntDef(S, 1) == 1) throw new EConvertError($"'{S}' is not a valid integer value");
+      return R;
+    }
+
+    public static long StrToInt64(string S)
+    {
+      string T = (S ?? "").Trim();
+      if (T.StartsWith("$") && long.TryParse(T.Substring(1), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out long H)) return H;
+      if (long.TryParse(T, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out long V)) return V;
+      throw new EConvertError($"'{S}' is not a valid integer value");
+    }
+
+    /// <summary>Delphi's Format: %[index:][-][width][.precision]type with the types d u e f g n m p s x, and %%.</summary>
+    public static string Format(string Fmt, params object[] Args)
+    {
+      System.Text.StringBuilder B = new System.Text.StringBuilder();
+      int ArgIndex = 0, P = 0;
+      while (P < Fmt.Length)
+      {
+        char C = Fmt[P++];
+        if (C != '%') { B.Append(C); continue; }
+        if (P < Fmt.Length && Fmt[P] == '%') { B.Append('%'); P++; continue; }
+        int Start = P;
+        string Num() { int S0 = P; if (P < Fmt.Length && Fmt[P] == '*') { P++; return Convert.ToString(Args[ArgIndex++]); } while (P < Fmt.Length && char.IsDigit(Fmt[P])) P++; return Fmt.Substring(S0, P - S0); }
+        string First = Num();
+        if (P < Fmt.Length && Fmt[P] == ':') { P++; ArgIndex = int.Parse(First == "" ? "0" : First); First = null; }
+        bool Left = false;
+        if (First == null || First == "") { if (P < Fmt.Length && Fmt[P] == '-') { Left = true; P++; } First = Num(); }
+        int Width = First == "" ? 0 : int.Parse(First);
+        int Prec = -1;
+        if (P < Fmt.Length && Fmt[P] == '.') { P++; Prec = int.Parse(Num()); }
+        if (P >= Fmt.Length) throw new EConvertError($"Format '{Fmt}' invalid or incompatible with argument");
+        char Type = char.ToLowerInvariant(Fmt[P++]);
+        object A = ArgIndex < Args.Length ? Args[ArgIndex++] : throw new EConvertError($"Format '{Fmt}' invalid or incompatible with argument");
+        string R = Type switch
+        {
+          'd' => Prec >= 0 ? Convert.ToInt64(A).ToString("D" + Prec, CultureInfo.InvariantCulture) : Convert.ToInt64(A).ToString(CultureInfo.InvariantCulture),
+          'u' => Convert.ToUInt64(A).ToString(CultureInfo.InvariantCulture),
+          'x' => Convert.ToInt64(A).ToString(Prec >= 0 ? "X" + Prec : "X"),
+          'f' => Convert.ToDouble(A).ToString("F" + (Prec >= 0 ? Prec : 2), CultureInfo.CurrentCulture),
+          'n' => Convert.ToDouble(A).ToString("N" + (Prec >= 0 ? Prec : 2), CultureInfo.CurrentCulture),
+          'm' => Convert.ToDouble(A).ToString("C" + (Prec >= 0 ? Prec : 2), CultureInfo.CurrentCulture),
+          'e' => Convert.ToDouble(A).ToString("E" + (Prec >= 0 ? Prec - 1 : 14), CultureInfo.CurrentCulture),
+          'g' => Convert.ToDouble(A).ToString("G" + (Prec >= 0 ? Prec : 15), CultureInfo.CurrentCulture),
+          'p' => Convert.ToInt64(A).ToString("X8"),
+          's' => Prec >= 0 && Convert.ToString(A).Length > Prec ? Convert.ToString(A).Substring(0, Prec) : Convert.ToString(A),
+          _ => throw new EConvertError($"Format '{Fmt}' invalid or incompatible with argument")
+        };
+        B.Append(Left ? R.PadRight(Width) : R.PadLeft(Width));
+      }
+      return B.ToString();
+    }
     /// <summary>1-based position of Substr in S, 0 when absent.</summary>
     public static int AnsiPos(string Substr, string S) =>
       string.IsNullOrEmpty(Substr) || S == null ? 0 : S.IndexOf(Substr, StringComparison.Ordinal) + 1;

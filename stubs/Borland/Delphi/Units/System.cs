@@ -55,6 +55,24 @@ namespace Borland.Delphi.Units
     public static string AnsiStringToDelphiString(byte[] Data) => __n295aa26e710f203661a48328(Data);
     public static global::Borland.Delphi.AnsiString DelphiStringToAnsiString(string S) => new global::Borland.Delphi.AnsiString(S);
 
+    /// <summary>Short strings are byte arrays: the length, then the ANSI bytes.</summary>
+    public static string __n433a4fb8f6cf7cb9320e9275(byte[] Data) =>
+      Data == null || Data.Length == 0 ? "" : global::Borland.Delphi.Ansi.Default.GetString(Data, 1, global::System.Math.Min(Data[0], Data.Length - 1));
+
+    /// <summary>A string stored into a short string of at most MaxLength characters.</summary>
+    public static void __nf957b88e6f47dace8bdf982e(ref byte[] Data, int MaxLength, string S)
+    {
+      byte[] B = __nb13b4484d67b9c3774c37499(S);
+      int N = global::System.Math.Min(B.Length, MaxLength);
+      Data = new byte[MaxLength + 1];
+      Data[0] = (byte)N;
+      global::System.Array.Copy(B, 0, Data, 1, N);
+    }
+
+    /// <summary>A short string copied into one of at most MaxLength characters.</summary>
+    public static void __n11de0bb93e63e39de11bec31(ref byte[] Dest, byte[] Source, int MaxLength) =>
+      __nf957b88e6f47dace8bdf982e(ref Dest, MaxLength, __n433a4fb8f6cf7cb9320e9275(Source));
+
     /// <summary>BytesOf / StringOf: a string's characters as ANSI bytes and back.</summary>
     public static byte[] BytesOf(string S) => __nb13b4484d67b9c3774c37499(S);
     public static string StringOf(byte[] Data) => __n295aa26e710f203661a48328(Data);
