@@ -294,6 +294,9 @@ int32_t CloseClipboard(void)
 
 uint32_t EnumClipboardFormats(uint32_t format) { return 0; }
 
+/* There is no help viewer: the request is accepted and nothing is shown. */
+int32_t WinHelp(uint32_t wnd, const char *file, uint32_t command, uint32_t data) { return 1; }
+
 /* ---- shell32 ---- */
 
 /* Nothing is launched: returns SE_ERR_NOASSOC (31, "no application is associated"), a failure value

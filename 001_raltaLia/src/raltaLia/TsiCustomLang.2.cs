@@ -8,7 +8,7 @@ using raltaLia.Units;
 namespace raltaLia
 {
 	[TUnitName("raltaLia")]
-	public partial class TsiCustomLang : Component, IDisposable, Borland.Vcl.__n540d45434920155a96117943, Borland.Vcl.__n55dcf512b8b3d981086a5e3e
+	public partial class TsiCustomLang : Component, IDisposable, Borland.Vcl.IVclComponent, Borland.Vcl.IVclPersistent
 	{
 		private Component Owner
 		{
@@ -89,15 +89,16 @@ namespace raltaLia
 				catch(Exception e)
 				{
 				}
+				TestModeState frame = new TestModeState { TestMode = isTestMode };
 
 
-				if (FPropForChange == -1 || FPropForChange == 0) RefreshStrings(isTestMode, FCaptions, TStringsType.stCaptions);
-				if (FPropForChange == -1 || FPropForChange == 1) RefreshStrings(isTestMode, FHints, TStringsType.stHints);
-				if (FPropForChange == -1 || FPropForChange == 2) RefreshStrings(isTestMode, FDisplayLabels, TStringsType.stDisplayLabels);
+				if (FPropForChange == -1 || FPropForChange == 0) ApplyStringsTranslation(ref frame, this, FCaptions, TStringsType.stCaptions);
+				if (FPropForChange == -1 || FPropForChange == 1) ApplyStringsTranslation(ref frame, this, FHints, TStringsType.stHints);
+				if (FPropForChange == -1 || FPropForChange == 2) ApplyStringsTranslation(ref frame, this, FDisplayLabels, TStringsType.stDisplayLabels);
 
 				if (FPropForChange == -1 || FPropForChange == 3 || FPropForChange == 10)
 				{
-					if (!FDontHandleFonts) RefreshStrings(isTestMode, FFonts, TStringsType.stFonts);
+					if (!FDontHandleFonts) ApplyStringsTranslation(ref frame, this, FFonts, TStringsType.stFonts);
 				}
 
 				// The owner's font entry is handled outside the FPropForChange check. It runs on
@@ -133,23 +134,23 @@ namespace raltaLia
 						}
 					}
 				}
-				if (FPropForChange == -1 || FPropForChange == 4) RefreshStrings(isTestMode, FMultiLines, TStringsType.stMultiLines);
+				if (FPropForChange == -1 || FPropForChange == 4) ApplyStringsTranslation(ref frame, this, FMultiLines, TStringsType.stMultiLines);
 
-				if (FPropForChange == -1 || FPropForChange == 7) RefreshStrings(isTestMode, FOthers, TStringsType.stOtherStrings);
+				if (FPropForChange == -1 || FPropForChange == 7) ApplyStringsTranslation(ref frame, this, FOthers, TStringsType.stOtherStrings);
 
 				if (FPropForChange == -1 || FPropForChange == 8)
 				{
 					// Locale strings are reapplied only when FSysChange is set.
-					if (FSysChange) RefreshStrings(isTestMode, FSystem, TStringsType.stLocales);
+					if (FSysChange) ApplyStringsTranslation(ref frame, this, FSystem, TStringsType.stLocales);
 				}
 
-				if (FPropForChange == -1 || FPropForChange == 9) RefreshStrings(isTestMode, FCollections, TStringsType.stCollections);
+				if (FPropForChange == -1 || FPropForChange == 9) ApplyStringsTranslation(ref frame, this, FCollections, TStringsType.stCollections);
 				if (!FTranslateExtendedFirst && FPropForChange == -1)
 				{
 					ChangeLangForExtended();
 				}
 				// The event fires after all lists and extended items have been applied.
-				if (FOnChangeLanguage != null) OnChangeLanguage(this);
+				if (FOnChangeLanguage != null) FOnChangeLanguage(this);
 			}
 		}
 
@@ -254,14 +255,14 @@ namespace raltaLia
 			FStringsTypes = new TStringList();
 			for (i = 1; i <= 2; i++)
 			{
-				FStringsTypes.Add(raltaLia.Units.raltaLia.AdditionalNames[i - 1].Data);
+				FStringsTypes.Add(Borland.Delphi.Units.System.__n295aa26e710f203661a48328(raltaLia.Units.raltaLia.AdditionalNames[i - 1].Data));
 			}
 			FSmartProps = new TStringList();
 			FOnInher = false;
 			FFixedLanguages = new TStringList();
-			FStringsColl = new TsiStringsCollection(TsiStringsCollectionItem.Meta.Instance, this);
-			FLangStringsColl = new TsiStringsCollection(TsiStringsCollectionItem.Meta.Instance, this);
-			FExtendedTranslations = new TsiExtendedItems(TsiExtendedItem.Meta.Instance, this);
+			FStringsColl = new TsiStringsCollection(TsiStringsCollectionItem.StringsCollectionItemFactory.Instance, this);
+			FLangStringsColl = new TsiStringsCollection(TsiStringsCollectionItem.StringsCollectionItemFactory.Instance, this);
+			FExtendedTranslations = new TsiExtendedItems(TsiExtendedItem.ExtendedItemFactory.Instance, this);
 			FResourceLanguageIndex = 1;
 			IgnoreRemoval = false;
 			if (AOwner != null)
@@ -642,5 +643,189 @@ namespace raltaLia
 			if (Count > S.Length - Index + 1) Count = S.Length - Index + 1;
 			S = S.Remove(Index - 1, Count);
 		}
+        public virtual int LoadFromStream(TStringsType PropType, TStream AStream, bool CanRewrite)
+        {
+            int result = -1;
+            string IniName = raltaLia.Units.raltaLia.IniNames[(int)PropType];
+            TStrings propStrings = GetPropListByType(PropType);
+            if (propStrings != null)
+            {
+                TStrings PropStrings = propStrings;
+                if (CanRewrite)
+                {
+                    // Without CanRewrite the new lines are added after the existing ones.
+                    PropStrings.Clear();
+                }
+                TStringList sl = new TStringList();
+                TStrings Lines = new TStringList();
+                MemIni.TMemIniFile mfile = new MemIni.TMemIniFile("");
+                try
+                {
+
+                    AStream.Position = 0;
+                    Lines.LoadFromStream(AStream);
+                    mfile.SetStrings(Lines);
+                    Lines.Clear();
+                    string delim;
+                    // The file delimiter is independent of FLangDelim. Values are rewritten from
+                    // the file delimiter into FLangDelim below.
+                    delim = mfile.ReadString("OPTIONS", "DELIMITER", "~!@#");
+                    int i = 1;
+                    // The old language names are replaced only when the file has this section.
+                    // Reading stops at the first missing Language_N, so names after a gap are
+                    // lost.
+                    if (mfile.SectionExists("Language names - for internal use only!"))
+                        FLangNames.Clear();
+                    while (true)
+                    {
+                        string str = mfile.ReadString("Language names - for internal use only!", "Language_" + SysUtils.IntToStr(i), "");
+                        if (string.CompareOrdinal(str, "") != 0)
+                            FLangNames.Add(str);
+                        i++;
+                        if (string.CompareOrdinal(str, "") == 0)
+                            break;
+                    }
+                    // FNumLang is taken from the loaded names. When the file has no names section,
+                    // it is recounted from the names kept in memory.
+                    FNumLang = FLangNames.Count;
+                    FFixedLanguages.Clear();
+                    for (i = 1; i <= FNumLang; i++)
+                    {
+                        bool b = mfile.ReadBool("OPTIONS", "Language_Fixed" + SysUtils.IntToStr(i), false);
+                        if (b == true)
+                            FFixedLanguages.Add(FLangNames[i - 1]);
+                    }
+                    sl.Duplicates = TDuplicates.dupIgnore;
+                    mfile.ReadSection(IniName, Lines);
+                    // s1 is computed once while sl is still empty, so this check does not remove
+                    // keys that repeat inside the section. Those are dropped by dupIgnore.
+                    string s1 = SysUtils.AnsiUpperCase(sl.Text);
+                    for (i = 0; i <= Lines.Count - 1; i++)
+                    {
+                        if (MemIni.Units.MemIni.SearchBM(SysUtils.AnsiUpperCase(Lines[i]) + "\r\n", s1) == 0)
+                        {
+                            sl.Add(Lines[i]);
+                        }
+                    }
+                    // Additional strings
+                    for (i = 0; i <= sl.Count - 1; i++)
+                    {
+                        s1 = sl[i] + ((char)FLangDelim).ToString();
+                        // In key names, collection and item-tree paths store '[' and ']' as '-'
+                        // and '+'. They are mapped back here before matching.
+                        if (PropType == TStringsType.stCollections ||
+                            PropType == TStringsType.stListView_TreeView_Items)
+                        {
+                            // this works because string can't contain '+' anyway
+                            s1 = raltaLia.Units.raltaLia.ReplaceStr(s1, "-", "[", false);
+                            s1 = raltaLia.Units.raltaLia.ReplaceStr(s1, "+", "]", false);
+                        }
+                        // Only keys prefixed with the owner's name or class name and a dot belong
+                        // to this form. Others are ignored.
+                        if (SysUtils.AnsiPos(SysUtils.UpperCase(TComponentHelper.get_Name(TComponentHelper.get_Owner(this))) + ".", SysUtils.UpperCase(s1)) == 1 || SysUtils.AnsiPos(SysUtils.UpperCase(TComponentHelper.get_Owner(this).GetType().Name) + ".", SysUtils.UpperCase(s1)) == 1)
+                        {
+                            bool is_class = (SysUtils.AnsiPos(TComponentHelper.get_Name(TComponentHelper.get_Owner(this)) + ".", s1) != 1);
+                            if (is_class)
+                            {
+                                s1 = Copy(s1, (TComponentHelper.get_Owner(this).GetType().Name?.Length ?? 0) + 2, int.MaxValue);
+                            }
+                            else
+                            {
+                                s1 = Copy(s1, (TComponentHelper.get_Name(TComponentHelper.get_Owner(this))?.Length ?? 0) + 2, int.MaxValue);
+                            }
+                            // The first path part after the prefix, or the whole key without its
+                            // trailing delimiter, is checked against FDoNotList.
+                            if (SysUtils.AnsiPos(".", s1) == 0)
+                            {
+                                if (FDoNotList.IndexOf(Copy(s1, 1, (s1?.Length ?? 0) - 1)) > -1) continue;
+                            }
+                            else
+                            {
+                                if (FDoNotList.IndexOf(Copy(s1, 1, SysUtils.AnsiPos(".", s1) - 1)) > -1) continue;
+                            }
+                            // "ÿ" marks a missing key. An existing empty value is still loaded.
+                            string t = mfile.ReadString(IniName, sl[i], "ÿ");
+                            if (string.CompareOrdinal(t, "ÿ") != 0)
+                            {
+                                // A value with no file delimiter is a single translation. It is
+                                // written once as that value and once as the part appended below,
+                                // which fills two fields.
+                                if (SysUtils.AnsiPos(delim, t) == 0)
+                                {
+                                    s1 = s1 + t + ((char)FLangDelim).ToString();
+                                };
+                                t = raltaLia.Units.raltaLia.ReplaceStr(t, delim, ((char)FLangDelim).ToString(), true);
+                                s1 += t;
+                                // Line breaks are stored in the file as \x19 and \x1A, and are put
+                                // back here.
+                                s1 = raltaLia.Units.raltaLia.ReplaceStr(s1, "\x19", "\r", true);
+                                s1 = raltaLia.Units.raltaLia.ReplaceStr(s1, "\x1A", "\n", true);
+                                if (string.CompareOrdinal(s1, "") != 0)
+                                {
+                                    // Every stored line must end with FLangDelim, because lookups
+                                    // rely on a closing delimiter after the last language.
+                                    if (s1[(s1?.Length ?? 0) - 1] != FLangDelim)
+                                    {
+                                        s1 = s1 + ((char)FLangDelim).ToString();
+                                    }
+                                }
+                                if (is_class)
+                                {
+                                    // The entry for the form itself, keyed by the bare prefix,
+                                    // goes first, so the fast path in GetTextFrom finds it on line
+                                    // 1.
+                                    if (SysUtils.AnsiPos(SysUtils.AnsiUpperCase(TComponentHelper.get_Owner(this).GetType().Name) + ((char)FLangDelim).ToString(), SysUtils.AnsiUpperCase(s1)) != 1)
+                                    {
+                                        PropStrings.Add(s1);
+                                    }
+                                    else
+                                    {
+                                        PropStrings.Insert(0, s1);
+                                    }
+                                }
+                                else
+                                {
+                                    if (SysUtils.AnsiPos(SysUtils.AnsiUpperCase(TComponentHelper.get_Name(TComponentHelper.get_Owner(this))) + ((char)FLangDelim).ToString(), SysUtils.AnsiUpperCase(s1)) != 1)
+                                    {
+                                        PropStrings.Add(s1);
+                                    }
+                                    else
+                                    {
+                                        PropStrings.Insert(0, s1);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    // FDontChange delays cleanup and applying the language, so several lists can
+                    // be loaded first.
+                    if (!FDontChange)
+                    {
+                        propStrings = GetPropListByType(PropType);
+                        if (propStrings != null)
+                        {
+                            DelOldNames(propStrings, PropType);
+                        }
+                        if (PropType == TStringsType.stStrings)
+                            UpdateStrCollections();
+                        ChangeLanguage();
+                    }
+                    // The result is the number of distinct keys read from the section, whether or
+                    // not they were used, or -1 when reading fails.
+                    result = sl.Count;
+                }
+                catch (Exception)
+                {
+                    // a stream that cannot be read leaves the result at -1
+                }
+                finally
+                {
+                    mfile.Free();
+                    Lines.Free();
+                    sl.Free();
+                }
+            }
+            return result;
+        }
 	}
 }

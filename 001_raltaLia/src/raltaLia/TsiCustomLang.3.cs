@@ -220,7 +220,7 @@ namespace raltaLia
                 // passed through the fallbacks below.
                 if (this.FRaiseExc && this.FStringsColl.GetIDIndex(TextID) == -1)
                 {
-                    throw ELanguageError.CreateFmt(ELanguageError.at.gr, global::Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
+                    throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.lsFatal, global::Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
                 }
                 Result = this.FStringsColl.GetTranslationByID(TextID, this.FActLang);
                 // In test mode, an empty non-default translation is replaced by a test string
@@ -280,7 +280,7 @@ namespace raltaLia
                     // An ID that is not found gives an empty string unless FRaiseExc is set.
                     if (this.FRaiseExc)
                     {
-                        throw ELanguageError.CreateFmt(ELanguageError.at.gr, global::Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
+                        throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.lsFatal, global::Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
                     }
                 }
             }
@@ -447,23 +447,23 @@ namespace raltaLia
 
         /// <summary>
         /// Clears the lists of excluded properties and sets a bit in N for each list that is kept.
-        /// DoRecursion then runs only for those list types.
+        /// RemoveNotHandledProps then runs only for those list types.
         /// </summary>
         public void ExcludeProperties()
         {
-            DoingRes N = 0;
+            StringKindFlags N = 0;
             if (FExProps.IndexOf("Caption") >= 0)
                 FCaptions.Clear();
             else
-                N |= DoingRes.stCaptions;
+                N |= StringKindFlags.stCaptions;
             if (FExProps.IndexOf("Hint") >= 0)
                 FHints.Clear();
             else
-                N |= DoingRes.stHints;
+                N |= StringKindFlags.stHints;
             if (FExProps.IndexOf("DisplayLabel") >= 0)
                 FDisplayLabels.Clear();
             else
-                N |= DoingRes.stDisplayLabels;
+                N |= StringKindFlags.stDisplayLabels;
             // Excluding Font also clears the charsets, but the stCharSets bit still depends only
             // on whether "Charset" is excluded.
             if (FExProps.IndexOf("Font") >= 0)
@@ -472,21 +472,21 @@ namespace raltaLia
                 FCharSets.Clear();
             }
             else
-                N |= DoingRes.stFonts;
+                N |= StringKindFlags.stFonts;
             if (FExProps.IndexOf("Charset") >= 0)
                 FCharSets.Clear();
             else
-                N |= DoingRes.stCharSets;
+                N |= StringKindFlags.stCharSets;
             // Multi-line, other-string and collection lists cannot be excluded here and are always
             // rebuilt.
-            N |= DoingRes.stMultiLines | DoingRes.stOtherStrings | DoingRes.stCollections;
+            N |= StringKindFlags.stMultiLines | StringKindFlags.stOtherStrings | StringKindFlags.stCollections;
             foreach (TStringsType I in Enum.GetValues(typeof(TStringsType)))
             {
-                // Bit k of N stands for the TStringsType member with value k. DoingRes values must
+                // Bit k of N stands for the TStringsType member with value k. StringKindFlags values must
                 // therefore follow the TStringsType order.
                 if (((int)N & (1 << (int)I)) != 0)
                 {
-                    DoRecursion(this, I);
+                    RemoveNotHandledProps(this, I);
                 }
             }
         }

@@ -8,7 +8,7 @@ using Borland.Vcl;
 namespace raltaLia
 {
     [TUnitNameAttribute("raltaLia")]
-    public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.ITsiCustomLang, Borland.Vcl.ITsiCustomLangSettings
+    public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable
     {
         /// <summary>
         /// Builds, but does not show, a message form sized to its text and buttons and centred on

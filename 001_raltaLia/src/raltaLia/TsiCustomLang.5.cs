@@ -5,12 +5,15 @@ namespace raltaLia {
         /// lookups see every property kind except event handlers and unknown types.
         /// </summary>
         private static readonly Borland.Vcl.TTypeKinds PathPropertyKinds = (Borland.Vcl.TTypeKinds)(((1 << ((int)Borland.Vcl.TTypeKind.tkDynArray + 1)) - 1) & ~(1 << (int)Borland.Vcl.TTypeKind.tkUnknown) & ~(1 << (int)Borland.Vcl.TTypeKind.tkMethod));
-        public Borland.Vcl.TStrings get_OtherStrings() {
+        public Borland.Vcl.TStrings OtherStrings
+        {
+        get {
             Borland.Vcl.TStrings result = FOthers;
             return result;
         }
-        public void set_OtherStrings(Borland.Vcl.TStrings Value) {
-            SetOthers(Value);
+        set {
+            SetOthers(value);
+        }
         }
         /// <summary>
         /// Kept out of the form stream; the list is filled elsewhere.
@@ -19,34 +22,43 @@ namespace raltaLia {
             bool result = false;
             return result;
         }
-        public Borland.Vcl.TStrings get_Locales() {
+        public Borland.Vcl.TStrings Locales
+        {
+        get {
             Borland.Vcl.TStrings result = FSystem;
             return result;
         }
-        public void set_Locales(Borland.Vcl.TStrings Value) {
-            SetSystem(Value);
+        set {
+            SetSystem(value);
+        }
         }
         public bool stored_Locales() {
             bool result = false;
             return result;
         }
-        public Borland.Vcl.TStrings get_CharSets() {
+        public Borland.Vcl.TStrings CharSets
+        {
+        get {
             Borland.Vcl.TStrings result = FCharSets;
             return result;
         }
-        public void set_CharSets(Borland.Vcl.TStrings Value) {
-            SetCharSets(Value);
+        set {
+            SetCharSets(value);
+        }
         }
         public bool stored_CharSets() {
             bool result = false;
             return result;
         }
-        public Borland.Vcl.TStrings get_Collections() {
+        public Borland.Vcl.TStrings Collections
+        {
+        get {
             Borland.Vcl.TStrings result = FCollections;
             return result;
         }
-        public void set_Collections(Borland.Vcl.TStrings Value) {
-            SetCollections(Value);
+        set {
+            SetCollections(value);
+        }
         }
         public bool stored_Collections() {
             bool result = false;
@@ -89,12 +101,15 @@ namespace raltaLia {
             get { return FLangDelim; }
             set { SetLangDelim(value); }
         }
-        public Borland.Vcl.TStrings get_DoNotTranslate() {
+        public Borland.Vcl.TStrings DoNotTranslate
+        {
+        get {
             Borland.Vcl.TStrings result = FDoNotList;
             return result;
         }
-        public void set_DoNotTranslate(Borland.Vcl.TStrings Value) {
-            SetDoNotList(Value);
+        set {
+            SetDoNotList(value);
+        }
         }
         /// <summary>
         /// Whether the list is written to the stream is decided by DoStoreDNT.
@@ -127,12 +142,15 @@ namespace raltaLia {
             get { return FChangingCursor; }
             set { FChangingCursor = value; }
         }
-        public Borland.Vcl.TStrings get_ExcludedProperties() {
+        public Borland.Vcl.TStrings ExcludedProperties
+        {
+        get {
             Borland.Vcl.TStrings result = FExProps;
             return result;
         }
-        public void set_ExcludedProperties(Borland.Vcl.TStrings Value) {
-            SetExProps(Value);
+        set {
+            SetExProps(value);
+        }
         }
         public bool stored_ExcludedProperties() {
             bool result = DoStoreExcluded();
@@ -151,7 +169,7 @@ namespace raltaLia {
         /// smart properties and the extended identifiers. Nothing happens when NewName is empty.
         /// </summary>
         public virtual void ComponentRenamed([System.Runtime.InteropServices.In]string OldName, [System.Runtime.InteropServices.In]string NewName) {
-            TRenameFrame RecordClass = default(TRenameFrame);
+            RenameRequest RecordClass = default(RenameRequest);
             RecordClass.NewName = NewName;
             RecordClass.OldName = OldName;
             if (!string.IsNullOrEmpty(RecordClass.NewName)) {
@@ -224,12 +242,15 @@ namespace raltaLia {
                 if (!string.IsNullOrEmpty(S)) SetPropValueByPath(FExtendedTranslations[I].Identifier, S);
             }
         }
-        public TsiExtendedItems get_ExtendedTranslations() {
+        public TsiExtendedItems ExtendedTranslations
+        {
+        get {
             TsiExtendedItems result = FExtendedTranslations;
             return result;
         }
-        public void set_ExtendedTranslations([System.Runtime.InteropServices.In]TsiExtendedItems Value) {
-            SetExtendedTranslations(Value);
+        set {
+            SetExtendedTranslations(value);
+        }
         }
         public bool stored_ExtendedTranslations() {
             bool result = DoStoreExtended();
@@ -404,7 +425,7 @@ namespace raltaLia {
             }
         }
         public object GetObjByPath([System.Runtime.InteropServices.In]string Path) {
-            TObjByPathFrame Frame = default(TObjByPathFrame);
+            MemberHolder Frame = default(MemberHolder);
             object AObj;
             string S_ = Path;
             // A first segment equal to the owner's class name (such as "TForm1.Caption") means the
@@ -418,7 +439,7 @@ namespace raltaLia {
                 // object that holds the property, not its value.
                 DeleteText(ref S_, 1, Borland.Delphi.Units.System.Pos(".", S_));
                 while (Borland.Delphi.Units.System.Pos(".", S_) > 0) {
-                    AObj = GetObjPropByName(ref Frame, S_, AObj);
+                    AObj = GetPathObject(ref Frame, S_, AObj);
                     DeleteText(ref S_, 1, Borland.Delphi.Units.System.Pos(".", S_));
                 }
             }

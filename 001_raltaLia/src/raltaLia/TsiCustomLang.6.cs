@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -206,16 +208,15 @@ namespace raltaLia
 				this.SetStringsTypes(value);
 			}
 		}
-		[SpecialName]
-		public Borland.Vcl.TStrings get_SmartExcludeProps()
+		public Borland.Vcl.TStrings SmartExcludeProps
 		{
+		get {
 			Borland.Vcl.TStrings result = this.FSmartProps;
 			return result;
 		}
-		[SpecialName]
-		public void set_SmartExcludeProps(Borland.Vcl.TStrings Value)
-		{
-			this.SetSmartProps(Value);
+		set {
+			this.SetSmartProps(value);
+		}
 		}
 		/// <summary>
 		/// Decides whether the smart exclude list is written to the stream.
@@ -375,6 +376,14 @@ namespace raltaLia
 		{
 			Borland.Vcl.TComponentHelper.SetName(this, NewName);
 		}
+        /// <summary>
+        /// Explicit interface members forward to the protected virtual methods, so overrides also
+        /// apply when the class is called through the interface.
+        /// </summary>
+        void Borland.Vcl.IVclComponent.SetName(string NewName)
+        {
+            SetName(NewName);
+        }
 		[SpecialName]
 		public void set_Name([In] [Borland.Vcl.TComponentName] string NewName)
 		{
@@ -417,18 +426,34 @@ namespace raltaLia
 		{
 			Borland.Vcl.TComponentHelper.GetChildren(this, Proc, Root);
 		}
+        void Borland.Vcl.IVclComponent.GetChildren(Borland.Vcl.TGetChildProc Proc, System.ComponentModel.Component Root)
+        {
+            GetChildren(Proc, Root);
+        }
 		protected internal virtual System.ComponentModel.Component GetChildOwner()
 		{
 			return Borland.Vcl.TComponentHelper.GetChildOwner(this);
 		}
+        System.ComponentModel.Component Borland.Vcl.IVclComponent.GetChildOwner()
+        {
+            return GetChildOwner();
+        }
 		protected internal virtual System.ComponentModel.Component GetChildParent()
 		{
 			return Borland.Vcl.TComponentHelper.GetChildParent(this);
 		}
+        System.ComponentModel.Component Borland.Vcl.IVclComponent.GetChildParent()
+        {
+            return GetChildParent();
+        }
 		protected internal virtual System.MarshalByRefObject GetOwner()
 		{
 			return Borland.Vcl.TComponentHelper.GetOwner(this);
 		}
+        System.MarshalByRefObject Borland.Vcl.IVclPersistent.GetOwner()
+        {
+            return GetOwner();
+        }
 		protected internal Borland.Vcl.TComponentSite GetSiteObject()
 		{
 			return Borland.Vcl.TComponentHelper.GetSiteObject(this);
@@ -441,10 +466,18 @@ namespace raltaLia
 		{
 			Borland.Vcl.TComponentHelper.PaletteCreated(this);
 		}
+        void Borland.Vcl.IVclComponent.PaletteCreated()
+        {
+            PaletteCreated();
+        }
 		protected internal virtual void ReadState(Borland.Vcl.TReader Reader)
 		{
 			Borland.Vcl.TComponentHelper.ReadState(this, Reader);
 		}
+        void Borland.Vcl.IVclComponent.ReadState(Borland.Vcl.TReader Reader)
+        {
+            ReadState(Reader);
+        }
 		protected internal void SetAncestor(bool Value)
 		{
 			Borland.Vcl.TComponentHelper.SetAncestor(this, Value);
@@ -465,30 +498,58 @@ namespace raltaLia
 		{
 			Borland.Vcl.TComponentHelper.SetChildOrder(this, Child, Order);
 		}
+  void Borland.Vcl.IVclComponent.SetChildOrder(Component Child, int Order)
+  {
+      this.SetChildOrder(Child, Order);
+  }
 		protected internal virtual void Updating()
 		{
 			Borland.Vcl.TComponentHelper.Updating(this);
 		}
+  void Borland.Vcl.IVclComponent.Updating()
+  {
+      this.Updating();
+  }
 		protected internal virtual void Updated()
 		{
 			Borland.Vcl.TComponentHelper.Updated(this);
 		}
+  void Borland.Vcl.IVclComponent.Updated()
+  {
+      this.Updated();
+  }
 		protected internal virtual void ValidateRename(System.ComponentModel.Component AComponent, [In] string CurName, [In] string NewName)
 		{
 			Borland.Vcl.TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
 		}
+  void Borland.Vcl.IVclComponent.ValidateRename(Component AComponent, string CurName, string NewName)
+  {
+      this.ValidateRename(AComponent, CurName, NewName);
+  }
 		protected internal virtual void ValidateContainer(System.ComponentModel.Component AComponent)
 		{
 			Borland.Vcl.TComponentHelper.ValidateContainer(this, AComponent);
 		}
+  void Borland.Vcl.IVclComponent.ValidateContainer(Component AComponent)
+  {
+      this.ValidateContainer(AComponent);
+  }
 		protected internal virtual void ValidateInsert(System.ComponentModel.Component AComponent)
 		{
 			Borland.Vcl.TComponentHelper.ValidateInsert(this, AComponent);
 		}
+  void Borland.Vcl.IVclComponent.ValidateInsert(Component AComponent)
+  {
+      this.ValidateInsert(AComponent);
+  }
 		protected internal virtual void WriteState(Borland.Vcl.TWriter Writer)
 		{
 			Borland.Vcl.TComponentHelper.WriteState(this, Writer);
 		}
+  void Borland.Vcl.IVclComponent.WriteState(Borland.Vcl.TWriter Writer)
+  {
+      this.WriteState(Writer);
+  }
 		public void DestroyComponents()
 		{
 			Borland.Vcl.TComponentHelper.DestroyComponents(this);
@@ -569,6 +630,10 @@ namespace raltaLia
 		{
 			Borland.Vcl.TPersistentHelper.AssignTo(this, Dest);
 		}
+  void Borland.Vcl.IVclPersistent.AssignTo(System.MarshalByRefObject Dest)
+  {
+      this.AssignTo(Dest);
+  }
 		public virtual void Assign(System.MarshalByRefObject Source)
 		{
 			Borland.Vcl.TPersistentHelper.Assign(this, Source);
@@ -581,6 +646,54 @@ namespace raltaLia
 		{
 			Borland.Delphi.TObjectHelper.Free(this);
 		}
+  [return: Borland.Delphi.TAliasType(typeof(Borland.Delphi.ClassReference))]
+  public Borland.Delphi.ClassReference ClassType()
+  {
+    return Borland.Delphi.TObjectHelper.ClassType(this);
+  }
+  
+  [TMethod(0x04u)]
+  public static string ClassName(ClassReference Self)
+  {
+    return Borland.Delphi.TObjectHelper.ClassName(Self);
+  }
+  
+  [TMethod(0x04u)]
+  public static bool ClassNameIs(ClassReference Self, [System.Runtime.InteropServices.In] string Name)
+  {
+    return Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
+  }
+  
+  [TMethod(0x04u)]
+  [return: Borland.Delphi.TAliasType(typeof(Borland.Delphi.ClassReference))]
+  public static Borland.Delphi.ClassReference ClassParent(ClassReference Self)
+  {
+    return Borland.Delphi.TObjectHelper.ClassParent(Self);
+  }
+  
+  [TMethod(0x04u)]
+  public static System.Type ClassInfo(ClassReference Self)
+  {
+    return Borland.Delphi.TObjectHelper.ClassInfo(Self);
+  }
+  
+  [TMethod(0x04u)]
+  public static bool InheritsFrom(ClassReference Self, Borland.Delphi.ClassReference AClass)
+  {
+    return Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
+  }
+  
+  [TMethod(0x04u)]
+  public static MemberInfo MethodAddress(ClassReference Self, [System.Runtime.InteropServices.In] string AName)
+  {
+    return Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
+  }
+  
+  [TMethod(0x04u)]
+  public static string MethodName(ClassReference Self, MemberInfo ACode)
+  {
+    return Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
+  }
 		public object FieldAddress([In] string AName)
 		{
 			return Borland.Delphi.TObjectHelper.FieldAddress(this, AName);

@@ -5,10 +5,8 @@ using Borland.Delphi;
 using Borland.Delphi.Units;
 namespace raltaLia
 {
-	using raltaLia.Units;
-
 	[Borland.Delphi.TUnitNameAttribute("raltaLia")]
-	public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, __n540d45434920155a96117943, __n55dcf512b8b3d981086a5e3e {
+	public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, IVclComponent, IVclPersistent {
 		/// <summary>
 		/// Drops entries whose component cannot be found or whose property is missing or of a kind
 		/// not allowed for Propty.
@@ -87,7 +85,7 @@ namespace raltaLia
 									// An entry stays if the property's type kind is in the set
 									// allowed for Propty. Collection entries stay whenever the
 									// property exists.
-									if (!(((1 << (int)Borland.Vcl.TTypeInfoHelper.Kind(Borland.Vcl.TPropInfoHelper.PropType(txtCPropInfo))) & (int)et(Propty)) != 0 || (Propty == TStringsType.stCollections))) {
+									if (!(((1 << (int)Borland.Vcl.TTypeInfoHelper.Kind(Borland.Vcl.TPropInfoHelper.PropType(txtCPropInfo))) & (int)GetTypeKinds(Propty)) != 0 || (Propty == TStringsType.stCollections))) {
 										AStrings.Delete(i);
 										i --;
 									}
@@ -106,7 +104,7 @@ namespace raltaLia
 						else {
 							txtCPropInfo = txtInfo.Find(AName);
 							if (txtCPropInfo != null) {
-								if (!(((1 << (int)Borland.Vcl.TTypeInfoHelper.Kind(Borland.Vcl.TPropInfoHelper.PropType(txtCPropInfo))) & (int)et(Propty)) != 0 || (Propty == TStringsType.stCollections))) {
+								if (!(((1 << (int)Borland.Vcl.TTypeInfoHelper.Kind(Borland.Vcl.TPropInfoHelper.PropType(txtCPropInfo))) & (int)GetTypeKinds(Propty)) != 0 || (Propty == TStringsType.stCollections))) {
 									AStrings.Delete(i);
 									i --;
 								}
@@ -131,7 +129,7 @@ namespace raltaLia
 		/// Rewrites entries whose leading component name equals the old name. Does nothing when
 		/// Data.AStrings is null.
 		/// </summary>
-		private static void RenameInStrings(TsiCustomLang Self, ref k Data) {
+		private static void RenameInStrings(TsiCustomLang Self, ref RenameRequest Data) {
 			if (Data.AStrings != null) {
 				string OldN = Data.OldName;
 				string NewN = Data.NewName;

@@ -9,14 +9,14 @@ using DelphiSystem = Borland.Delphi.Units.System;
 
 namespace raltaLia
 {
-	public partial class TsiCustomLang : Component, IDisposable, __n540d45434920155a96117943, __n55dcf512b8b3d981086a5e3e 
+	public partial class TsiCustomLang : Component, IDisposable, IVclComponent, IVclPersistent 
 	{
 		/// <summary>
 		/// Translates the stored entries of one string kind for the owner's components. Collection
 		/// entries are walked by index so unusable ones can be deleted; every other kind is walked
 		/// line by line and only skips what it cannot use.
 		/// </summary>
-		private static void ApplyStringsTranslation([In] ref j frame, [In] TsiCustomLang Self, TStrings AStrings, TStringsType Propty)
+		private static void ApplyStringsTranslation([In] ref TestModeState frame, [In] TsiCustomLang Self, TStrings AStrings, TStringsType Propty)
 		{
 			// Stale names are removed before the empty check, so a list holding only stale entries
 			// ends up empty and returns.
@@ -141,9 +141,9 @@ namespace raltaLia
 			else
 			{
 				int firstLine;
-				// Kinds before stFiles and the font kind may keep a header line for the owner form
-				// at index 0; firstLine is one-based, so 2 starts past it.
-				if (Propty < TStringsType.stFiles || Propty == TStringsType.stFonts)
+				// Kinds before stFonts (captions, hints, display labels) and the font kind may keep a
+				// header line for the owner form at index 0; firstLine is one-based, so 2 starts past it.
+				if (Propty < TStringsType.stFonts || Propty == TStringsType.stFonts)
 					firstLine = 2;
 				else
 					firstLine = 1;
@@ -333,7 +333,7 @@ namespace raltaLia
 								lines.Free();
 							}
 						}
-						if (Propty <= TStringsType.stFiles || Propty == TStringsType.stOtherStrings)
+						if (Propty < TStringsType.stFonts || Propty == TStringsType.stOtherStrings)
 						{
 							try
 							{
@@ -356,7 +356,7 @@ namespace raltaLia
 									TTypeKind kind = TTypeInfoHelper.Kind(TPropInfoHelper.PropType(propInfo));
 									if (IsStringKind(kind) && !StrEquals(translation, Self.siGetStrprop(component, propInfo)))
 									{
-										if (Propty < TStringsType.stFiles)
+										if (Propty < TStringsType.stFonts)
 											Self.siSetStrProp(component, propInfo, translation);
 										else
 										{
@@ -607,11 +607,6 @@ namespace raltaLia
 		private static string CopyStr(string value, int index, int count)
 		{
 			return DelphiSystem.__n96faef23f3f411bd0cf79c45(value, index, count);
-		}
-
-		private static void DeleteStr(ref string value, int index, int count)
-		{
-			DelphiSystem.__n69a0037439630d3c9fbaef53(ref value, index, count);
 		}
 
 		private static void ClearExceptObject()

@@ -2,10 +2,9 @@
 namespace raltaLia
 {
     using Borland.Delphi;
-    using raltaLia.Units;
     
     [Borland.Delphi.TUnitNameAttribute("raltaLia")]
-    public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.__n540d45434920155a96117943, Borland.Vcl.__n55dcf512b8b3d981086a5e3e
+    public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.IVclComponent, Borland.Vcl.IVclPersistent
     {    
         /// <summary>
         /// Walks the property list backwards so Delete(i) does not shift entries still to be
@@ -35,7 +34,7 @@ namespace raltaLia
                     }
                     }
                     else 
-                    if ((int) StrType < (int) TStringsType.stEvents || StrType == TStringsType.stFonts || StrType == TStringsType.stCharSets)
+                    if ((int) StrType < (int) TStringsType.stFonts || StrType == TStringsType.stFonts || StrType == TStringsType.stCharSets)
                     {
                     {
                         { FN = raltaLia.Units.raltaLia.ExtractWord(1, Path, ((char) Self.FLangDelim)); };
@@ -110,7 +109,7 @@ namespace raltaLia
         /// the part before ".". For "Items[2].Caption" on a collection property the result is item
         /// 2.
         /// </summary>
-        private static object GetPathObject([System.Runtime.InteropServices.In] ref e frame,[System.Runtime.InteropServices.In] string Path,[System.Runtime.InteropServices.In] object Obj)
+        private static object GetPathObject([System.Runtime.InteropServices.In] ref MemberHolder frame,[System.Runtime.InteropServices.In] string Path,[System.Runtime.InteropServices.In] object Obj)
         { 
             object @Result = null;
             TsiPropInfoList L = new TsiPropInfoList(Obj, (Borland.Vcl.TTypeKinds) 261886);
@@ -155,7 +154,7 @@ namespace raltaLia
         /// Decides whether the translation data must be written: always when there is no ancestor
         /// form, otherwise only when some list differs from the ancestor's.
         /// </summary>
-        private static bool DoStoreData([System.Runtime.InteropServices.In] TsiCustomLang Self,[System.Runtime.InteropServices.In] ref i frame)
+        private static bool DoStoreData([System.Runtime.InteropServices.In] TsiCustomLang Self,[System.Runtime.InteropServices.In] ref FilerContext frame)
         { 
             bool @Result = false;
             TStringsType I1;
@@ -195,7 +194,7 @@ namespace raltaLia
         /// Looks the current entry up in the plain stored list first, then in the Unicode list; a
         /// hit in the latter marks the form as Unicode. Returns -1 when neither holds it.
         /// </summary>
-        private static int FindStoredString([System.Runtime.InteropServices.In] ref h frame,[System.Runtime.InteropServices.In] string SText)
+        private static int FindStoredString([System.Runtime.InteropServices.In] ref TReadPropsFrame frame,[System.Runtime.InteropServices.In] string SText)
         { 
             int @Result = 0;
             {

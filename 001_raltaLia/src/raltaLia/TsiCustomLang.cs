@@ -7,8 +7,31 @@ using raltaLia.Units;
 namespace raltaLia
 {
 	[Borland.Delphi.TUnitNameAttribute("raltaLia")]
-	public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.__n540d45434920155a96117943, Borland.Vcl.__n55dcf512b8b3d981086a5e3e
+	public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.IVclComponent, Borland.Vcl.IVclPersistent
 	{
+		// The instance state of the component, used by all the partial files.
+		protected internal Borland.Vcl.TStrings FCaptions, FHints, FDisplayLabels, FStrings, FFonts, FMultiLines, FOthers, FDlgsCaptions, FSystem, FCharSets, FCollections, FDoNotList, FLangNames, FExProps, FStringsTypes, FSmartProps, FFixedLanguages, FTmpStrings;
+		protected internal int FActLang, FNumLang, FDefaultLanguage, FPropForChange;
+		protected internal byte FLangDelim;
+		protected internal ushort FResourceLanguageIndex;
+		protected internal string FVersion, FLanguage;
+		protected internal TsiLangDispatcher FLangDispatcher;
+		protected internal TTranslateType FTranslateType;
+		protected internal Borland.Vcl.TCursor FChangingCursor;
+		protected internal TsiStringsCollection FStringsColl, FLangStringsColl;
+		protected internal TsiExtendedItems FExtendedTranslations;
+		protected internal Borland.Vcl.TNotifyEvent FOnChangeLanguage;
+		protected internal bool FSysChange, FDontChange, FNeedAllDlgs, FRaiseExc, FOverrideActionsValues, FOnInher, FDontHandleFonts, FTranslateExtendedFirst, FUseInheritedData, FUseDefaultLanguage, FHandleResourceStrings, FSIBLoading;
+		protected internal TsiLangOptions FOptions;
+		protected internal bool FAutoSkipEmpties, FStoreAsUTF8, FDontFireChanging;
+		protected internal TLanguageChangingEvent FOnLanguageChanging;
+		protected internal TsiCustomLang FFontsInfoHolder;
+		protected internal string[] MyLocales;
+		protected internal byte[] CS_Array;
+		protected internal Borland.Vcl.TFontCharset CurrentCharset;
+		public bool IgnoreRemoval;
+		public bool UsedInCPP;
+		protected internal bool DoNotEmptyStream, BlockLanguageChanging, Disposed_;
 		protected internal virtual void MakeNotification(Borland.Vcl.TStrings AStrings, System.ComponentModel.Component AComponent, Borland.Vcl.TOperation Operation, TStringsType Propty)
 		{
 			if ((Operation == Borland.Vcl.TOperation.opRemove) && ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) != 0))
@@ -120,20 +143,20 @@ namespace raltaLia
 				}
 			}
 		}
-		void Borland.Vcl.__n540d45434920155a96117943.Notification(System.ComponentModel.Component AComponent, Borland.Vcl.TOperation Operation)
+		void Borland.Vcl.IVclComponent.Notification(System.ComponentModel.Component AComponent, Borland.Vcl.TOperation Operation)
 		{
 			this.Notification(AComponent, Operation);
 		}
 		protected internal void CheckRmdProps()
 		{
-			CheckRmdList(this, FCaptions, TStringsType.stCaptions);
-			CheckRmdList(this, FHints, TStringsType.stHints);
-			CheckRmdList(this, FDisplayLabels, TStringsType.stDisplayLabels);
-			CheckRmdList(this, FFonts, TStringsType.stFonts);
-			CheckRmdList(this, FCharSets, TStringsType.stFonts);
-			CheckRmdList(this, FMultiLines, TStringsType.stMultiLines);
-			CheckRmdList(this, FOthers, TStringsType.stOtherStrings);
-			CheckRmdList(this, FCollections, TStringsType.stCollections);
+			ValidateStrings(this, FCaptions, TStringsType.stCaptions);
+			ValidateStrings(this, FHints, TStringsType.stHints);
+			ValidateStrings(this, FDisplayLabels, TStringsType.stDisplayLabels);
+			ValidateStrings(this, FFonts, TStringsType.stFonts);
+			ValidateStrings(this, FCharSets, TStringsType.stFonts);
+			ValidateStrings(this, FMultiLines, TStringsType.stMultiLines);
+			ValidateStrings(this, FOthers, TStringsType.stOtherStrings);
+			ValidateStrings(this, FCollections, TStringsType.stCollections);
 		}
 		protected internal void FillDialogs()
 		{
@@ -182,7 +205,7 @@ namespace raltaLia
 			{
 				for (System.Int32 i = 85; i >= 0; i--)
 				{
-					if (IsEqual(MemIni.Units.MemIni.ExtractTranslation(FDlgsCaptions.get_Strings(i), FLangDelim, 0)))
+					if (IsNotDelphiCaption(MemIni.Units.MemIni.ExtractTranslation(FDlgsCaptions.get_Strings(i), FLangDelim, 0)))
 					{
 						FDlgsCaptions.Delete(i);
 					}
@@ -375,7 +398,7 @@ namespace raltaLia
 				frame.I = 0;
 				while (frame.I <= frame.Lst.Count - 1)
 				{
-					PropInd = FindPropIndex(ref frame, frame.Lst.get_Strings(frame.I));
+					PropInd = FindStoredString(ref frame, frame.Lst.get_Strings(frame.I));
 					// A header on the last line has no entries after it, so it is skipped instead
 					// of clearing the matching list.
 					if (PropInd > -1 && frame.I < frame.Lst.Count - 1)
@@ -393,7 +416,7 @@ namespace raltaLia
 						{
 							OurProps.Clear();
 						}
-						while (frame.I < frame.Lst.Count && FindPropIndex(ref frame, frame.Lst.get_Strings(frame.I)) <= -1)
+						while (frame.I < frame.Lst.Count && FindStoredString(ref frame, frame.Lst.get_Strings(frame.I)) <= -1)
 						{
 							if (OurProps != null)
 							{
@@ -461,7 +484,7 @@ namespace raltaLia
 					System.Byte[] bytes = Borland.Delphi.Units.System.BytesOf(LVar_Data);
 					// Each list is written as its enum name on one line, then one line per entry;
 					// ReadOurStrProps finds the sections again by matching those names through
-					// FindPropIndex.
+					// FindStoredString.
 					Stream.Write(bytes, LVar_Data.Length * 2);
 					LVar_Data = "";
 					for (System.Int32 i = 0; OutProps.Count - 1 >= i; i++)
@@ -483,12 +506,12 @@ namespace raltaLia
 		}
 		protected internal virtual void DefineProperties(Borland.Vcl.TFiler Filer)
 		{
-			TDefinePropsFrame frame = default(TDefinePropsFrame);
+			FilerContext frame = default(FilerContext);
 			frame.Filer = Filer;
 			Borland.Vcl.TComponentHelper.DefineProperties(this, frame.Filer);
-			frame.Filer.DefineBinaryProperty("TranslationData", new Borland.Vcl.TStreamProc(ReadOurStrProps), new Borland.Vcl.TStreamProc(WriteOurStrProps), HasPropValue(this, ref frame));
+			frame.Filer.DefineBinaryProperty("TranslationData", new Borland.Vcl.TStreamProc(ReadOurStrProps), new Borland.Vcl.TStreamProc(WriteOurStrProps), HasInheritedChanges(this, ref frame));
 		}
-		void Borland.Vcl.__n55dcf512b8b3d981086a5e3e.DefineProperties(Borland.Vcl.TFiler Filer)
+		void Borland.Vcl.IVclPersistent.DefineProperties(Borland.Vcl.TFiler Filer)
 		{
 			this.DefineProperties(Filer);
 		}
@@ -509,7 +532,7 @@ namespace raltaLia
 					LangDelim = 1;
 					ChangeLangDelim(9, 1);
 				}
-				if (IsScanning(this))
+				if (HasTabDelimitedStrings(this))
 				{
 					// Scanning converts to 9 and back, so the lists are rewritten in place with
 					// the same delimiter.
@@ -576,7 +599,7 @@ namespace raltaLia
 				}
 			}
 		}
-		void Borland.Vcl.__n540d45434920155a96117943.Loaded()
+		void Borland.Vcl.IVclComponent.Loaded()
 		{
 			this.Loaded();
 		}

@@ -14,28 +14,50 @@ namespace raltaLia
 	[TUnitName("raltaLia")]
 	public partial class TsiStringsCollection : TsiSortCollection
 	{
-		[CLSCompliant(false)]
-		[ComVisible(false)]
-		public partial class TsiStringsCollectionMeta : TsiSortCollection.TsiSortCollectionMeta
-		{
-			public TsiStringsCollectionMeta() : base()
-			{
-				FInstanceTypeHandle  = typeof(TsiStringsCollection).TypeHandle;
-				FClassParent  = TsiSortCollection.TsiSortCollectionMeta.gm;
-			}
-			
-			static TsiStringsCollectionMeta()
-			{
-				gl = new TsiStringsCollection.TsiStringsCollectionMeta();
-				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiStringsCollection).TypeHandle);
-			}
-			
-			public virtual System.Object __n44d8890f883820620ec58307(TsiStringsCollectionItem.ao ItemClass, System.ComponentModel.Component AOwner)
-			{
-				System.Object Result = (new TsiStringsCollection(ItemClass, AOwner));
-				return Result;
-			}
-		}
+		internal System.ComponentModel.Component FOwner;
+		public int SortID;
+        static TsiStringsCollection()
+        {
+            global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
+        }
+        /// <summary>
+        /// Interface between meta-class and managed-class for the class 'TsiStringsCollection'.
+        /// </summary>
+        [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
+        [global::System.CLSCompliantAttribute(false)]
+        public partial class StringsCollectionClassRef
+            : TsiSortCollection.SortCollectionClassRef
+        {
+            public static StringsCollectionClassRef gc;
+            /// <summary>
+            /// Initializes a new instance of the 'StringsCollectionClassRef' class.
+            /// </summary>
+            public StringsCollectionClassRef()
+            {
+                this.FInstanceTypeHandle = typeof(TsiStringsCollection).TypeHandle;
+                // Links this metaclass to the TsiSortCollection metaclass as its parent.
+                this.FClassParent = TsiSortCollection.SortCollectionClassRef.gd;
+            }
+
+            /// <summary>
+            /// Class constructor.
+            /// </summary>
+            static StringsCollectionClassRef()
+            {
+                // gc is assigned before the collection's class constructor runs.
+                TsiStringsCollection.StringsCollectionClassRef.gc = new raltaLia.TsiStringsCollection.StringsCollectionClassRef();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiStringsCollection).TypeHandle);
+            }
+
+            /// <summary>
+            /// Creates a new instance of the 'TsiStringsCollection' class.
+            /// </summary>
+            public virtual object CreateInstance(raltaLia.TsiStringsCollectionItem.StringsCollectionItemFactory ItemClass, global::System.ComponentModel.Component AOwner)
+            {
+                object result = new raltaLia.TsiStringsCollection(ItemClass, AOwner);
+                return result;
+            }
+        } // End of class 'StringsCollectionClassRef'
 		
 		
 		internal TsiStringsCollectionItem GetItems(System.Int32 Index)
@@ -107,7 +129,7 @@ namespace raltaLia
 			return Result;
 		}
 
-		public TsiStringsCollection(TsiStringsCollectionItem.ao ItemClass, System.ComponentModel.Component AOwner) : base(ItemClass)
+		public TsiStringsCollection(TsiStringsCollectionItem.StringsCollectionItemFactory ItemClass, System.ComponentModel.Component AOwner) : base(ItemClass)
 		{
 			FOwner  = AOwner;
 			SortID = 0;
@@ -198,7 +220,7 @@ namespace raltaLia
 		/// </summary>
 		public System.String GetTranslationByLang([In] System.String LangValue, [In] System.Int32 RetLang)
 		{
-			g Frame = new g();
+			LanguageResult Frame = new LanguageResult();
 			System.Int32 I;
 			System.Int32 RetValue;
 			System.Int32 MinVal;
@@ -396,7 +418,7 @@ namespace raltaLia
 		/// Replaces the text only when it is empty, test mode is active and the target is not
 		/// language 1. The test text is built from the item's first value.
 		/// </summary>
-		private static System.String ApplyTestMode([In] ref g Frame, [In] TsiStringsCollection Self, [In] System.String S, System.Int32 AIndex)
+		private static System.String ApplyTestMode([In] ref LanguageResult Frame, [In] TsiStringsCollection Self, [In] System.String S, System.Int32 AIndex)
 		{
 			TsiCustomLang Lang;
 			System.String Result  = S;

@@ -13,6 +13,11 @@ namespace raltaLia
 		private const ushort FileModeOpenReadDenyWrite = 0x0020;
 		private const ushort FileModeOpenReadDenyNone = 0x0040;
 		private const ushort FileModeCreate = 0xFFFF;
+		internal TStringList Owners;
+		internal Borland.Vcl.TList siList;
+		internal TStrings FFixedLanguages;
+		internal string FSibHeader;
+		protected internal bool Disposed_;
 
 		internal string GetOwnerNames(int Index)
 		{
@@ -845,6 +850,7 @@ namespace raltaLia
 		[CLSCompliant(false)]
 		public partial class FileManagerClass : ClassReference
 		{
+			public static FileManagerClass Metadata;
 			public FileManagerClass() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TSIBFileManager).TypeHandle;

@@ -7,8 +7,12 @@ namespace raltaLia
     /// <summary>
     /// Holds options to change translation text in runtime test mode
     /// </summary>
-    public partial class TTestModeInfo : MarshalByRefObject, Borland.Vcl.__n529e580687b6b2426e710764
+    public partial class TTestModeInfo : MarshalByRefObject, Borland.Vcl.IVclPersistent
     {
+        internal bool FActive;
+        internal TTestModeKind FKind;
+        internal int FExpandWidthPercent, FExpandCharsPercent;
+        internal char FPaddingChar;
 
         // Constructor
         public TTestModeInfo()
@@ -131,7 +135,7 @@ namespace raltaLia
         /// The explicit interface members forward to the protected virtual methods, so an override
         /// in a subclass is also reached through the interface.
         /// </summary>
-        void Borland.Vcl.__n529e580687b6b2426e710764.AssignTo(MarshalByRefObject Dest)
+        void Borland.Vcl.IVclPersistent.AssignTo(MarshalByRefObject Dest)
         {
             this.AssignTo(Dest);
         }
@@ -144,7 +148,7 @@ namespace raltaLia
             Borland.Vcl.TPersistentHelper.DefineProperties(this, Filer);
         }
 
-        void Borland.Vcl.__n529e580687b6b2426e710764.DefineProperties(Borland.Vcl.TFiler Filer)
+        void Borland.Vcl.IVclPersistent.DefineProperties(Borland.Vcl.TFiler Filer)
         {
             this.DefineProperties(Filer);
         }
@@ -156,7 +160,7 @@ namespace raltaLia
             return Borland.Vcl.TPersistentHelper.GetOwner(this);
         }
 
-        MarshalByRefObject Borland.Vcl.__n529e580687b6b2426e710764.GetOwner()
+        MarshalByRefObject Borland.Vcl.IVclPersistent.GetOwner()
         {
             return this.GetOwner();
         }
@@ -259,6 +263,7 @@ namespace raltaLia
         public partial class TestModeInfoClassRef
             : Borland.Delphi.ClassReference
         {
+            public static TestModeInfoClassRef gb;
             /// <summary>
             /// Initializes a new instance of the 'TestModeInfoClassRef' class.
             /// </summary>

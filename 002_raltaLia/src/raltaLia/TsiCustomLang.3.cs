@@ -307,7 +307,7 @@ namespace raltaLia
             }
             while (index != 8);
             DeleteStr(ref MyLocales[14], MyLocales[14] == null ? 0 : MyLocales[14].Length, 1);
-            fOptions = (TsiLangOptions)0;
+            FOptions = (TsiLangOptions)0;
             FNeedAllDlgs = false;
             FChangingCursor = (TCursor)(-1);
             FExProps = new TStringList();

@@ -118,7 +118,7 @@ namespace raltaLia
             // When the shared-strings options are set, the lookup goes to the first registered
             // component whose matching list is not empty. Without a dispatcher the result is "".
             // If no component has entries, control falls through to the local search.
-            if ((fOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && object.Equals(AStrings, FDlgsCaptions))
+            if ((FOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && object.Equals(AStrings, FDlgsCaptions))
             {
                 if (FLangDispatcher == null)
                 {
@@ -133,7 +133,7 @@ namespace raltaLia
                     }
                 }
             }
-            if ((fOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && object.Equals(AStrings, FSystem))
+            if ((FOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && object.Equals(AStrings, FSystem))
             {
                 if (FLangDispatcher == null)
                 {
@@ -149,7 +149,7 @@ namespace raltaLia
                 }
 
             }
-            if ((fOptions & TsiLangOptions.loUseExtUDStrings) != 0 && object.Equals(AStrings, FStrings))
+            if ((FOptions & TsiLangOptions.loUseExtUDStrings) != 0 && object.Equals(AStrings, FStrings))
             {
                 if (FLangDispatcher == null)
                 {
@@ -243,7 +243,7 @@ namespace raltaLia
         public string GetTextFromByIndex(TStrings AStrings, int ID, bool GetDefault)
         {
             string result = "";
-            if ((fOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && object.Equals(AStrings, FSystem))
+            if ((FOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && object.Equals(AStrings, FSystem))
             {
                 if (FLangDispatcher == null)
                 {
@@ -258,7 +258,7 @@ namespace raltaLia
                     }
                 }
             }
-            if ((fOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && object.Equals(AStrings, FDlgsCaptions))
+            if ((FOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && object.Equals(AStrings, FDlgsCaptions))
             {
                 if (FLangDispatcher == null)
                 {
@@ -370,191 +370,6 @@ namespace raltaLia
                         }
                 }
             }
-        }
-
-        public virtual int LoadFromStream(TStringsType PropType, TStream AStream, bool CanRewrite)
-        {
-            int result = -1;
-            string IniName = raltaLia.Units.raltaLia.IniNames[(int)PropType];
-            TStrings propStrings = GetPropListByType(PropType);
-            if (propStrings != null)
-            {
-                TStrings PropStrings = propStrings;
-                if (CanRewrite)
-                {
-                    // Without CanRewrite the new lines are added after the existing ones.
-                    PropStrings.Clear();
-                }
-                TStringList sl = new TStringList();
-                TStrings Lines = new TStringList();
-                MemIni.TMemIniFile mfile = new MemIni.TMemIniFile("");
-                try
-                {
-
-                    AStream.Position = 0;
-                    Lines.LoadFromStream(AStream);
-                    mfile.SetStrings(Lines);
-                    Lines.Clear();
-                    string delim;
-                    // The file delimiter is independent of FLangDelim. Values are rewritten from
-                    // the file delimiter into FLangDelim below.
-                    delim = mfile.ReadString("OPTIONS", "DELIMITER", "~!@#");
-                    int i = 1;
-                    // The old language names are replaced only when the file has this section.
-                    // Reading stops at the first missing Language_N, so names after a gap are
-                    // lost.
-                    if (mfile.SectionExists("Language names - for internal use only!"))
-                        FLangNames.Clear();
-                    while (true)
-                    {
-                        string str = mfile.ReadString("Language names - for internal use only!", "Language_" + SysUtils.IntToStr(i), "");
-                        if (string.CompareOrdinal(str, "") != 0)
-                            FLangNames.Add(str);
-                        i++;
-                        if (string.CompareOrdinal(str, "") == 0)
-                            break;
-                    }
-                    // FNumLang is taken from the loaded names. When the file has no names section,
-                    // it is recounted from the names kept in memory.
-                    FNumLang = FLangNames.Count;
-                    FFixedLanguages.Clear();
-                    for (i = 1; i <= FNumLang; i++)
-                    {
-                        bool b = mfile.ReadBool("OPTIONS", "Language_Fixed" + SysUtils.IntToStr(i), false);
-                        if (b == true)
-                            FFixedLanguages.Add(FLangNames[i - 1]);
-                    }
-                    sl.Duplicates = TDuplicates.dupIgnore;
-                    mfile.ReadSection(IniName, Lines);
-                    // s1 is computed once while sl is still empty, so this check does not remove
-                    // keys that repeat inside the section. Those are dropped by dupIgnore.
-                    string s1 = SysUtils.AnsiUpperCase(sl.Text);
-                    for (i = 0; i <= Lines.Count - 1; i++)
-                    {
-                        if (MemIni.Units.MemIni.SearchBM(SysUtils.AnsiUpperCase(Lines[i]) + "\r\n", s1) == 0)
-                        {
-                            sl.Add(Lines[i]);
-                        }
-                    }
-                    // Additional strings
-                    for (i = 0; i <= sl.Count - 1; i++)
-                    {
-                        s1 = sl[i] + ((char)FLangDelim).ToString();
-                        // In key names, collection and item-tree paths store '[' and ']' as '-'
-                        // and '+'. They are mapped back here before matching.
-                        if (PropType == TStringsType.stCollections ||
-                            PropType == TStringsType.stListView_TreeView_Items)
-                        {
-                            // this works because string can't contain '+' anyway
-                            s1 = raltaLia.Units.raltaLia.ReplaceStr(s1, "-", "[", false);
-                            s1 = raltaLia.Units.raltaLia.ReplaceStr(s1, "+", "]", false);
-                        }
-                        // Only keys prefixed with the owner's name or class name and a dot belong
-                        // to this form. Others are ignored.
-                        if (SysUtils.AnsiPos(SysUtils.UpperCase(TComponentHelper.get_Name(TComponentHelper.get_Owner(this))) + ".", SysUtils.UpperCase(s1)) == 1 || SysUtils.AnsiPos(SysUtils.UpperCase(TComponentHelper.get_Owner(this).GetType().Name) + ".", SysUtils.UpperCase(s1)) == 1)
-                        {
-                            bool is_class = (SysUtils.AnsiPos(TComponentHelper.get_Name(TComponentHelper.get_Owner(this)) + ".", s1) != 1);
-                            if (is_class)
-                            {
-                                s1 = Copy(s1, (TComponentHelper.get_Owner(this).GetType().Name?.Length ?? 0) + 2, int.MaxValue);
-                            }
-                            else
-                            {
-                                s1 = Copy(s1, (TComponentHelper.get_Name(TComponentHelper.get_Owner(this))?.Length ?? 0) + 2, int.MaxValue);
-                            }
-                            // The first path part after the prefix, or the whole key without its
-                            // trailing delimiter, is checked against FDoNotList.
-                            if (SysUtils.AnsiPos(".", s1) == 0)
-                            {
-                                if (FDoNotList.IndexOf(Copy(s1, 1, (s1?.Length ?? 0) - 1)) > -1) continue;
-                            }
-                            else
-                            {
-                                if (FDoNotList.IndexOf(Copy(s1, 1, SysUtils.AnsiPos(".", s1) - 1)) > -1) continue;
-                            }
-                            // "ÿ" marks a missing key. An existing empty value is still loaded.
-                            string t = mfile.ReadString(IniName, sl[i], "ÿ");
-                            if (string.CompareOrdinal(t, "ÿ") != 0)
-                            {
-                                // A value with no file delimiter is a single translation. It is
-                                // written once as that value and once as the part appended below,
-                                // which fills two fields.
-                                if (SysUtils.AnsiPos(delim, t) == 0)
-                                {
-                                    s1 = s1 + t + ((char)FLangDelim).ToString();
-                                };
-                                t = raltaLia.Units.raltaLia.ReplaceStr(t, delim, ((char)FLangDelim).ToString(), true);
-                                s1 += t;
-                                // Line breaks are stored in the file as \x19 and \x1A, and are put
-                                // back here.
-                                s1 = raltaLia.Units.raltaLia.ReplaceStr(s1, "\x19", "\r", true);
-                                s1 = raltaLia.Units.raltaLia.ReplaceStr(s1, "\x1A", "\n", true);
-                                if (string.CompareOrdinal(s1, "") != 0)
-                                {
-                                    // Every stored line must end with FLangDelim, because lookups
-                                    // rely on a closing delimiter after the last language.
-                                    if (s1[(s1?.Length ?? 0) - 1] != FLangDelim)
-                                    {
-                                        s1 = s1 + ((char)FLangDelim).ToString();
-                                    }
-                                }
-                                if (is_class)
-                                {
-                                    // The entry for the form itself, keyed by the bare prefix,
-                                    // goes first, so the fast path in GetTextFrom finds it on line
-                                    // 1.
-                                    if (SysUtils.AnsiPos(SysUtils.AnsiUpperCase(TComponentHelper.get_Owner(this).GetType().Name) + ((char)FLangDelim).ToString(), SysUtils.AnsiUpperCase(s1)) != 1)
-                                    {
-                                        PropStrings.Add(s1);
-                                    }
-                                    else
-                                    {
-                                        PropStrings.Insert(0, s1);
-                                    }
-                                }
-                                else
-                                {
-                                    if (SysUtils.AnsiPos(SysUtils.AnsiUpperCase(TComponentHelper.get_Name(TComponentHelper.get_Owner(this))) + ((char)FLangDelim).ToString(), SysUtils.AnsiUpperCase(s1)) != 1)
-                                    {
-                                        PropStrings.Add(s1);
-                                    }
-                                    else
-                                    {
-                                        PropStrings.Insert(0, s1);
-                                    }
-                                }
-                            }
-                        }
-                    }
-                    // FDontChange delays cleanup and applying the language, so several lists can
-                    // be loaded first.
-                    if (!FDontChange)
-                    {
-                        propStrings = GetPropListByType(PropType);
-                        if (propStrings != null)
-                        {
-                            DelOldNames(propStrings, PropType);
-                        }
-                        if (PropType == TStringsType.stStrings)
-                            UpdateStrCollections();
-                        ChangeLanguage();
-                    }
-                    // The result is the number of distinct keys read from the section, whether or
-                    // not they were used, or -1 when reading fails.
-                    result = sl.Count;
-                }
-                catch (Exception)
-                {
-                    // a stream that cannot be read leaves the result at -1
-                }
-                finally
-                {
-                    mfile.Free();
-                    Lines.Free();
-                    sl.Free();
-                }
-            }
-            return result;
         }
 
         /// <summary>

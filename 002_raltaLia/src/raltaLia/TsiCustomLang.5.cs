@@ -8,7 +8,7 @@ using Borland.Vcl;
 
 
 [Borland.Delphi.TUnitNameAttribute("raltaLia")]
-public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.__nee4b568280f14116b953c323, Borland.Vcl.__n529e580687b6b2426e710764
+public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.IVclComponent, Borland.Vcl.IVclPersistent
 {
 	#region Methods (22) 
 
@@ -794,6 +794,393 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 		}
 	}
 
+    public virtual void LoadLanguageByExt([In] string AFileName, [In] string LangName)
+    {
+      if (Borland.Vcl.Units.SysUtils.FileExists(AFileName) && !string.IsNullOrEmpty(LangName))
+      {
+        string sectionName = "Extended";
+        Borland.Vcl.TStringList sectionValues = new Borland.Vcl.TStringList();
+        Borland.Vcl.TStrings sectionKeys = new Borland.Vcl.TStringList();
+        MemIni.TMemIniFile iniFile = new MemIni.TMemIniFile(AFileName);
+        try
+        {
+          try
+          {
+            // The delimiter inside Extended values can be overridden per file under
+            // OPTIONS/DELIMITER.
+            string delimiter = iniFile.ReadString("OPTIONS", "DELIMITER", "~!@#");
+            int langIndex = 0;
+            bool found = false;
+            string value;
+            // Scans Language_1, Language_2, ... until LangName matches or an empty name ends the
+            // list. On exit langIndex is the matching column, counted from 1.
+            do
+            {
+              langIndex++;
+              value = iniFile.ReadString("Language names - for internal use only!", "Language_" + Borland.Vcl.Units.SysUtils.IntToStr(langIndex), "");
+              if (value == LangName)
+              {
+                found = true;
+              }
+            } while (!found && !string.IsNullOrEmpty(value));
+            if (!found)
+            {
+              if (FRaiseExc)
+              {
+                throw new System.Exception(LangName + " not found in " + AFileName);
+              }
+              return;
+            }
+            int langPos = FLangNames.IndexOf(LangName);
+            if (langPos == (-1))
+            {
+              FNumLang++;
+              FLangNames.Add(LangName);
+              // FLangNames is zero-based, but language positions used in Values are one-based
+              // after FNumLang has grown. langPos must match the slot ExtractWord reads below.
+              langPos = FNumLang + 1;
+            }
+            else
+            {
+              langPos++;
+            }
+            iniFile.ReadSection(sectionName, sectionKeys);
+            iniFile.ReadSectionValues(sectionName, sectionValues);
+            for (int keyIndex = 0; keyIndex < sectionKeys.Count; keyIndex++)
+            {
+              string key = sectionKeys.get_Strings(keyIndex);
+              // Only keys prefixed with the owner's class name and a dot belong to this form. The
+              // prefix is removed before lookup, so stored identifiers omit it.
+              string ownerPrefix = Borland.Vcl.TComponentHelper.get_Owner(this).GetType().Name + ".";
+              if (Borland.Vcl.Units.SysUtils.AnsiPos(ownerPrefix, key) == 1)
+              {
+                // Skips the "<key>_TypeKind" companion entries, which hold a type name rather than
+                // translations. They are read below through the untrimmed key.
+                if (Borland.Vcl.Units.SysUtils.AnsiPos("_TypeKind", key) != ((key?.Length ?? 0) - 9) + 1)
+                {
+                  value = ((Borland.Vcl.TStrings)sectionValues).get_Strings(keyIndex);
+                  // Each value holds every language's text joined by the file delimiter, in file
+                  // order. Dropping langIndex-1 leading segments leaves this language's text
+                  // first. For langIndex 3 and "a~!@#b~!@#c", two passes leave "c". If a segment
+                  // is missing the loop stops trimming and the remaining text is used as is.
+                  for (int skipped = 0; skipped < langIndex - 1; skipped++)
+                  {
+                    int position = Borland.Vcl.Units.SysUtils.AnsiPos(delimiter, value);
+                    if (position > 0)
+                    {
+                      RemoveChars(ref value, 1, (position + (delimiter?.Length ?? 0)) - 1);
+                    }
+                  }
+                  int endPosition = Borland.Vcl.Units.SysUtils.AnsiPos(delimiter, value);
+                  if (endPosition > 0)
+                  {
+                    RemoveChars(ref value, endPosition, 65535);
+                  }
+                  RemoveChars(ref key, 1, ownerPrefix.Length);
+                  TsiExtendedItem item = FExtendedTranslations.Find(key);
+                  if (item == null)
+                  {
+                    item = FExtendedTranslations.Add();
+                    item.Identifier = key;
+                    item.Values = this.BuildStringByOne(value, langPos);
+                    // The companion key is built from the original section key, not from the
+                    // trimmed key, because it still carries the owner prefix in the file. A
+                    // missing entry yields tkUnknown.
+                    string typeKindName = iniFile.ReadString("Extended", sectionKeys.get_Strings(keyIndex) + "_TypeKind", "tkUnknown");
+                    item.PropertyType = (Borland.Vcl.TTypeKind)(byte)Borland.Vcl.Units.TypInfo.GetEnumValue(typeof(Borland.Vcl.TTypeKind), typeKindName);
+                  }
+                  else
+                  {
+                    string oldValues = item.Values;
+                    item.Values = "";
+                    // Rebuilds Values for all FNumLang languages. Only slot langPos is replaced,
+                    // and the others are copied from the old string by position. Every slot,
+                    // including the last, is followed by FLangDelim.
+                    for (int lang = 1; lang <= FNumLang; lang++)
+                    {
+                      if (lang == langPos)
+                      {
+                        item.Values = item.Values + value + ((char)FLangDelim).ToString();
+                      }
+                      else
+                      {
+                        item.Values = item.Values + raltaLia.Units.raltaLia.ExtractWord(lang, oldValues, CharSetOf((char)FLangDelim)) + ((char)FLangDelim).ToString();
+                      }
+                    }
+                  }
+                }
+              }
+            }
+            // LoadLanguage sets FDontChange so the UI is refreshed once at the end, not after each
+            // stage.
+            if (!(FDontChange))
+            {
+              this.ChangeLanguage();
+            }
+          }
+          catch (System.Exception)
+          {
+          }
+        }
+        finally
+        {
+          iniFile.Free();
+          sectionKeys.Free();
+          ((Borland.Vcl.TStrings)sectionValues).Free();
+        }
+      }
+    }
+    public virtual void LoadLanguage([In] string AFileName, [In] string LangName)
+    {
+      // Suppresses per-stage language switching while the property lists and extended items load.
+      // ChangeLanguage runs once at the end. An exception in a stage leaves FDontChange set to
+      // true.
+      FDontChange = true;
+      TStringsType stringsType = TStringsType.stCaptions;
+      do
+      {
+        this.LoadLanguageByProp(stringsType, AFileName, LangName);
+        Borland.Vcl.TStrings propList = this.GetPropListByType(stringsType);
+        if (!(propList == null))
+        {
+          this.DelOldNames(propList, stringsType);
+        }
+        // Steps through every TStringsType from stCaptions up to, but not including, ssMassEnd.
+        // This relies on the enum values being consecutive.
+        stringsType = (TStringsType)(byte)((byte)stringsType + 1);
+      } while (!(stringsType == TStringsType.ssMassEnd));
+      this.LoadLanguageByExt(AFileName, LangName);
+      this.UpdateStrCollections();
+      this.ChangeLanguage();
+      FDontChange = false;
+    }
+    public void LoadExtendedFromFile([In] string FileName, [In] bool CanRewrite)
+    {
+      if (Borland.Vcl.Units.SysUtils.FileExists(FileName))
+      {
+        Borland.Vcl.TFileStream stream = new Borland.Vcl.TFileStream(FileName, (ushort)(0));
+        try
+        {
+          this.LoadExtendedFromStream(stream, CanRewrite);
+        }
+        finally
+        {
+          stream.Free();
+        }
+      }
+    }
+    public void SaveAllToBinaryFile([In] string FileName)
+    {
+      TSIBFileManager fileManager = new TSIBFileManager(FileName, default(EditMode));
+      try
+      {
+        fileManager.Add(this);
+        fileManager.SaveToFile(FileName);
+      }
+      finally
+      {
+        fileManager.Free();
+      }
+    }
+    public void SaveExtendedToFile([In] string FileName, [In] string Delimiter)
+    {
+      Borland.Vcl.TFileStream stream;
+      if (Borland.Vcl.Units.SysUtils.FileExists(FileName))
+      {
+        // An existing file is opened with mode 2 and new ones are created with mode 65535. The
+        // stream must be freed even if saving fails.
+        stream = new Borland.Vcl.TFileStream(FileName, (ushort)(2));
+      }
+      else
+      {
+        stream = new Borland.Vcl.TFileStream(FileName, (ushort)(65535));
+      }
+      try
+      {
+        this.SaveExtendedToStream(stream, Delimiter);
+      }
+      finally
+      {
+        stream.Free();
+      }
+    }
+    public string GetText([In] string TextID)
+    {
+      // With ttGetDefault the lookup may fall back to default text. Otherwise GetTextFrom receives
+      // false.
+      string result = this.GetTextFrom(FStrings, TextID, FTranslateType == TTranslateType.ttGetDefault);
+      return result;
+    }
+    public string GetTextOrDefault([In] string TextID)
+    {
+      int savedLang;
+      string result;
+      // Fallback order: active language, then FDefaultLanguage, then GetTextFrom with the default
+      // allowed. FActLang is switched temporarily and restored, so the lookups run without an
+      // exception guard between them.
+      if (FUseDefaultLanguage)
+      {
+        result = this.GetText(TextID);
+        if (string.IsNullOrEmpty(result))
+        {
+          savedLang = FActLang;
+          FActLang = FDefaultLanguage;
+          result = this.GetText(TextID);
+          if (string.IsNullOrEmpty(result))
+          {
+            result = this.GetTextFrom(FStrings, TextID, true);
+          }
+          FActLang = savedLang;
+        }
+      }
+      else
+      {
+        result = this.GetTextFrom(FStrings, TextID, true);
+      }
+      return result;
+    }
+    public string GetTextW([In] string TextID)
+    {
+      string result;
+      Borland.Delphi.AnsiString ansiText;
+      // The text is encoded with the system ANSI code page and then re-decoded using
+      // CurrentCharset. A null result becomes an empty string.
+      ansiText.Data = System.Text.Encoding.Default.GetBytes(this.GetText(TextID) ?? "");
+      result = raltaLia.Units.raltaLia.AnsiStringToWideStringCP(ansiText, this.CurrentCharset);
+      return result;
+    }
+    public string GetTextOrDefaultW([In] string TextID)
+    {
+      string result;
+      Borland.Delphi.AnsiString ansiText;
+      ansiText.Data = System.Text.Encoding.Default.GetBytes(this.GetTextOrDefault(TextID) ?? "");
+      result = raltaLia.Units.raltaLia.AnsiStringToWideStringCP(ansiText, this.CurrentCharset);
+      return result;
+    }
+    public string GetTextOrDefined([In] string TextID, [In] int ADefined)
+    {
+      int savedLang;
+      string result = this.GetText(TextID);
+      // ADefined is a one-based language number. Out-of-range values skip the fallback and return
+      // the possibly empty first result.
+      if ((string.IsNullOrEmpty(result) && ADefined >= 1) && ADefined <= FNumLang)
+      {
+        savedLang = FActLang;
+        FActLang = ADefined;
+        result = this.GetText(TextID);
+        FActLang = savedLang;
+      }
+      return result;
+    }
+    public string GetTextOrDefinedW([In] string TextID, [In] int ADefined)
+    {
+      int savedLang;
+      string result = this.GetTextW(TextID);
+      if ((string.IsNullOrEmpty(result) && ADefined >= 1) && ADefined <= FNumLang)
+      {
+        savedLang = FActLang;
+        FActLang = ADefined;
+        result = this.GetTextW(TextID);
+        FActLang = savedLang;
+      }
+      return result;
+    }
+    public string GetTextbyInt(int ID)
+    {
+      string result = this.GetText(Borland.Vcl.Units.SysUtils.IntToStr(ID));
+      return result;
+    }
+    public bool AddString([In] string TextID, [In] params string[] AStrings)
+    {
+      try
+      {
+        for (int i = 0; i < FStrings.Count; i++)
+        {
+          // Entries look like "ID<delim>v1<delim>v2...". Matching "ID" plus the delimiter at
+          // position 1 avoids hitting longer IDs that share the prefix. Only the first match is
+          // removed.
+          if (Borland.Vcl.Units.SysUtils.AnsiPos(TextID + ((char)FLangDelim).ToString(), FStrings.get_Strings(i)) == 1)
+          {
+            FStrings.Delete(i);
+            break;
+          }
+        }
+        string line = TextID + ((char)FLangDelim).ToString();
+        int stringCount = AStrings?.Length ?? 0;
+        for (int i = 0; i < stringCount; i++)
+        {
+          line = line + AStrings[i] + ((char)FLangDelim).ToString();
+        }
+        // Pads missing languages with empty slots so every line has FNumLang slots. Extra AStrings
+        // beyond FNumLang are kept as well.
+        for (int i = stringCount; i < FNumLang; i++)
+        {
+          line += ((char)FLangDelim).ToString();
+        }
+        FStrings.Add(line);
+        for (int i = 0; i < FStringsColl.Count; i++)
+        {
+          if (Borland.Vcl.Units.SysUtils.AnsiCompareText(FStringsColl[i].ID, TextID) == 0)
+          {
+            // Strips "ID<delim>" and puts one language per line in the collection item. IDs are
+            // compared case-insensitively here, while FStrings matching is by position.
+            RemoveChars(ref line, 1, (TextID?.Length ?? 0) + 1);
+            line = raltaLia.Units.raltaLia.ReplaceStr(line, ((char)FLangDelim).ToString(), "\r\n", true);
+            FStringsColl[i].Values.Text = line;
+            return true;
+          }
+        }
+        TsiStringsCollectionItem newItem = FStringsColl.Add();
+        newItem.ID = TextID;
+        RemoveChars(ref line, 1, (TextID?.Length ?? 0) + 1);
+        line = raltaLia.Units.raltaLia.ReplaceStr(line, ((char)FLangDelim).ToString(), "\r\n", true);
+        newItem.Values.Text = line;
+        // Keeps the collection ordered after inserting a new ID. Updates in place do not change
+        // the order.
+        FStringsColl.Sort();
+      }
+      catch (System.Exception)
+      {
+        return false;
+      }
+      return true;
+    }
+    public bool DeleteString([In] string TextID)
+    {
+      bool deleted = false;
+      for (int i = 0; i < FStrings.Count; i++)
+      {
+        if (Borland.Vcl.Units.SysUtils.AnsiPos(TextID + ((char)FLangDelim).ToString(), FStrings.get_Strings(i)) == 1)
+        {
+          FStrings.Delete(i);
+          deleted = true;
+          break;
+        }
+      }
+      return deleted;
+    }
+    private static void RemoveChars(ref string text, int index, int count)
+    {
+      // Uses a one-based index like Delphi's Delete. Out-of-range or non-positive input does
+      // nothing. A count past the end is clamped, so 65535 means "to the end".
+      if (text == null || index < 1 || index > text.Length || count <= 0)
+      {
+        return;
+      }
+      if (count > text.Length - index + 1)
+      {
+        count = text.Length - index + 1;
+      }
+      text = text.Remove(index - 1, count);
+    }
+    private static byte[] CharSetOf(char c)
+    {
+      byte[] charSet = new byte[32];
+      // Builds a 256-bit set with only c's bit: byte index c>>3, bit c&7. For c = '|' (124) that
+      // is byte 15, bit 4. Only the low byte of c is used, so chars above 255 alias lower ones.
+      charSet[(byte)c >> 3] |= (byte)(1 << ((byte)c & 7));
+      return charSet;
+    }
 	#endregion Methods 
 }
 

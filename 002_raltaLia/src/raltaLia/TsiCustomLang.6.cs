@@ -333,7 +333,7 @@ namespace raltaLia
             get
             {
                 TsiLangOptions Result;
-                Result = fOptions;
+                Result = FOptions;
                 return Result;
             }
             [param: In]
@@ -1100,15 +1100,6 @@ namespace raltaLia
             Borland.Vcl.TComponentHelper.SetName(this, NewName);
         }
 
-        /// <summary>
-        /// Explicit interface members forward to the protected virtual methods, so overrides also
-        /// apply when the class is called through the interface.
-        /// </summary>
-        void Borland.Vcl.__nee4b568280f14116b953c323.SetName(string NewName)
-        {
-            SetName(NewName);
-        }
-
         public void set_Name([In] [Borland.Vcl.TComponentName] string NewName)
         {
             SetName(NewName);
@@ -1158,37 +1149,17 @@ namespace raltaLia
         {
             Borland.Vcl.TComponentHelper.GetChildren(this, Proc, Root);
         }
-
-        void Borland.Vcl.__nee4b568280f14116b953c323.GetChildren(Borland.Vcl.TGetChildProc Proc, System.ComponentModel.Component Root)
-        {
-            GetChildren(Proc, Root);
-        }
         protected internal virtual System.ComponentModel.Component GetChildOwner()
         {
             return Borland.Vcl.TComponentHelper.GetChildOwner(this);
-        }
-
-        System.ComponentModel.Component Borland.Vcl.__nee4b568280f14116b953c323.GetChildOwner()
-        {
-            return GetChildOwner();
         }
         protected internal virtual System.ComponentModel.Component GetChildParent()
         {
             return Borland.Vcl.TComponentHelper.GetChildParent(this);
         }
-
-        System.ComponentModel.Component Borland.Vcl.__nee4b568280f14116b953c323.GetChildParent()
-        {
-            return GetChildParent();
-        }
         protected internal virtual System.MarshalByRefObject GetOwner()
         {
             return Borland.Vcl.TComponentHelper.GetOwner(this);
-        }
-
-        System.MarshalByRefObject Borland.Vcl.__n529e580687b6b2426e710764.GetOwner()
-        {
-            return GetOwner();
         }
         protected internal Borland.Vcl.TComponentSite GetSiteObject()
         {
@@ -1202,19 +1173,9 @@ namespace raltaLia
         {
             Borland.Vcl.TComponentHelper.PaletteCreated(this);
         }
-
-        void Borland.Vcl.__nee4b568280f14116b953c323.PaletteCreated()
-        {
-            PaletteCreated();
-        }
         protected internal virtual void ReadState(Borland.Vcl.TReader Reader)
         {
             Borland.Vcl.TComponentHelper.ReadState(this, Reader);
-        }
-
-        void Borland.Vcl.__nee4b568280f14116b953c323.ReadState(Borland.Vcl.TReader Reader)
-        {
-            ReadState(Reader);
         }
         protected internal void SetAncestor(bool Value)
         {

@@ -27,19 +27,9 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
     Borland.Vcl.TComponentHelper.SetChildOrder(this, Child, Order);
   }
   
-  void Borland.Vcl.__nee4b568280f14116b953c323.SetChildOrder(Component Child, int Order)
-  {
-      this.SetChildOrder(Child, Order);
-  }
-  
   protected internal virtual void Updating()
   {
     Borland.Vcl.TComponentHelper.Updating(this);
-  }
-  
-  void Borland.Vcl.__nee4b568280f14116b953c323.Updating()
-  {
-      this.Updating();
   }
   
   protected internal virtual void Updated()
@@ -47,19 +37,9 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
     Borland.Vcl.TComponentHelper.Updated(this);
   }
   
-  void Borland.Vcl.__nee4b568280f14116b953c323.Updated()
-  {
-      this.Updated();
-  }
-  
   protected internal virtual void ValidateRename(Component AComponent, [System.Runtime.InteropServices.In] string CurName, [System.Runtime.InteropServices.In] string NewName)
   {
     Borland.Vcl.TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
-  }
-  
-  void Borland.Vcl.__nee4b568280f14116b953c323.ValidateRename(Component AComponent, string CurName, string NewName)
-  {
-      this.ValidateRename(AComponent, CurName, NewName);
   }
   
   protected internal virtual void ValidateContainer(Component AComponent)
@@ -67,29 +47,14 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
     Borland.Vcl.TComponentHelper.ValidateContainer(this, AComponent);
   }
   
-  void Borland.Vcl.__nee4b568280f14116b953c323.ValidateContainer(Component AComponent)
-  {
-      this.ValidateContainer(AComponent);
-  }
-  
   protected internal virtual void ValidateInsert(Component AComponent)
   {
     Borland.Vcl.TComponentHelper.ValidateInsert(this, AComponent);
   }
   
-  void Borland.Vcl.__nee4b568280f14116b953c323.ValidateInsert(Component AComponent)
-  {
-      this.ValidateInsert(AComponent);
-  }
-  
   protected internal virtual void WriteState(Borland.Vcl.TWriter Writer)
   {
     Borland.Vcl.TComponentHelper.WriteState(this, Writer);
-  }
-  
-  void Borland.Vcl.__nee4b568280f14116b953c323.WriteState(Borland.Vcl.TWriter Writer)
-  {
-      this.WriteState(Writer);
   }
   
   public void DestroyComponents()
@@ -192,11 +157,6 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
     Borland.Vcl.TPersistentHelper.AssignTo(this, Dest);
   }
   
-  void Borland.Vcl.__n529e580687b6b2426e710764.AssignTo(System.MarshalByRefObject Dest)
-  {
-      this.AssignTo(Dest);
-  }
-  
   public virtual void Assign(System.MarshalByRefObject Source)
   {
     Borland.Vcl.TPersistentHelper.Assign(this, Source);
@@ -210,55 +170,6 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
   public void Free()
   {
     Borland.Delphi.TObjectHelper.Free(this);
-  }
-  
-  [return: Borland.Delphi.TAliasType(typeof(Borland.Delphi.ClassReference))]
-  public Borland.Delphi.ClassReference ClassType()
-  {
-    return Borland.Delphi.TObjectHelper.ClassType(this);
-  }
-  
-  [TMethod(0x04u)]
-  public static string ClassName(ClassReference Self)
-  {
-    return Borland.Delphi.TObjectHelper.ClassName(Self);
-  }
-  
-  [TMethod(0x04u)]
-  public static bool ClassNameIs(ClassReference Self, [System.Runtime.InteropServices.In] string Name)
-  {
-    return Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
-  }
-  
-  [TMethod(0x04u)]
-  [return: Borland.Delphi.TAliasType(typeof(Borland.Delphi.ClassReference))]
-  public static Borland.Delphi.ClassReference ClassParent(ClassReference Self)
-  {
-    return Borland.Delphi.TObjectHelper.ClassParent(Self);
-  }
-  
-  [TMethod(0x04u)]
-  public static System.Type ClassInfo(ClassReference Self)
-  {
-    return Borland.Delphi.TObjectHelper.ClassInfo(Self);
-  }
-  
-  [TMethod(0x04u)]
-  public static bool InheritsFrom(ClassReference Self, Borland.Delphi.ClassReference AClass)
-  {
-    return Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
-  }
-  
-  [TMethod(0x04u)]
-  public static MemberInfo MethodAddress(ClassReference Self, [System.Runtime.InteropServices.In] string AName)
-  {
-    return Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
-  }
-  
-  [TMethod(0x04u)]
-  public static string MethodName(ClassReference Self, MemberInfo ACode)
-  {
-    return Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
   }
   
   public object FieldAddress([System.Runtime.InteropServices.In] string AName)

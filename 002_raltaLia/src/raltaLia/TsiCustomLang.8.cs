@@ -3,8 +3,32 @@ using Borland.Delphi;
 namespace raltaLia
 {
     [TUnitName("raltaLia")]
-    public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.__nee4b568280f14116b953c323, Borland.Vcl.__n529e580687b6b2426e710764
+    public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.IVclComponent, Borland.Vcl.IVclPersistent
     {
+        /// <summary>
+        /// Harvests the current values of the owner's components into the translation lists, one
+        /// list kind at a time. Entries of components that are gone are first moved to FTmpStrings
+        /// by DelOldNames, so that CollectStrings can give their translations to a component that
+        /// now shows the same text. Descendants add their own lists after calling this.
+        /// </summary>
+        public virtual void BuildList()
+        {
+            if (Borland.Vcl.TComponentHelper.get_Owner(this) == null)
+            {
+                return;
+            }
+            TStringsType[] kinds = { TStringsType.stCaptions, TStringsType.stHints, TStringsType.stDisplayLabels, TStringsType.stFonts, TStringsType.stMultiLines, TStringsType.stOtherStrings, TStringsType.stCollections };
+            foreach (TStringsType kind in kinds)
+            {
+                Borland.Vcl.TStrings list = GetPropListByType(kind);
+                if (list != null)
+                {
+                    DelOldNames(list, kind);
+                    CollectStrings(this, list, kind);
+                }
+            }
+        }
+
         private static void CollectStrings([System.Runtime.InteropServices.In] TsiCustomLang Self, Borland.Vcl.TStrings AStrings, TStringsType Propty)
         {
             const Borland.Vcl.TTypeKinds PropertyKinds = (Borland.Vcl.TTypeKinds)261886;
@@ -116,7 +140,7 @@ namespace raltaLia
                                                 }
 
                                                 if (!bP) {
-                                                    TempValue = FindTempValue(Self, TmpStr);
+                                                    TempValue = FindTmpStringByText(Self, TmpStr);
                                                     if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TempValue, "") != 0) {
                                                         // A value seen earlier in the table lends its
                                                         // translations. The old key up to and including the
@@ -193,7 +217,7 @@ namespace raltaLia
                                                 }
 
                                                 if (!bP) {
-                                                    TempValue = FindTempValue(Self, TmpStr);
+                                                    TempValue = FindTmpStringByText(Self, TmpStr);
                                                     if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TempValue, "") != 0) {
                                                         TempValue = Str + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
                                                         AStrings.Add(TempValue);
@@ -249,7 +273,7 @@ namespace raltaLia
                                                         }
 
                                                         if (!bP) {
-                                                            TempValue = FindTempValue(Self, TmpStr);
+                                                            TempValue = FindTmpStringByText(Self, TmpStr);
                                                             if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TempValue, "") != 0) {
                                                                 TempValue = Str + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
                                                                 AStrings.Add(TempValue);
@@ -328,7 +352,7 @@ namespace raltaLia
                                                         }
 
                                                         if (!bP) {
-                                                            TempValue = FindTempValue(Self, TmpStr);
+                                                            TempValue = FindTmpStringByText(Self, TmpStr);
                                                             if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TempValue, "") != 0) {
                                                                 TempValue = Str + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
                                                                 AStrings.Add(TempValue);
@@ -504,7 +528,7 @@ namespace raltaLia
                                 }
 
                                 if (FoundIdx == -1) {
-                                    Str = FindTempValue(Self, TmpStr);
+                                    Str = FindTmpStringByText(Self, TmpStr);
                                     if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Str, "") != 0) {
                                         if (Propty == TStringsType.stMultiLines) {
                                             Str = CompName + "." + PList2[PropIdx].Name + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
@@ -666,7 +690,7 @@ namespace raltaLia
                                     }
 
                                     if (!bP) {
-                                        Str = FindTempValue(Self, TmpStr);
+                                        Str = FindTmpStringByText(Self, TmpStr);
                                         if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Str, "") != 0) {
                                             Str = CompName + "." + PList2[PropIdx].Name + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
                                             AStrings.Add(Str);
@@ -726,7 +750,7 @@ namespace raltaLia
                                             }
 
                                             if (!bP) {
-                                                Str = FindTempValue(Self, TmpStr);
+                                                Str = FindTmpStringByText(Self, TmpStr);
                                                 if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Str, "") != 0) {
                                                     Str = CompName + "." + PList2[PropIdx].Name + "." + PList[K].Name + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
                                                     AStrings.Add(Str);

@@ -11,7 +11,7 @@ using Borland.Vcl.Units;
 namespace raltaLia
 {
 	[TUnitName("raltaLia")]
-	public partial class TsiCustomLang : Component, __nee4b568280f14116b953c323, __n529e580687b6b2426e710764
+	public partial class TsiCustomLang : Component, IVclComponent, IVclPersistent
 	{
 		private const int DesigningStateFlag = 16;
 
@@ -127,7 +127,7 @@ namespace raltaLia
 								}
 								if (foundIndex <= -1)
 								{
-									string tempValue = FindTempValue(Self, text);
+									string tempValue = FindTmpStringByText(Self, text);
 									if (!string.IsNullOrEmpty(tempValue))
 									{
 										// Reuses the language columns of the temp value, which is
@@ -289,6 +289,7 @@ namespace raltaLia
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class ClassReference : Borland.Delphi.ClassReference
 		{
+			public static ClassReference fw;
 			public ClassReference()
 			{
 				FInstanceTypeHandle = typeof(TsiCustomLang).TypeHandle;

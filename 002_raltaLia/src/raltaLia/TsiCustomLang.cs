@@ -355,12 +355,12 @@ namespace raltaLia
 
         internal void SetOptions(TsiLangOptions Value)
         {
-            if (fOptions != Value)
+            if (FOptions != Value)
             {
-                fOptions = Value;
+                FOptions = Value;
                 // With external common strings turned on, the local dialog and system lists are
                 // cleared, and only in the designer.
-                if ((fOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0)
+                if ((FOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0)
                 {
                     FDlgsCaptions.Clear();
                     FSystem.Clear();

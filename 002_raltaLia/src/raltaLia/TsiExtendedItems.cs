@@ -10,6 +10,7 @@ namespace raltaLia
 	[TUnitName("raltaLia")]
 	public partial class TsiExtendedItems : TCollection
 	{
+		internal System.ComponentModel.Component FOwner;
 		internal TsiExtendedItem GetItems(int Index)
 		{
 			TsiExtendedItem Result = (base.get_Items(Index) as TsiExtendedItem);
@@ -82,6 +83,7 @@ namespace raltaLia
 		[CLSCompliant(false)]
 		public partial class ExtendedItemsClass : TCollection.TMetaClass
 		{
+			public static new ExtendedItemsClass Metadata;
 			public ExtendedItemsClass() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TsiExtendedItems).TypeHandle;
@@ -93,7 +95,7 @@ namespace raltaLia
 				Metadata = new TsiExtendedItems.ExtendedItemsClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiExtendedItems).TypeHandle);
 			}
-			public override object CreateInstance(TsiExtendedItem.ExtendedItemFactory ItemClass, System.ComponentModel.Component AOwner) // virtual constructor
+			public virtual object CreateInstance(TsiExtendedItem.ExtendedItemFactory ItemClass, System.ComponentModel.Component AOwner) // virtual constructor
 			{
 				object Result = new TsiExtendedItems(ItemClass, AOwner);
 				return Result;

@@ -113,15 +113,16 @@ namespace raltaLia
         [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [global::System.CLSCompliantAttribute(false)]
         public partial class SortCollectionClassRef
-            : TCollection.__n9b6f30f05d18bef4c68d63d9
+            : TCollection.TMetaClass
         {
+            public static SortCollectionClassRef gd;
             /// <summary>
             /// Initializes a new instance of the 'SortCollectionClassRef' class.
             /// </summary>
             public SortCollectionClassRef()
             {
                 this.FInstanceTypeHandle = typeof(TsiSortCollection).TypeHandle;
-                this.FClassParent = TCollection.__n9b6f30f05d18bef4c68d63d9.__nb235c1e93c71e7796b98d39c;
+                this.FClassParent = TCollection.TMetaClass.Metadata;
             }
 
             /// <summary>
@@ -138,7 +139,7 @@ namespace raltaLia
             /// <summary>
             /// Creates a new instance of the 'TsiSortCollection' class with the specified arguments.
             /// </summary>
-            public override object __n44d8890f883820620ec58307([global::Borland.Delphi.TAliasTypeAttribute(typeof(TCollectionItem.__n60825413b35711fca7359582))] TCollectionItem.__n60825413b35711fca7359582 ItemClass)
+            public override object CreateInstance([global::Borland.Delphi.TAliasTypeAttribute(typeof(TCollectionItem.__n60825413b35711fca7359582))] TCollectionItem.__n60825413b35711fca7359582 ItemClass)
             {
                 object result = new TsiSortCollection(ItemClass);
                 return result;

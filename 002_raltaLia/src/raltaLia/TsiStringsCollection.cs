@@ -374,11 +374,6 @@ namespace raltaLia
         /// <summary>
         /// Class constructor.
         /// </summary>
-        static TsiStringsCollection()
-        {
-            global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
-        }
-
         // Builds a test string from the first language when the translation is empty and test mode is active
         private static string ApplyTestMode(ref LanguageResult Frame, TsiStringsCollection Self, string S, int AIndex)
         {
@@ -401,43 +396,5 @@ namespace raltaLia
 
             return result;
         }
-
-        /// <summary>
-        /// Interface between meta-class and managed-class for the class 'TsiStringsCollection'.
-        /// </summary>
-        [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        [global::System.CLSCompliantAttribute(false)]
-        public partial class StringsCollectionClassRef
-            : TsiSortCollection.SortCollectionClassRef
-        {
-            /// <summary>
-            /// Initializes a new instance of the 'StringsCollectionClassRef' class.
-            /// </summary>
-            public StringsCollectionClassRef()
-            {
-                this.FInstanceTypeHandle = typeof(TsiStringsCollection).TypeHandle;
-                // Links this metaclass to the TsiSortCollection metaclass as its parent.
-                this.FClassParent = TsiSortCollection.SortCollectionClassRef.gd;
-            }
-
-            /// <summary>
-            /// Class constructor.
-            /// </summary>
-            static StringsCollectionClassRef()
-            {
-                // gc is assigned before the collection's class constructor runs.
-                TsiStringsCollection.StringsCollectionClassRef.gc = new raltaLia.TsiStringsCollection.StringsCollectionClassRef();
-                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiStringsCollection).TypeHandle);
-            }
-
-            /// <summary>
-            /// Creates a new instance of the 'TsiStringsCollection' class.
-            /// </summary>
-            public virtual object CreateInstance(raltaLia.TsiStringsCollectionItem.StringsCollectionItemFactory ItemClass, global::System.ComponentModel.Component AOwner)
-            {
-                object result = new raltaLia.TsiStringsCollection(ItemClass, AOwner);
-                return result;
-            }
-        } // End of class 'StringsCollectionClassRef'
     }
 }

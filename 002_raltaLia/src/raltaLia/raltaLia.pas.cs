@@ -117,6 +117,19 @@ namespace raltaLia
         public System.Reflection.MemberInfo PP;
     }
 
+    /// <summary>
+    /// The state ReadOurStrProps shares with FindStoredString: the stream's lines, the plain and
+    /// "_Unicode" section names, the current line and whether a Unicode section was met.
+    /// </summary>
+    [StructLayout(LayoutKind.Auto)]
+    internal struct TReadPropsFrame
+    {
+        public TStrings Lst;
+        public TStrings STList;
+        public TStrings STList_U;
+        public int I;
+        public bool UnicodeDFM;
+    }
     [StructLayout(LayoutKind.Auto)]
     internal struct TestModeState
     {
@@ -163,7 +176,9 @@ namespace raltaLia
         stLocales = 8,
         stCollections = 9,
         stCharSets = 10,
-        stListView_TreeView_Items = 11
+        stListView_TreeView_Items = 11,
+        /// <summary>Not a list: the bound one past the last list kind, where loops over all kinds stop.</summary>
+        ssMassEnd = 12
     }
 
     [Serializable]

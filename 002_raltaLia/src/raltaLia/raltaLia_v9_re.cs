@@ -137,13 +137,16 @@ public TsiExtendedItem(Borland.Vcl.TCollection Collection) : base(Collection) {
 [System.ComponentModel.Browsable(true)]public Boolean IsRoot { get { Boolean Result = GetIsRoot(); return (Boolean)Result; } }
 [System.ComponentModel.Browsable(true)]public string Identifier { get { String Result = GetIdentifier(); return (string)Result; } [param: System.Runtime.InteropServices.In]set { SetIdentifier(value); } }
 [System.ComponentModel.Browsable(true)]public Borland.Vcl.TTypeKind PropertyType { get { Borland.Vcl.TTypeKind Result = FPropertyType; return (Borland.Vcl.TTypeKind)Result; } [param: System.Runtime.InteropServices.In]set { SetPropertyType(value); } }
-public string get_Values()
+public string Values
+{
+get
 {
   string Result;
     Result = FValues;
   return Result;
 }
-public void set_Values(String Value) { SetValues(Value); }
+set { SetValues(value); }
+}
 
 public bool stored_Values() {
     bool Result = false;
@@ -156,6 +159,12 @@ public bool stored_Values() {
 /// </summary>
 static TsiExtendedItem() {
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
+}
+
+public class ExtendedItemFactory : Borland.Vcl.TCollectionItem.__n60825413b35711fca7359582 {
+  public static ExtendedItemFactory Instance = new ExtendedItemFactory();
+  public ExtendedItemFactory() { FInstanceTypeHandle = typeof(TsiExtendedItem).TypeHandle; }
+  public override object CreateInstance(Borland.Vcl.TCollection Collection) { return new TsiExtendedItem(Collection); }
 }
 
 /// <summary>
@@ -229,6 +238,12 @@ public override void Destroy() {
 
 static TsiStringsCollectionItem() {
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
+}
+
+public class StringsCollectionItemFactory : Borland.Vcl.TCollectionItem.__n60825413b35711fca7359582 {
+  public static StringsCollectionItemFactory Instance = new StringsCollectionItemFactory();
+  public StringsCollectionItemFactory() { FInstanceTypeHandle = typeof(TsiStringsCollectionItem).TypeHandle; }
+  public override object CreateInstance(Borland.Vcl.TCollection Collection) { return new TsiStringsCollectionItem(Collection); }
 }
 }
 
@@ -328,6 +343,11 @@ public void Intersect(raltaLia.TsiPropInfoList List) { for (var I = FCount - 1; 
 static TsiPropInfoList() {
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
 }
+
+public class PropInfoListFactory : Borland.Delphi.ClassReference {
+  public static PropInfoListFactory Instance = new PropInfoListFactory();
+  public PropInfoListFactory() { FInstanceTypeHandle = typeof(TsiPropInfoList).TypeHandle; }
+}
 }
 
 /// <remarks>
@@ -357,6 +377,11 @@ public partial class ELanguageError : System.Exception {
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
   }
 public ELanguageError() {
+}
+
+public class LanguageErrorFactory : Borland.Delphi.ClassReference {
+  public static LanguageErrorFactory lsFatal = new LanguageErrorFactory();
+  public LanguageErrorFactory() { FInstanceTypeHandle = typeof(ELanguageError).TypeHandle; }
 }
 public ELanguageError(string message) : base(message) {
 }
@@ -492,6 +517,12 @@ public override void Destroy() {
 
 static TsiLabel() {
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
+}
+
+public class LabelFactory : Borland.Delphi.ClassReference {
+  public static LabelFactory gk = new LabelFactory();
+  public LabelFactory() { FInstanceTypeHandle = typeof(TsiLabel).TypeHandle; }
+  public virtual object CreateInstance(System.ComponentModel.Component AOwner) { return new TsiLabel(AOwner); }
 }
 }
 }

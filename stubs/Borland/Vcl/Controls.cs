@@ -11,7 +11,12 @@ namespace Borland.Vcl
   public enum TAlignment { taLeftJustify, taRightJustify, taCenter }
   public enum TTextLayout { tlTop, tlCenter, tlBottom }
   public enum TCursor : short { crDefault = 0, crHourGlass = -11 }
-  public enum TConstraintSize { }
+  public struct TConstraintSize
+  {
+    public int Value;
+    public static implicit operator TConstraintSize(int V) => new TConstraintSize { Value = V };
+    public static implicit operator int(TConstraintSize C) => C.Value;
+  }
 
   public class TSizeConstraints : MarshalByRefObject
   {

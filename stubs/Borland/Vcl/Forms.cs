@@ -107,10 +107,11 @@ namespace Borland.Vcl
 
   public class TForm : TCustomForm
   {
-    /// <summary>Creates the form from its view (the form class's embedded `.nfm`), then runs OnCreate.</summary>
+    /// <summary>Creates the form from its view (the form class's embedded `.nfm`), then runs OnCreate. A plain
+    /// TForm has no view.</summary>
     public TForm(Component AOwner) : base(AOwner)
     {
-      if (!TViewReader.ReadView(this))
+      if (GetType() != typeof(TForm) && !TViewReader.ReadView(this))
         throw new EResNotFound($"Resource {GetType().Name} not found");
       OnCreate?.Invoke(this);
     }

@@ -217,9 +217,9 @@ namespace Borland.Vcl
       if (C == '\'' || C == '#')
       {
         StringBuilder B = new StringBuilder();
+        // quoted runs and #n codes with nothing between them make one string, as do strings joined by '+'
         while (true)
         {
-          SkipBlanks();
           if (P < T.Length && T[P] == '\'')
           {
             P++;
@@ -236,8 +236,13 @@ namespace Borland.Vcl
             while (char.IsDigit(T[P])) P++;
             B.Append((char)int.Parse(T.Substring(S, P - S)));
           }
-          else if (P < T.Length && T[P] == '+') P++;
-          else break;
+          else
+          {
+            int Save = P;
+            SkipBlanks();
+            if (P < T.Length && T[P] == '+') { P++; SkipBlanks(); }
+            else { P = Save; break; }
+          }
         }
         return B.ToString();
       }

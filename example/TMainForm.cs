@@ -1,0 +1,20 @@
+using System.ComponentModel;
+using Borland.Vcl;
+using raltaLia;
+
+namespace Example
+{
+  /// <summary>The host application's main form; its controls and language components come from TMainForm.nfm.</summary>
+  public class TMainForm : TForm
+  {
+    public TLabel Label1;
+    public TButton Button1;
+    public TEdit Edit1;
+    public TMemo Memo1;
+    public TStatusBar StatusBar1;
+    public TsiLangDispatcher siLangDispatcher1;
+    public TsiLang siLang1;
+
+    public TMainForm(Component AOwner) : base(AOwner) { }
+  }
+}
