@@ -38,7 +38,8 @@ namespace Example
       Console.WriteLine($"label: {Main.Label1.Caption}");
       Console.WriteLine($"button: {Main.Button1.Caption} (hint: {Main.Button1.Hint})");
       Console.WriteLine($"edit: {Main.Edit1.Text}");
-      Console.WriteLine($"memo: {Main.Memo1.Lines.CommaText}");
+      Console.WriteLine($"memo: {Main.Memo1.Lines.CommaText} (font: {Main.Memo1.Font.Name}, {Main.Memo1.Font.Charset})");
+      Console.WriteLine($"field: {Main.Field1.DisplayLabel} ({Main.Field1.FieldName})");
       Console.WriteLine($"status: {Main.StatusBar1.Panels[0].Text}");
       Console.WriteLine($"string Greeting: {Main.siLang1.GetText("Greeting")}");
       return 0;

@@ -12,6 +12,7 @@ namespace Example
     public TEdit Edit1;
     public TMemo Memo1;
     public TStatusBar StatusBar1;
+    public TStringField Field1;
     public TsiLangDispatcher siLangDispatcher1;
     public TsiLang siLang1;
 

@@ -94,6 +94,7 @@ namespace raltaLia.Tests
       Assert.Equal("Label1", global::MemIni.Units.MemIni.ExtractTranslation(Line, (byte)'~', 0));
       Assert.Equal("two", global::MemIni.Units.MemIni.ExtractTranslation(Line, (byte)'~', 2));
       Assert.Equal("", global::MemIni.Units.MemIni.ExtractTranslation(Line, (byte)'~', 9));
+      Assert.Equal("", global::MemIni.Units.MemIni.ExtractTranslation("Key~one~~three~", (byte)'~', 2));
       Assert.Equal(12, global::MemIni.Units.MemIni.SearchBM("two", Line));
       Assert.Equal(0, global::MemIni.Units.MemIni.SearchBM("four", Line));
     }

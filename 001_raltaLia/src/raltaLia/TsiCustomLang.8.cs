@@ -260,7 +260,7 @@ namespace raltaLia
 								font.Name = translation;
 								// Writing the font back through the property makes the component
 								// see the change.
-								TypInfo.SetOrdProp(component, propInfo, System.Convert.ToInt32(font));
+								TypInfo.SetObjectProp(component, propInfo, font);
 							}
 						}
 						// A nested lines property such as "Memo.Sub.Lines" is replaced in place

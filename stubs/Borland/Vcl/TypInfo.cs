@@ -163,6 +163,7 @@ namespace Borland.Vcl.Units
     }
 
     public static void SetObjectProp(object Instance, string PropName, object Value) => Set(Instance, P(Instance, PropName), Value);
+    public static void SetObjectProp(object Instance, MemberInfo PropInfo, object Value) => Set(Instance, PropInfo, Value);
 
     public static Delegate GetMethodProp(object Instance, MemberInfo PropInfo) => (Delegate)Get(Instance, PropInfo);
     public static void SetMethodProp(object Instance, string PropName, Delegate Value) => Set(Instance, P(Instance, PropName), Value);

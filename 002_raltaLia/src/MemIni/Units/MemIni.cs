@@ -184,9 +184,10 @@ namespace MemIni.Units
 		public static string ExtractTranslation([System.Runtime.InteropServices.In] string AStrRec, [System.Runtime.InteropServices.In] byte ADelim, [System.Runtime.InteropServices.In] int ALangID)
 		{
 			string Result;
-			// The translation for language ALangID is word ALangID + 1, so language 0 is the first
-			// field.
-			Result = ExtractWord(ALangID + 1, AStrRec, global::Borland.Delphi.Units.System.__ndd0bc984e99de013e47bfd4b(global::Borland.Delphi.Units.System.__n60146a5443088038c964edc9((int)ADelim, 32), 32, 0, 32, 0));
+			// The translation for language ALangID is field ALangID, so language 0 is the first
+			// field (the key); an empty field stays empty rather than giving the next one.
+			string[] Fields = (AStrRec ?? "").Split((char)ADelim);
+			Result = ALangID >= 0 && ALangID < Fields.Length ? Fields[ALangID] : "";
 			return Result;
 		} // function ExtractTranslation
 		
