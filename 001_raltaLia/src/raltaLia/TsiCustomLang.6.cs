@@ -94,7 +94,7 @@ namespace raltaLia
 		static Borland.Delphi.AnsiString StringToAnsi(string value)
 		{
 			Borland.Delphi.AnsiString result = new Borland.Delphi.AnsiString();
-			result.Data = System.Text.Encoding.Default.GetBytes(value == null ? "" : value);
+			result.Data = Borland.Delphi.Ansi.Default.GetBytes(value == null ? "" : value);
 			return result;
 		}
 		/// <summary>
@@ -104,7 +104,7 @@ namespace raltaLia
 		{
 			if (value.Data == null)
 				return "";
-			return System.Text.Encoding.Default.GetString(value.Data);
+			return Borland.Delphi.Ansi.Default.GetString(value.Data);
 		}
 		/// <summary>
 		/// Resolves the font character set for a language index. The name found is matched against

@@ -577,7 +577,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 		FDontChange=true;
 		for ( i=TStringsType.stCaptions; (int)i <= 11; i++ )
 		{
-			if ( ! MergeFromFile(i,AFileName) )
+			if ( GetPropListByType(i) != null && ! MergeFromFile(i,AFileName) )
 			{
 				Result=false;
 				return Result;
@@ -716,14 +716,15 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 							else
 								return;
 						}
-						// FindLang is a 1-based language column. For a language just added, it is
-						// set to FNumLang+1 after the increment.
+						// FindLang is a 1-based language column. A language just added is the last one,
+						// FNumLang after the increment; the string collections grow to it.
 						FindLang=FLangNames.IndexOf(LangName);
 						if ( FindLang == -1 )
 						{
 							FNumLang=FNumLang+1;
 							FLangNames.Add(LangName);
-							FindLang=FNumLang+1;
+							FindLang=FNumLang;
+							UpdateStrCollections();
 						}
 						else
 							FindLang=FindLang+1;
@@ -836,9 +837,9 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
             {
               FNumLang++;
               FLangNames.Add(LangName);
-              // FLangNames is zero-based, but language positions used in Values are one-based
-              // after FNumLang has grown. langPos must match the slot ExtractWord reads below.
-              langPos = FNumLang + 1;
+              // FLangNames is zero-based, but language positions used in Values are one-based:
+              // the language just added is the last one, FNumLang after it has grown.
+              langPos = FNumLang;
             }
             else
             {

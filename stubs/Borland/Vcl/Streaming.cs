@@ -350,7 +350,7 @@ namespace Borland.Vcl
     {
       foreach (PropertyInfo P in Units.TypInfo.GetPropList(Obj.GetType(), Units.TypInfo.tkProperties, false).Cast<PropertyInfo>())
       {
-        if (P.Name == "Name" || !Stored(Obj, P)) continue;
+        if (P.Name == "Name" || !Stored(Obj, P) || P.DeclaringType == typeof(TCollectionItem)) continue;  // its members are public, not published
         object V = P.GetValue(Obj);
         string N = Path + P.Name;
         bool Settable = P.SetMethod != null && P.SetMethod.IsPublic;
