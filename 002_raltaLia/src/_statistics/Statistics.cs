@@ -2,10 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
-using Borland.Delphi.System;
 using Borland.Vcl;
 using Borland.Vcl.Units;
-using Borland.Delphi.Windows;
 
 namespace _statistics
 {
@@ -111,7 +109,7 @@ namespace _statistics
 		}
 		
 		public TLanguageStatsList()
-			: base(TLanguageStats.ClassInfo())
+			: base((TCollectionItem.__n60825413b35711fca7359582)ClassReference.Of(typeof(TLanguageStats)))
 		{
 			
 		}
@@ -241,7 +239,7 @@ namespace _statistics
 		}
 		
 		public TTranslationInfos()
-			: base(TTranslationInfo.ClassInfo())
+			: base((TCollectionItem.__n60825413b35711fca7359582)ClassReference.Of(typeof(TTranslationInfo)))
 		{
 			
 		}

@@ -60,6 +60,8 @@ namespace Borland.Vcl
   public class EStringListError : EListError { public EStringListError(string Msg) : base(Msg) { } }
 
   /// <summary>A list of strings, each with an object.</summary>
+  public delegate void TGetStrProc(string S);
+
   public abstract class TStrings : MarshalByRefObject, IVclPersistent
   {
     protected int FUpdateCount;
@@ -78,6 +80,7 @@ namespace Borland.Vcl
     public virtual int AddObject(string S, object O) { int Result = Count; InsertObject(Result, S, O); return Result; }
     public int Add(string S) => AddObject(S, null);
     public void Insert(int Index, string S) => InsertObject(Index, S, null);
+    public void Append(string S) => Add(S);
 
     public virtual int IndexOf(string S)
     {

@@ -10,6 +10,26 @@ namespace Borland.Vcl
   public enum TAlign { alNone, alTop, alBottom, alLeft, alRight, alClient, alCustom }
   public enum TAlignment { taLeftJustify, taRightJustify, taCenter }
   public enum TTextLayout { tlTop, tlCenter, tlBottom }
+  [Flags] public enum TAnchors { akLeft = 1, akTop = 2, akRight = 4, akBottom = 8 }
+
+  /// <summary>TModalResult, an integer: its constants and conversions to and from int.</summary>
+  public struct TModalResult
+  {
+    public const int mrNone = 0, mrOk = 1, mrCancel = 2, mrAbort = 3, mrRetry = 4, mrIgnore = 5, mrYes = 6, mrNo = 7,
+      mrAll = 8, mrNoToAll = 9, mrYesToAll = 10;
+    int Value;
+    public static implicit operator TModalResult(int V) => new TModalResult { Value = V };
+    public static implicit operator int(TModalResult M) => M.Value;
+  }
+
+  /// <summary>TTabOrder, an integer (-1..32767).</summary>
+  public struct TTabOrder
+  {
+    int Value;
+    public static implicit operator TTabOrder(int V) => new TTabOrder { Value = V };
+    public static implicit operator int(TTabOrder T) => T.Value;
+  }
+
   public enum TCursor : short { crDefault = 0, crHourGlass = -11 }
   public struct TConstraintSize
   {
@@ -112,6 +132,10 @@ namespace Borland.Vcl
     public int HelpContext { get; set; }
     public TBasicAction Action { get; set; }
     public TNotifyEvent OnClick { get; set; }
+    public TAnchors Anchors { get; set; } = TAnchors.akLeft | TAnchors.akTop;
+
+    /// <summary>A message sent to the control; no window handles it here, so it returns 0.</summary>
+    public int Perform(uint Msg, int WParam, int LParam) => 0;
 
     public TRect BoundsRect
     {
@@ -249,7 +273,7 @@ namespace Borland.Vcl
     public TNotifyEvent OnChange { get; set; }
   }
 
-  public class TListBox : TCustomListControl { public TListBox(Component AOwner) : base(AOwner) { } }
+  public class TListBox : TCustomListBox { public TListBox(Component AOwner) : base(AOwner) { } }
 
   public enum TComboBoxStyle { csDropDown, csSimple, csDropDownList, csOwnerDrawFixed, csOwnerDrawVariable }
 
@@ -270,4 +294,7 @@ namespace Borland.Vcl.Units
   public sealed class Messages { }
   public sealed class ExtCtrls { }
   public sealed class Menus { }
+  public sealed class ComCtrls { }
+  public sealed class Variants { }
+  public sealed class WinUtils { }
 }

@@ -14,7 +14,7 @@ namespace Borland.Vcl
   public enum TPosition { poDesigned, poDefault, poDefaultPosOnly, poDefaultSizeOnly, poScreenCenter, poDesktopCenter, poMainFormCenter, poOwnerFormCenter }
   public enum TCloseAction { caNone, caHide, caFree, caMinimize }
   public enum TBiDiMode { bdLeftToRight, bdRightToLeft, bdRightToLeftNoAlign, bdRightToLeftReadingOnly }
-  public enum FormCreateOptions { }
+  public enum FormCreateOptions { caCopy }
 
   public delegate void TCloseEvent(object Sender, ref TCloseAction Action);
   public delegate void TCloseQueryEvent(object Sender, ref bool CanClose);
@@ -43,6 +43,9 @@ namespace Borland.Vcl
     public TCanvas Canvas { get; } = new TCanvas();
     public TMonitor Monitor => Units.Forms.Screen.get_Monitors(0);
     public string HelpFile { get; set; } = "";
+    public bool Scaled { get; set; } = true;
+    public int PixelsPerInch { get; set; } = 96;
+    public TNotifyEvent OnPaint { get; set; }
     public TNotifyEvent OnCreate { get; set; }
     public TNotifyEvent OnShow { get; set; }
     public TNotifyEvent OnDestroy { get; set; }
@@ -96,6 +99,9 @@ namespace Borland.Vcl
     }
 
     public void Release() => Free();
+
+    /// <summary>WM_GETMINMAXINFO: the form's size limits; the stand-in keeps them as the handler sets them.</summary>
+    protected virtual void WMGetMinMaxInfo(ref TWMGetMinMaxInfo Message) { }
 
     public override void Destroy()
     {

@@ -21,6 +21,9 @@ namespace Borland.Vcl
     RUSSIAN_CHARSET = 204, THAI_CHARSET = 222, EASTEUROPE_CHARSET = 238, OEM_CHARSET = 255
   }
 
+  /// <summary>Marks a string that holds a font name (Delphi's TFontName).</summary>
+  [AttributeUsage(AttributeTargets.All)] public sealed class TFontNameAttribute : Attribute { }
+
   public enum TFontStyle { fsBold, fsItalic, fsUnderline, fsStrikeOut }
   [Flags] public enum TFontStyles { fsBold = 1, fsItalic = 2, fsUnderline = 4, fsStrikeOut = 8 }
 
@@ -92,5 +95,27 @@ namespace Borland.Vcl.Units
     public const TColor clBlack = TColor.clBlack, clWindow = TColor.clWindow, clWindowText = TColor.clWindowText,
       clHighlight = TColor.clHighlight, clHighlightText = TColor.clHighlightText, clBtnShadow = TColor.clBtnShadow,
       clBtnHighlight = TColor.clBtnHighlight;
+
+    /// <summary>The identifier of a charset value (e.g. 204: RUSSIAN_CHARSET); false for an unknown value.</summary>
+    public static bool CharsetToIdent(int Charset, ref string Ident)
+    {
+      if (Charset < 0 || Charset > 255 || !Enum.IsDefined(typeof(TFontCharset), (byte)Charset)) return false;
+      Ident = ((TFontCharset)(byte)Charset).ToString();
+      return true;
+    }
+
+    /// <summary>The charset value of an identifier (case-insensitive); false for an unknown one.</summary>
+    public static bool IdentToCharset(string Ident, ref int Charset)
+    {
+      foreach (TFontCharset C in Enum.GetValues(typeof(TFontCharset)))
+        if (string.Equals(C.ToString(), Ident, StringComparison.OrdinalIgnoreCase)) { Charset = (int)C; return true; }
+      return false;
+    }
+
+    /// <summary>Passes the identifier of every known charset to Proc.</summary>
+    public static void GetCharsetValues(TGetStrProc Proc)
+    {
+      foreach (TFontCharset C in Enum.GetValues(typeof(TFontCharset))) Proc(C.ToString());
+    }
   }
 }

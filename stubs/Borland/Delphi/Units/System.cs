@@ -59,6 +59,10 @@ namespace Borland.Delphi.Units
     public static string __n433a4fb8f6cf7cb9320e9275(byte[] Data) =>
       Data == null || Data.Length == 0 ? "" : global::Borland.Delphi.Ansi.Default.GetString(Data, 1, global::System.Math.Min(Data[0], Data.Length - 1));
 
+    /// <summary>A short string's text formatted (IFormattable.ToString): the text itself.</summary>
+    public static string __nfec5edf5bb838e1b1db4365e(byte[] Data, string Format, global::System.IFormatProvider Provider) =>
+      __n433a4fb8f6cf7cb9320e9275(Data);
+
     /// <summary>A string stored into a short string of at most MaxLength characters.</summary>
     public static void __nf957b88e6f47dace8bdf982e(ref byte[] Data, int MaxLength, string S)
     {
