@@ -268,6 +268,8 @@ namespace Borland.Vcl
     readonly TStringList FItems = new TStringList();
     int FItemIndex = -1;
     public TCustomListControl(Component AOwner) : base(AOwner) { }
+    /// <summary>A list control that keeps its items in a list of its own kind.</summary>
+    protected TCustomListControl(Component AOwner, TStringList AItems) : base(AOwner) { FItems = AItems; }
     public TStrings Items { get => FItems; set => FItems.Assign(value); }
     public int ItemIndex { get => FItemIndex < FItems.Count ? FItemIndex : -1; set => FItemIndex = value >= -1 && value < FItems.Count ? value : -1; }
     public TNotifyEvent OnChange { get; set; }

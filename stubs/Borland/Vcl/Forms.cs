@@ -46,6 +46,7 @@ namespace Borland.Vcl
     public bool Scaled { get; set; } = true;
     public int PixelsPerInch { get; set; } = 96;
     public TNotifyEvent OnPaint { get; set; }
+    public TNotifyEvent OnResize { get; set; }
     public TNotifyEvent OnCreate { get; set; }
     public TNotifyEvent OnShow { get; set; }
     public TNotifyEvent OnDestroy { get; set; }

@@ -19,13 +19,30 @@ namespace Borland.Vcl
   public delegate void TDrawItemEvent(TWinControl Control, int Index, TRect Rect, TOwnerDrawState State);
   public delegate void TMeasureItemEvent(TWinControl Control, int Index, ref int Height);
 
-  /// <summary>A list control whose items can be selected several at a time.</summary>
+  /// <summary>A list control whose items can be selected several at a time; an item's selection moves with it.</summary>
   public class TCustomMultiSelectListControl : TCustomListControl
   {
-    protected readonly HashSet<int> FSelected = new HashSet<int>();
-    public TCustomMultiSelectListControl(Component AOwner) : base(AOwner) { }
+    /// <summary>The items, with the selection of each.</summary>
+    protected class TSelectableStrings : TStringList
+    {
+      internal readonly List<bool> Selected = new List<bool>();
+      public override void InsertObject(int Index, string S, object O) { base.InsertObject(Index, S, O); Selected.Insert(Index, false); }
+      public override int AddObject(string S, object O)
+      {
+        int N = Count, Result = base.AddObject(S, O);
+        if (Count > N && Selected.Count < Count) Selected.Insert(Result, false);
+        return Result;
+      }
+      public override void Delete(int Index) { base.Delete(Index); Selected.RemoveAt(Index); }
+      public override void Clear() { base.Clear(); Selected.Clear(); }
+      public override void Sort() { base.Sort(); for (int I = 0; I < Selected.Count; I++) Selected[I] = false; }
+    }
+
+    protected readonly TSelectableStrings FSelectable;
+    public TCustomMultiSelectListControl(Component AOwner) : this(AOwner, new TSelectableStrings()) { }
+    TCustomMultiSelectListControl(Component AOwner, TSelectableStrings AItems) : base(AOwner, AItems) { FSelectable = AItems; }
     public bool MultiSelect { get; set; }
-    public int SelCount => MultiSelect ? FSelected.Count : (ItemIndex >= 0 ? 1 : 0);
+    public int SelCount => MultiSelect ? FSelectable.Selected.FindAll(B => B).Count : (ItemIndex >= 0 ? 1 : 0);
   }
 
   public class TCustomListBox : TCustomMultiSelectListControl
@@ -39,11 +56,11 @@ namespace Borland.Vcl
     public TMeasureItemEvent OnMeasureItem { get; set; }
 
     /// <summary>An item is selected: one of the multi-selection, or the item index.</summary>
-    public bool get_Selected(int Index) => MultiSelect ? FSelected.Contains(Index) : Index == ItemIndex;
+    public bool get_Selected(int Index) => MultiSelect ? FSelectable.Selected[Index] : Index == ItemIndex;
 
     public void set_Selected(int Index, bool Value)
     {
-      if (MultiSelect) { if (Value) FSelected.Add(Index); else FSelected.Remove(Index); }
+      if (MultiSelect) FSelectable.Selected[Index] = Value;
       else if (Value) ItemIndex = Index;
       else if (Index == ItemIndex) ItemIndex = -1;
     }
