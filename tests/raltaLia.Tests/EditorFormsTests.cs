@@ -106,6 +106,20 @@ namespace raltaLia.Tests
       M.Free();
     }
 
+    // A row with one translation only is neither translated, partial nor empty; without progress no splash shows.
+    [Fact]
+    public void StatisticsCountARowWithOneTranslationNowhere()
+    {
+      TMainForm M = new TMainForm(Forms.Application);
+      M.siLang1.DlgsCaptions.Clear();
+      M.siLang1.Captions.Text = "TMainForm\u0001Example\u0001Beispiel\u0001Exemple\u0001\r\nLabel1\u0001Hello\u0001\u0001\u0001";
+      User<_splash.TfrmSplash>(F => Assert.Fail("no splash without progress"));
+      _statistics.TTranslationsStats S = _statistics.Units._statistics.GetStatistics(M.siLang1, "", false);
+      Assert.Equal((8, 7, 0, 0), (S.StdItems, S.TranslatedStd, S.PartialSdt, S.EmptyStd));
+      S.Free();
+      M.Free();
+    }
+
     static void AddRow(_deffonts.TfrmDefFonts F, string Language, string Font, string Charset)
     {
       F.cbFontName.ItemIndex = F.cbFontName.Items.IndexOf(Font); F.cbFontName.OnChange(F.cbFontName);
@@ -153,6 +167,29 @@ namespace raltaLia.Tests
       Assert.Equal(Controls.mrCancel, (int)_deffonts.Units._deffonts.DefFontsDlg(List));
       Assert.Equal("Deutsch,\"Courier New\",ANSI_CHARSET;Russian,Tahoma,RUSSIAN_CHARSET", Before);
       Assert.Equal(2, List.Count);
+      List.Free();
+    }
+
+    // Rows selected together show their common values; a field that differs shows "<multiple values>" and
+    // Replace then keeps each row's own value of it.
+    [Fact]
+    public void DefaultFontsEditSeveralRowsAtOnce()
+    {
+      _deffonts.TDefFontsList List = new _deffonts.TDefFontsList();
+      User<_deffonts.TfrmDefFonts>(F =>
+      {
+        F.ListView1.Items.Clear();
+        AddRow(F, "Deutsch", "Arial", "ANSI_CHARSET");
+        AddRow(F, "Francais", "Tahoma", "ANSI_CHARSET");
+        F.ListView1.Items[0].Selected = true;
+        F.ListView1.Items[1].Selected = true;
+        Assert.Equal(("<multiple values>", false, "", "ANSI_CHARSET"), (F.edLanguage.Text, F.edLanguage.Enabled, F.cbFontName.Text, F.cbCharset.Text));
+        Assert.False(F.btnAdd.Enabled);
+        F.cbFontName.ItemIndex = F.cbFontName.Items.IndexOf("Courier New");
+        Click(F.btnReplace);
+        Assert.Equal("Deutsch,\"Courier New\",ANSI_CHARSET;Francais,\"Courier New\",ANSI_CHARSET", Rows(F));
+      });
+      _deffonts.Units._deffonts.DefFontsDlg(List);
       List.Free();
     }
   }
