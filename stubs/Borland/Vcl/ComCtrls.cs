@@ -25,7 +25,6 @@ namespace Borland.Vcl
   }
 
   public enum TItemChange { ctText, ctImage, ctState }
-  public enum TViewStyle { vsIcon, vsSmallIcon, vsList, vsReport }
   public delegate void TLVChangeEvent(object Sender, TListItem Item, TItemChange Change);
 
   /// <summary>A row of a list view: its caption, its sub-items and whether it is selected.</summary>
@@ -70,10 +69,8 @@ namespace Borland.Vcl
   {
     public TListView(Component AOwner) : base(AOwner) { Items = new TListItems(this); }
     public TListItems Items { get; }
-    public TViewStyle ViewStyle { get; set; }
     public bool MultiSelect { get; set; }
     public bool RowSelect { get; set; }
-    public bool ReadOnly { get; set; }
     public TLVChangeEvent OnChange { get; set; }
     public TListItem Selected => Items.FItems.Find(I => I.Selected);
     public int SelCount => Items.FItems.FindAll(I => I.Selected).Count;

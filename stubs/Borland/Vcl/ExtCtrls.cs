@@ -4,31 +4,18 @@ using System.ComponentModel;
 
 namespace Borland.Vcl
 {
-  public enum TBevelCut { bvNone, bvLowered, bvRaised, bvSpace }
-
   public class TBevel : TGraphicControl { public TBevel(Component AOwner) : base(AOwner) { } }
 
-  public class TPanel : TWinControl
-  {
-    public TPanel(Component AOwner) : base(AOwner) { }
-    public TBevelCut BevelOuter { get; set; } = TBevelCut.bvRaised;
-  }
+  public class TPanel : TWinControl { public TPanel(Component AOwner) : base(AOwner) { } }
+  public class TSplitter : TGraphicControl { public TSplitter(Component AOwner) : base(AOwner) { } }
 
-  public class TSplitter : TGraphicControl
-  {
-    public TSplitter(Component AOwner) : base(AOwner) { }
-    public bool AutoSnap { get; set; } = true;
-    public TNotifyEvent OnMoved { get; set; }
-  }
-
-  /// <summary>A progress bar: Position stays within Min..Max.</summary>
+  /// <summary>A progress bar: Position stays within 0..Max.</summary>
   public class TProgressBar : TWinControl
   {
-    int FMin, FMax = 100, FPosition;
+    int FMax = 100, FPosition;
     public TProgressBar(Component AOwner) : base(AOwner) { }
-    public int Min { get => FMin; set { FMin = value; Position = FPosition; } }
     public int Max { get => FMax; set { FMax = value; Position = FPosition; } }
-    public int Position { get => FPosition; set => FPosition = System.Math.Max(FMin, System.Math.Min(FMax, value)); }
+    public int Position { get => FPosition; set => FPosition = System.Math.Max(0, System.Math.Min(FMax, value)); }
   }
 
   /// <summary>A group of radio buttons, one per item; ItemIndex is the checked one.</summary>
@@ -39,6 +26,5 @@ namespace Borland.Vcl
     public TRadioGroup(Component AOwner) : base(AOwner) { }
     public TStrings Items { get => FItems; set => FItems.Assign(value); }
     public int ItemIndex { get => FItemIndex < FItems.Count ? FItemIndex : -1; set => FItemIndex = value >= -1 && value < FItems.Count ? value : -1; }
-    public int Columns { get; set; } = 1;
   }
 }

@@ -16,7 +16,6 @@ namespace Borland.Vcl
 
     public TRegistry() { }
     public uint RootKey { get; set; } = 0x80000001; // HKEY_CURRENT_USER
-    public string CurrentPath => FCurrentPath;
 
     string FullName(string Path) => RootKey.ToString("X8") + "\\" + Path;
 
@@ -47,23 +46,12 @@ namespace Borland.Vcl
 
     public bool DeleteValue(string Name) { lock (Keys) return FCurrentKey != null && FCurrentKey.Remove(Name); }
 
-    T Read<T>(string Name)
-    {
-      lock (Keys)
-      {
-        if (Current.TryGetValue(Name, out object V) && V is T Value) return Value;
-        throw new ERegistryException($"Invalid data type for '{Name}'");
-      }
-    }
-
     void Write(string Name, object Value) { lock (Keys) Current[Name] = Value; }
 
     public string ReadString(string Name) { lock (Keys) return FCurrentKey != null && FCurrentKey.TryGetValue(Name, out object V) ? V as string ?? throw new ERegistryException($"Invalid data type for '{Name}'") : ""; }
-    public int ReadInteger(string Name) => Read<int>(Name);
-    public bool ReadBool(string Name) => Read<int>(Name) != 0;
+    public int ReadInteger(string Name) { lock (Keys) return Current.TryGetValue(Name, out object V) && V is int I ? I : throw new ERegistryException($"Invalid data type for '{Name}'"); }
     public void WriteString(string Name, string Value) => Write(Name, Value ?? "");
     public void WriteInteger(string Name, int Value) => Write(Name, Value);
-    public void WriteBool(string Name, bool Value) => Write(Name, Value ? 1 : 0);
 
     public void Dispose() => CloseKey();
     public void Free() => Dispose();

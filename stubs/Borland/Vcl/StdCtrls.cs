@@ -66,17 +66,6 @@ namespace Borland.Vcl
     }
   }
 
-  public class TCheckBox : TButtonControl
-  {
-    public TCheckBox(Component AOwner) : base(AOwner) { }
-    public bool Checked { get; set; }
-  }
-
-  public class TRadioButton : TButtonControl
-  {
-    public TRadioButton(Component AOwner) : base(AOwner) { }
-    public bool Checked { get; set; }
-  }
-
-  public class TGroupBox : TWinControl { public TGroupBox(Component AOwner) : base(AOwner) { } }
+  public class TCheckBox : TButtonControl { public TCheckBox(Component AOwner) : base(AOwner) { } }
+  public class TRadioButton : TButtonControl { public TRadioButton(Component AOwner) : base(AOwner) { } }
 }
