@@ -28,7 +28,9 @@ namespace Borland.Vcl
     }
 
     public int ID { get; }
+    public static string ClassName(__n60825413b35711fca7359582 Self) => Self.InstanceType.Name;
 
+    [System.ComponentModel.Browsable(false)]
     public TCollection Collection
     {
       get => FCollection;
@@ -93,6 +95,7 @@ namespace Borland.Vcl
 
     public TCollection(TCollectionItem.__n60825413b35711fca7359582 ItemClass) { FItemClass = ItemClass; }
 
+    [System.ComponentModel.Browsable(false)]
     public TCollectionItem.__n60825413b35711fca7359582 ItemClass => FItemClass;
     public int Count => FItems.Count;
 

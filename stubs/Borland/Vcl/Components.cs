@@ -324,5 +324,12 @@ namespace Borland.Vcl
   }
 
   /// <summary>TBasicAction: an action that a component can execute or update.</summary>
-  public class TBasicAction : Component { }
+  public class TBasicAction : Component
+  {
+    public TNotifyEvent OnExecute { get; set; }
+    public TNotifyEvent OnUpdate { get; set; }
+    /// <summary>Runs OnExecute; false when there is none.</summary>
+    public virtual bool Execute() { if (OnExecute == null) return false; OnExecute(this); return true; }
+    public virtual bool Update() { if (OnUpdate == null) return false; OnUpdate(this); return true; }
+  }
 }

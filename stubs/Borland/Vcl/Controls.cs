@@ -42,6 +42,8 @@ namespace Borland.Vcl
     public virtual void Assign(MarshalByRefObject Source) => TPersistentHelper.Assign(this, Source);
     protected internal bool Disposed_;
     public virtual void Destroy() { Disposed_ = true; }
+    /// <summary>Where a view writes this component inside another one that is not its parent control.</summary>
+    protected internal virtual void SetParentComponent(Component Value) { }
     public void Free() { if (!Disposed_) Destroy(); Dispose(); }
 
     void IVclComponent.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
@@ -132,6 +134,7 @@ namespace Borland.Vcl
     public TBiDiMode BiDiMode { get; set; }
     public bool UseRightToLeftAlignment() => BiDiMode == TBiDiMode.bdRightToLeft;
     public TSizeConstraints Constraints { get; } = new TSizeConstraints();
+    public TControlStyle ControlStyle { get; set; }
     public TRect ClientRect => new TRect { Right = ClientWidth, Bottom = ClientHeight };
   }
 
@@ -249,7 +252,7 @@ namespace Borland.Vcl
     public TNotifyEvent OnChange { get; set; }
   }
 
-  public class TListBox : TCustomListControl { public TListBox(Component AOwner) : base(AOwner) { } }
+  public partial class TListBox : TCustomListControl { public TListBox(Component AOwner) : base(AOwner) { } }
 
   public enum TComboBoxStyle { csDropDown, csSimple, csDropDownList, csOwnerDrawFixed, csOwnerDrawVariable }
 

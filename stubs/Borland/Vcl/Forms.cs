@@ -77,6 +77,12 @@ namespace Borland.Vcl
       return ModalResult;
     }
 
+    /// <summary>Updates the form's actions, as the application does when it is idle.</summary>
+    public void UpdateActions()
+    {
+      for (int I = 0; I < TComponentHelper.get_ComponentCount(this); I++) (TComponentHelper.get_Components(this, I) as TBasicAction)?.Update();
+    }
+
     public bool CloseQuery()
     {
       bool CanClose = true;

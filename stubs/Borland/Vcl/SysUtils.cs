@@ -107,6 +107,13 @@ namespace Borland.Vcl.Units
 
     public static bool FileExists(string FileName) => File.Exists(FileName);
 
+    /// <summary>Whether the object implements the interface (given by its type handle); Intf is the object when it does.</summary>
+    public static bool Supports(object Instance, RuntimeTypeHandle IID, out object Intf)
+    {
+      Intf = Instance != null && Type.GetTypeFromHandle(IID).IsInstanceOfType(Instance) ? Instance : null;
+      return Intf != null;
+    }
+
     public static string IntToStr(int Value) => Value.ToString(CultureInfo.InvariantCulture);
 
     /// <summary>Decimal, or hexadecimal after "$" or "0x"; leading blanks and a sign are allowed. Anything else gives Default.</summary>
@@ -153,5 +160,8 @@ namespace Borland.Vcl.Units
     /// <summary>Count characters from the 1-based Start, clipped to the string.</summary>
     public static string MidStr(string AText, int AStart, int ACount) =>
       Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AText, AStart, ACount);
+
+    /// <summary>The index of the first of the values equal to AText without regard to case, -1 when none is.</summary>
+    public static int AnsiIndexText(string AText, string[] AValues) => Array.FindIndex(AValues, V => SysUtils.AnsiCompareText(V, AText) == 0);
   }
 }

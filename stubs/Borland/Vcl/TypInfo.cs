@@ -61,7 +61,10 @@ namespace Borland.Vcl.Units
     public static readonly TTypeKinds tkProperties = (TTypeKinds)0x3FEFE;
     public static readonly TTypeKinds tkMethods = TTypeKinds.tkMethod;
 
-    static bool Published(PropertyInfo P) => P.GetIndexParameters().Length == 0 && P.GetMethod != null && P.GetMethod.IsPublic;
+    /// <summary>A public instance property; of the stand-in's own classes, not one it marks [Browsable(false)], as
+    /// VCL.NET marks its public properties that are not published.</summary>
+    static bool Published(PropertyInfo P) => P.GetIndexParameters().Length == 0 && P.GetMethod != null && P.GetMethod.IsPublic
+      && !(P.DeclaringType.Namespace == "Borland.Vcl" && P.GetCustomAttribute<System.ComponentModel.BrowsableAttribute>()?.Browsable == false);
 
     /// <summary>The published property of that name (case-insensitive), the most derived one where a class hides another.</summary>
     static PropertyInfo Find(Type T, string Name)

@@ -3,6 +3,9 @@
 // The obfuscated names are the ones the project's files call; each does what its callers need.
 namespace Borland.Delphi.Units
 {
+  /// <summary>A unit's finalization.</summary>
+  public delegate void _FinalizeHandler();
+
   public sealed class System
   {
     /// <summary>ExceptObject: the exception being handled; callers clear it.</summary>
@@ -91,7 +94,6 @@ namespace Borland.Delphi.Units
     }
     public static string __n1ed976cf218efd4876055e6d(global::System.Type UnitType, string Ident) => LoadResString(UnitType, Ident);
 
-    public delegate void _FinalizeHandler();
     static readonly global::System.Collections.Generic.List<_FinalizeHandler> Finalizers = new global::System.Collections.Generic.List<_FinalizeHandler>();
 
     /// <summary>Registers a unit's finalization, run in reverse order when the process ends.</summary>

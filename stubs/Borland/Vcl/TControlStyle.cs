@@ -1,0 +1,8 @@
+// Stand-in for VCL.NET's TControlStyle (Borland.Vcl): a set, bit = 1 << ordinal.
+using System;
+
+namespace Borland.Vcl
+{
+  [Flags]
+  public enum TControlStyle { csAcceptsControls = 1 << 0, csCaptureMouse = 1 << 1, csDesignInteractive = 1 << 2, csClickEvents = 1 << 3 }
+}

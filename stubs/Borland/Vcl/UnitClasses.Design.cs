@@ -1,0 +1,12 @@
+// Stand-in for VCL.NET unit classes (Borland.Vcl.Units) whose initialisation the design-time units run first;
+// they hold nothing the project calls.
+namespace Borland.Vcl.Units
+{
+  public sealed class ComCtrls { }
+  public sealed class Clipbrd { }
+  public sealed class Registry { }
+  public sealed class Variants { }
+  public sealed class ComObj { }
+  public sealed class ToolWin { }
+  public sealed class ImgList { }
+}
