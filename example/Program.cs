@@ -11,7 +11,9 @@ namespace Example
     static int Main(string[] args)
     {
       if (args.Length >= 2 && args[0] == "app") return App(args[1]);
-      Console.Error.WriteLine("usage: example app <language number or name>");
+      // the IDE (design time): see Ide.cs
+      if (args.Length == 1 && args[0] == "ide") return Ide.Run();
+      Console.Error.WriteLine("usage: example app <language number or name> | example ide");
       return 2;
     }
 

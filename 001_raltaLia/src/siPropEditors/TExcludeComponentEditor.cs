@@ -8,6 +8,7 @@ using Borland.Vcl.Units;
 using Borland.Vcl.Design;
 using raltaLia;
 using System.ComponentModel.Design;
+using IDesigner = Borland.Vcl.Design.IDesigner;
 using System.Drawing.Design;
 using MemIni;
 namespace siPropEditors

@@ -34,9 +34,13 @@ namespace ExcludePropertyEditor {
         public TExcludePropertyEditor([In()] Borland.Vcl.Design.IDesigner ADesigner, int APropCount) : 
                 base(ADesigner, APropCount) {
         }
+
+        public class ce : Borland.Vcl.Design.TPropertyEditor.PropertyEditorClass {
+            public static ce hw = new ce(); public ce() { FInstanceTypeHandle = typeof(TExcludePropertyEditor).TypeHandle; } }
     }
 }
 
+#if ISSUE5
 namespace sireg {
     using Borland.Delphi;
     using System.ComponentModel;
@@ -70,5 +74,9 @@ namespace sireg {
         public TCommonContainerProperty([In()] Borland.Vcl.Design.IDesigner ADesigner, int APropCount) : 
                 base(ADesigner, APropCount) {
         }
+
+        public class cf : Borland.Vcl.Design.TPropertyEditor.PropertyEditorClass {
+            public static cf hx = new cf(); public cf() { FInstanceTypeHandle = typeof(TCommonContainerProperty).TypeHandle; } }
     }
 }
+#endif

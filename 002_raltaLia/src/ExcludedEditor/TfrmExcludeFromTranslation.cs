@@ -223,15 +223,17 @@ namespace ExcludedEditor
         
         internal TStringList DefaultList;
         
+        internal TsiCustomLang FSiLang;
+        
         internal bool WasChanged;
         
         internal int FLeftPanelWidth;
         
         internal int FPropertiesPanelHeight;
         
-        private static readonly TMsgDlgButtons YesNoButtons = (TMsgDlgButtons)((1 << (int)TMsgDlgButton.mbYes) | (1 << (int)TMsgDlgButton.mbNo));
+        private static readonly TMsgDlgButtons YesNoButtons = (TMsgDlgButtons)((1 << (int)TMsgDlgBtn.mbYes) | (1 << (int)TMsgDlgBtn.mbNo));
         
-        private static readonly TMsgDlgButtons YesNoCancelButtons = (TMsgDlgButtons)((1 << (int)TMsgDlgButton.mbYes) | (1 << (int)TMsgDlgButton.mbNo) | (1 << (int)TMsgDlgButton.mbCancel));
+        private static readonly TMsgDlgButtons YesNoCancelButtons = (TMsgDlgButtons)((1 << (int)TMsgDlgBtn.mbYes) | (1 << (int)TMsgDlgBtn.mbNo) | (1 << (int)TMsgDlgBtn.mbCancel));
         #endregion;
         
         #region 'Methods'
@@ -407,6 +409,22 @@ namespace ExcludedEditor
         {
             TAction tmpSender = Sender as TAction;
             tmpSender.Enabled = ((tvComponents.Selected != null) && !((tvComponents.Selected.ImageIndex >= 7) && (tvProperties.Selected == null)));
+        }
+        
+        /// <summary>
+        /// Adds what is selected to the list of the active page: the component on the components
+        /// page, else the selected property.
+        /// </summary>
+        public void acAddComponentExecute(object Sender)
+        {
+            if (pcExcluded.ActivePage == TabSheet1)
+            {
+                tvComponentsDblClick(tvComponents);
+            }
+            else
+            {
+                acAddProperty.Execute();
+            }
         }
         
         public void acAddAllWithPropertyUpdate(object Sender)

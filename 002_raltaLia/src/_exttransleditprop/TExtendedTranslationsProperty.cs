@@ -31,15 +31,20 @@ namespace _exttransleditprop
 			Comp.BuildList();
 			// sfExtended opens the editor in extended mode; sfSelected and sfDesignTime match the
 			// other property editors.
+#if ISSUE7
 			if (siTransEditor.Units.siTransEditor.TransEditorDlg(Comp, raltaLia.TStringsType.stCaptions, 0, siTransEditor.TShowFlags.sfSelected | siTransEditor.TShowFlags.sfDesignTime | siTransEditor.TShowFlags.sfExtended, null) == true)
 			{
 				this.Designer.Modified();
 				Comp.ChangeLanguage();
 			}
+#endif
 		}
 		public TExtendedTranslationsProperty([In] DesignIntf.IDesigner ADesigner, Int32 APropCount)
 			: base(ADesigner, APropCount)
 		{
 		}
+
+		public class ExtendedTranslationsPropertyFactory : DesignEditors.TPropertyEditor.PropertyEditorClass
+		{ public static ExtendedTranslationsPropertyFactory hr = new ExtendedTranslationsPropertyFactory(); public ExtendedTranslationsPropertyFactory() { FInstanceTypeHandle = typeof(TExtendedTranslationsProperty).TypeHandle; } }
 	}
 }

@@ -25,6 +25,7 @@ namespace siPropEditors
 		[ComVisible(false), CLSCompliant(false)]
 		public partial class CommonLangClassFactory : raltaLia.TsiCustomLang.ClassReference
 		{
+			public static CommonLangClassFactory Instance2;
 			public CommonLangClassFactory() 
 			{
 				FInstanceTypeHandle = typeof(TCommonLang).TypeHandle;

@@ -17,6 +17,9 @@ namespace siPropEditors
 		{
 		}
 
+		public class TranslationsEditorFactory : DesignEditors.TComponentEditor.ComponentEditorClass
+		{ public static TranslationsEditorFactory hk = new TranslationsEditorFactory(); public TranslationsEditorFactory() { FInstanceTypeHandle = typeof(TTranslationsEditor).TypeHandle; } }
+
 		/// <summary>
 		/// The shared Comp is set and its list rebuilt before any verb, so the editor and the
 		/// toggle work on the current component state.
@@ -28,6 +31,7 @@ namespace siPropEditors
 			switch (Index)
 			{
 				case 0:
+#if ISSUE7
 					if (siTransEditor.Units.siTransEditor.TransEditorDlg(siPropEditors.Comp, raltaLia.TStringsType.stCaptions, 0, siTransEditor.TShowFlags.sfFull | siTransEditor.TShowFlags.sfDesignTime, null))
 					{
 						// Designer is marked modified only when the dialog reports a change, and
@@ -35,6 +39,7 @@ namespace siPropEditors
 						this.Designer.Modified();
 						siPropEditors.Comp.ChangeLanguage();
 					}
+#endif
 					break;
 				case 1:
 					siPropEditors.Comp.BuildList();

@@ -78,6 +78,7 @@ namespace siPropEditors
 			{
 				s = raltaLia.TStringsType.stCaptions;
 			}
+#if ISSUE7
 			if (siTransEditor.Units.siTransEditor.TransEditorDlg(siPropEditors.Comp, s, 0, siTransEditor.TShowFlags.sfSelected | siTransEditor.TShowFlags.sfDesignTime, null))
 			{
 				// Designer may be null in this context, so it is checked before marking the form
@@ -88,11 +89,15 @@ namespace siPropEditors
 				}
 				siPropEditors.Comp.ChangeLanguage();
 			}
+#endif
 		}
 		public TsiStringsProperty([In] DesignIntf.IDesigner ADesigner, Int32 APropCount)
 			: base(ADesigner, APropCount)
 		{
 		}
+
+		public class StringsPropertyFactory : DesignEditors.TPropertyEditor.PropertyEditorClass
+		{ public static StringsPropertyFactory hl = new StringsPropertyFactory(); public StringsPropertyFactory() { FInstanceTypeHandle = typeof(TsiStringsProperty).TypeHandle; } }
 	}
 	
 	[TUnitName("siPropEditors")]
@@ -113,6 +118,7 @@ namespace siPropEditors
 					Continue = false;
 				}
 			}
+#if ISSUE5
 			else if (this.Component is siLangCombo.TsiLangCombo)
 			{
 				if (SysUtils.CompareText(sName, "LanguageInfos") == 0)
@@ -121,11 +127,15 @@ namespace siPropEditors
 					Continue = false;
 				}
 			}
+#endif
 		}
 		public TDispatcherEditor(Component AComponent, DesignIntf.IDesigner ADesigner)
 			: base(AComponent, ADesigner)
 		{
 		}
+
+		public class DispatcherEditorFactory : DesignEditors.TComponentEditor.ComponentEditorClass
+		{ public static DispatcherEditorFactory hm = new DispatcherEditorFactory(); public DispatcherEditorFactory() { FInstanceTypeHandle = typeof(TDispatcherEditor).TypeHandle; } }
 	}
 	[TUnitName("siPropEditors")]
 	public class TActiveLanguageProperty : DesignEditors.TStringProperty
@@ -178,6 +188,9 @@ namespace siPropEditors
 			: base(ADesigner, APropCount)
 		{
 		}
+
+		public class ActiveLanguagePropertyFactory : DesignEditors.TPropertyEditor.PropertyEditorClass
+		{ public static ActiveLanguagePropertyFactory hn = new ActiveLanguagePropertyFactory(); public ActiveLanguagePropertyFactory() { FInstanceTypeHandle = typeof(TActiveLanguageProperty).TypeHandle; } }
 	}
 	[TUnitName("siPropEditors")]
 	public class TComboConfigurationProperty : DesignEditors.TClassProperty
@@ -185,10 +198,12 @@ namespace siPropEditors
 		public override void Edit()
 		{
 			// The designer is marked modified only when the combo dialog returns OK.
+#if ISSUE5 && ISSUE6
 			if (_siComboPropEd.Units._siComboPropEd.EditComboSettings(this.GetComponent(0) as siLangCombo.TsiLangCombo) == TModalResult.mrOk)
 			{
 				this.Designer.Modified();
 			}
+#endif
 		}
 
 		public override DesignIntf.TPropertyAttributes GetAttributes()
@@ -199,5 +214,8 @@ namespace siPropEditors
 			: base(ADesigner, APropCount)
 		{
 		}
+
+		public class ComboConfigurationPropertyFactory : DesignEditors.TPropertyEditor.PropertyEditorClass
+		{ public static ComboConfigurationPropertyFactory ho = new ComboConfigurationPropertyFactory(); public ComboConfigurationPropertyFactory() { FInstanceTypeHandle = typeof(TComboConfigurationProperty).TypeHandle; } }
 	}
 }

@@ -22,7 +22,7 @@ namespace siDialog_reg.Units
       string StringData = "siDialogs";
       // The array length must equal the number of dialog classes added below; all are registered
       // under the "siDialogs" palette page.
-      global::Borland.Delphi.__na21253d601aa31a4612b438b[] RecData = new Borland.Delphi.__na21253d601aa31a4612b438b[11];
+      global::Borland.Delphi.ClassReference[] RecData = new Borland.Delphi.ClassReference[11];
       RecData[0] = siDialog.TsiOpenDialog.Meta.Instance;
 		RecData[1] = siDialog.TsiSaveDialog.Meta.Instance;
 		RecData[2] = siDialog.TsiOpenPictureDialog.Meta.Instance;

@@ -6,12 +6,16 @@ using Borland.Vcl.Units;
 using Borland.Vcl.Design.Units;
 using raltaLia.Units;
 using raltaLia;
+#if ISSUE7
 using siTransEditor.Units;
+#endif
 using MemIni.Units;
 using siPropEditors.Units;
+#if ISSUE6
 using _langnames.Units;
 using _deffonts.Units;
 using siConsts.Units;
+#endif
 namespace siPropEditors.Units {
     /// <summary>
     /// raltaLia Internationalization Components.<br/>
@@ -38,7 +42,9 @@ namespace siPropEditors.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.CommDlg).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.StdCtrls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
+#if ISSUE7
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siTransEditor.Units.siTransEditor).TypeHandle);
+#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(MemIni.Units.MemIni).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ComCtrls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Clipbrd).TypeHandle);
@@ -51,16 +57,22 @@ namespace siPropEditors.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignMenus).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ShellAPI).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ComObj).TypeHandle);
+#if ISSUE6
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_langnames.Units._langnames).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_deffonts.Units._deffonts).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siConsts.Units.siConsts).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_siComboPropEd.Units._siComboPropEd).TypeHandle);
+#endif
+#if ISSUE5
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLangCombo.Units.siLangCombo).TypeHandle);
+#endif
             // The dependent units are initialized first, in this order, before this unit's own
             // initialization. Reordering the calls changes which static state exists when the
             // later ones run.
             InitializeSiPropEditors();
         }
+        /// <summary>The language component the editors work on (set by each of them before it acts).</summary>
+        public static raltaLia.TsiCustomLang Comp;
         public static void InitializeSiPropEditors() {
             // Initialize none local typed values for unit siPropEditors.
         }
@@ -75,6 +87,7 @@ namespace siPropEditors.Units {
         }
     }
 }
+#if ISSUE5
 namespace siLngTLV.Units {
     /// <summary>
     /// raltaLia Internationalization Components.<br/>
@@ -105,6 +118,7 @@ namespace siLngTLV.Units {
         }
     }
 }
+#endif
 namespace _exttransleditprop.Units {
     /// <summary>
     ///  raltaLia Internationalization Components.<br/>
@@ -122,7 +136,9 @@ namespace _exttransleditprop.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Controls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignIntf).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignEditors).TypeHandle);
+#if ISSUE7
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siTransEditor.Units.siTransEditor).TypeHandle);
+#endif
             InitializeExtTransEditProp();
         }
         public static void InitializeExtTransEditProp() {
@@ -190,8 +206,10 @@ namespace siActns.Units {
             // Initialize none local typed values for unit siActns.
         }
         private class ActionReferences {
+#if ISSUE5
             private TsiLangAction TsiLangAction;
             private TsiLangChangeLanguage TsiLangChangeLanguage;
+#endif
         }
     }
 }
@@ -229,7 +247,9 @@ namespace ExcludedEditor.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ExtCtrls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Variants).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.StrUtils).TypeHandle);
+#if ISSUE6
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siConsts.Units.siConsts).TypeHandle);
+#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Types).TypeHandle);
             InitializeExcludedEditor();
         }
@@ -334,9 +354,11 @@ namespace sireg.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Controls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siPropEditors.Units.siPropEditors).TypeHandle);
+#if ISSUE5
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLangRT.Units.siLangRT).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLngLnk.Units.siLngLnk).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLngTLV.Units.siLngTLV).TypeHandle);
+#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_exttransleditprop.Units._exttransleditprop).TypeHandle);
             // Forcing _empty here adds the "@SICHECK" atom as soon as the registration unit
             // initializes.
@@ -345,7 +367,9 @@ namespace sireg.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ActnList).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignIntf).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignEditors).TypeHandle);
+#if ISSUE5
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLangCombo.Units.siLangCombo).TypeHandle);
+#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ExcludePropertyEditor.Units.ExcludePropertyEditor).TypeHandle);
             InitializeSireg();
         }
@@ -357,7 +381,11 @@ namespace sireg.Units {
         public static void Register() {
             // All components go onto the same palette page string used again below. Changing one
             // of these strings without the other splits the suite across two pages.
+#if ISSUE5
             Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.ao.gi,siLangRT.TsiLangRT.RTLangFactory.gy,siLngLnk.TsiLangLinked.LinkedLangFactory.gw,siLngTLV.TsiLangTLV.TranslatorFactory.hq,TsiLangDispatcher.ad.fx,TsiLabel.LabelFactory.gk,TsiFormStorage.an.gh });
+#else
+            Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.ao.gi,TsiLangDispatcher.ad.fx,TsiLabel.LabelFactory.gk });
+#endif
             Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(raltaLia.TsiCustomLang.ClassReference.fw,siPropEditors.TTranslationsEditor.TranslationsEditorFactory.hk);
             // The same strings editor serves every translation list on TsiCustomLang. Registering
             // against the base class also covers descendants that inherit these properties.
@@ -374,10 +402,14 @@ namespace sireg.Units {
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"Collections",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
             // This editor is registered on TsiLangTLV itself, so only that class gets the editor
             // for ListView_TreeView_Items.
+#if ISSUE5
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),siLngTLV.TsiLangTLV.TranslatorFactory.hq,"ListView_TreeView_Items",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+#endif
             // Applies only to CommonContainer properties whose type is TsiCustomLang on the linked
             // language class.
+#if ISSUE5
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TsiCustomLang),siLngLnk.TsiLangLinked.LinkedLangFactory.gw,"CommonContainer",TCommonContainerProperty.cf.hx);
+#endif
             // The three exclusion lists share one editor. They correspond to the three pages of
             // the exclusion dialog (components, properties, component properties).
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"DoNotTranslate",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
@@ -385,7 +417,9 @@ namespace sireg.Units {
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"SmartExcludeProps",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
             // The change-language action is listed under the "siLang" category. Null is passed for
             // the resource argument.
+#if ISSUE5
             Borland.Vcl.Units.ActnList.RegisterActions("siLang",new TBasicAction.ActionClass[] { siActns.TsiLangChangeLanguage.LangChangeLanguageFactory.ht },null);
+#endif
             Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(TsiLangDispatcher.ad.fx,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.hm);
             // The ExtendedTranslations editor is keyed on TCollection rather than TStrings, so it
             // only matches if the property is of a collection type.
@@ -395,6 +429,7 @@ namespace sireg.Units {
             // names.
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),raltaLia.TsiCustomLang.ClassReference.fw,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),TsiLangDispatcher.ad.fx,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
+#if ISSUE5
             // The combo is registered in a separate call but on the same palette page as the other
             // components.
             Borland.Vcl.Units.Classes.RegisterComponents("LanveVel",new ClassReference[] { siLangCombo.TsiLangCombo.LangComboFactory.hh });
@@ -402,11 +437,16 @@ namespace sireg.Units {
             // The combo reuses the dispatcher's component editor rather than having one of its
             // own.
             Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(siLangCombo.TsiLangCombo.LangComboFactory.hh,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.hm);
+#endif
+            // The selection editor excludes a selected component from translation.
+            Borland.Vcl.Design.Units.DesignIntf.RegisterSelectionEditor(ClassReference.Of(typeof(System.ComponentModel.Component)),ClassReference.Of(typeof(siPropEditors.TExcludeComponentEditor)));
         }
         public static void InitializeSireg() {
         }
         private class SiRegReferences {
+#if ISSUE5
             private TCommonContainerProperty TCommonContainerProperty;
+#endif
         }
     }
 }
