@@ -141,11 +141,11 @@ namespace Example
       Designer.Free();
     }
 
-    /// <summary>The developer in the exclusion editor: excludes Button1, every property named like "hint" and
-    /// Label1.Caption, then OK.</summary>
+    /// <summary>The developer in the exclusion editor: excludes Button1, every property named like "hint", every
+    /// property of a type named like "tstrings" and Label1.Caption, then OK.</summary>
     static void Exclude(TfrmExcludeFromTranslation F)
     {
-      Console.WriteLine($"    pages: {F.pcExcluded.ActivePage.Name}; components: {string.Join(", ", Enumerable.Range(0, F.tvComponents.Items.Count).Select(I => F.tvComponents.Items[I].Text))}");
+      Console.WriteLine($"    page: {F.pcExcluded.ActivePage.Name}; components: {string.Join(", ", Enumerable.Range(0, F.tvComponents.Items.Count).Select(I => F.tvComponents.Items[I].Text))}");
       TTreeNode Node(string Name) => Enumerable.Range(0, F.tvComponents.Items.Count).Select(I => F.tvComponents.Items[I]).First(N => N.Text == Name);
       F.tvComponents.Selected = Node("Button1");
       F.pmComponentsTree.Popup(0, 0);
@@ -157,6 +157,10 @@ namespace Example
       Answers.Enqueue(M => Click(M, "Yes"));
       Console.WriteLine("    -> Exclude properties by name");
       F.acAddPropertyByName1.Click();
+      Answers.Enqueue(I => { Find<TEdit>(I, "Edit").Text = "tstrings"; Console.WriteLine("    types tstrings"); Click(I, "OK"); });
+      Answers.Enqueue(M => Click(M, "Yes"));
+      Console.WriteLine("    -> Exclude properties by type name");
+      F.acAddPropertyByType1.Click();
       F.pcExcluded.ActivePage = F.TabSheet3;
       F.tvProperties.Selected = Enumerable.Range(0, F.tvProperties.Items.Count).Select(I => F.tvProperties.Items[I]).First(N => N.Text == "Caption");
       Console.WriteLine("    -> Add Label1.Caption");

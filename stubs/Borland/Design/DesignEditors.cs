@@ -177,29 +177,47 @@ namespace Borland.Vcl.Design
   }
 
   /// <summary>The IDE's designer of one form (the root): the form is created with the designer as its owner, so
-  /// that it and its components are designing (csDesigning) from the start. It holds the selection and counts
-  /// the modifications the editors report.</summary>
+  /// that it and its components are designing (csDesigning) from the start; an unnamed root is named after its
+  /// class, as the IDE names a new form. It holds the selection and counts the modifications the editors report.
+  /// Components of the other open forms are reached as "Form.Component".</summary>
   public class TDesigner : TComponent, IDesigner
   {
-    public TDesigner() : base(null) { TComponentHelper.SetDesigning(this, true); }
+    static readonly List<TDesigner> Open = new List<TDesigner>();
+
+    public TDesigner() : base(null) { TComponentHelper.SetDesigning(this, true); Open.Add(this); }
 
     public Component Root { get; private set; }
     public int ModifiedCount { get; private set; }
     public readonly List<object> Selection = new List<object>();
 
-    public Component CreateRoot(Type RootClass) => Root = (Component)Activator.CreateInstance(RootClass, this);
+    public Component CreateRoot(Type RootClass)
+    {
+      Root = (Component)Activator.CreateInstance(RootClass, this);
+      if (TComponentHelper.get_Name(Root) == "") TComponentHelper.SetName(Root, RootClass.Name.Substring(1));
+      return Root;
+    }
 
     public void Modified() { ModifiedCount++; }
 
-    public object GetComponent(string Name) =>
-      string.Equals(TComponentHelper.get_Name(Root), Name, StringComparison.OrdinalIgnoreCase) ? Root : TComponentHelper.FindComponent(Root, Name);
+    public object GetComponent(string Name)
+    {
+      int Dot = Name.IndexOf('.');
+      if (Dot >= 0) return Open.Find(D => D.GetComponent(Name.Substring(0, Dot)) == D.Root)?.GetComponent(Name.Substring(Dot + 1));
+      return string.Equals(TComponentHelper.get_Name(Root), Name, StringComparison.OrdinalIgnoreCase) ? Root : TComponentHelper.FindComponent(Root, Name);
+    }
 
     public void GetSelections(IDesignerSelections List) { foreach (object O in Selection) List.Add(O); }
 
     public void GetComponentNames(Type TypeInfo, TGetStrProc Proc)
     {
-      for (int I = 0; I < TComponentHelper.get_ComponentCount(Root); I++)
-        if (TypeInfo.IsInstanceOfType(TComponentHelper.get_Components(Root, I))) Proc(TComponentHelper.get_Name(TComponentHelper.get_Components(Root, I)));
+      foreach (TDesigner D in Open.FindAll(D => D.Root != null))
+        for (int I = 0; I < TComponentHelper.get_ComponentCount(D.Root); I++)
+        {
+          Component C = TComponentHelper.get_Components(D.Root, I);
+          if (TypeInfo.IsInstanceOfType(C)) Proc((D == this ? "" : TComponentHelper.get_Name(D.Root) + ".") + TComponentHelper.get_Name(C));
+        }
     }
+
+    public override void Destroy() { Open.Remove(this); base.Destroy(); }
   }
 }

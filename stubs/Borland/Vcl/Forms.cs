@@ -63,11 +63,11 @@ namespace Borland.Vcl
       OnShow?.Invoke(this);
       TCustomForm Previous = Units.Forms.Screen.ActiveForm;
       Units.Forms.Screen.Activate(this);
-      if (ModalResult != 0 && !CloseQuery())
+      while (ModalResult != 0 && !CloseQuery())
       {
-        // the form refused to close: the user gets one more turn
+        // the form refused to close: the user gets one more turn (also when a dialog of its CloseQuery left it active)
         ModalResult = 0;
-        Units.Forms.Screen.Activate(this);
+        Units.Forms.Screen.Activate(this, true);
       }
       if (ModalResult == 0) ModalResult = Units.Controls.mrCancel;
       TCloseAction Action = TCloseAction.caHide;
@@ -153,9 +153,9 @@ namespace Borland.Vcl
     public TMonitor get_Monitors(int Index) => TheMonitor;
     public TStrings Fonts { get; } = new TStringList { Text = "MS Sans Serif\r\nArial\r\nTahoma\r\nCourier New\r\n" };
 
-    internal void Activate(TCustomForm Form)
+    internal void Activate(TCustomForm Form, bool Again = false)
     {
-      if (ActiveForm == Form) return;
+      if (ActiveForm == Form && !Again) return;
       ActiveForm = Form;
       OnActiveFormChange?.Invoke(this);
     }
