@@ -41,12 +41,8 @@ namespace Borland.Vcl.Design
     public virtual int GetVerbCount() => 0;
     public virtual void PrepareItem(int Index, IMenuItem AItem) { }
 
-    /// <summary>"class of TComponentEditor", with the virtual constructor.</summary>
-    public class ComponentEditorClass : ClassReference
-    {
-      public virtual TComponentEditor Create(Component AComponent, IDesigner ADesigner) =>
-        (TComponentEditor)Activator.CreateInstance(InstanceType, AComponent, ADesigner);
-    }
+    /// <summary>"class of TComponentEditor".</summary>
+    public class ComponentEditorClass : ClassReference { }
   }
 
   /// <summary>The editor of components without one of their own: the double-click offers each property to
@@ -82,7 +78,6 @@ namespace Borland.Vcl.Design
     }
 
     public IDesigner Designer { get; }
-    public int PropCount => FPropList.Length;
 
     public void SetPropEntry(int Index, object AInstance, MemberInfo APropInfo) => FPropList[Index] = (AInstance, (PropertyInfo)APropInfo);
     public object GetComponent(int Index) => FPropList[Index].Instance;
@@ -90,32 +85,19 @@ namespace Borland.Vcl.Design
     protected Type GetPropType() => FPropList[0].Prop.PropertyType;
     protected object GetObjectValue() => FPropList[0].Prop.GetValue(FPropList[0].Instance);
 
-    protected void SetObjectValue(object Value)
-    {
-      foreach (var (I, P) in FPropList) P.SetValue(I, Value);
-      Designer?.Modified();
-    }
-
     public virtual TPropertyAttributes GetAttributes() => TPropertyAttributes.paRevertable;
     public virtual void Edit() { }
     public virtual string GetValue() => Convert.ToString(GetObjectValue());
-    public virtual void SetValue(string Value) { }
     public virtual void GetValues(TGetStrProc Proc) { }
 
-    /// <summary>"class of TPropertyEditor", with the virtual constructor.</summary>
-    public class PropertyEditorClass : ClassReference
-    {
-      public virtual TPropertyEditor Create(IDesigner ADesigner, int APropCount) =>
-        (TPropertyEditor)Activator.CreateInstance(InstanceType, ADesigner, APropCount);
-    }
+    /// <summary>"class of TPropertyEditor".</summary>
+    public class PropertyEditorClass : ClassReference { }
   }
 
   public class TStringProperty : TPropertyEditor
   {
     public TStringProperty(IDesigner ADesigner, int APropCount) : base(ADesigner, APropCount) { }
     public override TPropertyAttributes GetAttributes() => TPropertyAttributes.paMultiSelect | TPropertyAttributes.paRevertable;
-    public override string GetValue() => (string)GetObjectValue() ?? "";
-    public override void SetValue(string Value) => SetObjectValue(Value);
   }
 
   public class TClassProperty : TPropertyEditor
@@ -132,9 +114,7 @@ namespace Borland.Vcl.Design
     public TComponentProperty(IDesigner ADesigner, int APropCount) : base(ADesigner, APropCount) { }
     public override TPropertyAttributes GetAttributes() =>
       TPropertyAttributes.paMultiSelect | TPropertyAttributes.paValueList | TPropertyAttributes.paSortList | TPropertyAttributes.paRevertable;
-    public override string GetValue() => GetObjectValue() is Component C ? TComponentHelper.get_Name(C) : "";
     public override void GetValues(TGetStrProc Proc) => Designer.GetComponentNames(GetPropType(), Proc);
-    public override void SetValue(string Value) => SetObjectValue(Value == "" ? null : Designer.GetComponent(Value));
   }
 
   /// <summary>The IDE's default editor of TStrings properties: the String List Editor, a memo ("Memo") with the

@@ -36,9 +36,6 @@ namespace Borland.Vcl.Design
   {
     string GetName();
     void Edit();
-    string GetValue();
-    TPropertyAttributes GetAttributes();
-    void GetValues(TGetStrProc Proc);
   }
 
   public delegate void TGetPropProc(IProperty Prop);

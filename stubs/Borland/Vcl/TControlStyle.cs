@@ -4,5 +4,5 @@ using System;
 namespace Borland.Vcl
 {
   [Flags]
-  public enum TControlStyle { csAcceptsControls = 1 << 0, csCaptureMouse = 1 << 1, csDesignInteractive = 1 << 2, csClickEvents = 1 << 3 }
+  public enum TControlStyle { csAcceptsControls = 1 << 0 }
 }

@@ -4,7 +4,7 @@ using System;
 namespace Borland.Vcl
 {
   [Flags]
-  public enum TOwnerDrawState { odSelected = 1 << 0, odGrayed = 1 << 1, odDisabled = 1 << 2, odChecked = 1 << 3, odFocused = 1 << 4 }
+  public enum TOwnerDrawState { odSelected = 1 << 0 }
   public enum TDragState { dsDragEnter, dsDragLeave, dsDragMove }
 
   public delegate void TDragOverEvent(object Sender, object Source, int X, int Y, TDragState State, ref bool Accept);

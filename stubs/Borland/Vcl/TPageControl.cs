@@ -9,7 +9,6 @@ namespace Borland.Vcl
   public class TTabSheet : TWinControl
   {
     public TTabSheet(Component AOwner) : base(AOwner) { ControlStyle |= TControlStyle.csAcceptsControls; }
-    public TPageControl PageControl => Parent as TPageControl;
   }
 
   public class TPageControl : TWinControl

@@ -49,6 +49,5 @@ namespace Borland.Vcl
     public void WriteBool(string Name, bool Value) => Write(Name, Value ? 1 : 0);
 
     public void Dispose() { FCurrent = null; }
-    public void Free() => Dispose();
   }
 }
