@@ -12,7 +12,9 @@ namespace Example
     {
       if (args.Length >= 2 && args[0] == "app") return App(args[1], args.Length > 2 ? args[2] : null);
       if (args.Length == 2 && args[0] == "save") return Save(args[1]);
-      Console.Error.WriteLine("usage: example app <language number or name> [<translations file>]\n       example save <translations file (.sib: binary)>");
+      // the IDE (design time): see Ide.cs
+      if (args.Length == 1 && args[0] == "ide") return Ide.Run();
+      Console.Error.WriteLine("usage: example app <language number or name> [<translations file>]\n       example save <translations file (.sib: binary)>\n       example ide");
       return 2;
     }
 

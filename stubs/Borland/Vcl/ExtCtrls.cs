@@ -6,8 +6,20 @@ namespace Borland.Vcl
 {
   public class TBevel : TGraphicControl { public TBevel(Component AOwner) : base(AOwner) { } }
 
-  public class TPanel : TWinControl { public TPanel(Component AOwner) : base(AOwner) { } }
-  public class TSplitter : TGraphicControl { public TSplitter(Component AOwner) : base(AOwner) { } }
+  public class TPanel : TWinControl
+  {
+    public TPanel(Component AOwner) : base(AOwner) { ControlStyle |= TControlStyle.csAcceptsControls; }
+    public TNotifyEvent OnResize { get; set; }
+  }
+
+  public class TSplitter : TGraphicControl
+  {
+    public TSplitter(Component AOwner) : base(AOwner) { }
+    public bool AutoSnap { get; set; }
+    public TNotifyEvent OnMoved { get; set; }
+  }
+
+  public class TImageList : TComponent { public TImageList(Component AOwner) : base(AOwner) { } }
 
   /// <summary>A progress bar: Position stays within 0..Max.</summary>
   public class TProgressBar : TWinControl

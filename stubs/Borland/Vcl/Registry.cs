@@ -52,6 +52,8 @@ namespace Borland.Vcl
     public int ReadInteger(string Name) { lock (Keys) return Current.TryGetValue(Name, out object V) && V is int I ? I : throw new ERegistryException($"Invalid data type for '{Name}'"); }
     public void WriteString(string Name, string Value) => Write(Name, Value ?? "");
     public void WriteInteger(string Name, int Value) => Write(Name, Value);
+    public bool ReadBool(string Name) => ReadInteger(Name) != 0;
+    public void WriteBool(string Name, bool Value) => Write(Name, Value ? 1 : 0);
 
     public void Dispose() => CloseKey();
     public void Free() => Dispose();

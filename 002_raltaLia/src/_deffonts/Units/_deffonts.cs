@@ -16,7 +16,7 @@ namespace _deffonts.Units
       RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.@System).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.@Registry).TypeHandle);
       @DefFontsList = new TDefFontsList();
-      Borland.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Borland.Delphi.Units.System._FinalizeHandler(Finalization));
+      Borland.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Borland.Delphi.Units._FinalizeHandler(Finalization));
     }
 
     static void Finalization() {
