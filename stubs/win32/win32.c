@@ -265,9 +265,98 @@ int32_t LockWindowUpdate(uint32_t wnd)
 /* Returns whether the window was visible before: stand-in windows never are. */
 int32_t ShowWindow(uint32_t wnd, int32_t cmd) { return 0; }
 
-int32_t SetDlgItemText(uint32_t dlg, int32_t id, const char *text) { return dlg != 0; }
+/* Texts of the stand-in's dialogs: one per dialog handle and item id, id 0 being the dialog's own caption.
+ * The C# stand-in's dialogs (stubs/Borland) put their controls' texts here before they show and read them
+ * back after, so that what a program sets with SetDlgItemText shows on the dialog. */
+#define MAX_ITEMS 1024
+static struct { uint32_t dlg; int32_t id; char *text; } items[MAX_ITEMS];
 
+static int find_item(uint32_t dlg, int32_t id)
+{
+    for (int i = 0; i < MAX_ITEMS; i++)
+        if (items[i].text && items[i].dlg == dlg && items[i].id == id) return i;
+    return -1;
+}
+
+static int set_item(uint32_t dlg, int32_t id, const char *text)
+{
+    int i, ok = 0;
+    if (!dlg) return 0;
+    pthread_mutex_lock(&lock);
+    if ((i = find_item(dlg, id)) < 0)
+        for (i = 0; i < MAX_ITEMS && items[i].text; i++) ;
+    if (i < MAX_ITEMS) {
+        free(items[i].text);
+        items[i].dlg = dlg; items[i].id = id; items[i].text = strdup(text ? text : "");
+        ok = 1;
+    }
+    pthread_mutex_unlock(&lock);
+    return ok;
+}
+
+int32_t SetDlgItemText(uint32_t dlg, int32_t id, const char *text) { return set_item(dlg, id, text); }
+
+/* Copies the item's text (UTF-8, at most max - 1 bytes and a NUL); returns its length, 0 for no such item. */
+int32_t GetDlgItemText(uint32_t dlg, int32_t id, char *buffer, int32_t max)
+{
+    int i, n = 0;
+    if (!buffer || max <= 0) return 0;
+    pthread_mutex_lock(&lock);
+    if ((i = find_item(dlg, id)) >= 0) {
+        n = (int)strlen(items[i].text);
+        if (n > max - 1) n = max - 1;
+        memcpy(buffer, items[i].text, n);
+    }
+    pthread_mutex_unlock(&lock);
+    buffer[n] = 0;
+    return n;
+}
+
+/* Fonts are not kept: the message is accepted. */
 int32_t SendDlgItemMessage(uint32_t dlg, int32_t id, uint32_t msg, int32_t wparam, int32_t lparam) { return 0; }
+
+#define WM_SETTEXT 12
+#define BFFM_SETSELECTIONA 1126
+#define BFFM_SETSELECTIONW 1127
+#define BFF_EDIT 14148 /* the folder browser's edit box: its text is the selection */
+
+/* The text messages the callers send: WM_SETTEXT sets a dialog's caption, BFFM_SETSELECTION (wparam 1: a
+ * path) the folder browser's selection. Other messages go nowhere. */
+intptr_t SendMessage(uint32_t wnd, uint32_t msg, intptr_t wparam, intptr_t lparam)
+{
+    const char *text = (const char *)lparam;
+    if (msg == WM_SETTEXT) return set_item(wnd, 0, text);
+    if ((msg == BFFM_SETSELECTIONA || msg == BFFM_SETSELECTIONW) && wparam) return set_item(wnd, BFF_EDIT, text);
+    return 0;
+}
+
+/* Ends a dialog: its texts are dropped. */
+int32_t EndDialog(uint32_t dlg, intptr_t result)
+{
+    pthread_mutex_lock(&lock);
+    for (int i = 0; i < MAX_ITEMS; i++)
+        if (items[i].text && items[i].dlg == dlg) { free(items[i].text); items[i].text = NULL; }
+    pthread_mutex_unlock(&lock);
+    return 1;
+}
+
+/* Dialog handles of the stand-in: distinct, never 0. */
+static uint32_t next_dialog = 0x00050000u;
+
+uint32_t StandInNewDialog(void)
+{
+    pthread_mutex_lock(&lock);
+    uint32_t dlg = ++next_dialog;
+    pthread_mutex_unlock(&lock);
+    return dlg;
+}
+
+/* The stand-in's own entry: the C# side (stubs/Borland, the screen) registers how a native dialog is shown
+ * to the user: as a form, by the modal rule. It gets the dialog's handle and returns 1 for OK. */
+typedef int32_t (*dialog_ui)(uint32_t dlg);
+static dialog_ui show_dialog;
+
+void StandInSetDialogUI(dialog_ui ui) { show_dialog = ui; }
 
 /* The native clipboard is an empty stand-in: it can be opened by one window at a time and lists no format. */
 static int clipboard_open;
@@ -317,3 +406,82 @@ uint32_t DragQueryFile(int32_t drop, uint32_t index, char *buffer, uint32_t size
 }
 
 void DragFinish(int32_t drop) { }
+
+/* The shell's folder browser. A PIDL of the stand-in is a block "PIDL" + the folder's path (UTF-8); the
+ * desktop's path is empty. Nothing frees PIDLs: the shell allocator (IMalloc, a COM interface) cannot be
+ * reached from .NET on this platform. */
+#define MAX_PATH 260
+#define CSIDL_DESKTOP 0
+#define BFFM_INITIALIZED 1
+
+typedef int32_t (*BFFCALLBACK)(uint32_t wnd, uint32_t msg, intptr_t lparam, intptr_t data);
+typedef struct {
+    uint32_t hwndOwner;
+    void *pidlRoot;
+    char *pszDisplayName;
+    const char *lpszTitle;
+    uint32_t ulFlags;
+    BFFCALLBACK lpfn;
+    intptr_t lParam;
+    int32_t iImage;
+} BROWSEINFO;
+
+static void *make_pidl(const char *path)
+{
+    char *p = malloc(4 + strlen(path) + 1);
+    memcpy(p, "PIDL", 4);
+    strcpy(p + 4, path);
+    return p;
+}
+
+static const char *pidl_path(const void *pidl)
+{
+    return pidl && memcmp(pidl, "PIDL", 4) == 0 ? (const char *)pidl + 4 : NULL;
+}
+
+/* Only the desktop (the root of the tree) is known; other special folders do not exist here (E_FAIL). */
+int32_t SHGetSpecialFolderLocation(uint32_t owner, int32_t folder, void **pidl)
+{
+    *pidl = folder == CSIDL_DESKTOP ? make_pidl("") : NULL;
+    return *pidl ? 0 : (int32_t)0x80004005;
+}
+
+/* Copies the folder's path (at most MAX_PATH - 1 bytes); false for a PIDL without a path (the desktop). */
+int32_t SHGetPathFromIDList(const void *pidl, char *path)
+{
+    const char *p = pidl_path(pidl);
+    if (!path) return 0;
+    path[0] = 0;
+    if (!p || !*p) return 0;
+    strncat(path, p, MAX_PATH - 1);
+    return 1;
+}
+
+/* Shows the folder browser: its texts are set (caption, the title, the buttons OK, Cancel and New Folder, the
+ * label "Folder:" and the edit box holding the selection), the caller's callback gets BFFM_INITIALIZED, then
+ * the user answers through the registered dialog UI. On OK, the PIDL of the folder in the edit box (none when
+ * it is empty), its name in pszDisplayName; else 0. */
+void *SHBrowseForFolder(BROWSEINFO *bi)
+{
+    uint32_t dlg = StandInNewDialog();
+    char path[MAX_PATH];
+    void *pidl = NULL;
+    set_item(dlg, 0, "Browse for Folder");
+    set_item(dlg, 14146, bi->lpszTitle ? bi->lpszTitle : "");
+    set_item(dlg, 1, "OK");
+    set_item(dlg, 2, "Cancel");
+    set_item(dlg, 14150, "Make New Folder");
+    set_item(dlg, 14152, "Folder:");
+    set_item(dlg, BFF_EDIT, "");
+    if (bi->lpfn) bi->lpfn(dlg, BFFM_INITIALIZED, 0, bi->lParam);
+    if (show_dialog && show_dialog(dlg) == 1 && GetDlgItemText(dlg, BFF_EDIT, path, MAX_PATH) > 0) {
+        const char *name = strrchr(path, '/');
+        pidl = make_pidl(path);
+        if (bi->pszDisplayName) {
+            bi->pszDisplayName[0] = 0;
+            strncat(bi->pszDisplayName, name && name[1] ? name + 1 : path, MAX_PATH - 1);
+        }
+    }
+    EndDialog(dlg, pidl != NULL);
+    return pidl;
+}

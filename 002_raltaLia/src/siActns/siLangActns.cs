@@ -91,7 +91,7 @@ namespace siActns
 			}
 			return result;
 		}
-		protected override void Notification(Component AComponent, TOperation Operation)
+		protected internal override void Notification(Component AComponent, TOperation Operation)
 		{
 			base.Notification(AComponent, Operation);
 			if (Operation == TOperation.opRemove && (object)AComponent == siLang)
@@ -147,7 +147,7 @@ namespace siActns
 	}
 
 	[TUnitName("siActns")]
-	public class TsiLangChangeLanguage : TsiLangAction
+	public partial class TsiLangChangeLanguage : TsiLangAction
 	{
 		internal Int32 FActiveLanguage;
 		internal void SetActiveLanguage([In] Int32 Value)

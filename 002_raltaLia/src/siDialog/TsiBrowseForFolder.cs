@@ -131,7 +131,7 @@ namespace siDialog
           {
             // Sends the font to exactly four dialog controls, taken from the first four entries of
             // FolderControlsArray.
-            Borland.Vcl.Units.Windows.SendDlgItemMessage(this.FHandle, r.FolderControlsArray[index], 48U, (int) owner.Font.Handle, 1);
+            Borland.Vcl.Units.Windows.SendDlgItemMessage(this.FHandle, Units.siDialog.FolderControlsArray[index], 48U, (int) owner.Font.Handle, 1);
             ++index;
           }
           while (index != 4);
@@ -221,10 +221,11 @@ namespace siDialog
       bool result;
       _browseinfo browseInfo = new _browseinfo();
       IntPtr displayName = Marshal.AllocHGlobal(260);
+      GCHandle self = GCHandle.Alloc(this);
       try
       {
         browseInfo.hwndOwner = Borland.Vcl.Units.Forms.Application.Handle;
-        browseInfo.lParam = (int) (object) this;
+        browseInfo.lParam = GCHandle.ToIntPtr(self);
         // lpszTitle is filled only for a non-empty Title.
         if (Borland.Delphi.Units.System._LStrCmp(this.FTitle, "") != 0)
           browseInfo.lpszTitle = this.FTitle;
@@ -271,6 +272,7 @@ namespace siDialog
       finally
       {
         Marshal.FreeHGlobal(displayName);
+        self.Free();
       }
       return result;
     }

@@ -113,6 +113,10 @@ namespace siDialog.Units
     /// CSIDLArray has 42, one per TCSIDL from csAdminTools to csWindowsDir.
     /// </summary>
     internal static ushort    [] ControlsArray =  new ushort     []{1089, 1090, 1091, 1040, 1038, 65535, 1136, 1, 2};
+    /// <summary>
+    /// The folder browser's controls that DoShow translates: OK, Cancel, New Folder and the "Folder:" label.
+    /// </summary>
+    internal static ushort    [] FolderControlsArray =  new ushort     []{1, 2, 14150, 14152};
     internal static ushort    [] BIFlagsArray =  new ushort     []{4096, 8192, 16384, 128, 2, 16, 64, 8, 1, 32768, 4, 32};
     /// <summary>
     /// The same value can appear under more than one TCSIDL ordinal, so mapping back from a value
@@ -183,7 +187,7 @@ namespace siDialog.Units
       ComponentClasses [7] = TsiPrinterSetupDialog.PrinterSetupDialogFactory.id;
       ComponentClasses [8] = TsiFindDialog.FindDialogFactory.ig;
       ComponentClasses [9] = TsiReplaceDialog.ReplaceDialogFactory.ih;
-      ComponentClasses [10] = TsiBrowseForFolder.cg.hy;
+      ComponentClasses [10] = TsiBrowseForFolder.BrowseForFolderClass.hy;
       Classes.RegisterComponents( PaletteName, ComponentClasses );
     }
 
@@ -191,7 +195,7 @@ namespace siDialog.Units
     /// Callback for the shell folder browser; lpData carries the TsiBrowseForFolder instance, and a
     /// zero lpData makes every message return 0 with nothing done.
     /// </summary>
-    internal static int BrowseCallbackProc( [Borland.Vcl.HWND] uint hDlg, uint uMsg, int lParam, int lpData)
+    internal static int BrowseCallbackProc( [Borland.Vcl.HWND] uint hDlg, uint uMsg, IntPtr lParam, IntPtr lpData)
     {
       int Result;
       TsiBrowseForFolder Browser;
@@ -201,7 +205,7 @@ namespace siDialog.Units
       {
         // An lpData that is not a TsiBrowseForFolder gives null here, and the switch below would
         // then throw for any of the three handled messages.
-        Browser = (object)lpData as TsiBrowseForFolder;
+        Browser = GCHandle.FromIntPtr(lpData).Target as TsiBrowseForFolder;
         switch (uMsg)
         {
           case BFFM_INITIALIZED:
@@ -229,7 +233,7 @@ namespace siDialog.Units
     /// </summary>
     public static void RegisterGroup(  )
     {
-      Classes.GroupDescendentsWith(TsiBrowseForFolder.cg.hy, TCommonDialog.__nb6eeb449d5aba2bb6685ee39.__nb235c1e93c71e7796b98d39c);
+      Classes.GroupDescendentsWith(TsiBrowseForFolder.BrowseForFolderClass.hy, TCommonDialog.__nb6eeb449d5aba2bb6685ee39.__nb235c1e93c71e7796b98d39c);
     }
 
     /// <summary>

@@ -11,6 +11,8 @@ namespace siLangCombo
 	[TUnitName("siLangCombo")]
 	public partial class TLanguageInfos : Borland.Vcl.TCollection
 	{
+		internal System.ComponentModel.Component FOwner;
+
 		/// <summary>
 		/// Typed access to the base collection. The "as" cast yields null if an item is not a
 		/// TLanguageInfo.
@@ -76,12 +78,13 @@ namespace siLangCombo
 		}
 
 		[ComVisible(false), CLSCompliant(false)]
-		public partial class LanguageInfosClassFactory : Borland.Vcl.TCollection.__n9b6f30f05d18bef4c68d63d9
+		public partial class LanguageInfosClassFactory : Borland.Vcl.TCollection.TMetaClass
 		{
+			public static LanguageInfosClassFactory Instance2;
 			public LanguageInfosClassFactory() 
 			{
 				FInstanceTypeHandle = typeof(TLanguageInfos).TypeHandle;
-				FClassParent = Borland.Vcl.TCollection.__n9b6f30f05d18bef4c68d63d9.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Borland.Vcl.TCollection.TMetaClass.Metadata;
 			}
 
 			static LanguageInfosClassFactory()
@@ -90,7 +93,7 @@ namespace siLangCombo
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TLanguageInfos).TypeHandle);
 			}
 
-			public override object Create(TLanguageInfo.LanguageInfoFactory ItemClass, System.ComponentModel.Component AOwner)
+			public object Create(TLanguageInfo.LanguageInfoFactory ItemClass, System.ComponentModel.Component AOwner)
 			{
 				object O = new TLanguageInfos(ItemClass, AOwner);
 				return O;

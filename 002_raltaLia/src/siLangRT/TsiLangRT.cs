@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -11,12 +10,13 @@ using Borland.Vcl.Units;
 namespace siLangRT
 {
     [TUnitNameAttribute("siLangRT")]
-    public class TsiLangRT : raltaLia.TsiCustomLang
+    public partial class TsiLangRT : raltaLia.TsiCustomLang
     {
         [ComVisible(false)]
         [CLSCompliant(false)]
         public class RTLangFactory : raltaLia.TsiCustomLang.ClassReference
         {
+            public static RTLangFactory Instance;
             public RTLangFactory()
             {
                 FInstanceTypeHandle = typeof(siLangRT.TsiLangRT).TypeHandle;
@@ -24,7 +24,7 @@ namespace siLangRT
             }
             static RTLangFactory()
             {
-                gy = new siLangRT.TsiLangRT.RTLangFactory();
+                Instance = new siLangRT.TsiLangRT.RTLangFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLangRT.TsiLangRT).TypeHandle);
             }
 
@@ -63,96 +63,6 @@ namespace siLangRT
             FStorageFile = "";
             FLoadOnCreate = false;
             FRTEditorOptions = 0;
-        }
-
-        public bool EditProperty(raltaLia.TStringsType PropType)
-        {
-            siTransEditor.TShowFlags showFlags = siTransEditor.TShowFlags.sfSelected | siTransEditor.TShowFlags.sfRunTime;
-            if ((FRTEditorOptions & TRTEditorOptions.eoDisableLoad) != 0)
-            {
-                showFlags |= siTransEditor.TShowFlags.sfDisableLoad;
-            }
-            if ((FRTEditorOptions & TRTEditorOptions.eoDisableSave) != 0)
-            {
-                showFlags |= siTransEditor.TShowFlags.sfDisableSave;
-            }
-            if ((FRTEditorOptions & TRTEditorOptions.eoSaveWorksAsClose) != 0)
-            {
-                showFlags |= siTransEditor.TShowFlags.sfSaveAsClose;
-            }
-            bool result = siTransEditor.Units.siTransEditor.TransEditorDlg(this, PropType, 0, showFlags, null);
-            if (result)
-            {
-                if (SysUtils.AnsiCompareText(SysUtils.ExtractFileExt(FStorageFile), ".SIB") == 0)
-                {
-                    this.SaveAllToBinaryFile(FStorageFile);
-                }
-                else
-                {
-                    this.SaveAllToFile(FStorageFile, FStorageDelimiter);
-                }
-            }
-            return result;
-        }
-
-        public bool EditAll()
-        {
-            siTransEditor.TShowFlags showFlags = siTransEditor.TShowFlags.sfFull | siTransEditor.TShowFlags.sfRunTime;
-            if ((FRTEditorOptions & TRTEditorOptions.eoDisableLoad) != 0)
-            {
-                showFlags |= siTransEditor.TShowFlags.sfDisableLoad;
-            }
-            if ((FRTEditorOptions & TRTEditorOptions.eoDisableSave) != 0)
-            {
-                showFlags |= siTransEditor.TShowFlags.sfDisableSave;
-            }
-            if ((FRTEditorOptions & TRTEditorOptions.eoSaveWorksAsClose) != 0)
-            {
-                showFlags |= siTransEditor.TShowFlags.sfSaveAsClose;
-            }
-            bool result = siTransEditor.Units.siTransEditor.TransEditorDlg(this, raltaLia.TStringsType.stCaptions, 0, showFlags, null);
-            if (result)
-            {
-                if (SysUtils.AnsiCompareText(SysUtils.ExtractFileExt(FStorageFile), ".SIB") == 0)
-                {
-                    this.SaveAllToBinaryFile(FStorageFile);
-                }
-                else
-                {
-                    this.SaveAllToFile(FStorageFile, FStorageDelimiter);
-                }
-            }
-            return result;
-        }
-
-        public bool EditExtended()
-        {
-            siTransEditor.TShowFlags showFlags = siTransEditor.TShowFlags.sfSelected | siTransEditor.TShowFlags.sfRunTime | siTransEditor.TShowFlags.sfExtended;
-            if ((FRTEditorOptions & TRTEditorOptions.eoDisableLoad) != 0)
-            {
-                showFlags |= siTransEditor.TShowFlags.sfDisableLoad;
-            }
-            if ((FRTEditorOptions & TRTEditorOptions.eoDisableSave) != 0)
-            {
-                showFlags |= siTransEditor.TShowFlags.sfDisableSave;
-            }
-            if ((FRTEditorOptions & TRTEditorOptions.eoSaveWorksAsClose) != 0)
-            {
-                showFlags |= siTransEditor.TShowFlags.sfSaveAsClose;
-            }
-            bool result = siTransEditor.Units.siTransEditor.TransEditorDlg(this, raltaLia.TStringsType.stCaptions, 0, showFlags, null);
-            if (result)
-            {
-                if (SysUtils.AnsiCompareText(SysUtils.ExtractFileExt(FStorageFile), ".SIB") == 0)
-                {
-                    this.SaveAllToBinaryFile(FStorageFile);
-                }
-                else
-                {
-                    this.SaveExtendedToFile(FStorageFile, FStorageDelimiter);
-                }
-            }
-            return result;
         }
 
         public new TStrings Captions

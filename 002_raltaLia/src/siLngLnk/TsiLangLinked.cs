@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -17,6 +16,7 @@ namespace siLngLnk
         [CLSCompliant(false)]
         public class LinkedLangFactory : raltaLia.TsiCustomLang.ClassReference
         {
+            public static LinkedLangFactory gw;
             public LinkedLangFactory()
             {
                 FInstanceTypeHandle = typeof(siLngLnk.TsiLangLinked).TypeHandle;

@@ -740,6 +740,7 @@ namespace siLngTLV
 		[CLSCompliant(false)]
 		public class TranslatorFactory : TsiCustomLang.ClassReference
 		{
+			public static TranslatorFactory hq;
 			
 			public TranslatorFactory() : base()
 			{

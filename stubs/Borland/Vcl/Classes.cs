@@ -428,6 +428,32 @@ namespace Borland.Vcl
 namespace Borland.Vcl.Units
 {
   /// <summary>Unit classes whose initialisation the project's units run first.</summary>
-  public sealed partial class Classes { }
+  public sealed partial class Classes
+  {
+    static readonly Dictionary<string, List<ClassReference>> Pages = new Dictionary<string, List<ClassReference>>();
+    static readonly Dictionary<Type, Type> Groups = new Dictionary<Type, Type>();
+
+    /// <summary>Puts component classes on a palette page (and registers them for streaming).</summary>
+    public static void RegisterComponents(string Page, ClassReference[] ComponentClasses)
+    {
+      lock (Pages)
+      {
+        if (!Pages.TryGetValue(Page, out List<ClassReference> L)) Pages[Page] = L = new List<ClassReference>();
+        foreach (ClassReference C in ComponentClasses) { L.Add(C); RegisterClass(C); }
+      }
+    }
+
+    /// <summary>The classes registered on a palette page.</summary>
+    public static ClassReference[] GetComponentClasses(string Page)
+    {
+      lock (Pages) return Pages.TryGetValue(Page, out List<ClassReference> L) ? L.ToArray() : new ClassReference[0];
+    }
+
+    /// <summary>Groups a class (and its descendants) with the group of AClassGroup, for the designer.</summary>
+    public static void GroupDescendentsWith(ClassReference AClass, ClassReference AClassGroup)
+    {
+      lock (Groups) Groups[AClass.InstanceType] = AClassGroup.InstanceType;
+    }
+  }
   public sealed class IniFiles { }
 }

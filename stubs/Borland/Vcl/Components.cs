@@ -291,8 +291,20 @@ namespace Borland.Vcl
     public static bool HasParent(Component Self) => false;
     public static void SetParentComponent(Component Self, Component Value) { }
     public static void SetSubComponent(Component Self, bool IsSubComponent) { }
-    public static bool ExecuteAction(Component Self, TBasicAction Action) => false;
-    public static bool UpdateAction(Component Self, TBasicAction Action) => false;
+    /// <summary>A component executes (updates) an action that handles it as its target.</summary>
+    public static bool ExecuteAction(Component Self, TBasicAction Action)
+    {
+      if (!Action.HandlesTarget(Self)) return false;
+      Action.ExecuteTarget(Self);
+      return true;
+    }
+
+    public static bool UpdateAction(Component Self, TBasicAction Action)
+    {
+      if (!Action.HandlesTarget(Self)) return false;
+      Action.UpdateTarget(Self);
+      return true;
+    }
     public static bool IsImplementorOf(Component Self, object I) => I != null && ReferenceEquals(I, Self);
     public static bool ReferenceInterface(Component Self, object I, TOperation Operation) => I is Component;
     public static TComponentEnumerator GetEnumerator(Component Self) => new TComponentEnumerator(Self);
@@ -322,7 +334,4 @@ namespace Borland.Vcl
       return E;
     }
   }
-
-  /// <summary>TBasicAction: an action that a component can execute or update.</summary>
-  public class TBasicAction : Component { }
 }

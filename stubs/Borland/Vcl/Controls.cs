@@ -249,11 +249,11 @@ namespace Borland.Vcl
     public TNotifyEvent OnChange { get; set; }
   }
 
-  public class TListBox : TCustomListControl { public TListBox(Component AOwner) : base(AOwner) { } }
+  public class TListBox : TCustomListBox { public TListBox(Component AOwner) : base(AOwner) { } }
 
   public enum TComboBoxStyle { csDropDown, csSimple, csDropDownList, csOwnerDrawFixed, csOwnerDrawVariable }
 
-  public class TCustomComboBox : TCustomListControl
+  public partial class TCustomComboBox : TCustomListControl
   {
     public TCustomComboBox(Component AOwner) : base(AOwner) { }
     public string Text { get => ItemIndex >= 0 ? Items[ItemIndex] : ""; set => ItemIndex = Items.IndexOf(value); }
@@ -267,7 +267,7 @@ namespace Borland.Vcl.Units
 {
   /// <summary>Unit classes whose initialisation the project's units run first.</summary>
   public sealed class StdCtrls { }
-  public sealed class Messages { }
+  public sealed partial class Messages { }
   public sealed class ExtCtrls { }
   public sealed class Menus { }
 }

@@ -77,6 +77,9 @@ namespace Borland.Vcl
       return ModalResult;
     }
 
+    /// <summary>WM_GETMINMAXINFO: the default handling leaves the sizes as they are.</summary>
+    public virtual void WMGetMinMaxInfo(ref TWMGetMinMaxInfo Message) { }
+
     public bool CloseQuery()
     {
       bool CanClose = true;
@@ -134,7 +137,8 @@ namespace Borland.Vcl
 
   public class TScreen : TComponent
   {
-    public TScreen() : base(null) { }
+    /// <summary>The screen also shows the Windows stand-in's dialogs (the shell's folder browser) as forms.</summary>
+    public TScreen() : base(null) { TShellDialogs.Attach(); }
     public TCustomForm ActiveForm { get; private set; }
     public TCustomForm ActiveCustomForm => ActiveForm;
     /// <summary>Raised whenever the active form changes: where the user acts on a shown dialog.</summary>
@@ -177,8 +181,8 @@ namespace Borland.Vcl.Units
     public static readonly TApplication Application = new TApplication();
     public static object DisableTaskWindows(uint ActiveWindow) => null;
     public static void EnableTaskWindows(object WindowList) { }
-    public static object SaveFocusState() => null;
-    public static void RestoreFocusState(object FocusState) { }
+    public static int SaveFocusState() => 0;
+    public static void RestoreFocusState(int FocusState) { }
   }
 
   public sealed class Controls

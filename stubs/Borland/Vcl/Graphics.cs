@@ -58,6 +58,20 @@ namespace Borland.Vcl
     }
   }
 
+  /// <summary>A picture: its size only, nothing is drawn.</summary>
+  public class TGraphic : TGraphicsObject
+  {
+    public int Width { get; set; }
+    public int Height { get; set; }
+    public override void Assign(MarshalByRefObject Source)
+    {
+      if (Source is TGraphic G) { Width = G.Width; Height = G.Height; Changed(); }
+      else base.Assign(Source);
+    }
+  }
+
+  public class TBitmap : TGraphic { }
+
   public enum TBrushStyle { bsSolid, bsClear }
   public class TBrush : TGraphicsObject { public TColor Color { get; set; } = TColor.clWhite; public TBrushStyle Style { get; set; } }
   public class TPen : TGraphicsObject { public TColor Color { get; set; } = TColor.clBlack; }
@@ -79,6 +93,7 @@ namespace Borland.Vcl
     public void TextRect(TRect Rect, int X, int Y, string Text) { }
     public void FillRect(TRect Rect) { }
     public void MoveTo(int X, int Y) { PenPos.X = X; PenPos.Y = Y; }
+    public void Draw(int X, int Y, TGraphic Graphic) { }
     public void LineTo(int X, int Y) { PenPos.X = X; PenPos.Y = Y; }
     public void Dispose() { }
     public void Free() { }

@@ -123,6 +123,7 @@ namespace Borland.Vcl
       TComponentHelper.BeginLoading(C);
       TComponentHelper.SetName(C, Name);
       if (C is TControl Ctl && Parent is TWinControl W) Ctl.Parent = W;
+      else if (C is TContainedAction A && Parent is TCustomActionList L) A.ActionList = L;
       F?.SetValue(Root, C);
       ReadBody(C);
     }

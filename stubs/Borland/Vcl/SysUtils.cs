@@ -7,6 +7,9 @@ using Borland.Delphi;
 
 namespace Borland.Vcl
 {
+  /// <summary>Marks a string as a file name (TFileName).</summary>
+  [AttributeUsage(AttributeTargets.All)] public sealed class TFileNameAttribute : Attribute { }
+
   public class EConvertError : Exception { public EConvertError(string Msg) : base(Msg) { } }
 }
 

@@ -79,31 +79,6 @@ namespace _langnames.Units
     }
   }
 }
-namespace siConsts.Units
-{
-  using Borland.Delphi.Units;
-  using Borland.Vcl;
-  using Borland.Vcl.Units;
-  using raltaLia.Units;
-  using System;
-  using System.Runtime.CompilerServices;
-  
-  public sealed class @siConsts {
-    public const string @IntfString = "dicmngr." + "TsiLangDicMngr";
-    public const string @SStrNotFound = "Search string '%s' not found.";
-    public const string @MainRootKey = "\\Software\\LanveVel\\TsiLang";
-    public const string @sEditorString = "\\Software\\LanveVel\\TsiLang\\EditorForm";
-    public const string @SDELIM_CAPT = "Saving to file";
-    public const string @SDELIM_PROM = "Input delimeter:";
-    static @siConsts() {
-      RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.@System).@TypeHandle);
-      InitConstants();
-    }
-    
-    public static void InitConstants() {
-    }
-  }
-}
 namespace _splash.Units
 {
   using Borland.Vcl;
@@ -583,35 +558,6 @@ namespace _statistics.Units
       private static TTranslationInfo @TTranslationInfo;
       private static TTranslationInfos @TTranslationInfos;
       private static TfrmStatistics @TfrmStatistics;
-    }
-  }
-}
-namespace siLngLnk.Units
-{
-  using Borland.Delphi.Units;
-  using Borland.Vcl.Units;
-  using System;
-  using System.Runtime.CompilerServices;
-  
-  public sealed class @siLngLnk {
-    static @siLngLnk() {
-      RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.@System).@TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.@Windows).@TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.@Messages).@TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.@Controls).@TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.@SysUtils).@TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.@Classes).@TypeHandle);
-      RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.@raltaLia).@TypeHandle);
-      InitLinks();
-    }
-    
-    /// <summary>
-    /// The GetClass check keeps TsiLangLinked from being registered twice when this runs again.
-    /// </summary>
-    public static void InitLinks() {
-      if (Borland.Vcl.Units.@Classes.@GetClass("TsiLangLinked") == null) {
-        Borland.Vcl.Units.@Classes.@RegisterClass(TsiLangLinked.@bd.@gw);
-      }
     }
   }
 }

@@ -5,7 +5,7 @@ using Borland.Vcl.Units;
 using raltaLia.Units;
 using System;
 using System.Runtime.CompilerServices;
-using siTransEditor.Units;
+// using siTransEditor.Units; -- joins with the translation editor (TsiLangRT.Edit.cs)
 namespace siLangRT.Units
 {
 	public sealed class siLangRT
@@ -27,7 +27,7 @@ namespace siLangRT.Units
 				typeof(Borland.Vcl.Units.Controls),
 				typeof(raltaLia.Units.raltaLia),
 				typeof(Borland.Vcl.Units.Dialogs),
-				typeof(siTransEditor.Units.siTransEditor)
+				// typeof(siTransEditor.Units.siTransEditor) -- joins with the translation editor (TsiLangRT.Edit.cs)
 			};
 			foreach (Type unit in units)
 			{
