@@ -11,7 +11,9 @@ namespace Example
     static int Main(string[] args)
     {
       if (args.Length >= 2 && args[0] == "app") return App(args[1]);
+      if (args.Length >= 1 && args[0] == "runtime") return Runtime();
       Console.Error.WriteLine("usage: example app <language number or name>");
+      Console.Error.WriteLine("       example runtime");
       return 2;
     }
 
@@ -43,6 +45,64 @@ namespace Example
       Console.WriteLine($"status: {Main.StatusBar1.Panels[0].Text}");
       Console.WriteLine($"string Greeting: {Main.siLang1.GetText("Greeting")}");
       return 0;
+    }
+
+    // ---- runtime: the run-time components on the main form ----
+
+    /// <summary>The main form comes up translated from its storage file (TMainForm.sil, beside the program); the
+    /// user picks a language in the combo, runs the change-language action, opens a file and picks a folder.
+    /// Each dialog is printed with its labels and buttons; the file and folder dialogs are answered with OK.</summary>
+    static int Runtime()
+    {
+      Environment.CurrentDirectory = AppContext.BaseDirectory;
+      Forms.Screen.OnActiveFormChange = ActAsUser;
+      TMainForm Main = new TMainForm(Forms.Application);
+      Forms.Application.MainForm = Main;
+      Main.Show();
+      PrintForm("comes up", Main);
+      Console.WriteLine($"combo: {Main.siLangCombo1.Items.CommaText} (shows {Main.siLangCombo1.Text})");
+      Main.siLangCombo1.SelectItem(1);
+      PrintForm($"combo picks {Main.siLangCombo1.Text}", Main);
+      Main.siLangChangeLanguage1.Execute();
+      Main.siLangChangeLanguage1.Update();
+      PrintForm($"action to language {Main.siLangChangeLanguage1.ActiveLanguage} (checked: {Main.siLangChangeLanguage1.Checked})", Main);
+      // two more windows joined to the dispatcher: a tree whose node a TsiLangTLV translates (its row as a
+      // translator fills it after BuildList), and a TsiLangLinked that takes the main form's dialog captions
+      TForm Second = new TForm(Forms.Application, 0, 0);
+      TTreeView Tree = new TTreeView(Second) { Name = "Tree" };
+      Tree.Items.AddChild(null, "Documents");
+      siLngTLV.TsiLangTLV TreeLang = new siLngTLV.TsiLangTLV(Second) { NumOfLanguages = 3 };
+      TreeLang.BuildList();
+      TreeLang.ListView_TreeView_Items.Text = "Tree.Items[0].Text\u0001Documents\u0001Dokumente\u0001Documents\u0001";
+      TreeLang.LangDispatcher = Main.siLangDispatcher1;
+      siLngLnk.TsiLangLinked Linked = new siLngLnk.TsiLangLinked(new TForm(Forms.Application, 0, 0)) { NumOfLanguages = 3 };
+      Linked.CommonContainer = Main.siLang1;
+      Linked.LangDispatcher = Main.siLangDispatcher1;
+      Main.siLangCombo1.SelectItem(1);
+      Console.WriteLine($"second window: tree node {Tree.Items[0].Text}; linked component's Cancel {Linked.GetTextFrom(Linked.DlgsCaptions, "Cancel", true)}");
+      if (Main.OpenDialog1.Execute()) Console.WriteLine($"open dialog: {Main.OpenDialog1.FileName}");
+      // a browser holding a selection is not freed: its shell allocator is a COM interface (see README)
+      siDialog.TsiBrowseForFolder Browser = new siDialog.TsiBrowseForFolder(null) { siLang = Main.siLang1 };
+      if (Browser.Execute()) Console.WriteLine($"folder browser: {Browser.SelectedDir}");
+      return 0;
+    }
+
+    static void PrintForm(string Step, TMainForm Main) =>
+      Console.WriteLine($"{Step}: {Main.siLangDispatcher1.Language}; caption {Main.Caption}, label {Main.Label1.Caption}, label 2 {Main.Label2.Caption}");
+
+    /// <summary>Prints a shown dialog with its labels and buttons; answers the file and folder dialogs.</summary>
+    static void ActAsUser(object Sender)
+    {
+      TCustomForm F = Forms.Screen.ActiveForm;
+      if (F == null || F == Forms.Application.MainForm || !F.Visible) return;
+      string Text = "";
+      for (int I = 0; I < F.ControlCount; I++)
+        if (F.get_Controls(I) is TLabel || F.get_Controls(I) is TButton) Text += " [" + F.get_Controls(I).Caption.Replace("\r", " ") + "]";
+      Console.WriteLine($"[dialog] {F.Caption}:{Text}");
+      if (TComponentHelper.FindComponent(F, "FileName") is TEdit File) File.Text = "notes.txt";
+      else if (TComponentHelper.FindComponent(F, "Folder") is TEdit Folder) Folder.Text = "/home/user/data";
+      else return;
+      ((TButton)TComponentHelper.FindComponent(F, "OK")).Click();
     }
   }
 }

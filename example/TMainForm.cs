@@ -1,6 +1,10 @@
 using System.ComponentModel;
 using Borland.Vcl;
 using raltaLia;
+using siActns;
+using siDialog;
+using siLangCombo;
+using siLangRT;
 
 namespace Example
 {
@@ -14,7 +18,12 @@ namespace Example
     public TStatusBar StatusBar1;
     public TStringField Field1;
     public TsiLangDispatcher siLangDispatcher1;
-    public TsiLang siLang1;
+    public TsiLangRT siLang1;
+    public TLabel Label2;
+    public TsiLangCombo siLangCombo1;
+    public TActionList ActionList1;
+    public TsiLangChangeLanguage siLangChangeLanguage1;
+    public TsiOpenDialog OpenDialog1;
 
     public TMainForm(Component AOwner) : base(AOwner) { }
   }

@@ -2,11 +2,14 @@
  * project's own [DllImport]s (002_raltaLia/src/Borland/Vcl/Units) are called for. The build compiles this file
  * into one shared object and copies it to the output under each DLL name (stubs/win32/win32.targets).
  * Real work where it can be done (atom table, MulDiv, rectangles, text measuring with fixed metrics);
- * a plain stand-in for the OS UI: no window exists and nothing is drawn, opened or launched.
+ * a plain stand-in for the OS UI: no window exists and nothing is drawn, opened or launched; dialogs keep
+ * their item texts here, and the shell's folder browser is shown to the user by the C# side (StandInSetDialogUI).
  *
  * Strings: on Linux .NET marshals CharSet.Auto and CharSet.Ansi strings alike as UTF-8 (char *), so every
  * string here is UTF-8; counts that the callers pass (DrawText's nCount) are in UTF-16 units as in C#.
  * Handles are 32-bit values (the imports declare them uint/int). */
+#define _GNU_SOURCE /* dladdr */
+#include <dlfcn.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -461,20 +464,43 @@ int32_t SHGetPathFromIDList(const void *pidl, char *path)
  * label "Folder:" and the edit box holding the selection), the caller's callback gets BFFM_INITIALIZED, then
  * the user answers through the registered dialog UI. On OK, the PIDL of the folder in the edit box (none when
  * it is empty), its name in pszDisplayName; else 0. */
+/* The four DLL names are copies of this library, each with data of its own: dialogs and their texts are
+ * user32's. The shell's copy reaches them through user32.dll, the copy beside it. */
+static void *from_user32(const char *name)
+{
+    static void *lib;
+    if (!lib) {
+        Dl_info info;
+        char path[4096], *slash;
+        if (!dladdr((void *)from_user32, &info) || strlen(info.dli_fname) >= sizeof path - 16) return NULL;
+        strcpy(path, info.dli_fname);
+        slash = strrchr(path, '/');
+        strcpy(slash ? slash + 1 : path, "user32.dll");
+        lib = dlopen(path, RTLD_LAZY);
+    }
+    return lib ? dlsym(lib, name) : NULL;
+}
+
 void *SHBrowseForFolder(BROWSEINFO *bi)
 {
-    uint32_t dlg = StandInNewDialog();
+    uint32_t (*new_dialog)(void) = (uint32_t (*)(void))from_user32("StandInNewDialog");
+    int32_t (*set)(uint32_t, int32_t, const char *) = (int32_t (*)(uint32_t, int32_t, const char *))from_user32("SetDlgItemText");
+    int32_t (*get)(uint32_t, int32_t, char *, int32_t) = (int32_t (*)(uint32_t, int32_t, char *, int32_t))from_user32("GetDlgItemText");
+    int32_t (*end)(uint32_t, intptr_t) = (int32_t (*)(uint32_t, intptr_t))from_user32("EndDialog");
+    uint32_t dlg;
     char path[MAX_PATH];
     void *pidl = NULL;
-    set_item(dlg, 0, "Browse for Folder");
-    set_item(dlg, 14146, bi->lpszTitle ? bi->lpszTitle : "");
-    set_item(dlg, 1, "OK");
-    set_item(dlg, 2, "Cancel");
-    set_item(dlg, 14150, "Make New Folder");
-    set_item(dlg, 14152, "Folder:");
-    set_item(dlg, BFF_EDIT, "");
+    if (!new_dialog || !set || !get || !end) return NULL;
+    dlg = new_dialog();
+    set(dlg, 0, "Browse for Folder");
+    set(dlg, 14146, bi->lpszTitle ? bi->lpszTitle : "");
+    set(dlg, 1, "OK");
+    set(dlg, 2, "Cancel");
+    set(dlg, 14150, "Make New Folder");
+    set(dlg, 14152, "Folder:");
+    set(dlg, BFF_EDIT, "");
     if (bi->lpfn) bi->lpfn(dlg, BFFM_INITIALIZED, 0, bi->lParam);
-    if (show_dialog && show_dialog(dlg) == 1 && GetDlgItemText(dlg, BFF_EDIT, path, MAX_PATH) > 0) {
+    if (show_dialog && show_dialog(dlg) == 1 && get(dlg, BFF_EDIT, path, MAX_PATH) > 0) {
         const char *name = strrchr(path, '/');
         pidl = make_pidl(path);
         if (bi->pszDisplayName) {
@@ -482,6 +508,6 @@ void *SHBrowseForFolder(BROWSEINFO *bi)
             strncat(bi->pszDisplayName, name && name[1] ? name + 1 : path, MAX_PATH - 1);
         }
     }
-    EndDialog(dlg, pidl != NULL);
+    end(dlg, pidl != NULL);
     return pidl;
 }

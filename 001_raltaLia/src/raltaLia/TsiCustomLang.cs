@@ -485,7 +485,7 @@ namespace raltaLia
 					// Each list is written as its enum name on one line, then one line per entry;
 					// ReadOurStrProps finds the sections again by matching those names through
 					// FindStoredString.
-					Stream.Write(bytes, LVar_Data.Length * 2);
+					Stream.Write(bytes, bytes.Length);
 					LVar_Data = "";
 					for (System.Int32 i = 0; OutProps.Count - 1 >= i; i++)
 					{
@@ -499,7 +499,7 @@ namespace raltaLia
 					if (LVar_Data != "")
 					{
 						bytes = Borland.Delphi.Units.System.BytesOf(LVar_Data);
-						Stream.Write(bytes, LVar_Data.Length * 2);
+						Stream.Write(bytes, bytes.Length);
 					}
 				}
 			}

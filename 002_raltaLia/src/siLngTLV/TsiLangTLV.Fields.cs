@@ -8,9 +8,10 @@ namespace siLngTLV
 	{
 		/// <summary>
 		/// One row per tree node or list item: "Name.Items[j].Text" (or ".Caption"), then the texts of
-		/// the languages, each after the language delimiter.
+		/// the languages, each after the language delimiter. It exists before the inherited constructor
+		/// runs, which already receives notifications (its shareware prompt comes and goes).
 		/// </summary>
-		internal Borland.Vcl.TStrings FLVTVItems;
+		internal Borland.Vcl.TStrings FLVTVItems = new Borland.Vcl.TStringList();
 
 		static TsiLangTLV()
 		{

@@ -185,8 +185,9 @@ namespace MemIni.Units
 		{
 			string Result;
 			// The translation for language ALangID is field ALangID, so language 0 is the first
-			// field (the key); an empty field stays empty rather than giving the next one.
-			string[] Fields = (AStrRec ?? "").Split((char)ADelim);
+			// field (the key); an empty field stays empty rather than giving the next one. The
+			// record is one line: a text passed from a line's start on ends at the next line break.
+			string[] Fields = (AStrRec ?? "").TrimStart('\r', '\n').Split('\r', '\n')[0].Split((char)ADelim);
 			Result = ALangID >= 0 && ALangID < Fields.Length ? Fields[ALangID] : "";
 			return Result;
 		} // function ExtractTranslation
