@@ -50,8 +50,6 @@ namespace Borland.Vcl
     TCustomActionList FActionList;
     public TContainedAction(Component AOwner) : base(AOwner) { }
 
-    public string Category { get; set; } = "";
-
     public TCustomActionList ActionList
     {
       get => FActionList;
@@ -84,11 +82,8 @@ namespace Borland.Vcl
   public class TCustomAction : TContainedAction
   {
     public TCustomAction(Component AOwner) : base(AOwner) { }
-    public string Caption { get; set; } = "";
-    public string Hint { get; set; } = "";
     public bool Checked { get; set; }
     public bool Enabled { get; set; } = true;
-    public bool Visible { get; set; } = true;
   }
 
   public class TAction : TCustomAction { public TAction(Component AOwner) : base(AOwner) { } }
@@ -98,8 +93,6 @@ namespace Borland.Vcl
     internal readonly List<TContainedAction> FActions = new List<TContainedAction>();
     public TCustomActionList(Component AOwner) : base(AOwner) { }
 
-    public int ActionCount => FActions.Count;
-    public TContainedAction get_Actions(int Index) => FActions[Index];
     public TActionEvent OnExecute { get; set; }
     public TActionEvent OnUpdate { get; set; }
 

@@ -443,12 +443,6 @@ namespace Borland.Vcl.Units
       }
     }
 
-    /// <summary>The classes registered on a palette page.</summary>
-    public static ClassReference[] GetComponentClasses(string Page)
-    {
-      lock (Pages) return Pages.TryGetValue(Page, out List<ClassReference> L) ? L.ToArray() : new ClassReference[0];
-    }
-
     /// <summary>Groups a class (and its descendants) with the group of AClassGroup, for the designer.</summary>
     public static void GroupDescendentsWith(ClassReference AClass, ClassReference AClassGroup)
     {

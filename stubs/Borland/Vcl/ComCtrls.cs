@@ -32,11 +32,9 @@ namespace Borland.Vcl
     public TTreeNodes Owner { get; }
     public TTreeNode Parent { get; }
     public string Text { get; set; }
-    public object Data { get; set; }
     public int Level => Parent == null ? 0 : Parent.Level + 1;
-    /// <summary>The position of the node among all nodes of the tree (AbsoluteIndex).</summary>
+    /// <summary>The position of the node among all nodes of the tree.</summary>
     public int AbsoluteIndex => Owner.FNodes.IndexOf(this);
-    public int Count => Owner.FNodes.FindAll(N => N.Parent == this).Count;
   }
 
   /// <summary>The nodes of a tree view; Item[Index] counts every node in display order.</summary>
@@ -62,16 +60,6 @@ namespace Borland.Vcl
       return N;
     }
 
-    /// <summary>Adds a node as the last sibling of Sibling (a root node when Sibling is nil).</summary>
-    public TTreeNode Add(TTreeNode Sibling, string S) => AddChild(Sibling?.Parent, S);
-
-    public void Delete(TTreeNode Node)
-    {
-      int I = Node.AbsoluteIndex, E = End(Node);
-      FNodes.RemoveRange(I, E - I);
-    }
-
-    public void Clear() => FNodes.Clear();
   }
 
   public class TTreeView : TWinControl
@@ -85,9 +73,6 @@ namespace Borland.Vcl
     internal TListItem(TListItems Owner) { this.Owner = Owner; }
     public TListItems Owner { get; }
     public string Caption { get; set; } = "";
-    public TStrings SubItems { get; } = new TStringList();
-    public object Data { get; set; }
-    public int Index => Owner.FItems.IndexOf(this);
   }
 
   public class TListItems : System.MarshalByRefObject
@@ -96,8 +81,6 @@ namespace Borland.Vcl
     public int Count => FItems.Count;
     public TListItem this[int Index] => FItems[Index];
     public TListItem Add() { TListItem I = new TListItem(this); FItems.Add(I); return I; }
-    public void Delete(int Index) => FItems.RemoveAt(Index);
-    public void Clear() => FItems.Clear();
   }
 
   public class TListView : TWinControl

@@ -19,8 +19,6 @@ namespace Borland.Vcl
     public bool Checked { get; set; }
   }
 
-  [Flags] public enum TFindOptions { frDown = 1, frFindNext = 2, frHideMatchCase = 4, frHideWholeWord = 8, frHideUpDown = 16, frMatchCase = 32, frDisableMatchCase = 64, frDisableUpDown = 128, frDisableWholeWord = 256, frReplace = 512, frReplaceAll = 1024, frWholeWord = 2048, frShowHelp = 4096 }
-
   public class TCommonDialog : TComponent
   {
     public TCommonDialog(Component AOwner) : base(AOwner) { }
@@ -145,39 +143,23 @@ namespace Borland.Vcl
   {
     public TOpenDialog(Component AOwner) : base(AOwner) { }
     public string FileName { get; set; } = "";
-    public string Filter { get; set; } = "";
-    public int FilterIndex { get; set; } = 1;
-    public string InitialDir { get; set; } = "";
-    public string DefaultExt { get; set; } = "";
-    public string Title { get; set; } = "";
-    public TStrings Files { get; } = new TStringList();
 
     protected virtual string DefaultTitle => "Open";
     protected virtual string OkText => "&Open";
 
     /// <summary>The file dialog: labels Look in (stc4), File name (stc3) and Files of type (stc2), the edit
-    /// FileName, the combo FileType (the filter's names), the check box ReadOnly (chx1) and the buttons.</summary>
+    /// FileName, the combo FileType, the check box ReadOnly (chx1) and the buttons; OK takes the file name.</summary>
     public override bool Execute()
     {
-      TForm F = NewForm(Title != "" ? Title : DefaultTitle);
+      TForm F = NewForm(DefaultTitle);
       Add<TLabel>(F, "LookInLabel", 1091, "Look &in:");
       Add<TLabel>(F, "FileNameLabel", 1090, "File &name:");
       Add<TEdit>(F, "FileName", 0, FileName);
       Add<TLabel>(F, "FileTypeLabel", 1089, "Files of &type:");
-      TComboBox T = Add<TComboBox>(F, "FileType", 0, "");
-      string[] Parts = Filter.Split('|');
-      for (int I = 0; I + 1 < Parts.Length; I += 2) T.Items.Add(Parts[I]);
-      T.ItemIndex = FilterIndex - 1;
+      Add<TComboBox>(F, "FileType", 0, "");
       Add<TCheckBox>(F, "ReadOnly", 1040, "Open as &read-only");
       AddButtons(F, OkText);
-      return Run(F, D =>
-      {
-        string N = Find<TEdit>(D, "FileName").Text;
-        if (DefaultExt != "" && Units.SysUtils.ExtractFileExt(N) == "") N += "." + DefaultExt.TrimStart('.');
-        FileName = InitialDir != "" && !System.IO.Path.IsPathRooted(N) ? System.IO.Path.Combine(InitialDir, N) : N;
-        FilterIndex = Find<TComboBox>(D, "FileType").ItemIndex + 1;
-        Files.Text = FileName;
-      });
+      return Run(F, D => FileName = Find<TEdit>(D, "FileName").Text);
     }
   }
 
@@ -242,24 +224,15 @@ namespace Borland.Vcl
   public class TPrintDialog : TCommonDialog
   {
     public TPrintDialog(Component AOwner) : base(AOwner) { }
-    public int Copies { get; set; } = 1;
-    public bool Collate { get; set; }
-    public bool PrintToFile { get; set; }
 
-    /// <summary>The print dialog: the edit Copies, the check boxes PrintToFile (chx1) and Collate (chx2).</summary>
+    /// <summary>The print dialog: the check boxes PrintToFile (chx1) and Collate (chx2) and the buttons.</summary>
     public override bool Execute()
     {
       TForm F = NewForm("Print");
-      Add<TEdit>(F, "Copies", 0, Copies.ToString());
-      Add<TCheckBox>(F, "PrintToFile", 1040, "Print to fi&le").Checked = PrintToFile;
-      Add<TCheckBox>(F, "Collate", 1041, "C&ollate").Checked = Collate;
+      Add<TCheckBox>(F, "PrintToFile", 1040, "Print to fi&le");
+      Add<TCheckBox>(F, "Collate", 1041, "C&ollate");
       AddButtons(F, "OK");
-      return Run(F, D =>
-      {
-        Copies = Units.SysUtils.StrToInt(Find<TEdit>(D, "Copies").Text);
-        PrintToFile = Find<TCheckBox>(D, "PrintToFile").Checked;
-        Collate = Find<TCheckBox>(D, "Collate").Checked;
-      });
+      return Run(F, D => { });
     }
   }
 
@@ -280,7 +253,6 @@ namespace Borland.Vcl
   {
     public TFindDialog(Component AOwner) : base(AOwner) { }
     public string FindText { get; set; } = "";
-    public TFindOptions Options { get; set; } = TFindOptions.frDown;
     public TNotifyEvent OnFind { get; set; }
 
     /// <summary>The label Find what (stc1), the edit FindText, the check boxes WholeWord (chx1) and MatchCase
@@ -290,22 +262,18 @@ namespace Borland.Vcl
       TForm F = NewForm(Caption);
       Add<TLabel>(F, "FindLabel", 1088, "Fi&nd what:");
       Add<TEdit>(F, "FindText", 0, FindText);
-      Add<TCheckBox>(F, "WholeWord", 1040, "Match &whole word only").Checked = (Options & TFindOptions.frWholeWord) != 0;
-      Add<TCheckBox>(F, "MatchCase", 1041, "Match &case").Checked = (Options & TFindOptions.frMatchCase) != 0;
-      AddButton(F, "FindNext", 1, "&Find Next", 0).OnClick = S => Act(F, TFindOptions.frFindNext, OnFind);
+      Add<TCheckBox>(F, "WholeWord", 1040, "Match &whole word only");
+      Add<TCheckBox>(F, "MatchCase", 1041, "Match &case");
+      AddButton(F, "FindNext", 1, "&Find Next", 0).OnClick = S => Act(F, OnFind);
       AddButton(F, "Cancel", 2, "Cancel", Units.Controls.mrCancel).Cancel = true;
       AddButton(F, "Help", 1038, "&Help", 0);
       return F;
     }
 
-    /// <summary>A button of the dialog: the form's values are taken, the button's option set, its event raised.</summary>
-    protected void Act(TForm F, TFindOptions Option, TNotifyEvent Event)
+    /// <summary>A button of the dialog: the form's texts are taken and its event raised.</summary>
+    protected void Act(TForm F, TNotifyEvent Event)
     {
       FindText = Find<TEdit>(F, "FindText").Text;
-      TFindOptions O = Options & ~(TFindOptions.frFindNext | TFindOptions.frReplace | TFindOptions.frReplaceAll | TFindOptions.frWholeWord | TFindOptions.frMatchCase);
-      if (Find<TCheckBox>(F, "WholeWord").Checked) O |= TFindOptions.frWholeWord;
-      if (Find<TCheckBox>(F, "MatchCase").Checked) O |= TFindOptions.frMatchCase;
-      Options = O | Option;
       Take(F);
       Event?.Invoke(this);
     }
@@ -337,8 +305,8 @@ namespace Borland.Vcl
       {
         Add<TLabel>(F, "ReplaceLabel", 1089, "Re&place with:");
         Add<TEdit>(F, "ReplaceText", 0, ReplaceText);
-        AddButton(F, "Replace", 1024, "&Replace", 0).OnClick = S => Act(F, TFindOptions.frReplace, OnReplace);
-        AddButton(F, "ReplaceAll", 1025, "Replace &All", 0).OnClick = S => Act(F, TFindOptions.frReplaceAll, OnReplace);
+        AddButton(F, "Replace", 1024, "&Replace", 0).OnClick = S => Act(F, OnReplace);
+        AddButton(F, "ReplaceAll", 1025, "Replace &All", 0).OnClick = S => Act(F, OnReplace);
         ShowDialog(F);
         return true;
       }

@@ -16,7 +16,6 @@ namespace Borland.Vcl
   public enum TDragMode { dmManual, dmAutomatic }
   public enum TImeMode { imDisable, imClose, imOpen, imDontCare, imSAlpha, imAlpha, imHira, imSKata, imKata, imChinese, imSHanguel, imHanguel }
   public enum TDragState { dsDragEnter, dsDragLeave, dsDragMove }
-  public enum TMouseButton { mbLeft, mbRight, mbMiddle }
   [Flags] public enum TShiftState { ssShift = 1, ssAlt = 2, ssCtrl = 4, ssLeft = 8, ssRight = 16, ssMiddle = 32, ssDouble = 64 }
   [Flags]
   public enum TOwnerDrawState
@@ -52,39 +51,21 @@ namespace Borland.Vcl
   /// <summary>The canvas of a control.</summary>
   public class TControlCanvas : TCanvas
   {
-    public TControl Control { get; set; }
     public void UpdateTextFlags() { }
   }
 
+  /// <summary>A list that selects the item at ItemIndex.</summary>
   public class TCustomMultiSelectListControl : TCustomListControl
   {
     public TCustomMultiSelectListControl(Component AOwner) : base(AOwner) { }
-    public bool MultiSelect { get; set; }
-    /// <summary>The number of selected items: the selected ones of a multi-select list, else the one at ItemIndex.</summary>
-    public virtual int SelCount => ItemIndex >= 0 ? 1 : 0;
+    public int SelCount => ItemIndex >= 0 ? 1 : 0;
   }
 
   public class TCustomListBox : TCustomMultiSelectListControl
   {
-    readonly System.Collections.Generic.HashSet<string> FSelected = new System.Collections.Generic.HashSet<string>();
     public TCustomListBox(Component AOwner) : base(AOwner) { }
     public bool Sorted { get => ((TStringList)Items).Sorted; set => ((TStringList)Items).Sorted = value; }
-    public bool get_Selected(int Index) => MultiSelect ? FSelected.Contains(Items[Index]) : Index == ItemIndex;
-    public void set_Selected(int Index, bool Value)
-    {
-      if (!MultiSelect) { if (Value) ItemIndex = Index; else if (Index == ItemIndex) ItemIndex = -1; }
-      else if (Value) FSelected.Add(Items[Index]); else FSelected.Remove(Items[Index]);
-    }
-    public override int SelCount
-    {
-      get
-      {
-        if (!MultiSelect) return base.SelCount;
-        int N = 0;
-        for (int I = 0; I < Items.Count; I++) if (get_Selected(I)) N++;
-        return N;
-      }
-    }
+    public bool get_Selected(int Index) => Index == ItemIndex;
   }
 
   public partial class TCustomComboBox
