@@ -81,13 +81,13 @@ namespace Example
       Console.WriteLine($"designing {Form.GetType().Name} (csDesigning: {Designing})");
 
       // the component editor of the language component
-      TsiLang L = Form.siLang1;
+      TsiCustomLang L = Form.siLang1;
       TComponentEditor E = DesignIntf.GetComponentEditor(L, Designer);
       Console.WriteLine($"siLang1: component editor {E.GetType().Name}");
       Menu("siLang1", E.GetVerbCount(), E.GetVerb, E.PrepareItem);
-      new TLabel(Form) { Name = "Label2", Caption = "Dropped", Parent = Form };
+      new TLabel(Form) { Name = "Label9", Caption = "Dropped", Parent = Form };
       E.ExecuteVerb(1);
-      Console.WriteLine($"  Update Translations: Captions has {(Lines(L.Captions).Contains("Label2") ? "" : "no ")}entry for the new Label2; modified {Designer.ModifiedCount}x");
+      Console.WriteLine($"  Update Translations: Captions has {(Lines(L.Captions).Contains("Label9") ? "" : "no ")}entry for the new Label9; modified {Designer.ModifiedCount}x");
       E.ExecuteVerb(2);
       Menu("siLang1 after Ignore Removals", E.GetVerbCount(), E.GetVerb, E.PrepareItem);
 #if ISSUE7

@@ -102,9 +102,9 @@ namespace raltaLia.Tests
       TComponentEditor E = DesignIntf.GetComponentEditor(F.siLang1, D);
       Assert.Equal(new[] { "Translation Editor...", "Update Translations", "Ignore Removals", "-", "Translate source" },
         Enumerable.Range(0, E.GetVerbCount()).Select(E.GetVerb));
-      new TLabel(F) { Name = "Label2", Caption = "Dropped", Parent = F };
+      new TLabel(F) { Name = "Label9", Caption = "Dropped", Parent = F };
       E.ExecuteVerb(1);
-      Assert.Contains("Label2\u0001Dropped\u0001\u0001\u0001", Lines(F.siLang1.Captions));
+      Assert.Contains("Label9\u0001Dropped\u0001\u0001\u0001", Lines(F.siLang1.Captions));
       Assert.Equal(1, D.ModifiedCount);
       Assert.False(((TDesignMenuItem)Item(E.PrepareItem, 2)).Checked);
       E.ExecuteVerb(2);
@@ -145,7 +145,8 @@ namespace raltaLia.Tests
         DesignIntf.GetPropertyEditor(D, F.siLang1, ExcludePropertyEditorNames[I]).Edit();
       }
       Assert.Equal(new[] { "TabSheet1", "TabSheet2", "TabSheet3" }, Pages);
-      Assert.Equal(new[] { "TMainForm", "Button1", "Edit1", "Field1", "Label1", "Memo1", "StatusBar1" }, Tree);
+      Assert.Equal(new[] { "TMainForm", "ActionList1", "Button1", "Edit1", "Field1", "Label1", "Label2", "Memo1", "OpenDialog1",
+        "siLangChangeLanguage1", "siLangCombo1", "StatusBar1" }, Tree);
 
       string[] Properties = Lines(F.siLang1.ExcludedProperties);
       User.Enqueue(A =>
@@ -169,7 +170,7 @@ namespace raltaLia.Tests
       });
       DesignIntf.GetPropertyEditor(D, F.siLang1, "DoNotTranslate").Edit();
       Assert.Equal(new[] { "Button1" }, Lines(F.siLang1.DoNotTranslate));
-      Assert.Equal(Properties.Concat(new[] { "Hint", "Lines" }), Lines(F.siLang1.ExcludedProperties));
+      Assert.Equal(Properties.Concat(new[] { "Hint", "Lines", "Items" }), Lines(F.siLang1.ExcludedProperties));
       Assert.Equal(new[] { "Label1.Caption" }, Lines(F.siLang1.SmartExcludeProps));
       Assert.Equal(1, D.ModifiedCount);
     }

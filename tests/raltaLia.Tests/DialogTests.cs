@@ -55,6 +55,7 @@ namespace raltaLia.Tests
     [Fact]
     public void NeedAllDlgsAddsTheOtherDialogCaptionsAndTakesThemAway()
     {
+      F.siLang1.NeedAllDlgs = false;
       F.siLang1.NeedAllDlgs = true;
       Assert.Equal(86, F.siLang1.DlgsCaptions.Count);
       F.siLang1.NeedAllDlgs = false;

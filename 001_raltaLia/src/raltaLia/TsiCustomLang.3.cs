@@ -253,8 +253,8 @@ namespace raltaLia
                 }
                 if (I > 0)
                 {
-                    // The text from the match position onward is passed to ExtractTranslation.
-                    S1 = global::Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(S, I, int.MaxValue);
+                    // The matching line, from the match position to its end, is passed to ExtractTranslation.
+                    S1 = global::Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(S, I, int.MaxValue).TrimStart('\r', '\n').Split('\r', '\n')[0];
                     S = global::MemIni.Units.MemIni.ExtractTranslation(S1, this.FLangDelim, this.FActLang);
                     if (this.FLangDispatcher != null)
                     {

@@ -431,6 +431,15 @@ namespace Borland.Vcl
 namespace Borland.Vcl.Units
 {
   /// <summary>Unit classes whose initialisation the project's units run first.</summary>
-  public sealed partial class Classes { }
+  public sealed partial class Classes
+  {
+    static readonly Dictionary<Type, Type> Groups = new Dictionary<Type, Type>();
+
+    /// <summary>Groups a class (and its descendants) with the group of AClassGroup, for the designer.</summary>
+    public static void GroupDescendentsWith(ClassReference AClass, ClassReference AClassGroup)
+    {
+      lock (Groups) Groups[AClass.InstanceType] = AClassGroup.InstanceType;
+    }
+  }
   public sealed class IniFiles { }
 }

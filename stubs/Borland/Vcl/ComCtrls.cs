@@ -1,4 +1,6 @@
 // Stand-in for VCL.NET's common controls (Borland.Vcl) that this project and its example use; nothing is drawn.
+// Tree and list views keep their items for real: tree nodes in display order (each parent before its children).
+using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace Borland.Vcl

@@ -86,6 +86,8 @@ namespace Borland.Vcl
     {
       for (int I = 0; I < TComponentHelper.get_ComponentCount(this); I++) (TComponentHelper.get_Components(this, I) as TBasicAction)?.Update();
     }
+    /// <summary>WM_GETMINMAXINFO: the default handling leaves the sizes as they are.</summary>
+    public virtual void WMGetMinMaxInfo(ref TWMGetMinMaxInfo Message) { }
 
     public bool CloseQuery()
     {
@@ -108,7 +110,6 @@ namespace Borland.Vcl
     public void Release() => Free();
 
     /// <summary>WM_GETMINMAXINFO: the form's size limits; the stand-in keeps them as the handler sets them.</summary>
-    protected virtual void WMGetMinMaxInfo(ref TWMGetMinMaxInfo Message) { }
 
     public override void Destroy()
     {
@@ -149,7 +150,8 @@ namespace Borland.Vcl
 
   public class TScreen : TComponent
   {
-    public TScreen() : base(null) { }
+    /// <summary>The screen also shows the Windows stand-in's dialogs (the shell's folder browser) as forms.</summary>
+    public TScreen() : base(null) { TShellDialogs.Attach(); }
     public TCustomForm ActiveForm { get; private set; }
     public TCustomForm ActiveCustomForm => ActiveForm;
     /// <summary>Raised whenever the active form changes: where the user acts on a shown dialog.</summary>
@@ -192,8 +194,8 @@ namespace Borland.Vcl.Units
     public static readonly TApplication Application = new TApplication();
     public static object DisableTaskWindows(uint ActiveWindow) => null;
     public static void EnableTaskWindows(object WindowList) { }
-    public static object SaveFocusState() => null;
-    public static void RestoreFocusState(object FocusState) { }
+    public static int SaveFocusState() => 0;
+    public static void RestoreFocusState(int FocusState) { }
   }
 
   public sealed class Controls

@@ -17,3 +17,18 @@ namespace Borland.Vcl
   public struct TWMShowWindow { public int Msg; public bool Show; public int Status; public int Result; }
   public struct TWMGetMinMaxInfo { public int Msg; public tagMINMAXINFO MinMaxInfo; public int Result; }
 }
+
+namespace Borland.Vcl.Units
+{
+  public sealed partial class Messages
+  {
+    public const uint WM_SETTEXT = 12, WM_GETTEXT = 13, WM_SETFONT = 48;
+
+    [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
+    static extern System.IntPtr SendMessage(uint hWnd, uint Msg, System.IntPtr wParam, string lParam);
+
+    /// <summary>Sends a message whose lParam is a text (WM_SETTEXT and the like) to a window.</summary>
+    public static int SendTextMessage(uint Handle, uint Msg, int WParam, string LParam) =>
+      (int)SendMessage(Handle, Msg, (System.IntPtr)WParam, LParam ?? "");
+  }
+}

@@ -66,6 +66,5 @@ namespace Borland.Vcl
     }
   }
 
-  public class TCheckBox : TButtonControl { public TCheckBox(Component AOwner) : base(AOwner) { } }
   public class TRadioButton : TButtonControl { public TRadioButton(Component AOwner) : base(AOwner) { } }
 }

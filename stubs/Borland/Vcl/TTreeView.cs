@@ -16,6 +16,10 @@ namespace Borland.Vcl
     internal TTreeNodes FOwner;
 
     public TTreeNode Parent { get; internal set; }
+    public TTreeNodes Owner => FOwner;
+    public int Level => Parent == null ? 0 : Parent.Level + 1;
+    /// <summary>The position of the node among all nodes of the tree, in display order.</summary>
+    public int AbsoluteIndex => FOwner.IndexOf(this);
     public string Text { get; set; } = "";
     public object Data { get; set; }
     public int ImageIndex { get; set; }
@@ -78,6 +82,7 @@ namespace Borland.Vcl
 
     public int Count => All().Count();
     public TTreeNode this[int Index] => All().ElementAt(Index);
+    internal int IndexOf(TTreeNode N) => All().ToList().IndexOf(N);
 
     public TTreeNode AddChildObject(TTreeNode Parent, string S, object Data)
     {
