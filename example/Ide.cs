@@ -42,9 +42,7 @@ namespace Example
       Forms.Screen.OnActiveFormChange = OnActiveFormChange;
       Console.WriteLine("loading the design package: Register");
       sireg.Units.sireg.Register();
-#if ISSUE5
       siDialog_reg.Units.siDialog_reg.Register();
-#endif
       try
       {
         PrintRegistry();

@@ -261,7 +261,6 @@ namespace raltaLia.Tests
     }
 #endif
 
-#if ISSUE5
     [Fact]
     public void TheCommonContainerValueListLeavesOutLinkedComponents()
     {
@@ -279,7 +278,6 @@ namespace raltaLia.Tests
       }
       finally { foreach (TDesigner O in Others) O.Free(); }
     }
-#endif
 
 #if ISSUE5 && ISSUE6
     [Fact]

@@ -40,7 +40,6 @@ namespace ExcludePropertyEditor {
     }
 }
 
-#if ISSUE5
 namespace sireg {
     using Borland.Delphi;
     using System.ComponentModel;
@@ -79,4 +78,3 @@ namespace sireg {
             public static cf hx = new cf(); public cf() { FInstanceTypeHandle = typeof(TCommonContainerProperty).TypeHandle; } }
     }
 }
-#endif

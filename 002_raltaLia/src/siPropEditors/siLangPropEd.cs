@@ -118,7 +118,6 @@ namespace siPropEditors
 					Continue = false;
 				}
 			}
-#if ISSUE5
 			else if (this.Component is siLangCombo.TsiLangCombo)
 			{
 				if (SysUtils.CompareText(sName, "LanguageInfos") == 0)
@@ -127,7 +126,6 @@ namespace siPropEditors
 					Continue = false;
 				}
 			}
-#endif
 		}
 		public TDispatcherEditor(Component AComponent, DesignIntf.IDesigner ADesigner)
 			: base(AComponent, ADesigner)

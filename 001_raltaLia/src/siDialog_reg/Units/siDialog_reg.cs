@@ -23,17 +23,17 @@ namespace siDialog_reg.Units
       // The array length must equal the number of dialog classes added below; all are registered
       // under the "siDialogs" palette page.
       global::Borland.Delphi.ClassReference[] RecData = new Borland.Delphi.ClassReference[11];
-      RecData[0] = siDialog.TsiOpenDialog.Meta.Instance;
-		RecData[1] = siDialog.TsiSaveDialog.Meta.Instance;
-		RecData[2] = siDialog.TsiOpenPictureDialog.Meta.Instance;
-		RecData[3] = siDialog.TsiSavePictureDialog.Meta.Instance;
-		RecData[4] = siDialog.TsiFontDialog.Meta.Instance;
-		RecData[5] = siDialog.TsiColorDialog.Meta.Instance;
-		RecData[6] = siDialog.TsiPrintDialog.Meta.Instance;
-		RecData[7] = siDialog.TsiPrinterSetupDialog.Meta.Instance;
-		RecData[8] = siDialog.TsiFindDialog.Meta.Instance;
-		RecData[9] = siDialog.TsiReplaceDialog.Meta.Instance;
-		RecData[10] = siDialog.TsiBrowseForFolder.Meta.Instance;
+      RecData[0] = siDialog.TsiOpenDialog.OpenDialogFactory.hz;
+		RecData[1] = siDialog.TsiSaveDialog.SaveDialogFactory.ia;
+		RecData[2] = siDialog.TsiOpenPictureDialog.OpenPictureDialogFactory.ii;
+		RecData[3] = siDialog.TsiSavePictureDialog.SavePictureDialogFactory.ij;
+		RecData[4] = siDialog.TsiFontDialog.FontDialogFactory.ic;
+		RecData[5] = siDialog.TsiColorDialog.ColorDialogFactory.ib;
+		RecData[6] = siDialog.TsiPrintDialog.PrintDialogFactory.ie;
+		RecData[7] = siDialog.TsiPrinterSetupDialog.PrinterSetupDialogFactory.id;
+		RecData[8] = siDialog.TsiFindDialog.FindDialogFactory.ig;
+		RecData[9] = siDialog.TsiReplaceDialog.ReplaceDialogFactory.ih;
+		RecData[10] = siDialog.TsiBrowseForFolder.BrowseForFolderClass.hy;
       Borland.Vcl.Units.Classes.RegisterComponents(StringData, RecData);
     } // Register
     public static void InitializeUnit()

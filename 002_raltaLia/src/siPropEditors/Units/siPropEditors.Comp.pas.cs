@@ -63,9 +63,7 @@ namespace siPropEditors.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siConsts.Units.siConsts).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_siComboPropEd.Units._siComboPropEd).TypeHandle);
 #endif
-#if ISSUE5
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLangCombo.Units.siLangCombo).TypeHandle);
-#endif
             // The dependent units are initialized first, in this order, before this unit's own
             // initialization. Reordering the calls changes which static state exists when the
             // later ones run.
@@ -297,11 +295,9 @@ namespace sireg.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Controls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siPropEditors.Units.siPropEditors).TypeHandle);
-#if ISSUE5
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLangRT.Units.siLangRT).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLngLnk.Units.siLngLnk).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLngTLV.Units.siLngTLV).TypeHandle);
-#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_exttransleditprop.Units._exttransleditprop).TypeHandle);
             // Forcing _empty here adds the "@SICHECK" atom as soon as the registration unit
             // initializes.
@@ -310,9 +306,7 @@ namespace sireg.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ActnList).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignIntf).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignEditors).TypeHandle);
-#if ISSUE5
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLangCombo.Units.siLangCombo).TypeHandle);
-#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ExcludePropertyEditor.Units.ExcludePropertyEditor).TypeHandle);
             InitializeSireg();
         }
@@ -324,11 +318,7 @@ namespace sireg.Units {
         public static void Register() {
             // All components go onto the same palette page string used again below. Changing one
             // of these strings without the other splits the suite across two pages.
-#if ISSUE5
-            Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.ao.gi,siLangRT.TsiLangRT.RTLangFactory.gy,siLngLnk.TsiLangLinked.LinkedLangFactory.gw,siLngTLV.TsiLangTLV.TranslatorFactory.hq,TsiLangDispatcher.ad.fx,TsiLabel.LabelFactory.gk,TsiFormStorage.an.gh });
-#else
-            Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.ao.gi,TsiLangDispatcher.ad.fx,TsiLabel.LabelFactory.gk });
-#endif
+            Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.ao.gi,siLangRT.TsiLangRT.RTLangFactory.Instance,siLngLnk.TsiLangLinked.LinkedLangFactory.gw,siLngTLV.TsiLangTLV.TranslatorFactory.hq,TsiLangDispatcher.ad.fx,TsiLabel.LabelFactory.gk,TsiFormStorage.an.gh });
             Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(raltaLia.TsiCustomLang.ClassReference.fw,siPropEditors.TTranslationsEditor.TranslationsEditorFactory.hk);
             // The same strings editor serves every translation list on TsiCustomLang. Registering
             // against the base class also covers descendants that inherit these properties.
@@ -345,14 +335,10 @@ namespace sireg.Units {
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"Collections",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
             // This editor is registered on TsiLangTLV itself, so only that class gets the editor
             // for ListView_TreeView_Items.
-#if ISSUE5
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),siLngTLV.TsiLangTLV.TranslatorFactory.hq,"ListView_TreeView_Items",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-#endif
             // Applies only to CommonContainer properties whose type is TsiCustomLang on the linked
             // language class.
-#if ISSUE5
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TsiCustomLang),siLngLnk.TsiLangLinked.LinkedLangFactory.gw,"CommonContainer",TCommonContainerProperty.cf.hx);
-#endif
             // The three exclusion lists share one editor. They correspond to the three pages of
             // the exclusion dialog (components, properties, component properties).
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"DoNotTranslate",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
@@ -360,9 +346,7 @@ namespace sireg.Units {
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"SmartExcludeProps",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
             // The change-language action is listed under the "siLang" category. Null is passed for
             // the resource argument.
-#if ISSUE5
             Borland.Vcl.Units.ActnList.RegisterActions("siLang",new TBasicAction.ActionClass[] { siActns.TsiLangChangeLanguage.LangChangeLanguageFactory.ht },null);
-#endif
             Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(TsiLangDispatcher.ad.fx,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.hm);
             // The ExtendedTranslations editor is keyed on TCollection rather than TStrings, so it
             // only matches if the property is of a collection type.
@@ -372,7 +356,6 @@ namespace sireg.Units {
             // names.
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),raltaLia.TsiCustomLang.ClassReference.fw,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),TsiLangDispatcher.ad.fx,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
-#if ISSUE5
             // The combo is registered in a separate call but on the same palette page as the other
             // components.
             Borland.Vcl.Units.Classes.RegisterComponents("LanveVel",new ClassReference[] { siLangCombo.TsiLangCombo.LangComboFactory.hh });
@@ -380,16 +363,13 @@ namespace sireg.Units {
             // The combo reuses the dispatcher's component editor rather than having one of its
             // own.
             Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(siLangCombo.TsiLangCombo.LangComboFactory.hh,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.hm);
-#endif
             // The selection editor excludes a selected component from translation.
             Borland.Vcl.Design.Units.DesignIntf.RegisterSelectionEditor(ClassReference.Of(typeof(System.ComponentModel.Component)),ClassReference.Of(typeof(siPropEditors.TExcludeComponentEditor)));
         }
         public static void InitializeSireg() {
         }
         private class SiRegReferences {
-#if ISSUE5
             private TCommonContainerProperty TCommonContainerProperty;
-#endif
         }
     }
 }
