@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -17,6 +16,7 @@ namespace siLangRT
         [CLSCompliant(false)]
         public class RTLangFactory : raltaLia.TsiCustomLang.ClassReference
         {
+            public static siLangRT.TsiLangRT.RTLangFactory Instance;
             public RTLangFactory()
             {
                 FInstanceTypeHandle = typeof(siLangRT.TsiLangRT).TypeHandle;
@@ -24,7 +24,7 @@ namespace siLangRT
             }
             static RTLangFactory()
             {
-                gy = new siLangRT.TsiLangRT.RTLangFactory();
+                Instance = new siLangRT.TsiLangRT.RTLangFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLangRT.TsiLangRT).TypeHandle);
             }
 

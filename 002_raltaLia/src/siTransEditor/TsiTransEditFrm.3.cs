@@ -2,9 +2,7 @@ using System;
 using Borland.Delphi;
 using Borland.Vcl;
 using Borland.Vcl.Units;
-using _exclactn;
 using _langnames;
-using _multiline;
 using _statistics;
 using _deffonts;
 

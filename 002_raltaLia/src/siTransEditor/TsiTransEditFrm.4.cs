@@ -644,7 +644,7 @@ internal bool ShowSetEditor( TStrings ListMembers, TStrings SelectedValues, stri
 		P.Height = 23;
 		TButton B2 = new TButton( F );
 		B2.Parent = P;
-		B2.ModalResult = Controls.mrOk;
+		B2.ModalResult = (TModalResult)Controls.mrOk;
 		B2.Caption = siLangRT1.GetTextOrDefault("STR_38");
 		B2.Default = true;
 		B2.Top = 3;
@@ -653,7 +653,7 @@ internal bool ShowSetEditor( TStrings ListMembers, TStrings SelectedValues, stri
 		B2.Left = P.Width/2 -B2.Width -4;
 		TButton B = new TButton( F );
 		B.Parent = P;
-		B.ModalResult = Controls.mrCancel;
+		B.ModalResult = (TModalResult)Controls.mrCancel;
 		B.Caption = siLangRT1.GetTextOrDefault("STR_52");
 		B.Cancel = true;
 		B.Top = 3;

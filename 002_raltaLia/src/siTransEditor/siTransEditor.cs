@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using System.Windows.Forms;
 using Borland.Delphi;
 using Borland.Delphi.Units;
 using Borland.Vcl;
@@ -30,7 +29,7 @@ namespace siTransEditor
 			// unsplit, so tabs and line breaks stay as typed.
 			if (((TCustomDrawGrid)Grid).Selection.Left == ((TCustomDrawGrid)Grid).Selection.Right && ((TCustomDrawGrid)Grid).Selection.Top == ((TCustomDrawGrid)Grid).Selection.Bottom)
 			{
-				Grid.set_Cells(((TCustomDrawGrid)Grid).Col, ((TCustomDrawGrid)Grid).Row, ((TControl)Grid).Text);
+				Grid.set_Cells(((TCustomDrawGrid)Grid).Col, ((TCustomDrawGrid)Grid).Row, Text);
 				Self.AdjustRowHeight(((TCustomDrawGrid)Grid).Row);
 			}
 			else
@@ -41,7 +40,7 @@ namespace siTransEditor
 				Content = new TStringList();
 				try
 				{
-					((TStrings)Content).Text = ((TControl)Grid).Text;
+					((TStrings)Content).Text = Text;
 					I = ((TCustomDrawGrid)Grid).Selection.Top;
 					// This stops at whichever ends first, the lines or the selection. For example,
 					// five lines pasted into a three-row selection fill three rows and drop the

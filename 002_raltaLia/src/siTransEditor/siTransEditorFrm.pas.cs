@@ -239,8 +239,6 @@ namespace siTransEditor
 	{
 		private const uint HKeyClassesRoot = 0x80000000u;
 		private const uint HKeyCurrentUser = 0x80000001u;
-		private const int ComponentStateDestroying = 8;
-		private const System.UInt16 VkTab = 9;
 		private const uint DtCalcRect = 0x400;
 
 		/// <summary>
@@ -307,7 +305,7 @@ namespace siTransEditor
 			if ((this.Flags & siTransEditor.TShowFlags.sfFull) != (siTransEditor.TShowFlags)(0))
 			{
 				// copy all TStrings
-				for (i = (int)raltaLia.TStringsType.stCaptions; i <= (int)raltaLia.TStringsType.stUnitDisplayNames; i++)
+				for (i = (int)raltaLia.TStringsType.stCaptions; i <= (int)raltaLia.TStringsType.stListView_TreeView_Items; i++)
 				{
 					StringsAssign(string.Empty, (raltaLia.TStringsType)i);
 				}
@@ -712,8 +710,6 @@ namespace siTransEditor
 			G = this.Grid1;
 			switch (this.FCurrentProperty)
 			{
-				case raltaLia.TStringsType.stTranslations:
-				case raltaLia.TStringsType.stUnitDisplayNames:
 				case raltaLia.TStringsType.stLocales:
 				{
 					ChSet = (byte)(_deffonts.Units._deffonts.DefFontsList.GetLangCharset(new _deffonts.TLangName {Data = LangNameData(G.get_Cells(ACol, 0))}));
@@ -804,8 +800,6 @@ namespace siTransEditor
 			G = this.Grid1;
 			switch (this.FCurrentProperty)
 			{
-				case raltaLia.TStringsType.stTranslations:
-				case raltaLia.TStringsType.stUnitDisplayNames:
 				case raltaLia.TStringsType.stLocales:
 				{
 					Result = (byte)(_deffonts.Units._deffonts.DefFontsList.GetLangCharset(new _deffonts.TLangName {Data = LangNameData(G.get_Cells(ACol, 0))}));

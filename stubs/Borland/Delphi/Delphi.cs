@@ -136,6 +136,8 @@ namespace Borland.Delphi
     public TDateTime(double Value) { this.Value = Value; }
     public static implicit operator TDateTime(DateTime D) => new TDateTime(D.ToOADate());
     public static implicit operator DateTime(TDateTime D) => DateTime.FromOADate(D.Value);
+    /// <summary>Trunc(D): the whole days.</summary>
+    public static long op_Trunc(TDateTime D) => (long)Math.Truncate(D.Value);
     public override string ToString() => ((DateTime)this).ToString();
   }
 }

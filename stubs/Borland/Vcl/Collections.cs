@@ -27,8 +27,9 @@ namespace Borland.Vcl
       Collection?.InsertItem(this);
     }
 
-    public int ID { get; }
+    [System.ComponentModel.Browsable(false)] public int ID { get; }
 
+    [System.ComponentModel.Browsable(false)]
     public TCollection Collection
     {
       get => FCollection;
@@ -40,6 +41,7 @@ namespace Borland.Vcl
       }
     }
 
+    [System.ComponentModel.Browsable(false)]
     public int Index
     {
       get => FCollection == null ? -1 : FCollection.FItems.IndexOf(this);
@@ -54,7 +56,7 @@ namespace Borland.Vcl
     }
 
     protected internal virtual string GetDisplayName() => GetType().Name;
-    public string DisplayName => GetDisplayName();
+    [System.ComponentModel.Browsable(false)] public string DisplayName => GetDisplayName();
 
     public virtual void Destroy()
     {

@@ -324,5 +324,5 @@ namespace Borland.Vcl
   }
 
   /// <summary>TBasicAction: an action that a component can execute or update.</summary>
-  public class TBasicAction : Component { }
+  public partial class TBasicAction : TComponent { public TBasicAction(Component AOwner) : base(AOwner) { } }
 }

@@ -32,8 +32,12 @@ namespace Borland.Vcl
     public TComponent(Component AOwner) { TComponentHelper.Create(this, AOwner); }
 
     public string Name { get => TComponentHelper.get_Name(this); set => TComponentHelper.SetName(this, value); }
-    public int Tag { get; set; }
+    public object Tag { get => TComponentHelper.GetTag(this); set => TComponentHelper.SetTag(this, value); }
     public Component Owner => TComponentHelper.get_Owner(this);
+    public Component FindComponent(string AName) => TComponentHelper.FindComponent(this, AName);
+    /// <summary>Where a view's reader places a component read inside another (a control in its parent, a menu
+    /// item in its menu, an action in its list).</summary>
+    protected internal virtual void SetParentComponent(Component Value) { }
 
     protected internal virtual void Notification(Component AComponent, TOperation Operation) => TComponentHelper.Notification(this, AComponent, Operation);
     protected internal virtual void Loaded() => TComponentHelper.Loaded(this);
@@ -110,7 +114,9 @@ namespace Borland.Vcl
     public TAlign Align { get; set; }
     public TCursor Cursor { get; set; }
     public int HelpContext { get; set; }
-    public TBasicAction Action { get; set; }
+    TBasicAction FAction;
+    /// <summary>The control follows its action: caption, hint, enabled and visible come from it.</summary>
+    public TBasicAction Action { get => FAction; set { FAction?.UnregisterClient(this); FAction = value; FAction?.RegisterClient(this); } }
     public TNotifyEvent OnClick { get; set; }
 
     public TRect BoundsRect
@@ -121,7 +127,12 @@ namespace Borland.Vcl
 
     public void SetBounds(int ALeft, int ATop, int AWidth, int AHeight) { Left = ALeft; Top = ATop; Width = AWidth; Height = AHeight; }
     protected virtual void TextChanged() { }
-    public virtual void Click() => OnClick?.Invoke(this);
+    /// <summary>A click runs OnClick, or the control's action where OnClick is the action's own handler or none.</summary>
+    public virtual void Click()
+    {
+      if (OnClick != null && (FAction == null || OnClick != FAction.OnExecute)) OnClick(this);
+      else FAction?.Execute();
+    }
     public void Invalidate() { }
     public void Repaint() { }
     public void Update() { }
@@ -133,6 +144,42 @@ namespace Borland.Vcl
     public bool UseRightToLeftAlignment() => BiDiMode == TBiDiMode.bdRightToLeft;
     public TSizeConstraints Constraints { get; } = new TSizeConstraints();
     public TRect ClientRect => new TRect { Right = ClientWidth, Bottom = ClientHeight };
+
+    public TPopupMenu PopupMenu { get; set; }
+    public TAnchors Anchors { get; set; } = TAnchors.akLeft | TAnchors.akTop;
+    public TNotifyEvent OnDblClick { get; set; }
+    public TMouseEvent OnMouseDown { get; set; }
+    public TMouseEvent OnMouseUp { get; set; }
+    public virtual void DblClick() => OnDblClick?.Invoke(this);
+    protected internal override void SetParentComponent(Component Value) { if (Value is TWinControl W) Parent = W; }
+
+    /// <summary>A point of this control's client area in screen coordinates: the control's position in each
+    /// parent, up to the form, whose position is on the screen.</summary>
+    public TPoint ClientToScreen(TPoint P)
+    {
+      for (TControl C = this; C != null; C = C.Parent) { P.X += C.Left; P.Y += C.Top; }
+      return P;
+    }
+
+    public TPoint ScreenToClient(TPoint P)
+    {
+      for (TControl C = this; C != null; C = C.Parent) { P.X -= C.Left; P.Y -= C.Top; }
+      return P;
+    }
+
+    /// <summary>Sends a message to the control: its [MessageMethod] handler, else its default handling.</summary>
+    public int Perform(uint Msg, int WParam, int LParam) => Perform(new TMessage { Msg = Msg, WParam = WParam, LParam = LParam });
+    public int Perform(uint Msg, int WParam, string LParam) => Perform(new TMessage { Msg = Msg, WParam = WParam, Text = LParam });
+
+    int Perform(TMessage M)
+    {
+      if (!TMessageDispatch.Dispatch(this, ref M)) DefaultHandler(ref M);
+      return M.Result;
+    }
+
+    protected internal virtual void DefaultHandler(ref TMessage Message) { }
+
+    public override void Destroy() { Parent = null; base.Destroy(); }
   }
 
   public class TWinControl : TControl
@@ -145,7 +192,21 @@ namespace Borland.Vcl
     public int TabOrder { get; set; }
     public bool TabStop { get; set; }
     public bool CanFocus() => Visible && Enabled;
-    public virtual void SetFocus() { if (GetParentForm(this) is TCustomForm F) F.ActiveControl = this; }
+    public TNotifyEvent OnEnter { get; set; }
+    public TNotifyEvent OnExit { get; set; }
+    public TKeyEvent OnKeyDown { get; set; }
+    public TKeyEvent OnKeyUp { get; set; }
+    public TKeyPressEvent OnKeyPress { get; set; }
+
+    /// <summary>Focus moves from the form's active control (its OnExit) to this one (its OnEnter).</summary>
+    public virtual void SetFocus()
+    {
+      if (!(GetParentForm(this) is TCustomForm F) || F.ActiveControl == this) return;
+      TWinControl Previous = F.ActiveControl;
+      F.ActiveControl = this;
+      Previous?.OnExit?.Invoke(Previous);
+      OnEnter?.Invoke(this);
+    }
     public bool Focused() => GetParentForm(this) is TCustomForm F && F.ActiveControl == this;
 
     public static TCustomForm GetParentForm(TControl Control)
@@ -192,7 +253,7 @@ namespace Borland.Vcl
   public class TButton : TButtonControl
   {
     public TButton(Component AOwner) : base(AOwner) { }
-    public int ModalResult { get; set; }
+    public TModalResult ModalResult { get; set; }
     public bool Default { get; set; }
     public bool Cancel { get; set; }
 
@@ -206,9 +267,29 @@ namespace Borland.Vcl
 
   public class TCustomEdit : TWinControl
   {
-    string FText = "";
+    string FText = "", FUndo;
     public TCustomEdit(Component AOwner) : base(AOwner) { }
-    public string Text { get => FText; set { FText = value ?? ""; OnChange?.Invoke(this); } }
+    public string Text { get => FText; set { if (value != FText) FUndo = FText; FText = value ?? ""; SelStart = FText.Length; SelLength = 0; OnChange?.Invoke(this); } }
+    public int SelStart { get; set; }
+    public int SelLength { get; set; }
+    internal void ClearUndo() { FUndo = null; }
+
+    /// <summary>The edit control's own messages: can-undo, undo, replace the selection, paste.</summary>
+    protected internal override void DefaultHandler(ref TMessage M)
+    {
+      switch (M.Msg)
+      {
+        case TMessageDispatch.EM_CANUNDO: M.Result = FUndo != null ? 1 : 0; break;
+        case TMessageDispatch.WM_UNDO: if (FUndo != null) { string U = FUndo; Text = U; M.Result = 1; } break;
+        case TMessageDispatch.EM_REPLACESEL:
+          int Start = Math.Min(SelStart, FText.Length);
+          string T = FText.Remove(Start, Math.Min(SelLength, FText.Length - Start)).Insert(Start, M.Text ?? "");
+          Text = T;
+          SelStart = Start + (M.Text ?? "").Length;
+          break;
+        case TMessageDispatch.WM_PASTE: Perform(TMessageDispatch.EM_REPLACESEL, 1, Units.Clipbrd.Clipboard().AsText); break;
+      }
+    }
     public int MaxLength { get; set; }
     public char PasswordChar { get; set; }
     public bool ReadOnly { get; set; }
@@ -247,9 +328,17 @@ namespace Borland.Vcl
     public TStrings Items { get => FItems; set => FItems.Assign(value); }
     public int ItemIndex { get => FItemIndex < FItems.Count ? FItemIndex : -1; set => FItemIndex = value >= -1 && value < FItems.Count ? value : -1; }
     public TNotifyEvent OnChange { get; set; }
+    public int ItemHeight { get; set; } = 16;
+    public TCanvas Canvas { get; } = new TCanvas();
   }
 
-  public class TListBox : TCustomListControl { public TListBox(Component AOwner) : base(AOwner) { } }
+  public class TListBox : TCustomListControl
+  {
+    public TListBox(Component AOwner) : base(AOwner) { }
+    public TListBoxStyle Style { get; set; }
+    public TDrawItemEvent OnDrawItem { get; set; }
+    public bool Sorted { get => ((TStringList)Items).Sorted; set => ((TStringList)Items).Sorted = value; }
+  }
 
   public enum TComboBoxStyle { csDropDown, csSimple, csDropDownList, csOwnerDrawFixed, csOwnerDrawVariable }
 
@@ -268,6 +357,6 @@ namespace Borland.Vcl.Units
   /// <summary>Unit classes whose initialisation the project's units run first.</summary>
   public sealed class StdCtrls { }
   public sealed class Messages { }
-  public sealed class ExtCtrls { }
-  public sealed class Menus { }
+  public sealed partial class ExtCtrls { }
+  public sealed partial class Menus { }
 }

@@ -20,6 +20,7 @@ namespace Borland.Vcl.Units
 {
   public sealed class Dialogs
   {
+    public const TMsgDlgButtons mbYesNoCancel = TMsgDlgButtons.mbYes | TMsgDlgButtons.mbNo | TMsgDlgButtons.mbCancel;
     static readonly string[] Captions = { "Warning", "Error", "Information", "Confirm", "" };
     static readonly string[] ButtonNames = { "Yes", "No", "OK", "Cancel", "Abort", "Retry", "Ignore", "All", "NoToAll", "YesToAll", "Help" };
     static readonly int[] Results = { Controls.mrYes, Controls.mrNo, Controls.mrOk, Controls.mrCancel, Controls.mrAbort,
@@ -32,7 +33,7 @@ namespace Borland.Vcl.Units
       new TLabel(F) { Name = "Message", Caption = Msg, Parent = F };
       for (int B = 0; B < ButtonNames.Length; B++)
         if (((int)Buttons & (1 << B)) != 0)
-          new TButton(F) { Name = ButtonNames[B], Caption = ButtonNames[B], ModalResult = Results[B], Parent = F };
+          new TButton(F) { Name = ButtonNames[B], Caption = ButtonNames[B], ModalResult = (TModalResult)Results[B], Parent = F };
       return F;
     }
 
@@ -53,8 +54,8 @@ namespace Borland.Vcl.Units
       {
         new TLabel(F) { Name = "Prompt", Caption = APrompt, Parent = F };
         TEdit E = new TEdit(F) { Name = "Edit", Text = Value, Parent = F };
-        new TButton(F) { Name = "OK", Caption = "OK", ModalResult = Controls.mrOk, Default = true, Parent = F };
-        new TButton(F) { Name = "Cancel", Caption = "Cancel", ModalResult = Controls.mrCancel, Cancel = true, Parent = F };
+        new TButton(F) { Name = "OK", Caption = "OK", ModalResult = TModalResult.mrOk, Default = true, Parent = F };
+        new TButton(F) { Name = "Cancel", Caption = "Cancel", ModalResult = TModalResult.mrCancel, Cancel = true, Parent = F };
         if (F.ShowModal() != Controls.mrOk) return false;
         Value = E.Text;
         return true;

@@ -34,8 +34,15 @@ namespace Borland.Vcl
   {
     public TCustomForm(Component AOwner) : base(AOwner) { }
 
-    public int ModalResult { get; set; }
+    public TModalResult ModalResult { get; set; }
     public TWinControl ActiveControl { get; set; }
+    public int BorderWidth { get; set; }
+    public bool Scaled { get; set; } = true;
+    public int PixelsPerInch { get; set; } = 96;
+    public TWindowState WindowState { get; set; }
+    public TNotifyEvent OnPaint { get; set; }
+    public TNotifyEvent OnResize { get; set; }
+    public void WMMenuSelect(ref TWMMenuSelect Message) { }
     public TFormBorderStyle BorderStyle { get; set; } = TFormBorderStyle.bsSizeable;
     public TPosition Position { get; set; }
     public bool KeyPreview { get; set; }
@@ -61,6 +68,7 @@ namespace Borland.Vcl
       ModalResult = 0;
       Visible = true;
       OnShow?.Invoke(this);
+      Perform(TMessageDispatch.WM_SHOWWINDOW, 1, 0);
       TCustomForm Previous = Units.Forms.Screen.ActiveForm;
       Units.Forms.Screen.Activate(this);
       if (ModalResult != 0 && !CloseQuery())
@@ -69,12 +77,12 @@ namespace Borland.Vcl
         ModalResult = 0;
         Units.Forms.Screen.Activate(this);
       }
-      if (ModalResult == 0) ModalResult = Units.Controls.mrCancel;
+      if (ModalResult == 0) ModalResult = TModalResult.mrCancel;
       TCloseAction Action = TCloseAction.caHide;
       OnClose?.Invoke(this, ref Action);
       Visible = false;
       Units.Forms.Screen.Activate(Previous);
-      return ModalResult;
+      return (int)ModalResult;
     }
 
     public bool CloseQuery()
@@ -90,7 +98,7 @@ namespace Borland.Vcl
       if (!CloseQuery()) return;
       TCloseAction Action = TCloseAction.caHide;
       OnClose?.Invoke(this, ref Action);
-      if (Units.Forms.Screen.ActiveForm == this && ModalResult == 0) ModalResult = Units.Controls.mrCancel;
+      if (Units.Forms.Screen.ActiveForm == this && ModalResult == 0) ModalResult = TModalResult.mrCancel;
       Visible = false;
       if (Action == TCloseAction.caFree) Release();
     }
@@ -126,6 +134,7 @@ namespace Borland.Vcl
     public class FormBase : TControl.TControlClass
     {
       public static FormBase __nb235c1e93c71e7796b98d39c = new FormBase();
+      public static FormBase Instance2;
       public override object Create(Component AOwner) => Activator.CreateInstance(InstanceType, AOwner);
       public virtual object CreateNew(Component AOwner, int Dummy = 0, FormCreateOptions Options = 0) =>
         Activator.CreateInstance(InstanceType, AOwner, Dummy, Options);
@@ -162,9 +171,10 @@ namespace Borland.Vcl
     public TForm MainForm { get; set; }
     public string Hint { get; set; } = "";
     public string HelpFile { get; set; } = "";
-    public int HelpContext { get; set; }
     public TBiDiMode BiDiMode { get; set; }
     public uint Handle => 1;
+    /// <summary>Shows the help topic of the application's help file: WinHelp, which shows nothing here.</summary>
+    public bool HelpContext(int Context) => Units.Windows.WinHelp(Handle, HelpFile, 1, (uint)Context) != 0;
     public void ProcessMessages() { }
   }
 }

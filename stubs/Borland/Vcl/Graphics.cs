@@ -60,7 +60,18 @@ namespace Borland.Vcl
 
   public enum TBrushStyle { bsSolid, bsClear }
   public class TBrush : TGraphicsObject { public TColor Color { get; set; } = TColor.clWhite; public TBrushStyle Style { get; set; } }
-  public class TPen : TGraphicsObject { public TColor Color { get; set; } = TColor.clBlack; }
+  public enum TPenStyle { psSolid, psDash, psDot, psDashDot, psDashDotDot, psClear, psInsideFrame }
+  public class TPen : TGraphicsObject { public TColor Color { get; set; } = TColor.clBlack; public TPenStyle Style { get; set; } }
+
+  public class TBitmap : TGraphicsObject
+  {
+    public int Width { get; set; }
+    public int Height { get; set; }
+    public override void Assign(MarshalByRefObject Source)
+    {
+      if (Source is TBitmap B) { Width = B.Width; Height = B.Height; } else if (Source != null) base.Assign(Source);
+    }
+  }
 
   /// <summary>A canvas that draws nothing and measures text with the fixed metrics.</summary>
   public class TCanvas : MarshalByRefObject, IDisposable
@@ -77,7 +88,26 @@ namespace Borland.Vcl
     public TSize TextExtent(string Text) => new TSize { cx = TextWidth(Text), cy = TextHeight(Text) };
     public void TextOut(int X, int Y, string Text) { PenPos.X = X + TextWidth(Text); PenPos.Y = Y; }
     public void TextRect(TRect Rect, int X, int Y, string Text) { }
-    public void FillRect(TRect Rect) { }
+
+    readonly System.Collections.Generic.List<(TRect R, TColor C)> Fills = new System.Collections.Generic.List<(TRect, TColor)>();
+
+    /// <summary>Fills the rectangle with the brush: the canvas keeps the fills, the colour its pixels show.</summary>
+    public void FillRect(TRect Rect)
+    {
+      Fills.RemoveAll(F => F.R.Left >= Rect.Left && F.R.Top >= Rect.Top && F.R.Right <= Rect.Right && F.R.Bottom <= Rect.Bottom);
+      Fills.Add((Rect, Brush.Color));
+    }
+
+    /// <summary>The colour of a pixel: the last fill over it, else white.</summary>
+    public TColor get_Pixels(int X, int Y)
+    {
+      for (int I = Fills.Count - 1; I >= 0; I--)
+        if (X >= Fills[I].R.Left && X < Fills[I].R.Right && Y >= Fills[I].R.Top && Y < Fills[I].R.Bottom) return Fills[I].C;
+      return TColor.clWhite;
+    }
+
+    public void Rectangle(int X1, int Y1, int X2, int Y2) { PenPos.X = X1; PenPos.Y = Y1; }
+    public void DrawFocusRect(TRect Rect) { }
     public void MoveTo(int X, int Y) { PenPos.X = X; PenPos.Y = Y; }
     public void LineTo(int X, int Y) { PenPos.X = X; PenPos.Y = Y; }
     public void Dispose() { }
@@ -92,5 +122,16 @@ namespace Borland.Vcl.Units
     public const TColor clBlack = TColor.clBlack, clWindow = TColor.clWindow, clWindowText = TColor.clWindowText,
       clHighlight = TColor.clHighlight, clHighlightText = TColor.clHighlightText, clBtnShadow = TColor.clBtnShadow,
       clBtnHighlight = TColor.clBtnHighlight;
+
+    /// <summary>A colour's name ("clRed"), or its value as "$00BBGGRR".</summary>
+    public static string ColorToString(TColor Color) =>
+      Enum.IsDefined(typeof(TColor), Color) ? Color.ToString() : "$" + ((int)Color).ToString("X8");
+
+    /// <summary>A colour from its name or number (decimal, or hexadecimal after "$").</summary>
+    public static TColor StringToColor(string S)
+    {
+      if (Enum.TryParse(S, true, out TColor C) && !char.IsDigit((S ?? " ")[0]) && (S ?? " ")[0] != '-') return C;
+      return (TColor)SysUtils.StrToInt(S);
+    }
   }
 }

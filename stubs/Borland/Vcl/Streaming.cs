@@ -122,7 +122,7 @@ namespace Borland.Vcl
       Component C = (Component)Activator.CreateInstance(Cls, new object[] { Root });
       TComponentHelper.BeginLoading(C);
       TComponentHelper.SetName(C, Name);
-      if (C is TControl Ctl && Parent is TWinControl W) Ctl.Parent = W;
+      if (C is TComponent Child && Parent is Component P) Child.SetParentComponent(P);
       F?.SetValue(Root, C);
       ReadBody(C);
     }

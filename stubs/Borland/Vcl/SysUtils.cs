@@ -143,6 +143,7 @@ namespace Borland.Vcl.Units
     public static TDateTime StrToDateTime(string S) => ParseDate(S, "date and time", DateTimeStyles.None);
     public static TDateTime StrToTime(string S) => new TDateTime(((DateTime)ParseDate(S, "time", DateTimeStyles.NoCurrentDateDefault)).TimeOfDay.TotalDays);
 
+    public static TDateTime Now() => DateTime.Now;
     public static string DateToStr(TDateTime D) => ((DateTime)D).ToString("d", CultureInfo.CurrentCulture);
     public static string TimeToStr(TDateTime D) => ((DateTime)D).ToString("T", CultureInfo.CurrentCulture);
     public static string DateTimeToStr(TDateTime D) => ((DateTime)D).ToString("G", CultureInfo.CurrentCulture);
@@ -150,6 +151,13 @@ namespace Borland.Vcl.Units
 
   public sealed class StrUtils
   {
+    public static string ReverseString(string AText)
+    {
+      char[] A = (AText ?? "").ToCharArray();
+      System.Array.Reverse(A);
+      return new string(A);
+    }
+
     /// <summary>Count characters from the 1-based Start, clipped to the string.</summary>
     public static string MidStr(string AText, int AStart, int ACount) =>
       Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AText, AStart, ACount);

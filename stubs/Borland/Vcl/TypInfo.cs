@@ -21,7 +21,9 @@ namespace Borland.Vcl
     tkUnknown = 1 << 0, tkInteger = 1 << 1, tkChar = 1 << 2, tkEnumeration = 1 << 3, tkFloat = 1 << 4,
     tkString = 1 << 5, tkSet = 1 << 6, tkClass = 1 << 7, tkMethod = 1 << 8, tkWChar = 1 << 9, tkLString = 1 << 10,
     tkWString = 1 << 11, tkVariant = 1 << 12, tkArray = 1 << 13, tkRecord = 1 << 14, tkInterface = 1 << 15,
-    tkInt64 = 1 << 16, tkDynArray = 1 << 17
+    tkInt64 = 1 << 16, tkDynArray = 1 << 17,
+    /// <summary>The kinds of the properties that are not methods (TypInfo.tkProperties).</summary>
+    tkProperties = 0x3FEFE
   }
 
   public static class TTypeInfoHelper
@@ -32,6 +34,7 @@ namespace Borland.Vcl
       if (T == typeof(string)) return TTypeKind.tkWString;
       if (T == typeof(AnsiString)) return TTypeKind.tkLString;
       if (T == typeof(char)) return TTypeKind.tkWChar;
+      if (T == typeof(TColor) || T == typeof(TCursor)) return TTypeKind.tkInteger;  // integer types with named values
       if (T.IsEnum) return T.IsDefined(typeof(FlagsAttribute), false) ? TTypeKind.tkSet : TTypeKind.tkEnumeration;
       if (T == typeof(bool)) return TTypeKind.tkEnumeration;
       if (T == typeof(long) || T == typeof(ulong)) return TTypeKind.tkInt64;
@@ -61,7 +64,9 @@ namespace Borland.Vcl.Units
     public static readonly TTypeKinds tkProperties = (TTypeKinds)0x3FEFE;
     public static readonly TTypeKinds tkMethods = TTypeKinds.tkMethod;
 
-    static bool Published(PropertyInfo P) => P.GetIndexParameters().Length == 0 && P.GetMethod != null && P.GetMethod.IsPublic;
+    /// <summary>Public, not indexed, and not marked [Browsable(false)] (VCL.NET's mark of public, unpublished properties).</summary>
+    static bool Published(PropertyInfo P) => P.GetIndexParameters().Length == 0 && P.GetMethod != null && P.GetMethod.IsPublic
+      && P.GetCustomAttribute<System.ComponentModel.BrowsableAttribute>()?.Browsable != false;
 
     /// <summary>The published property of that name (case-insensitive), the most derived one where a class hides another.</summary>
     static PropertyInfo Find(Type T, string Name)
@@ -141,6 +146,8 @@ namespace Borland.Vcl.Units
       Set(Instance, PropInfo, TPropInfoHelper.PropType(PropInfo) == typeof(AnsiString) ? (object)new AnsiString(Value) : Value);
 
     public static void SetStrProp(object Instance, string PropName, string Value) => SetStrProp(Instance, P(Instance, PropName), Value);
+    public static void SetWideStrProp(object Instance, string PropName, string Value) => SetStrProp(Instance, P(Instance, PropName), Value);
+    public static void SetOrdProp(object Instance, string PropName, int Value) => SetOrdProp(Instance, P(Instance, PropName), Value);
     public static string GetWideStrProp(object Instance, MemberInfo PropInfo) => GetStrProp(Instance, PropInfo);
     public static void SetWideStrProp(object Instance, MemberInfo PropInfo, string Value) => SetStrProp(Instance, PropInfo, Value);
 
