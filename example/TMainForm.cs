@@ -14,7 +14,7 @@ namespace Example
     public TStatusBar StatusBar1;
     public TStringField Field1;
     public TsiLangDispatcher siLangDispatcher1;
-    public TsiLang siLang1;
+    public siLangRT.TsiLangRT siLang1;  // run-time language component: `app --edit` opens its translation editor
 
     public TMainForm(Component AOwner) : base(AOwner) { }
   }

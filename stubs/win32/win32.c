@@ -137,6 +137,42 @@ int32_t MulDiv(int32_t number, int32_t numerator, int32_t denominator)
     return q > INT32_MAX || q < INT32_MIN ? -1 : (int32_t)q;
 }
 
+/* Global memory: blocks allocated by handle (1..MEM_SLOTS); GlobalLock gives the block's address. */
+#define MEM_SLOTS 256
+static void *memory[MEM_SLOTS];
+
+uint32_t GlobalAlloc(uint32_t flags, size_t bytes)
+{
+    uint32_t h = 0;
+    pthread_mutex_lock(&lock);
+    for (int i = 0; i < MEM_SLOTS; i++)
+        if (!memory[i]) { memory[i] = calloc(1, bytes ? bytes : 1); h = i + 1; break; }
+    pthread_mutex_unlock(&lock);
+    return h;
+}
+
+static void *global_memory(uint32_t h)
+{
+    void *p;
+    pthread_mutex_lock(&lock);
+    p = h >= 1 && h <= MEM_SLOTS ? memory[h - 1] : NULL;
+    pthread_mutex_unlock(&lock);
+    return p;
+}
+
+void *GlobalLock(uint32_t h) { return global_memory(h); }
+int32_t GlobalUnlock(uint32_t h) { return 0; }
+
+/* Returns 0 on success, the handle when it is not allocated. */
+uint32_t GlobalFree(uint32_t h)
+{
+    uint32_t result = h;
+    pthread_mutex_lock(&lock);
+    if (h >= 1 && h <= MEM_SLOTS && memory[h - 1]) { free(memory[h - 1]); memory[h - 1] = NULL; result = 0; }
+    pthread_mutex_unlock(&lock);
+    return result;
+}
+
 /* ---- user32 ---- */
 
 #define DT_WORDBREAK 0x10
@@ -221,7 +257,10 @@ int32_t GetSystemMetrics(int32_t index)
 }
 
 /* The cursor rests at the screen's top left corner. */
-int32_t GetCursorPos(POINT *p) { p->x = 0; p->y = 0; return 1; }
+/* The mouse cursor: where the user (a test, the example) has put it; (0, 0) at start. */
+static POINT cursor;
+int32_t GetCursorPos(POINT *p) { pthread_mutex_lock(&lock); *p = cursor; pthread_mutex_unlock(&lock); return 1; }
+int32_t SetCursorPos(int32_t x, int32_t y) { pthread_mutex_lock(&lock); cursor.x = x; cursor.y = y; pthread_mutex_unlock(&lock); return 1; }
 
 uint32_t GetDesktopWindow(void) { return DESKTOP_WINDOW; }
 
@@ -307,13 +346,30 @@ int32_t ShellExecute(uint32_t wnd, const char *operation, const char *file, cons
     return 31;
 }
 
-/* No files are ever dropped on a stand-in window: a drop handle holds no file names. */
 void DragAcceptFiles(uint32_t wnd, int32_t accept) { }
+
+/* A drop handle is global memory holding DROPFILES (offset of the names, drop point, flags) and the file
+ * names, each ended by NUL, the list by a second NUL: UTF-8 names (fWide 0) or UTF-16 (fWide 1). With index
+ * 0xFFFFFFFF the count of names; with no buffer the length of the name; else the name copied, cut to size - 1. */
+typedef struct { uint32_t pFiles; POINT pt; int32_t fNC, fWide; } DROPFILES;
 
 uint32_t DragQueryFile(int32_t drop, uint32_t index, char *buffer, uint32_t size)
 {
-    if (buffer && size) buffer[0] = 0;
-    return 0;
+    const DROPFILES *df = global_memory((uint32_t)drop);
+    uint32_t n = 0, len;
+    const char *p;
+    if (!df) return 0;
+    for (p = (const char *)df + df->pFiles; *p; p += strlen(p) + 1, n++)
+        if (n == index) {
+            len = (uint32_t)strlen(p);
+            if (!buffer) return len;
+            if (size == 0) return 0;
+            if (len > size - 1) len = size - 1;
+            memcpy(buffer, p, len);
+            buffer[len] = 0;
+            return len;
+        }
+    return index == 0xFFFFFFFFu ? n : 0;
 }
 
-void DragFinish(int32_t drop) { }
+void DragFinish(int32_t drop) { GlobalFree((uint32_t)drop); }

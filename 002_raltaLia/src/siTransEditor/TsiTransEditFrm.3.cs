@@ -509,9 +509,9 @@ namespace siTransEditor
 
 					
 					wProp = this.FCurrentProperty;
-					// Excluding is allowed only for a non-blank component and for some property
-					// kinds.
-					t = !string.IsNullOrEmpty(SysUtils.Trim(this.FCompName)) && !string.IsNullOrEmpty(SysUtils.Trim(this.FCompName)) && ((byte) wProp >= 5 && (byte) wProp < 7 || wProp == raltaLia.TStringsType.stLocales || wProp == raltaLia.TStringsType.stListView_TreeView_Items);
+					// Excluding is allowed only for a non-blank component and for the kinds that hold
+					// component properties: not dialog captions, strings, locales or list items.
+					t = !string.IsNullOrEmpty(SysUtils.Trim(this.FCompName)) && !string.IsNullOrEmpty(SysUtils.Trim(this.FCompName)) && !((byte) wProp >= 5 && (byte) wProp < 7 || wProp == raltaLia.TStringsType.stLocales || wProp == raltaLia.TStringsType.stListView_TreeView_Items);
 					this.pmiExclude.Enabled = t;
 				}
 				

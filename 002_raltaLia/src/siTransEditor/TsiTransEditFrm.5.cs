@@ -389,7 +389,8 @@ public partial class TsiTransEditFrm : TForm
         System.Text.StringBuilder lpszFile = new System.Text.StringBuilder(size);
         ShellAPI.DragQueryFile(Msg.WParam, 0, lpszFile, (uint)size);
         FDraggedFile = lpszFile.ToString();
-        sbLoadClick(this);
+        sbLoadClick(acGeneralLoad);
+        FDraggedFile = SysUtils.EmptyStr;
         // Releases the drop handle only after the load has run. Skipping this leaks the handle.
         ShellAPI.DragFinish(Msg.WParam);
     }

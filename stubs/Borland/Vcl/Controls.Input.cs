@@ -1,6 +1,7 @@
 // Stand-in for VCL.NET (Borland.Vcl): the input, layout and modal-result types of the Controls, Classes and
 // Forms units that the translation editor's forms use, written from their callers.
 using System;
+using System.Runtime.InteropServices;
 
 namespace Borland.Vcl
 {
@@ -30,4 +31,12 @@ namespace Borland.Vcl
 
   /// <summary>Marks a string property as a file name.</summary>
   [AttributeUsage(AttributeTargets.All)] public sealed class TFileNameAttribute : Attribute { }
+
+  /// <summary>The mouse: its cursor position on the screen (the Windows stand-in keeps it).</summary>
+  public class TMouse
+  {
+    [DllImport("user32.dll")] static extern int GetCursorPos(out TPoint P);
+    [DllImport("user32.dll")] static extern int SetCursorPos(int X, int Y);
+    public TPoint CursorPos { get { GetCursorPos(out TPoint P); return P; } set => SetCursorPos(value.X, value.Y); }
+  }
 }

@@ -63,9 +63,12 @@ namespace Borland.Vcl
       Units.Forms.Screen.Activate(this);
     }
 
+    bool FModal;
+
     public virtual int ShowModal()
     {
       ModalResult = 0;
+      FModal = true;
       Visible = true;
       OnShow?.Invoke(this);
       Perform(TMessageDispatch.WM_SHOWWINDOW, 1, 0);
@@ -75,12 +78,13 @@ namespace Borland.Vcl
       {
         // the form refused to close: the user gets one more turn
         ModalResult = 0;
-        Units.Forms.Screen.Activate(this);
+        Units.Forms.Screen.Activate(this, true);
       }
       if (ModalResult == 0) ModalResult = TModalResult.mrCancel;
       TCloseAction Action = TCloseAction.caHide;
       OnClose?.Invoke(this, ref Action);
       Visible = false;
+      FModal = false;
       Units.Forms.Screen.Activate(Previous);
       return (int)ModalResult;
     }
@@ -92,9 +96,11 @@ namespace Borland.Vcl
       return CanClose;
     }
 
-    /// <summary>Close of a modal form sets mrCancel; of a shown form, runs OnClose and hides it.</summary>
+    /// <summary>Close of a modal form sets mrCancel (ShowModal then asks CloseQuery); of a shown form, runs
+    /// OnCloseQuery and OnClose and hides it.</summary>
     public void Close()
     {
+      if (FModal) { ModalResult = TModalResult.mrCancel; return; }
       if (!CloseQuery()) return;
       TCloseAction Action = TCloseAction.caHide;
       OnClose?.Invoke(this, ref Action);
@@ -156,9 +162,9 @@ namespace Borland.Vcl
     public TMonitor get_Monitors(int Index) => TheMonitor;
     public TStrings Fonts { get; } = new TStringList { Text = "MS Sans Serif\r\nArial\r\nTahoma\r\nCourier New\r\n" };
 
-    internal void Activate(TCustomForm Form)
+    internal void Activate(TCustomForm Form, bool Again = false)
     {
-      if (ActiveForm == Form) return;
+      if (ActiveForm == Form && !Again) return;
       ActiveForm = Form;
       OnActiveFormChange?.Invoke(this);
     }
@@ -193,6 +199,7 @@ namespace Borland.Vcl.Units
 
   public sealed class Controls
   {
+    public static readonly TMouse Mouse = new TMouse();
     public const int mrNone = 0, mrOk = 1, mrCancel = 2, mrAbort = 3, mrRetry = 4, mrIgnore = 5, mrYes = 6, mrNo = 7,
       mrAll = 8, mrNoToAll = 9, mrYesToAll = 10;
   }

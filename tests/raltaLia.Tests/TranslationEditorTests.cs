@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using Borland.Vcl;
+using Borland.Vcl.Units;
+using Example;
+using raltaLia;
+using siTransEditor;
+using Xunit;
+using EditorUnit = siTransEditor.Units.siTransEditor;
+
+namespace raltaLia.Tests
+{
+  /// <summary>The translation editor's jobs on the example's main form, the user acting on each dialog as it shows.</summary>
+  public class TranslationEditorTests : IDisposable
+  {
+    const char D = '\x01';
+    readonly TMainForm M;
+    /// <summary>What the user does: the first step whose dialog shows runs, once.</summary>
+    readonly List<(Func<TCustomForm, bool> Is, Action<TCustomForm> Do)> Steps = new List<(Func<TCustomForm, bool>, Action<TCustomForm>)>();
+    readonly List<string> Shown = new List<string>();
+
+    public TranslationEditorTests()
+    {
+      new TRegistry().DeleteKey("\\Software\\LanveVel\\TsiLang");
+      Forms.Screen.OnActiveFormChange = S =>
+      {
+        if (!(Forms.Screen.ActiveForm is TCustomForm F) || !F.Visible) return;
+        Shown.Add(F.Caption);
+        int I = Steps.FindIndex(St => St.Is(F));
+        if (I < 0) return;
+        var Step = Steps[I];
+        Steps.RemoveAt(I);
+        Step.Do(F);
+      };
+      M = new TMainForm(Forms.Application);
+      Forms.Application.MainForm = M;
+    }
+
+    public void Dispose()
+    {
+      Forms.Screen.OnActiveFormChange = null;
+      Forms.Application.MainForm = null;
+      M.Free();
+    }
+
+    void On(Func<TCustomForm, bool> Is, Action<TCustomForm> Do) => Steps.Add((Is, Do));
+    void OnEditor(Action<TsiTransEditFrm> Do) => Steps.Add((F => F is TsiTransEditFrm, F => Do((TsiTransEditFrm)F)));
+    /// <summary>Answers the next message dialog that has this button.</summary>
+    /// <summary>Answers the next message dialog (not the shareware nag, which nobody answers) that has this button.</summary>
+    void Answer(string Button) => On(F => F.FindComponent(Button) is TButton && F.FindComponent("Message") is TLabel L && !L.Caption.StartsWith("Shareware"),
+      F => ((TButton)F.FindComponent(Button)).Click());
+
+    bool Edit(TShowFlags Flags, TStringsType Property = TStringsType.stCaptions) =>
+      EditorUnit.TransEditorDlg(M.siLang1, Property, 0, Flags, null);
+
+    static void Type(TsiTransEditFrm E, int Col, int Row, string Text)
+    {
+      E.Grid1.Col = Col;
+      E.Grid1.Row = Row;
+      E.Grid1.EditorMode = true;
+      ((TCustomEdit)E.Grid1.get_Controls(0)).Text = Text;
+      E.Grid1.EditorMode = false;
+    }
+
+    [Fact]
+    public void TheEditorShowsTheListsAndWritesTheEditsBackOnOk()
+    {
+      OnEditor(E =>
+      {
+        Assert.Equal("siLang1", E.TreeView.Items[0].Text);
+        Assert.Contains("Captions", E.TreeView.Items[1].Text);
+        Assert.Equal("Component,English,Deutsch,Francais", E.Grid1.get_Rows(0).CommaText);
+        Assert.Equal("Label1,Hello,Hallo,Bonjour", E.Grid1.get_Rows(2).CommaText);
+        Type(E, 2, 2, "Servus");
+        E.CloseSaved1.Click();
+      });
+      Assert.True(Edit(TShowFlags.sfFull | TShowFlags.sfRunTime));
+      Assert.Contains("Label1" + D + "Hello" + D + "Servus" + D + "Bonjour" + D, M.siLang1.Captions.Text);
+    }
+
+    [Fact]
+    public void CancelLeavesTheComponentAsItWas()
+    {
+      string Before = M.siLang1.Captions.Text;
+      OnEditor(E => { Type(E, 2, 2, "Servus"); E.miClose.Click(); });
+      Answer("No");
+      Assert.False(Edit(TShowFlags.sfFull | TShowFlags.sfRunTime));
+      Assert.Equal(Before, M.siLang1.Captions.Text);
+    }
+
+    static int RowOf(TsiTransEditFrm E, string Id) => E.Grid1.get_Cols(0).IndexOf(Id);
+
+    [Fact]
+    public void RowsAreAddedAndDeletedAndFieldsCleared()
+    {
+      OnEditor(E =>
+      {
+        E.acAddRow.Execute();
+        int New = E.Grid1.RowCount - 1;
+        Type(E, 0, New, "Farewell");
+        Type(E, 1, New, "Goodbye");
+        E.Grid1.Row = RowOf(E, "Greeting");
+        E.acRemoveRow.Execute();
+        E.CloseSaved1.Click();
+      });
+      Answer("Yes");
+      Assert.True(Edit(TShowFlags.sfSelected | TShowFlags.sfRunTime, TStringsType.stStrings));
+      Assert.Equal("Farewell" + D + "Goodbye" + D + D + D + "\r\n", M.siLang1.Strings.Text);
+
+      OnEditor(E =>
+      {
+        E.Grid1.Col = 2;
+        E.Grid1.Row = 1;
+        E.popInplace.Popup(0, 0);
+        E.Clearfield1.Click();
+        E.CloseSaved1.Click();
+      });
+      Assert.True(Edit(TShowFlags.sfSelected | TShowFlags.sfRunTime, TStringsType.stFonts));
+      Assert.Equal("Memo1" + D + "Courier New" + D + D + "Tahoma" + D + "\r\n", M.siLang1.Fonts.Text);
+    }
+
+    [Fact]
+    public void AStringIdTwiceKeepsTheEditorOpen()
+    {
+      OnEditor(E =>
+      {
+        E.acAddRow.Execute();
+        Type(E, 0, E.Grid1.RowCount - 1, "GREETING");
+        E.CloseSaved1.Click();
+        Assert.Equal((TModalResult)0, E.ModalResult);
+        Assert.Equal(0, E.Grid1.Col);
+        E.ModalResult = TModalResult.mrCancel;
+      });
+      Answer("OK");
+      Assert.False(Edit(TShowFlags.sfSelected | TShowFlags.sfRunTime, TStringsType.stStrings));
+      Assert.Empty(Steps);
+    }
+
+    void AddStrings()
+    {
+      M.siLang1.Strings.Add("Half" + D + "one" + D + "zwei" + D + D);
+      M.siLang1.Strings.Add("Untr" + D + "only" + D + D + D);
+    }
+
+    static string Ids(TsiTransEditFrm E)
+    {
+      List<string> L = new List<string>();
+      for (int R = 1; R < E.Grid1.RowCount; R++) L.Add(E.Grid1.get_Cells(0, R));
+      return string.Join(",", L);
+    }
+
+    [Fact]
+    public void FindFilterAndSort()
+    {
+      AddStrings();
+      OnEditor(E =>
+      {
+        E.miFind.Click();
+        Assert.Equal((2, RowOf(E, "Half")), (E.Grid1.Col, E.Grid1.Row));
+        E.miPartially.Click();
+        Assert.Equal("Half", Ids(E));
+        E.miUntranslated.Click();
+        Assert.Equal("Untr", Ids(E));
+        E.Allnotcompleted1.Click();
+        Assert.Equal("Half,Untr", Ids(E));
+        E.miAllEntries.Click();
+        Assert.Equal("Greeting,Half,Untr", Ids(E));
+        E.miViewSort.get_Items(2).Click();
+        Assert.Equal("Untr,Greeting,Half", Ids(E));
+        E.miViewSort.get_Items(2).Click();
+        Assert.Equal("Half,Greeting,Untr", Ids(E));
+        E.ModalResult = TModalResult.mrCancel;
+      });
+      On(F => F.FindComponent("FindWhat") != null, F =>
+      {
+        ((TEdit)F.FindComponent("FindWhat")).Text = "ZWEI";
+        ((TButton)F.FindComponent("FindNext")).Click();
+      });
+      Edit(TShowFlags.sfSelected | TShowFlags.sfRunTime, TStringsType.stStrings);
+      Assert.Empty(Steps);
+    }
+  }
+}
