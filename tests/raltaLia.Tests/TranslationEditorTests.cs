@@ -179,5 +179,77 @@ namespace raltaLia.Tests
       Edit(TShowFlags.sfSelected | TShowFlags.sfRunTime, TStringsType.stStrings);
       Assert.Empty(Steps);
     }
+
+    static T Control<T>(TWinControl Parent, Func<T, bool> Is = null) where T : TControl
+    {
+      for (int I = 0; I < Parent.ControlCount; I++)
+      {
+        if (Parent.get_Controls(I) is T C && (Is == null || Is(C))) return C;
+        if (Parent.get_Controls(I) is TWinControl W && Control(W, Is) is T Found) return Found;
+      }
+      return null;
+    }
+
+    /// <summary>Types into the next input dialog (its one edit has no name) and presses OK.</summary>
+    void Input(string Text) => On(F => !(F is TsiTransEditFrm) && Control<TEdit>(F, E => E.Name == "") != null,
+      F => { Control<TEdit>(F).Text = Text; ClickOk(F); });
+
+    static void ClickOk(TCustomForm F) => Control<TButton>(F, B => B.ModalResult == TModalResult.mrOk).Click();
+
+    [Fact]
+    public void MultiLineCellsEditInAMemo()
+    {
+      OnEditor(E =>
+      {
+        E.Grid1.Col = 2;
+        E.Grid1.Row = 1;
+        E.Grid1.DblClick();
+        E.CloseSaved1.Click();
+      });
+      On(F => F.Caption == "Memo1.Lines", F =>
+      {
+        TMemo Memo = Control<TMemo>(F);
+        Assert.Equal("Erste Zeile\r\nZweite Zeile\r\n", Memo.Lines.Text);
+        Memo.Text = "Erste\r\nZweite\r\nDritte";
+        ClickOk(F);
+      });
+      Assert.True(Edit(TShowFlags.sfSelected | TShowFlags.sfRunTime, TStringsType.stMultiLines));
+      Assert.Equal("Memo1.Lines" + D + "\"First line\",\"Second line\"" + D + "Erste,Zweite,Dritte" + D + "\"Premiere ligne\",\"Deuxieme ligne\"" + D + "\r\n", M.siLang1.MultiLines.Text);
+    }
+
+    [Fact]
+    public void ExtendedTranslationsAreAddedFoundAndEditedBySetsToo()
+    {
+      OnEditor(E =>
+      {
+        E.tabsTranslations.TabIndex = 1;
+        E.tabsTranslationsChange(E.tabsTranslations);
+        Assert.Equal("Field1.FieldName", Ids(E));
+        Type(E, 2, 1, "NAME_X");
+        E.acExtendedAddByName.Execute();
+        int Row = RowOf(E, "Label1.Anchors");
+        Assert.True(Row > 0);
+        E.Grid1.Col = 1;
+        E.Grid1.Row = Row;
+        Control<TButton>(E, B => B.Caption == "...").Click();
+        Assert.Equal("akLeft,akRight", E.Grid1.get_Cells(1, Row));
+        E.acExtendedFindByName.Execute();
+        Assert.Equal("Enabled", E.tvExtended.Selected.Text);
+        E.CloseSaved1.Click();
+      });
+      Input("Anchors");
+      On(F => F.Caption == "Label1.Anchors", F =>
+      {
+        TCheckListBox L = Control<TCheckListBox>(F);
+        Assert.True(L.get_Checked(L.Items.IndexOf("akTop")));
+        L.set_Checked(L.Items.IndexOf("akTop"), false);
+        L.set_Checked(L.Items.IndexOf("akRight"), true);
+        ClickOk(F);
+      });
+      Input("enabled");
+      Assert.True(Edit(TShowFlags.sfFull | TShowFlags.sfRunTime));
+      Assert.Equal("NAME" + D + "NAME_X" + D + "NAME_FR" + D, M.siLang1.ExtendedTranslations.Find("Field1.FieldName").Values);
+      Assert.StartsWith("akLeft,akRight" + D, M.siLang1.ExtendedTranslations.Find("Label1.Anchors").Values);
+    }
   }
 }

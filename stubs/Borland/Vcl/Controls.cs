@@ -301,10 +301,36 @@ namespace Borland.Vcl
 
   public class TMemo : TCustomEdit
   {
-    public TMemo(Component AOwner) : base(AOwner) { }
+    public TMemo(Component AOwner) : base(AOwner) { FLines = new TMemoStrings(this); }
+    /// <summary>The memo's text as lines: changing them changes the text.</summary>
     public TStrings Lines { get => FLines; set => FLines.Assign(value); }
-    readonly TStringList FLines = new TStringList();
+    readonly TMemoStrings FLines;
     public bool WordWrap { get; set; } = true;
+  }
+
+  /// <summary>A memo's lines: its text split at line breaks (a final line break ends the last line).</summary>
+  public class TMemoStrings : TStrings
+  {
+    readonly TMemo FMemo;
+    public TMemoStrings(TMemo Memo) { FMemo = Memo; }
+
+    List<string> Split()
+    {
+      List<string> L = new List<string>(FMemo.Text.Replace("\r\n", "\n").Split('\n'));
+      if (L[L.Count - 1] == "") L.RemoveAt(L.Count - 1);
+      return L;
+    }
+
+    void Join(List<string> L) => FMemo.Text = L.Count == 0 ? "" : string.Join("\r\n", L) + "\r\n";
+
+    public override int Count => Split().Count;
+    public override string get_Strings(int Index) => Split()[Index];
+    public override void set_Strings(int Index, string S) { List<string> L = Split(); L[Index] = S ?? ""; Join(L); }
+    public override object get_Objects(int Index) => null;
+    public override void set_Objects(int Index, object O) { }
+    public override void InsertObject(int Index, string S, object O) { List<string> L = Split(); L.Insert(Index, S ?? ""); Join(L); }
+    public override void Delete(int Index) { List<string> L = Split(); L.RemoveAt(Index); Join(L); }
+    public override void Clear() => FMemo.Text = "";
   }
 }
 
