@@ -251,5 +251,59 @@ namespace raltaLia.Tests
       Assert.Equal("NAME" + D + "NAME_X" + D + "NAME_FR" + D, M.siLang1.ExtendedTranslations.Find("Field1.FieldName").Values);
       Assert.StartsWith("akLeft,akRight" + D, M.siLang1.ExtendedTranslations.Find("Label1.Anchors").Values);
     }
+
+    /// <summary>Shows the list of that kind: the user picks its node in the tree.</summary>
+    static void ShowList(TsiTransEditFrm E, TStringsType Kind)
+    {
+      for (int I = 0; I < E.TreeView.Items.Count; I++)
+        if (E.TreeView.Items[I].StateIndex == (int)Kind) E.TreeView.Selected = E.TreeView.Items[I];
+    }
+
+    /// <summary>A right click on a cell: the mouse moves over it and the grid's popup menu opens.</summary>
+    static void RightClick(TsiTransEditFrm E, int Col, int Row)
+    {
+      TRect R = E.Grid1.CellRect(Col, Row);
+      TPoint P = E.Grid1.ClientToScreen(new TPoint { X = (R.Left + R.Right) / 2, Y = (R.Top + R.Bottom) / 2 });
+      Controls.Mouse.CursorPos = P;
+      E.Grid1.PopupMenu.Popup(P.X, P.Y);
+    }
+
+    // Excluding at design time: this property of this component, the whole component, or this property of all
+    [Theory]
+    [InlineData(0, "Edit1.Text", "", false)]
+    [InlineData(1, "", "Edit1", false)]
+    [InlineData(2, "", "", true)]
+    public void ARowIsExcludedAsTheUserChooses(int Choice, string SmartExcluded, string NotTranslated, bool TextExcluded)
+    {
+      OnEditor(E =>
+      {
+        ShowList(E, TStringsType.stOtherStrings);
+        RightClick(E, 1, RowOf(E, "Edit1.Text"));
+        E.pmiExclude.Click();
+        Assert.Equal(-1, RowOf(E, "Edit1.Text"));
+        E.CloseSaved1.Click();
+      });
+      On(F => F is TExclActionForm, F => { Control<TRadioGroup>(F).ItemIndex = Choice; ClickOk(F); });
+      Assert.True(Edit(TShowFlags.sfFull | TShowFlags.sfDesignTime));
+      Assert.Equal((SmartExcluded, NotTranslated, TextExcluded), (M.siLang1.SmartExcludeProps.Text.Trim(), M.siLang1.DoNotTranslate.Text.Trim(), M.siLang1.ExcludedProperties.IndexOf("Text") >= 0));
+      Assert.Equal("", M.siLang1.OtherStrings.Text);
+    }
+
+    [Fact]
+    public void BlankRowsAreExcluded()
+    {
+      M.siLang1.OtherStrings.Add("Label1.Hint" + D + D + D + D);
+      OnEditor(E =>
+      {
+        ShowList(E, TStringsType.stOtherStrings);
+        E.miExcludeBlanks.Click();
+        Assert.Equal("Edit1.Text", Ids(E));
+        E.CloseSaved1.Click();
+      });
+      Answer("Yes");
+      Assert.True(Edit(TShowFlags.sfFull | TShowFlags.sfDesignTime));
+      Assert.Equal("Label1.Hint", M.siLang1.SmartExcludeProps.Text.Trim());
+      Assert.DoesNotContain("Label1.Hint", M.siLang1.OtherStrings.Text);
+    }
   }
 }
