@@ -190,8 +190,8 @@ namespace raltaLia.Tests
       return null;
     }
 
-    /// <summary>Types into the next input dialog (its one edit has no name) and presses OK.</summary>
-    void Input(string Text) => On(F => !(F is TsiTransEditFrm) && Control<TEdit>(F, E => E.Name == "") != null,
+    /// <summary>Types into the next input dialog (an edit, but not a file or find dialog's) and presses OK.</summary>
+    void Input(string Text) => On(F => !(F is TsiTransEditFrm) && F.FindComponent("FileName") == null && F.FindComponent("FindWhat") == null && Control<TEdit>(F) != null,
       F => { Control<TEdit>(F).Text = Text; ClickOk(F); });
 
     static void ClickOk(TCustomForm F) => Control<TButton>(F, B => B.ModalResult == TModalResult.mrOk).Click();
@@ -304,6 +304,40 @@ namespace raltaLia.Tests
       Assert.True(Edit(TShowFlags.sfFull | TShowFlags.sfDesignTime));
       Assert.Equal("Label1.Hint", M.siLang1.SmartExcludeProps.Text.Trim());
       Assert.DoesNotContain("Label1.Hint", M.siLang1.OtherStrings.Text);
+    }
+
+    /// <summary>Picks a file in the next open or save dialog: its name, and the first file type (text).</summary>
+    void PickFile(string FileName) => On(F => F.FindComponent("FileName") is TEdit, F =>
+    {
+      ((TEdit)F.FindComponent("FileName")).Text = FileName;
+      ((TComboBox)F.FindComponent("FileType")).ItemIndex = 0;
+      ClickOk(F);
+    });
+
+    [Fact]
+    public void TheGridIsSavedToAFileAndLoadedFromOne()
+    {
+      string File = System.IO.Path.GetTempFileName();
+      try
+      {
+        OnEditor(E =>
+        {
+          Type(E, 3, 2, "Salut");
+          E.miSave.Click();
+          Type(E, 3, 2, "Coucou");
+          E.miLoad.Click();
+          Assert.Equal("Salut", E.Grid1.get_Cells(3, RowOf(E, "Label1")));
+          E.CloseSaved1.Click();
+        });
+        PickFile(File);
+        Input("|");
+        PickFile(File);
+        Answer("Yes");
+        Assert.True(Edit(TShowFlags.sfSelected | TShowFlags.sfRunTime));
+        Assert.Contains("TMainForm.Label1=Hello|Hallo|Salut|", System.IO.File.ReadAllText(File));
+        Assert.Contains("Label1" + D + "Hello" + D + "Hallo" + D + "Salut" + D, M.siLang1.Captions.Text);
+      }
+      finally { System.IO.File.Delete(File); }
     }
   }
 }

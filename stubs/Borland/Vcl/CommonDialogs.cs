@@ -41,7 +41,8 @@ namespace Borland.Vcl
     }
   }
 
-  /// <summary>Picks a file: on OK, FileName and FilterIndex take the dialog's file name and file type.</summary>
+  /// <summary>Picks a file: on OK, FileName and FilterIndex take the dialog's file name and file type (the
+  /// filter index stays where the filter lists no type).</summary>
   public class TOpenDialog : TCommonDialog
   {
     public TOpenDialog(Component AOwner) : base(AOwner) { }
@@ -64,7 +65,7 @@ namespace Borland.Vcl
         Buttons(F);
         if (F.ShowModal() != (int)TModalResult.mrOk) return false;
         FileName = E.Text;
-        FilterIndex = T.ItemIndex + 1;
+        if (T.ItemIndex >= 0) FilterIndex = T.ItemIndex + 1;
         return true;
       }
       finally { F.Free(); }
