@@ -339,5 +339,47 @@ namespace raltaLia.Tests
       }
       finally { System.IO.File.Delete(File); }
     }
+
+    [Fact]
+    public void FormatStringsAreCheckedAndDuplicateIdsHighlighted()
+    {
+      M.siLang1.Strings.Add("Count" + D + "%d items" + D + "%s Stueck" + D + "%d articles" + D);
+      M.siLang1.Strings.Add("GREETING" + D + "Hi" + D + D + D);
+      OnEditor(E =>
+      {
+        E.miCheckFmtStr.Click();
+        Assert.Equal(RowOf(E, "Count"), E.Grid1.Row);
+        E.Grid1.Row = RowOf(E, "Greeting");
+        E.Grid1.Repaint();
+        TRect Dup = E.Grid1.CellRect(1, E.Grid1.RowCount - 1), Own = E.Grid1.CellRect(1, RowOf(E, "Count"));
+        Assert.Equal((TColor)0xF0F0FF, E.Grid1.Canvas.get_Pixels(Dup.Left + 1, Dup.Top + 1));
+        Assert.Equal(TColor.clWindow, E.Grid1.Canvas.get_Pixels(Own.Left + 1, Own.Top + 1));
+        E.ModalResult = TModalResult.mrCancel;
+      });
+      Answer("Abort");
+      Edit(TShowFlags.sfSelected | TShowFlags.sfRunTime, TStringsType.stStrings);
+      Assert.Empty(Steps);
+    }
+
+    [Fact]
+    public void CellsAreCutCopiedAndPastedThroughTheClipboard()
+    {
+      OnEditor(E =>
+      {
+        E.Grid1.Selection = new TRect { Left = 1, Top = 1, Right = 2, Bottom = 2 };
+        E.miCopy.Click();
+        Assert.Equal("Example\tBeispiel\r\nHello\tHallo\r\n", Clipbrd.Clipboard().AsText);
+        E.Grid1.Selection = new TRect { Left = 2, Top = 3, Right = 3, Bottom = 3 };
+        E.miPaste.Click();
+        Assert.Equal("Button1,Press,Example,Beispiel", E.Grid1.get_Rows(3).CommaText);
+        E.Grid1.Selection = new TRect { Left = 1, Top = 2, Right = 1, Bottom = 2 };
+        E.miCut.Click();
+        Assert.Equal("Hello", Clipbrd.Clipboard().AsText);
+        E.CloseSaved1.Click();
+      });
+      Assert.True(Edit(TShowFlags.sfSelected | TShowFlags.sfRunTime));
+      Assert.Contains("Label1" + D + D + "Hallo" + D + "Bonjour" + D, M.siLang1.Captions.Text);
+      Assert.Contains("Button1" + D + "Press" + D + "Example" + D + "Beispiel" + D, M.siLang1.Captions.Text);
+    }
   }
 }
