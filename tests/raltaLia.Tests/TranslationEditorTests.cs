@@ -381,5 +381,48 @@ namespace raltaLia.Tests
       Assert.Contains("Label1" + D + D + "Hallo" + D + "Bonjour" + D, M.siLang1.Captions.Text);
       Assert.Contains("Button1" + D + "Press" + D + "Example" + D + "Beispiel" + D, M.siLang1.Captions.Text);
     }
+
+    // TsiLangRT's run-time editing: after OK the component and its storage file hold the edits.
+    [Theory]
+    [InlineData("EditAll")]
+    [InlineData("EditProperty")]
+    [InlineData("EditExtended")]
+    public void TheRunTimeEditorSavesToTheStorageFile(string How)
+    {
+      M.siLang1.StorageFile = System.IO.Path.GetTempFileName();
+      M.siLang1.StorageDelimiter = "|";
+      try
+      {
+        OnEditor(E =>
+        {
+          if (How == "EditExtended") Type(E, 2, RowOf(E, "Field1.FieldName"), "NAME_X");
+          else Type(E, 2, RowOf(E, "Label1"), "Servus");
+          E.CloseSaved1.Click();
+        });
+        Assert.True(How == "EditAll" ? M.siLang1.EditAll() : How == "EditProperty" ? M.siLang1.EditProperty(TStringsType.stCaptions) : M.siLang1.EditExtended());
+        string Saved = System.IO.File.ReadAllText(M.siLang1.StorageFile);
+        if (How == "EditExtended") Assert.Equal("NAME" + D + "NAME_X" + D + "NAME_FR" + D, M.siLang1.ExtendedTranslations.Find("Field1.FieldName").Values);
+        else Assert.Contains("Label1" + D + "Hello" + D + "Servus" + D, M.siLang1.Captions.Text);
+        Assert.Contains(How == "EditExtended" ? "NAME|NAME_X|NAME_FR|" : "TMainForm.Label1=Hello|Servus|Bonjour|", Saved);
+      }
+      finally { System.IO.File.Delete(M.siLang1.StorageFile); }
+    }
+
+    [Fact]
+    public void TheRunTimeEditorOptionsDisableLoadAndSaveOrMakeSaveClose()
+    {
+      M.siLang1.RTEditorActionsOptions = siLangRT.TRTEditorOptions.eoDisableLoad | siLangRT.TRTEditorOptions.eoDisableSave;
+      OnEditor(E => Assert.Equal((false, false), (E.miLoad.Enabled, E.miSave.Enabled)));
+      Assert.False(M.siLang1.EditAll());
+      M.siLang1.RTEditorActionsOptions = siLangRT.TRTEditorOptions.eoSaveWorksAsClose;
+      OnEditor(E =>
+      {
+        Assert.Equal((true, true, false), (E.miLoad.Enabled, E.miSave.Enabled, E.miClose.Visible));
+        E.miSave.Click();
+        Assert.Equal(TModalResult.mrCancel, E.ModalResult);
+      });
+      Assert.False(M.siLang1.EditAll());
+      Assert.Empty(Steps);
+    }
   }
 }

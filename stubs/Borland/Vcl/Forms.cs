@@ -60,7 +60,15 @@ namespace Borland.Vcl
     {
       Visible = true;
       OnShow?.Invoke(this);
+      UpdateActions();
       Units.Forms.Screen.Activate(this);
+    }
+
+    /// <summary>The form's actions update themselves (OnUpdate), as VCL has them do when the application is idle.</summary>
+    public void UpdateActions()
+    {
+      for (int I = 0; I < TComponentHelper.get_ComponentCount(this); I++)
+        if (TComponentHelper.get_Components(this, I) is TBasicAction A) A.Update();
     }
 
     bool FModal;
@@ -72,6 +80,7 @@ namespace Borland.Vcl
       Visible = true;
       OnShow?.Invoke(this);
       Perform(TMessageDispatch.WM_SHOWWINDOW, 1, 0);
+      UpdateActions();
       TCustomForm Previous = Units.Forms.Screen.ActiveForm;
       Units.Forms.Screen.Activate(this);
       if (ModalResult != 0 && !CloseQuery())
