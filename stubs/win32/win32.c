@@ -7,6 +7,8 @@
  * Strings: on Linux .NET marshals CharSet.Auto and CharSet.Ansi strings alike as UTF-8 (char *), so every
  * string here is UTF-8; counts that the callers pass (DrawText's nCount) are in UTF-16 units as in C#.
  * Handles are 32-bit values (the imports declare them uint/int). */
+#define _GNU_SOURCE
+#include <dlfcn.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -353,9 +355,25 @@ void DragAcceptFiles(uint32_t wnd, int32_t accept) { }
  * 0xFFFFFFFF the count of names; with no buffer the length of the name; else the name copied, cut to size - 1. */
 typedef struct { uint32_t pFiles; POINT pt; int32_t fNC, fWide; } DROPFILES;
 
+/* The program loads each DLL name as its own copy of this library, so shell32 reaches the global memory of
+ * kernel32 (the copy beside it, which the program loaded) as Windows's shell32 calls kernel32. */
+static void *kernel32(const char *name)
+{
+    Dl_info info;
+    char path[4096], *slash;
+    void *k;
+    if (!dladdr((void *)kernel32, &info) || !info.dli_fname || strlen(info.dli_fname) >= sizeof path - 16) return NULL;
+    strcpy(path, info.dli_fname);
+    slash = strrchr(path, '/');
+    strcpy(slash ? slash + 1 : path, "kernel32.dll");
+    k = dlopen(path, RTLD_NOW);
+    return k ? dlsym(k, name) : NULL;
+}
+
 uint32_t DragQueryFile(int32_t drop, uint32_t index, char *buffer, uint32_t size)
 {
-    const DROPFILES *df = global_memory((uint32_t)drop);
+    void *(*lock)(uint32_t) = (void *(*)(uint32_t))kernel32("GlobalLock");
+    const DROPFILES *df = lock ? lock((uint32_t)drop) : NULL;
     uint32_t n = 0, len;
     const char *p;
     if (!df) return 0;
@@ -372,4 +390,8 @@ uint32_t DragQueryFile(int32_t drop, uint32_t index, char *buffer, uint32_t size
     return index == 0xFFFFFFFFu ? n : 0;
 }
 
-void DragFinish(int32_t drop) { GlobalFree((uint32_t)drop); }
+void DragFinish(int32_t drop)
+{
+    uint32_t (*global_free)(uint32_t) = (uint32_t (*)(uint32_t))kernel32("GlobalFree");
+    if (global_free) global_free((uint32_t)drop);
+}

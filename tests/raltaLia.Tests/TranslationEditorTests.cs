@@ -424,5 +424,43 @@ namespace raltaLia.Tests
       Assert.False(M.siLang1.EditAll());
       Assert.Empty(Steps);
     }
+
+    [System.Runtime.InteropServices.DllImport("kernel32.dll")] static extern uint GlobalAlloc(uint Flags, UIntPtr Bytes);
+    [System.Runtime.InteropServices.DllImport("kernel32.dll")] static extern IntPtr GlobalLock(uint Mem);
+
+    /// <summary>The shell's part of a file dropped on a window: a drop handle (DROPFILES and the name) in WM_DROPFILES.</summary>
+    static void DropFile(TCustomForm F, string FileName)
+    {
+      byte[] Name = System.Text.Encoding.UTF8.GetBytes(FileName);
+      uint H = GlobalAlloc(0x42, (UIntPtr)(20 + Name.Length + 2));
+      IntPtr P = GlobalLock(H);
+      System.Runtime.InteropServices.Marshal.WriteInt32(P, 20);
+      System.Runtime.InteropServices.Marshal.Copy(Name, 0, P + 20, Name.Length);
+      F.Perform(0x233, (int)H, 0);
+    }
+
+    [Fact]
+    public void AFileDroppedOnTheEditorIsLoadedOnce()
+    {
+      string File = System.IO.Path.GetTempFileName();
+      M.siLang1.SaveToFile(TStringsType.stCaptions, File, "|");
+      System.IO.File.WriteAllText(File, System.IO.File.ReadAllText(File).Replace("Bonjour", "Salut"));
+      try
+      {
+        OnEditor(E =>
+        {
+          DropFile(E, File);
+          Assert.Equal("Salut", E.Grid1.get_Cells(3, RowOf(E, "Label1")));
+          E.miLoad.Click();
+          E.ModalResult = TModalResult.mrCancel;
+        });
+        Answer("Yes");
+        bool OpenDialogShown = false;
+        On(F => F.FindComponent("FileName") != null, F => OpenDialogShown = true);
+        Edit(TShowFlags.sfSelected | TShowFlags.sfRunTime);
+        Assert.True(OpenDialogShown);
+      }
+      finally { System.IO.File.Delete(File); }
+    }
   }
 }
