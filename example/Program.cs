@@ -10,8 +10,8 @@ namespace Example
   {
     static int Main(string[] args)
     {
-      if (args.Length >= 2 && args[0] == "app") return App(args[1]);
-      Console.Error.WriteLine("usage: example app <language number or name>");
+      if (args.Length >= 2 && args[0] == "app") return App(args[1], args.Length > 2 && args[2] == "--edit");
+      Console.Error.WriteLine("usage: example app <language number or name> [--edit]");
       return 2;
     }
 
@@ -20,13 +20,20 @@ namespace Example
     {
       TCustomForm F = Forms.Screen.ActiveForm;
       if (F == null || F == Forms.Application.MainForm || !F.Visible) return;
+      if (F is siTransEditor.TsiTransEditFrm E)
+      {
+        // the translation editor: the list it shows, a row per item and a column per language
+        Console.WriteLine($"[editor] {E.TreeView.Selected?.Text}:");
+        for (int R = 0; R < E.Grid1.RowCount; R++) Console.WriteLine("  " + E.Grid1.get_Rows(R).CommaText);
+        return;
+      }
       string Text = "";
       for (int I = 0; I < F.ControlCount; I++)
         if (F.get_Controls(I) is TLabel L) Text += " " + L.Caption.Replace("\r", " ");
       Console.WriteLine($"[dialog] {F.Caption}:{Text}");
     }
 
-    static int App(string Language)
+    static int App(string Language, bool Edit)
     {
       Forms.Screen.OnActiveFormChange = PrintDialogs;
       TMainForm Main = new TMainForm(Forms.Application);
@@ -42,6 +49,8 @@ namespace Example
       Console.WriteLine($"field: {Main.Field1.DisplayLabel} ({Main.Field1.FieldName})");
       Console.WriteLine($"status: {Main.StatusBar1.Panels[0].Text}");
       Console.WriteLine($"string Greeting: {Main.siLang1.GetText("Greeting")}");
+      // the run-time translation editor on the form's language component; unanswered, it changes nothing
+      if (Edit) Console.WriteLine($"edited: {Main.siLang1.EditAll()}");
       return 0;
     }
   }
