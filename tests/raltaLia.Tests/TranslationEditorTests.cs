@@ -17,7 +17,6 @@ namespace raltaLia.Tests
     readonly TMainForm M;
     /// <summary>What the user does: the first step whose dialog shows runs, once.</summary>
     readonly List<(Func<TCustomForm, bool> Is, Action<TCustomForm> Do)> Steps = new List<(Func<TCustomForm, bool>, Action<TCustomForm>)>();
-    readonly List<string> Shown = new List<string>();
 
     public TranslationEditorTests()
     {
@@ -25,7 +24,6 @@ namespace raltaLia.Tests
       Forms.Screen.OnActiveFormChange = S =>
       {
         if (!(Forms.Screen.ActiveForm is TCustomForm F) || !F.Visible) return;
-        Shown.Add(F.Caption);
         int I = Steps.FindIndex(St => St.Is(F));
         if (I < 0) return;
         var Step = Steps[I];
@@ -45,7 +43,6 @@ namespace raltaLia.Tests
 
     void On(Func<TCustomForm, bool> Is, Action<TCustomForm> Do) => Steps.Add((Is, Do));
     void OnEditor(Action<TsiTransEditFrm> Do) => Steps.Add((F => F is TsiTransEditFrm, F => Do((TsiTransEditFrm)F)));
-    /// <summary>Answers the next message dialog that has this button.</summary>
     /// <summary>Answers the next message dialog (not the shareware nag, which nobody answers) that has this button.</summary>
     void Answer(string Button) => On(F => F.FindComponent(Button) is TButton && F.FindComponent("Message") is TLabel L && !L.Caption.StartsWith("Shareware"),
       F => ((TButton)F.FindComponent(Button)).Click());
@@ -53,6 +50,7 @@ namespace raltaLia.Tests
     bool Edit(TShowFlags Flags, TStringsType Property = TStringsType.stCaptions) =>
       EditorUnit.TransEditorDlg(M.siLang1, Property, 0, Flags, null);
 
+    /// <summary>Types into a cell: the cell becomes current, its in-place editor (the grid's child) takes the text.</summary>
     static void Type(TsiTransEditFrm E, int Col, int Row, string Text)
     {
       E.Grid1.Col = Col;
