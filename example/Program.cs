@@ -10,12 +10,13 @@ namespace Example
   {
     static int Main(string[] args)
     {
-      if (args.Length >= 2 && args[0] == "app") return App(args[1], args.Length > 2 ? args[2] : null);
+      if (args.Length >= 2 && args[0] == "app")
+        return App(args[1], args.Length > 2 && args[2] != "--edit" ? args[2] : null, Array.IndexOf(args, "--edit") > 1);
       if (args.Length == 2 && args[0] == "save") return Save(args[1]);
       if (args.Length >= 1 && args[0] == "runtime") return Runtime();
       // the IDE (design time): see Ide.cs
       if (args.Length == 1 && args[0] == "ide") return Ide.Run();
-      Console.Error.WriteLine("usage: example app <language number or name> [<translations file>]\n       example save <translations file (.sib: binary)>\n       example runtime\n       example ide");
+      Console.Error.WriteLine("usage: example app <language number or name> [<translations file>] [--edit]\n       example save <translations file (.sib: binary)>\n       example runtime\n       example ide");
       return 2;
     }
 
@@ -24,6 +25,13 @@ namespace Example
     {
       TCustomForm F = Forms.Screen.ActiveForm;
       if (F == null || F == Forms.Application.MainForm || !F.Visible) return;
+      if (F is siTransEditor.TsiTransEditFrm E)
+      {
+        // the translation editor: the list it shows, a row per item and a column per language
+        Console.WriteLine($"[editor] {E.TreeView.Selected?.Text}:");
+        for (int R = 0; R < E.Grid1.RowCount; R++) Console.WriteLine("  " + E.Grid1.get_Rows(R).CommaText);
+        return;
+      }
       string Text = "", Buttons = "";
       for (int I = 0; I < F.ControlCount; I++)
         if (F.get_Controls(I) is TLabel L) Text += " " + L.Caption.Replace("\r", " ");
@@ -31,7 +39,7 @@ namespace Example
       Console.WriteLine($"[dialog] {F.Caption}:{Text}{Buttons}");
     }
 
-    static int App(string Language, string FileName)
+    static int App(string Language, string FileName, bool Edit)
     {
       Forms.Screen.OnActiveFormChange = PrintDialogs;
       TMainForm Main = new TMainForm(Forms.Application);
@@ -50,6 +58,8 @@ namespace Example
       Console.WriteLine($"status: {Main.StatusBar1.Panels[0].Text}");
       Console.WriteLine($"string Greeting: {Main.siLang1.GetText("Greeting")}");
       Main.siLang1.MessageDlg(Main.siLang1.GetText("Greeting"), TMsgDlgType.mtConfirmation, TMsgDlgButtons.mbYes | TMsgDlgButtons.mbNo, 0, TMsgDlgBtn.mbOK, TMsgDlgBtn.mbCancel);
+      // the run-time translation editor on the form's language component; unanswered, it changes nothing
+      if (Edit) Console.WriteLine($"edited: {Main.siLang1.EditAll()}");
       return 0;
     }
 

@@ -19,6 +19,8 @@ namespace _WidthsTooltip
 		/// the height.
 		/// </summary>
 		public TStringGrid sgInfo;
+		public siLngLnk.TsiLangLinked siLangLinked1;
+		public raltaLia.TsiFormStorage siFormStorage1;
 		internal string[] FValues;
 		internal int[] FWidths;
 		internal int[] FHeights;

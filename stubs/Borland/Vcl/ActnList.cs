@@ -25,6 +25,14 @@ namespace Borland.Vcl
 
     public TNotifyEvent OnExecute { get; set; }
     public TNotifyEvent OnUpdate { get; set; }
+    public TComponent ActionComponent { get; set; }
+
+    // the menu items and controls linked to the action
+    readonly List<TComponent> FClients = new List<TComponent>();
+    internal void RegisterClient(TComponent Client) { FClients.Add(Client); Change(); }
+    internal void UnregisterClient(TComponent Client) => FClients.Remove(Client);
+    protected IEnumerable<TComponent> Clients => FClients;
+    protected virtual void Change() { }
 
     public virtual bool Execute()
     {
@@ -79,14 +87,36 @@ namespace Borland.Vcl
     }
   }
 
+  /// <summary>An action with the properties its clients (menu items, buttons) show.</summary>
   public class TCustomAction : TContainedAction
   {
+    string FCaption = "", FHint = "";
+    bool FEnabled = true, FVisible = true, FChecked;
+
     public TCustomAction(Component AOwner) : base(AOwner) { }
-    public string Caption { get; set; } = "";
-    public string Hint { get; set; } = "";
-    public bool Checked { get; set; }
-    public bool Enabled { get; set; } = true;
-    public bool Visible { get; set; } = true;
+
+    public string Caption { get => FCaption; set { FCaption = value ?? ""; Change(); } }
+    public string Hint { get => FHint; set { FHint = value ?? ""; Change(); } }
+    public bool Enabled { get => FEnabled; set { FEnabled = value; Change(); } }
+    public bool Visible { get => FVisible; set { FVisible = value; Change(); } }
+    public bool Checked { get => FChecked; set { FChecked = value; Change(); } }
+    public int ImageIndex { get; set; } = -1;
+    public int ShortCut { get; set; }
+    public string Category { get; set; } = "";
+
+    /// <summary>The action updates itself first; a disabled action does not run.</summary>
+    public override bool Execute()
+    {
+      Update();
+      return Enabled && base.Execute();
+    }
+
+    protected override void Change()
+    {
+      foreach (TComponent C in Clients)
+        if (C is TMenuItem M) { M.Caption = Caption; M.Hint = Hint; M.Enabled = Enabled; M.Visible = Visible; M.Checked = Checked; }
+        else if (C is TControl Ctl) { Ctl.Caption = Caption; Ctl.Hint = Hint; Ctl.Enabled = Enabled; Ctl.Visible = Visible; }
+    }
   }
 
   public class TAction : TCustomAction { public TAction(Component AOwner) : base(AOwner) { } }
@@ -114,7 +144,11 @@ namespace Borland.Vcl
     }
   }
 
-  public class TActionList : TCustomActionList { public TActionList(Component AOwner) : base(AOwner) { } }
+  public class TActionList : TCustomActionList
+  {
+    public TActionList(Component AOwner) : base(AOwner) { }
+    public TImageList Images { get; set; }
+  }
 }
 
 namespace Borland.Vcl.Units

@@ -3,6 +3,7 @@ using System.ComponentModel;
 
 namespace Borland.Vcl
 {
+  public class TBitBtn : TButton { public TBitBtn(Component AOwner) : base(AOwner) { } }
   public class TSpeedButton : TGraphicControl { public TSpeedButton(Component AOwner) : base(AOwner) { } }
 }
 

@@ -27,7 +27,7 @@ namespace Borland.Vcl
       Collection?.InsertItem(this);
     }
 
-    public int ID { get; }
+    [System.ComponentModel.Browsable(false)] public int ID { get; }
     public static string ClassName(__n60825413b35711fca7359582 Self) => Self.InstanceType.Name;
 
     [System.ComponentModel.Browsable(false)]
@@ -42,6 +42,7 @@ namespace Borland.Vcl
       }
     }
 
+    [System.ComponentModel.Browsable(false)]
     public int Index
     {
       get => FCollection == null ? -1 : FCollection.FItems.IndexOf(this);
@@ -56,7 +57,7 @@ namespace Borland.Vcl
     }
 
     protected internal virtual string GetDisplayName() => GetType().Name;
-    public string DisplayName => GetDisplayName();
+    [System.ComponentModel.Browsable(false)] public string DisplayName => GetDisplayName();
 
     public virtual void Destroy()
     {

@@ -93,7 +93,7 @@ namespace Borland.Vcl
     {
       SetDlgItemText(Dlg, 0, Form.Caption);
       for (int I = 0; I < Form.ControlCount; I++)
-        if (Form.get_Controls(I).Tag != 0) SetDlgItemText(Dlg, Form.get_Controls(I).Tag, Form.get_Controls(I).Caption);
+        if (Form.get_Controls(I).Tag is int Id && Id != 0) SetDlgItemText(Dlg, Id, Form.get_Controls(I).Caption);
     }
 
     /// <summary>Takes the texts of the dialog's window back into the caption and the controls with an item id.</summary>
@@ -101,7 +101,7 @@ namespace Borland.Vcl
     {
       Form.Caption = GetItemText(Dlg, 0);
       for (int I = 0; I < Form.ControlCount; I++)
-        if (Form.get_Controls(I).Tag != 0) Form.get_Controls(I).Caption = GetItemText(Dlg, Form.get_Controls(I).Tag);
+        if (Form.get_Controls(I).Tag is int Id && Id != 0) Form.get_Controls(I).Caption = GetItemText(Dlg, Id);
     }
 
     /// <summary>Shows the dialog's form: its texts go to the dialog's window, DoShow runs, the texts come back,
@@ -143,6 +143,10 @@ namespace Borland.Vcl
   {
     public TOpenDialog(Component AOwner) : base(AOwner) { }
     public string FileName { get; set; } = "";
+    public string Filter { get; set; } = "";
+    public int FilterIndex { get; set; } = 1;
+    public string InitialDir { get; set; } = "";
+    public string DefaultExt { get; set; } = "";
 
     protected virtual string DefaultTitle => "Open";
     protected virtual string OkText => "&Open";
@@ -156,10 +160,14 @@ namespace Borland.Vcl
       Add<TLabel>(F, "FileNameLabel", 1090, "File &name:");
       Add<TEdit>(F, "FileName", 0, FileName);
       Add<TLabel>(F, "FileTypeLabel", 1089, "Files of &type:");
-      Add<TComboBox>(F, "FileType", 0, "");
+      TComboBox T = Add<TComboBox>(F, "FileType", 0, "");
+      string[] Parts = Filter.Split('|');
+      for (int I = 0; I + 1 < Parts.Length; I += 2) T.Items.Add(Parts[I]);
+      T.ItemIndex = FilterIndex - 1;
       Add<TCheckBox>(F, "ReadOnly", 1040, "Open as &read-only");
       AddButtons(F, OkText);
-      return Run(F, D => FileName = Find<TEdit>(D, "FileName").Text);
+      // on OK the file type picked is the filter index (it stays where the filter lists no type)
+      return Run(F, D => { FileName = Find<TEdit>(D, "FileName").Text; if (T.ItemIndex >= 0) FilterIndex = T.ItemIndex + 1; });
     }
   }
 
@@ -249,11 +257,29 @@ namespace Borland.Vcl
     }
   }
 
+  public enum TFindOption
+  {
+    frDown, frFindNext, frHideMatchCase, frHideWholeWord, frHideUpDown, frMatchCase, frDisableMatchCase,
+    frDisableUpDown, frDisableWholeWord, frReplace, frReplaceAll, frWholeWord, frShowHelp
+  }
+
+  [Flags]
+  public enum TFindOptions
+  {
+    frDown = 1 << 0, frFindNext = 1 << 1, frHideMatchCase = 1 << 2, frHideWholeWord = 1 << 3, frHideUpDown = 1 << 4,
+    frMatchCase = 1 << 5, frDisableMatchCase = 1 << 6, frDisableUpDown = 1 << 7, frDisableWholeWord = 1 << 8,
+    frReplace = 1 << 9, frReplaceAll = 1 << 10, frWholeWord = 1 << 11, frShowHelp = 1 << 12
+  }
+
   public class TFindDialog : TCommonDialog
   {
+    TForm FShown;
     public TFindDialog(Component AOwner) : base(AOwner) { }
     public string FindText { get; set; } = "";
+    public TFindOptions Options { get; set; } = TFindOptions.frDown;
     public TNotifyEvent OnFind { get; set; }
+    /// <summary>Closes the dialog while it shows.</summary>
+    public void CloseDialog() => FShown?.Close();
 
     /// <summary>The label Find what (stc1), the edit FindText, the check boxes WholeWord (chx1) and MatchCase
     /// (chx2), and the buttons FindNext (IDOK), Cancel and Help.</summary>
@@ -262,8 +288,9 @@ namespace Borland.Vcl
       TForm F = NewForm(Caption);
       Add<TLabel>(F, "FindLabel", 1088, "Fi&nd what:");
       Add<TEdit>(F, "FindText", 0, FindText);
-      Add<TCheckBox>(F, "WholeWord", 1040, "Match &whole word only");
-      Add<TCheckBox>(F, "MatchCase", 1041, "Match &case");
+      Add<TCheckBox>(F, "WholeWord", 1040, "Match &whole word only").Checked = (Options & TFindOptions.frWholeWord) != 0;
+      Add<TCheckBox>(F, "MatchCase", 1041, "Match &case").Checked = (Options & TFindOptions.frMatchCase) != 0;
+      Add<TCheckBox>(F, "Down", 1057, "&Down").Checked = (Options & TFindOptions.frDown) != 0;
       AddButton(F, "FindNext", 1, "&Find Next", 0).OnClick = S => Act(F, OnFind);
       AddButton(F, "Cancel", 2, "Cancel", Units.Controls.mrCancel).Cancel = true;
       AddButton(F, "Help", 1038, "&Help", 0);
@@ -274,6 +301,11 @@ namespace Borland.Vcl
     protected void Act(TForm F, TNotifyEvent Event)
     {
       FindText = Find<TEdit>(F, "FindText").Text;
+      TFindOptions O = Options & ~(TFindOptions.frWholeWord | TFindOptions.frMatchCase | TFindOptions.frDown);
+      if (Find<TCheckBox>(F, "WholeWord").Checked) O |= TFindOptions.frWholeWord;
+      if (Find<TCheckBox>(F, "MatchCase").Checked) O |= TFindOptions.frMatchCase;
+      if (Find<TCheckBox>(F, "Down").Checked) O |= TFindOptions.frDown;
+      Options = O | TFindOptions.frFindNext;
       Take(F);
       Event?.Invoke(this);
     }
@@ -282,9 +314,9 @@ namespace Borland.Vcl
 
     public override bool Execute()
     {
-      TForm F = CreateFindForm("Find");
+      TForm F = FShown = CreateFindForm("Find");
       try { ShowDialog(F); return true; }
-      finally { F.Free(); }
+      finally { FShown = null; F.Free(); }
     }
   }
 

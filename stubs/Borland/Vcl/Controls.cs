@@ -52,8 +52,12 @@ namespace Borland.Vcl
     public TComponent(Component AOwner) { TComponentHelper.Create(this, AOwner); }
 
     public string Name { get => TComponentHelper.get_Name(this); set => TComponentHelper.SetName(this, value); }
-    public int Tag { get; set; }
+    public object Tag { get => TComponentHelper.GetTag(this); set => TComponentHelper.SetTag(this, value); }
     public Component Owner => TComponentHelper.get_Owner(this);
+    public Component FindComponent(string AName) => TComponentHelper.FindComponent(this, AName);
+    /// <summary>Where a view's reader places a component read inside another (a control in its parent, a menu
+    /// item in its menu, an action in its list).</summary>
+    protected internal virtual void SetParentComponent(Component Value) { }
 
     protected internal virtual void Notification(Component AComponent, TOperation Operation) => TComponentHelper.Notification(this, AComponent, Operation);
     protected internal virtual void Loaded() => TComponentHelper.Loaded(this);
@@ -62,8 +66,6 @@ namespace Borland.Vcl
     public virtual void Assign(MarshalByRefObject Source) => TPersistentHelper.Assign(this, Source);
     protected internal bool Disposed_;
     public virtual void Destroy() { Disposed_ = true; }
-    /// <summary>Where a view writes this component inside another one that is not its parent control.</summary>
-    protected internal virtual void SetParentComponent(Component Value) { }
     public void Free() { if (!Disposed_) Destroy(); Dispose(); }
 
     void IVclComponent.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
@@ -132,12 +134,10 @@ namespace Borland.Vcl
     public TAlign Align { get; set; }
     public TCursor Cursor { get; set; }
     public int HelpContext { get; set; }
-    public TBasicAction Action { get; set; }
+    TBasicAction FAction;
+    /// <summary>The control follows its action: caption, hint, enabled and visible come from it.</summary>
+    public TBasicAction Action { get => FAction; set { FAction?.UnregisterClient(this); FAction = value; FAction?.RegisterClient(this); } }
     public TNotifyEvent OnClick { get; set; }
-    public TAnchors Anchors { get; set; } = TAnchors.akLeft | TAnchors.akTop;
-
-    /// <summary>A message sent to the control; no window handles it here, so it returns 0.</summary>
-    public int Perform(uint Msg, int WParam, int LParam) => 0;
 
     public TRect BoundsRect
     {
@@ -147,7 +147,12 @@ namespace Borland.Vcl
 
     public void SetBounds(int ALeft, int ATop, int AWidth, int AHeight) { Left = ALeft; Top = ATop; Width = AWidth; Height = AHeight; }
     protected virtual void TextChanged() { }
-    public virtual void Click() => OnClick?.Invoke(this);
+    /// <summary>A click runs OnClick, or the control's action where OnClick is the action's own handler or none.</summary>
+    public virtual void Click()
+    {
+      if (OnClick != null && (FAction == null || OnClick != FAction.OnExecute)) OnClick(this);
+      else FAction?.Execute();
+    }
     public void Invalidate() { }
     public void Repaint() { }
     public void Update() { }
@@ -160,6 +165,42 @@ namespace Borland.Vcl
     public TSizeConstraints Constraints { get; } = new TSizeConstraints();
     public TControlStyle ControlStyle { get; set; }
     public TRect ClientRect => new TRect { Right = ClientWidth, Bottom = ClientHeight };
+
+    public TPopupMenu PopupMenu { get; set; }
+    public TAnchors Anchors { get; set; } = TAnchors.akLeft | TAnchors.akTop;
+    public TNotifyEvent OnDblClick { get; set; }
+    public TMouseEvent OnMouseDown { get; set; }
+    public TMouseEvent OnMouseUp { get; set; }
+    public virtual void DblClick() => OnDblClick?.Invoke(this);
+    protected internal override void SetParentComponent(Component Value) { if (Value is TWinControl W) Parent = W; }
+
+    /// <summary>A point of this control's client area in screen coordinates: the control's position in each
+    /// parent, up to the form, whose position is on the screen.</summary>
+    public TPoint ClientToScreen(TPoint P)
+    {
+      for (TControl C = this; C != null; C = C.Parent) { P.X += C.Left; P.Y += C.Top; }
+      return P;
+    }
+
+    public TPoint ScreenToClient(TPoint P)
+    {
+      for (TControl C = this; C != null; C = C.Parent) { P.X -= C.Left; P.Y -= C.Top; }
+      return P;
+    }
+
+    /// <summary>Sends a message to the control: its [MessageMethod] handler, else its default handling.</summary>
+    public int Perform(uint Msg, int WParam, int LParam) => Perform(new TMessage { Msg = Msg, WParam = WParam, LParam = LParam });
+    public int Perform(uint Msg, int WParam, string LParam) => Perform(new TMessage { Msg = Msg, WParam = WParam, Text = LParam });
+
+    int Perform(TMessage M)
+    {
+      if (!TMessageDispatch.Dispatch(this, ref M)) DefaultHandler(ref M);
+      return M.Result;
+    }
+
+    protected internal virtual void DefaultHandler(ref TMessage Message) { }
+
+    public override void Destroy() { Parent = null; base.Destroy(); }
   }
 
   public class TWinControl : TControl
@@ -172,7 +213,21 @@ namespace Borland.Vcl
     public int TabOrder { get; set; }
     public bool TabStop { get; set; }
     public bool CanFocus() => Visible && Enabled;
-    public virtual void SetFocus() { if (GetParentForm(this) is TCustomForm F) F.ActiveControl = this; }
+    public TNotifyEvent OnEnter { get; set; }
+    public TNotifyEvent OnExit { get; set; }
+    public TKeyEvent OnKeyDown { get; set; }
+    public TKeyEvent OnKeyUp { get; set; }
+    public TKeyPressEvent OnKeyPress { get; set; }
+
+    /// <summary>Focus moves from the form's active control (its OnExit) to this one (its OnEnter).</summary>
+    public virtual void SetFocus()
+    {
+      if (!(GetParentForm(this) is TCustomForm F) || F.ActiveControl == this) return;
+      TWinControl Previous = F.ActiveControl;
+      F.ActiveControl = this;
+      Previous?.OnExit?.Invoke(Previous);
+      OnEnter?.Invoke(this);
+    }
     public bool Focused() => GetParentForm(this) is TCustomForm F && F.ActiveControl == this;
 
     public static TCustomForm GetParentForm(TControl Control)
@@ -219,7 +274,7 @@ namespace Borland.Vcl
   public class TButton : TButtonControl
   {
     public TButton(Component AOwner) : base(AOwner) { }
-    public int ModalResult { get; set; }
+    public TModalResult ModalResult { get; set; }
     public bool Default { get; set; }
     public bool Cancel { get; set; }
 
@@ -233,9 +288,29 @@ namespace Borland.Vcl
 
   public class TCustomEdit : TWinControl
   {
-    string FText = "";
+    string FText = "", FUndo;
     public TCustomEdit(Component AOwner) : base(AOwner) { }
-    public string Text { get => FText; set { FText = value ?? ""; OnChange?.Invoke(this); } }
+    public string Text { get => FText; set { if (value != FText) FUndo = FText; FText = value ?? ""; SelStart = FText.Length; SelLength = 0; OnChange?.Invoke(this); } }
+    public int SelStart { get; set; }
+    public int SelLength { get; set; }
+    internal void ClearUndo() { FUndo = null; }
+
+    /// <summary>The edit control's own messages: can-undo, undo, replace the selection, paste.</summary>
+    protected internal override void DefaultHandler(ref TMessage M)
+    {
+      switch (M.Msg)
+      {
+        case TMessageDispatch.EM_CANUNDO: M.Result = FUndo != null ? 1 : 0; break;
+        case TMessageDispatch.WM_UNDO: if (FUndo != null) { string U = FUndo; Text = U; M.Result = 1; } break;
+        case TMessageDispatch.EM_REPLACESEL:
+          int Start = Math.Min(SelStart, FText.Length);
+          string T = FText.Remove(Start, Math.Min(SelLength, FText.Length - Start)).Insert(Start, M.Text ?? "");
+          Text = T;
+          SelStart = Start + (M.Text ?? "").Length;
+          break;
+        case TMessageDispatch.WM_PASTE: Perform(TMessageDispatch.EM_REPLACESEL, 1, Units.Clipbrd.Clipboard().AsText); break;
+      }
+    }
     public int MaxLength { get; set; }
     public char PasswordChar { get; set; }
     public bool ReadOnly { get; set; }
@@ -247,10 +322,36 @@ namespace Borland.Vcl
 
   public class TMemo : TCustomEdit
   {
-    public TMemo(Component AOwner) : base(AOwner) { }
+    public TMemo(Component AOwner) : base(AOwner) { FLines = new TMemoStrings(this); }
+    /// <summary>The memo's text as lines: changing them changes the text.</summary>
     public TStrings Lines { get => FLines; set => FLines.Assign(value); }
-    readonly TStringList FLines = new TStringList();
+    readonly TMemoStrings FLines;
     public bool WordWrap { get; set; } = true;
+  }
+
+  /// <summary>A memo's lines: its text split at line breaks (a final line break ends the last line).</summary>
+  public class TMemoStrings : TStrings
+  {
+    readonly TMemo FMemo;
+    public TMemoStrings(TMemo Memo) { FMemo = Memo; }
+
+    List<string> Split()
+    {
+      List<string> L = new List<string>(FMemo.Text.Replace("\r\n", "\n").Split('\n'));
+      if (L[L.Count - 1] == "") L.RemoveAt(L.Count - 1);
+      return L;
+    }
+
+    void Join(List<string> L) => FMemo.Text = L.Count == 0 ? "" : string.Join("\r\n", L) + "\r\n";
+
+    public override int Count => Split().Count;
+    public override string get_Strings(int Index) => Split()[Index];
+    public override void set_Strings(int Index, string S) { List<string> L = Split(); L[Index] = S ?? ""; Join(L); }
+    public override object get_Objects(int Index) => null;
+    public override void set_Objects(int Index, object O) { }
+    public override void InsertObject(int Index, string S, object O) { List<string> L = Split(); L.Insert(Index, S ?? ""); Join(L); }
+    public override void Delete(int Index) { List<string> L = Split(); L.RemoveAt(Index); Join(L); }
+    public override void Clear() => FMemo.Text = "";
   }
 }
 
@@ -276,6 +377,8 @@ namespace Borland.Vcl
     public TStrings Items { get => FItems; set => FItems.Assign(value); }
     public int ItemIndex { get => FItemIndex < FItems.Count ? FItemIndex : -1; set => FItemIndex = value >= -1 && value < FItems.Count ? value : -1; }
     public TNotifyEvent OnChange { get; set; }
+    public int ItemHeight { get; set; } = 16;
+    public TCanvas Canvas { get; } = new TCanvas();
   }
 
   public partial class TListBox : TCustomListBox { public TListBox(Component AOwner) : base(AOwner) { } }
@@ -297,9 +400,6 @@ namespace Borland.Vcl.Units
   /// <summary>Unit classes whose initialisation the project's units run first.</summary>
   public sealed class StdCtrls { }
   public sealed partial class Messages { }
-  public sealed class ExtCtrls { }
-  public sealed class Menus { }
-  public sealed class ComCtrls { }
-  public sealed class Variants { }
-  public sealed class WinUtils { }
+  public sealed partial class ExtCtrls { }
+  public sealed partial class Menus { }
 }

@@ -34,8 +34,15 @@ namespace Borland.Vcl
   {
     public TCustomForm(Component AOwner) : base(AOwner) { }
 
-    public int ModalResult { get; set; }
+    public TModalResult ModalResult { get; set; }
     public TWinControl ActiveControl { get; set; }
+    public int BorderWidth { get; set; }
+    public bool Scaled { get; set; } = true;
+    public int PixelsPerInch { get; set; } = 96;
+    public TWindowState WindowState { get; set; }
+    public TNotifyEvent OnPaint { get; set; }
+    public TNotifyEvent OnResize { get; set; }
+    public void WMMenuSelect(ref TWMMenuSelect Message) { }
     public TFormBorderStyle BorderStyle { get; set; } = TFormBorderStyle.bsSizeable;
     public TPosition Position { get; set; }
     public bool KeyPreview { get; set; }
@@ -43,10 +50,6 @@ namespace Borland.Vcl
     public TCanvas Canvas { get; } = new TCanvas();
     public TMonitor Monitor => Units.Forms.Screen.get_Monitors(0);
     public string HelpFile { get; set; } = "";
-    public bool Scaled { get; set; } = true;
-    public int PixelsPerInch { get; set; } = 96;
-    public TNotifyEvent OnPaint { get; set; }
-    public TNotifyEvent OnResize { get; set; }
     public TNotifyEvent OnCreate { get; set; }
     public TNotifyEvent OnShow { get; set; }
     public TNotifyEvent OnDestroy { get; set; }
@@ -57,14 +60,27 @@ namespace Borland.Vcl
     {
       Visible = true;
       OnShow?.Invoke(this);
+      UpdateActions();
       Units.Forms.Screen.Activate(this);
     }
+
+    /// <summary>The form's actions update themselves (OnUpdate), as VCL has them do when the application is idle.</summary>
+    public void UpdateActions()
+    {
+      for (int I = 0; I < TComponentHelper.get_ComponentCount(this); I++)
+        if (TComponentHelper.get_Components(this, I) is TBasicAction A) A.Update();
+    }
+
+    bool FModal;
 
     public virtual int ShowModal()
     {
       ModalResult = 0;
+      FModal = true;
       Visible = true;
       OnShow?.Invoke(this);
+      Perform(TMessageDispatch.WM_SHOWWINDOW, 1, 0);
+      UpdateActions();
       TCustomForm Previous = Units.Forms.Screen.ActiveForm;
       Units.Forms.Screen.Activate(this);
       while (ModalResult != 0 && !CloseQuery())
@@ -73,19 +89,15 @@ namespace Borland.Vcl
         ModalResult = 0;
         Units.Forms.Screen.Activate(this, true);
       }
-      if (ModalResult == 0) ModalResult = Units.Controls.mrCancel;
+      if (ModalResult == 0) ModalResult = TModalResult.mrCancel;
       TCloseAction Action = TCloseAction.caHide;
       OnClose?.Invoke(this, ref Action);
       Visible = false;
+      FModal = false;
       Units.Forms.Screen.Activate(Previous);
-      return ModalResult;
+      return (int)ModalResult;
     }
 
-    /// <summary>Updates the form's actions, as the application does when it is idle.</summary>
-    public void UpdateActions()
-    {
-      for (int I = 0; I < TComponentHelper.get_ComponentCount(this); I++) (TComponentHelper.get_Components(this, I) as TBasicAction)?.Update();
-    }
     /// <summary>WM_GETMINMAXINFO: the default handling leaves the sizes as they are.</summary>
     public virtual void WMGetMinMaxInfo(ref TWMGetMinMaxInfo Message) { }
 
@@ -96,13 +108,15 @@ namespace Borland.Vcl
       return CanClose;
     }
 
-    /// <summary>Close of a modal form sets mrCancel; of a shown form, runs OnClose and hides it.</summary>
+    /// <summary>Close of a modal form sets mrCancel (ShowModal then asks CloseQuery); of a shown form, runs
+    /// OnCloseQuery and OnClose and hides it.</summary>
     public void Close()
     {
+      if (FModal) { ModalResult = TModalResult.mrCancel; return; }
       if (!CloseQuery()) return;
       TCloseAction Action = TCloseAction.caHide;
       OnClose?.Invoke(this, ref Action);
-      if (Units.Forms.Screen.ActiveForm == this && ModalResult == 0) ModalResult = Units.Controls.mrCancel;
+      if (Units.Forms.Screen.ActiveForm == this && ModalResult == 0) ModalResult = TModalResult.mrCancel;
       Visible = false;
       if (Action == TCloseAction.caFree) Release();
     }
@@ -140,8 +154,7 @@ namespace Borland.Vcl
     public class FormBase : TControl.TControlClass
     {
       public static FormBase __nb235c1e93c71e7796b98d39c = new FormBase();
-      /// <summary>The last form class reference made by a nested factory's class constructor.</summary>
-      protected static FormBase Instance2;
+      public static FormBase Instance2;
       public override object Create(Component AOwner) => Activator.CreateInstance(InstanceType, AOwner);
       public virtual object CreateNew(Component AOwner, int Dummy = 0, FormCreateOptions Options = 0) =>
         Activator.CreateInstance(InstanceType, AOwner, Dummy, Options);
@@ -179,9 +192,10 @@ namespace Borland.Vcl
     public TForm MainForm { get; set; }
     public string Hint { get; set; } = "";
     public string HelpFile { get; set; } = "";
-    public int HelpContext { get; set; }
     public TBiDiMode BiDiMode { get; set; }
     public uint Handle => 1;
+    /// <summary>Shows the help topic of the application's help file: WinHelp, which shows nothing here.</summary>
+    public bool HelpContext(int Context) => Units.Windows.WinHelp(Handle, HelpFile, 1, (uint)Context) != 0;
     public void ProcessMessages() { }
   }
 }
@@ -200,6 +214,7 @@ namespace Borland.Vcl.Units
 
   public sealed class Controls
   {
+    public static readonly TMouse Mouse = new TMouse();
     public const int mrNone = 0, mrOk = 1, mrCancel = 2, mrAbort = 3, mrRetry = 4, mrIgnore = 5, mrYes = 6, mrNo = 7,
       mrAll = 8, mrNoToAll = 9, mrYesToAll = 10;
   }

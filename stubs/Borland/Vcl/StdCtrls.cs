@@ -66,5 +66,10 @@ namespace Borland.Vcl
     }
   }
 
-  public class TRadioButton : TButtonControl { public TRadioButton(Component AOwner) : base(AOwner) { } }
+  public class TRadioButton : TButtonControl
+  {
+    public TRadioButton(Component AOwner) : base(AOwner) { }
+    public bool Checked { get; set; }
+    public override void Click() { Checked = true; base.Click(); }
+  }
 }

@@ -176,6 +176,7 @@ namespace Borland.Vcl
       else if (PT == typeof(AnsiString)) Value = new AnsiString((string)V);
       else if (PT == typeof(char)) Value = ((string)V)[0];
       else if (PT.IsEnum) Value = Enum.ToObject(PT, V);
+      else if (PT.GetMethod("op_Implicit", new[] { V.GetType() }) is MethodInfo Conv && Conv.ReturnType == PT) Value = Conv.Invoke(null, new[] { V });
       else Value = Convert.ChangeType(V, PT, CultureInfo.InvariantCulture);
       P.SetValue(Obj, Value);
     }

@@ -2,8 +2,4 @@
 // they hold nothing the project calls.
 namespace Borland.Vcl.Units
 {
-  public sealed class Clipbrd { }
-  public sealed class ComObj { }
-  public sealed class ToolWin { }
-  public sealed class ImgList { }
 }

@@ -144,3 +144,7 @@ namespace Borland.Delphi.Units
     }
   }
 }
+
+// The RTL namespaces that some project files name in a using directive; nothing in them is called.
+namespace Borland.Delphi.System { }
+namespace Borland.Delphi.Windows { }
