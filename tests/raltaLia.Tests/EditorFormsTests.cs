@@ -192,5 +192,34 @@ namespace raltaLia.Tests
       _deffonts.Units._deffonts.DefFontsDlg(List);
       List.Free();
     }
+
+    [Fact]
+    public void ComboSettingsEditEachLanguagesNameFontAndCharset()
+    {
+      TMainForm M = new TMainForm(Forms.Application);
+      siLangCombo.TLanguageInfos L = M.siLangCombo1.LanguageInfos;
+      string Infos() => string.Join(";", Enumerable.Range(0, L.Count).Select(I => $"{L[I].LanguageName},{L[I].FontName},{L[I].FontCharset}"));
+      void Pick(TComboBox C, string S) => C.ItemIndex = C.Items.IndexOf(S);
+      User<_siComboPropEd.TfrmSiLangComboEditor>(F =>
+      {
+        Assert.Equal("English,Deutsch,Francais", F.lbLanguages.Items.CommaText); // the dispatcher's names
+        Assert.Equal(("", "Tahoma", "DEFAULT_CHARSET"), (F.edLangName.Text, F.cbLangFont.Text, F.cbLangCharset.Text));
+        F.edLangName.Text = "English (UK)";
+        Pick(F.cbLangFont, "Arial");
+        Pick(F.cbLangCharset, "ANSI_CHARSET");
+        F.lbLanguages.ItemIndex = 2; F.lbLanguages.Click();
+        Assert.Equal("Fran\u00e7ais", F.edLangName.Text);
+        Pick(F.cbLangCharset, "EASTEUROPE_CHARSET");
+        Click(F.btOK);
+      });
+      Assert.Equal(Controls.mrOk, (int)_siComboPropEd.Units._siComboPropEd.EditComboSettings(M.siLangCombo1));
+      string Edited = "English (UK),Arial,ANSI_CHARSET;,Tahoma,DEFAULT_CHARSET;Fran\u00e7ais,Tahoma,EASTEUROPE_CHARSET";
+      Assert.Equal(Edited, Infos());
+
+      User<_siComboPropEd.TfrmSiLangComboEditor>(F => { F.edLangName.Text = "Anglais"; Click(F.btCancel); });
+      Assert.Equal(Controls.mrCancel, (int)_siComboPropEd.Units._siComboPropEd.EditComboSettings(M.siLangCombo1));
+      Assert.Equal(Edited, Infos());
+      M.Free();
+    }
   }
 }

@@ -257,7 +257,18 @@ namespace Borland.Vcl
 namespace Borland.Vcl
 {
   public class TIcon : TGraphicsObject { public uint Handle { get; set; } }
-  public class TPicture : TGraphicsObject { public TIcon Icon { get; } = new TIcon(); }
+  public class TPicture : TGraphicsObject
+  {
+    TBitmap FBitmap;
+    public TIcon Icon { get; } = new TIcon();
+    /// <summary>The picture as a bitmap: an empty one is made when it holds none; setting null empties the
+    /// picture, setting a bitmap copies it.</summary>
+    public TBitmap Bitmap
+    {
+      get => FBitmap ??= new TBitmap();
+      set { if (value == null) FBitmap = null; else Bitmap.Assign(value); Changed(); }
+    }
+  }
 
   public class TImage : TGraphicControl
   {
@@ -282,7 +293,7 @@ namespace Borland.Vcl
 
   public enum TComboBoxStyle { csDropDown, csSimple, csDropDownList, csOwnerDrawFixed, csOwnerDrawVariable }
 
-  public partial class TCustomComboBox : TCustomListControl
+  public partial class TCustomComboBox : TCustomCombo
   {
     public TCustomComboBox(Component AOwner) : base(AOwner) { }
     public string Text { get => ItemIndex >= 0 ? Items[ItemIndex] : ""; set => ItemIndex = Items.IndexOf(value); }
@@ -301,5 +312,9 @@ namespace Borland.Vcl.Units
   public sealed class Menus { }
   public sealed class ComCtrls { }
   public sealed class Variants { }
-  public sealed class WinUtils { }
+  public sealed class WinUtils
+  {
+    /// <summary>The instance handle of the module (the stand-in's assembly).</summary>
+    public static uint HInstance() => (uint)System.Runtime.InteropServices.Marshal.GetHINSTANCE(typeof(WinUtils).Module).ToInt64();
+  }
 }

@@ -73,11 +73,27 @@ namespace Borland.Vcl
     }
   }
 
-  public class TBitmap : TGraphic { }
+  public class TBitmap : TGraphic
+  {
+    /// <summary>The module's bitmap resources are lost (none is linked into the stand-in), so every name is a
+    /// missing resource: it gives a blank bitmap of one 16x16 image, the size of an image list's image.</summary>
+    public void LoadFromResourceName(uint Instance, string ResName) { Width = 16; Height = 16; Changed(); }
+
+    /// <summary>Takes the size from the file's BMP header (BITMAPINFOHEADER width and height).</summary>
+    public void LoadFromFile(string FileName)
+    {
+      byte[] B = System.IO.File.ReadAllBytes(FileName);
+      if (B.Length < 26 || B[0] != 'B' || B[1] != 'M') throw new System.IO.InvalidDataException("Bitmap image is not valid");
+      Width = BitConverter.ToInt32(B, 18);
+      Height = Math.Abs(BitConverter.ToInt32(B, 22));
+      Changed();
+    }
+  }
 
   public enum TBrushStyle { bsSolid, bsClear }
   public class TBrush : TGraphicsObject { public TColor Color { get; set; } = TColor.clWhite; public TBrushStyle Style { get; set; } }
-  public class TPen : TGraphicsObject { public TColor Color { get; set; } = TColor.clBlack; }
+  public enum TPenStyle { psSolid, psDash, psDot, psDashDot, psDashDotDot, psClear, psInsideFrame }
+  public class TPen : TGraphicsObject { public TColor Color { get; set; } = TColor.clBlack; public TPenStyle Style { get; set; } }
 
   /// <summary>A canvas that draws nothing and measures text with the fixed metrics.</summary>
   public class TCanvas : MarshalByRefObject, IDisposable

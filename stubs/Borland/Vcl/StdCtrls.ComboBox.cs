@@ -30,9 +30,15 @@ namespace Borland.Vcl
     public void UpdateTextFlags() { }
   }
 
+  /// <summary>The base of combo boxes: the canvas their owner-drawn items are drawn on.</summary>
+  public class TCustomCombo : TCustomListControl
+  {
+    public TCustomCombo(Component AOwner) : base(AOwner) { }
+    public TControlCanvas Canvas { get; } = new TControlCanvas();
+  }
+
   public partial class TCustomComboBox
   {
-    public TControlCanvas Canvas { get; } = new TControlCanvas();
     public bool Sorted { get => ((TStringList)Items).Sorted; set => ((TStringList)Items).Sorted = value; }
     public bool AutoComplete { get; set; } = true;
     public bool AutoDropDown { get; set; }

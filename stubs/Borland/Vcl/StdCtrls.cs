@@ -67,4 +67,5 @@ namespace Borland.Vcl
   }
 
   public class TRadioButton : TButtonControl { public TRadioButton(Component AOwner) : base(AOwner) { } }
+  public class TGroupBox : TWinControl { public TGroupBox(Component AOwner) : base(AOwner) { } }
 }
