@@ -117,6 +117,13 @@ namespace Example
       D.Edit();
       Console.WriteLine($"  LangNames: {Lines(Form.siLangDispatcher1.LangNames)}");
 
+      // double-click on the language combo: the settings of its languages
+      TComponentEditor Combo = DesignIntf.GetComponentEditor(Form.siLangCombo1, Designer);
+      Console.WriteLine($"siLangCombo1: component editor {Combo.GetType().Name}; double-click");
+      Answers.Enqueue(F => { Find<TEdit>(F, "edLangName").Text = "English (UK)"; Console.WriteLine("    names the first language English (UK)"); Click(F, "btOK"); });
+      Combo.Edit();
+      Console.WriteLine($"  LanguageInfos[0].LanguageName: {Form.siLangCombo1.LanguageInfos[0].LanguageName}; modified {Designer.ModifiedCount}x");
+
       // the exclusion editor on DoNotTranslate
       TPropertyEditor X = DesignIntf.GetPropertyEditor(Designer, L, "DoNotTranslate");
       Console.WriteLine($"siLang1.DoNotTranslate: {X.GetType().Name}; edit");

@@ -279,15 +279,13 @@ namespace raltaLia.Tests
       finally { foreach (TDesigner O in Others) O.Free(); }
     }
 
-#if ISSUE5 && ISSUE6
     [Fact]
     public void DoubleClickOnTheComboEditsItsLanguageInfos()
     {
-      siLangCombo.TsiLangCombo C = new siLangCombo.TsiLangCombo(F) { Name = "siLangCombo1", siLangDispatcher = F.siLangDispatcher1 };
-      User.Enqueue(A => { Assert.IsType<_siComboPropEd.TfrmSiLangComboEditor>(A); A.ModalResult = TModalResult.mrOk; });
-      DesignIntf.GetComponentEditor(C, D).Edit();
+      User.Enqueue(A => { _siComboPropEd.TfrmSiLangComboEditor E = (_siComboPropEd.TfrmSiLangComboEditor)A; E.edLangName.Text = "English (UK)"; E.btOK.Click(); });
+      DesignIntf.GetComponentEditor(F.siLangCombo1, D).Edit();
+      Assert.Equal("English (UK)", F.siLangCombo1.LanguageInfos[0].LanguageName);
       Assert.Equal(1, D.ModifiedCount);
     }
-#endif
   }
 }

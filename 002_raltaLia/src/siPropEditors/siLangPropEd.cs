@@ -196,12 +196,10 @@ namespace siPropEditors
 		public override void Edit()
 		{
 			// The designer is marked modified only when the combo dialog returns OK.
-#if ISSUE5 && ISSUE6
 			if (_siComboPropEd.Units._siComboPropEd.EditComboSettings(this.GetComponent(0) as siLangCombo.TsiLangCombo) == TModalResult.mrOk)
 			{
 				this.Designer.Modified();
 			}
-#endif
 		}
 
 		public override DesignIntf.TPropertyAttributes GetAttributes()

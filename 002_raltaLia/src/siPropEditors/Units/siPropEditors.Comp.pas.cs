@@ -11,11 +11,9 @@ using siTransEditor.Units;
 #endif
 using MemIni.Units;
 using siPropEditors.Units;
-#if ISSUE6
 using _langnames.Units;
 using _deffonts.Units;
 using siConsts.Units;
-#endif
 namespace siPropEditors.Units {
     /// <summary>
     /// raltaLia Internationalization Components.<br/>
@@ -57,12 +55,10 @@ namespace siPropEditors.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignMenus).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ShellAPI).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ComObj).TypeHandle);
-#if ISSUE6
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_langnames.Units._langnames).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_deffonts.Units._deffonts).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siConsts.Units.siConsts).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_siComboPropEd.Units._siComboPropEd).TypeHandle);
-#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLangCombo.Units.siLangCombo).TypeHandle);
             // The dependent units are initialized first, in this order, before this unit's own
             // initialization. Reordering the calls changes which static state exists when the
@@ -188,9 +184,7 @@ namespace ExcludedEditor.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ExtCtrls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Variants).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.StrUtils).TypeHandle);
-#if ISSUE6
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siConsts.Units.siConsts).TypeHandle);
-#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Types).TypeHandle);
             InitializeExcludedEditor();
         }
