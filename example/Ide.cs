@@ -88,11 +88,9 @@ namespace Example
       Console.WriteLine($"  Update Translations: Captions has {(Lines(L.Captions).Contains("Label9") ? "" : "no ")}entry for the new Label9; modified {Designer.ModifiedCount}x");
       E.ExecuteVerb(2);
       Menu("siLang1 after Ignore Removals", E.GetVerbCount(), E.GetVerb, E.PrepareItem);
-#if ISSUE7
       Answers.Enqueue(F => { Console.WriteLine("    -> OK"); F.ModalResult = TModalResult.mrOk; });
       E.Edit();
       Console.WriteLine($"  Translation Editor...: modified {Designer.ModifiedCount}x");
-#endif
 
       // the property editors of the language component and the dispatcher
       foreach (Component C in new Component[] { L, Form.siLangDispatcher1 })
@@ -102,13 +100,11 @@ namespace Example
         P.GetValues(S => Values.Add(S));
         Console.WriteLine($"{TComponentHelper.get_Name(C)}.Language: {P.GetType().Name} {P.GetAttributes()}; values {string.Join(", ", Values)}");
       }
-#if ISSUE7
       foreach (string Name in new[] { "Hints", "ExtendedTranslations" })
       {
         Answers.Enqueue(F => { Console.WriteLine("    -> OK"); F.ModalResult = TModalResult.mrOk; });
         DesignIntf.GetPropertyEditor(Designer, L, Name).Edit();
       }
-#endif
 
       // double-click on the dispatcher: its language names
       TComponentEditor D = DesignIntf.GetComponentEditor(Form.siLangDispatcher1, Designer);
@@ -116,6 +112,13 @@ namespace Example
       Answers.Enqueue(F => { Find<TMemo>(F, "Memo").Lines.Add("Italiano"); Console.WriteLine("    adds Italiano"); Click(F, "OK"); });
       D.Edit();
       Console.WriteLine($"  LangNames: {Lines(Form.siLangDispatcher1.LangNames)}");
+
+      // double-click on the language combo: the settings of its languages
+      TComponentEditor Combo = DesignIntf.GetComponentEditor(Form.siLangCombo1, Designer);
+      Console.WriteLine($"siLangCombo1: component editor {Combo.GetType().Name}; double-click");
+      Answers.Enqueue(F => { Find<TEdit>(F, "edLangName").Text = "English (UK)"; Console.WriteLine("    names the first language English (UK)"); Click(F, "btOK"); });
+      Combo.Edit();
+      Console.WriteLine($"  LanguageInfos[0].LanguageName: {Form.siLangCombo1.LanguageInfos[0].LanguageName}; modified {Designer.ModifiedCount}x");
 
       // the exclusion editor on DoNotTranslate
       TPropertyEditor X = DesignIntf.GetPropertyEditor(Designer, L, "DoNotTranslate");

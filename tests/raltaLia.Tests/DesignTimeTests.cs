@@ -246,20 +246,21 @@ namespace raltaLia.Tests
       Assert.Equal(new[] { "!TEdit" }, Lines(F.siLang1.DoNotTranslate));
       Assert.Equal(1, D.ModifiedCount);
     }
-#if ISSUE7
     [Fact]
     public void TheTranslationEditorOpensFromTheVerbAndTheListPropertiesAndOkMarksTheFormModified()
     {
       TComponentEditor E = DesignIntf.GetComponentEditor(F.siLang1, D);
+      int Opened = 0;
+      // the editor's own run-time language component may show the nag first (after the package's finalization)
+      void Answer(TCustomForm A) { if (A is siTransEditor.TsiTransEditFrm) { Opened++; A.ModalResult = TModalResult.mrOk; } else User.Enqueue(Answer); }
       foreach (Action Open in new Action[] { () => E.ExecuteVerb(0), () => DesignIntf.GetPropertyEditor(D, F.siLang1, "Hints").Edit(),
         () => DesignIntf.GetPropertyEditor(D, F.siLang1, "ExtendedTranslations").Edit() })
       {
-        User.Enqueue(A => { Assert.IsType<siTransEditor.TsiTransEditFrm>(A); A.ModalResult = TModalResult.mrOk; });
+        User.Enqueue(Answer);
         Open();
       }
-      Assert.Equal(3, D.ModifiedCount);
+      Assert.Equal((3, 3), (Opened, D.ModifiedCount));
     }
-#endif
 
     [Fact]
     public void TheCommonContainerValueListLeavesOutLinkedComponents()
@@ -279,15 +280,13 @@ namespace raltaLia.Tests
       finally { foreach (TDesigner O in Others) O.Free(); }
     }
 
-#if ISSUE5 && ISSUE6
     [Fact]
     public void DoubleClickOnTheComboEditsItsLanguageInfos()
     {
-      siLangCombo.TsiLangCombo C = new siLangCombo.TsiLangCombo(F) { Name = "siLangCombo1", siLangDispatcher = F.siLangDispatcher1 };
-      User.Enqueue(A => { Assert.IsType<_siComboPropEd.TfrmSiLangComboEditor>(A); A.ModalResult = TModalResult.mrOk; });
-      DesignIntf.GetComponentEditor(C, D).Edit();
+      User.Enqueue(A => { _siComboPropEd.TfrmSiLangComboEditor E = (_siComboPropEd.TfrmSiLangComboEditor)A; E.edLangName.Text = "English (UK)"; E.btOK.Click(); });
+      DesignIntf.GetComponentEditor(F.siLangCombo1, D).Edit();
+      Assert.Equal("English (UK)", F.siLangCombo1.LanguageInfos[0].LanguageName);
       Assert.Equal(1, D.ModifiedCount);
     }
-#endif
   }
 }

@@ -31,7 +31,6 @@ namespace siPropEditors
 			switch (Index)
 			{
 				case 0:
-#if ISSUE7
 					if (siTransEditor.Units.siTransEditor.TransEditorDlg(siPropEditors.Comp, raltaLia.TStringsType.stCaptions, 0, siTransEditor.TShowFlags.sfFull | siTransEditor.TShowFlags.sfDesignTime, null))
 					{
 						// Designer is marked modified only when the dialog reports a change, and
@@ -39,7 +38,6 @@ namespace siPropEditors
 						this.Designer.Modified();
 						siPropEditors.Comp.ChangeLanguage();
 					}
-#endif
 					break;
 				case 1:
 					siPropEditors.Comp.BuildList();

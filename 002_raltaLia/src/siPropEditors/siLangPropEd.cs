@@ -78,7 +78,6 @@ namespace siPropEditors
 			{
 				s = raltaLia.TStringsType.stCaptions;
 			}
-#if ISSUE7
 			if (siTransEditor.Units.siTransEditor.TransEditorDlg(siPropEditors.Comp, s, 0, siTransEditor.TShowFlags.sfSelected | siTransEditor.TShowFlags.sfDesignTime, null))
 			{
 				// Designer may be null in this context, so it is checked before marking the form
@@ -89,7 +88,6 @@ namespace siPropEditors
 				}
 				siPropEditors.Comp.ChangeLanguage();
 			}
-#endif
 		}
 		public TsiStringsProperty([In] DesignIntf.IDesigner ADesigner, Int32 APropCount)
 			: base(ADesigner, APropCount)
@@ -196,12 +194,10 @@ namespace siPropEditors
 		public override void Edit()
 		{
 			// The designer is marked modified only when the combo dialog returns OK.
-#if ISSUE5 && ISSUE6
 			if (_siComboPropEd.Units._siComboPropEd.EditComboSettings(this.GetComponent(0) as siLangCombo.TsiLangCombo) == TModalResult.mrOk)
 			{
 				this.Designer.Modified();
 			}
-#endif
 		}
 
 		public override DesignIntf.TPropertyAttributes GetAttributes()

@@ -73,3 +73,8 @@ namespace Borland.Vcl
     public override void Click() { Checked = true; base.Click(); }
   }
 }
+
+namespace Borland.Vcl
+{
+  public class TGroupBox : TWinControl { public TGroupBox(System.ComponentModel.Component AOwner) : base(AOwner) { } }
+}

@@ -8,6 +8,6 @@ namespace Borland.Vcl.Units
   public sealed class WinUtils
   {
     /// <summary>The module handle of the program (Windows's usual image base).</summary>
-    public static int HInstance() => 0x400000;
+    public static uint HInstance() => 0x400000;
   }
 }

@@ -6,16 +6,12 @@ using Borland.Vcl.Units;
 using Borland.Vcl.Design.Units;
 using raltaLia.Units;
 using raltaLia;
-#if ISSUE7
 using siTransEditor.Units;
-#endif
 using MemIni.Units;
 using siPropEditors.Units;
-#if ISSUE6
 using _langnames.Units;
 using _deffonts.Units;
 using siConsts.Units;
-#endif
 namespace siPropEditors.Units {
     /// <summary>
     /// raltaLia Internationalization Components.<br/>
@@ -42,9 +38,7 @@ namespace siPropEditors.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.CommDlg).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.StdCtrls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
-#if ISSUE7
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siTransEditor.Units.siTransEditor).TypeHandle);
-#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(MemIni.Units.MemIni).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ComCtrls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Clipbrd).TypeHandle);
@@ -57,12 +51,10 @@ namespace siPropEditors.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignMenus).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ShellAPI).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ComObj).TypeHandle);
-#if ISSUE6
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_langnames.Units._langnames).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_deffonts.Units._deffonts).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siConsts.Units.siConsts).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(_siComboPropEd.Units._siComboPropEd).TypeHandle);
-#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLangCombo.Units.siLangCombo).TypeHandle);
             // The dependent units are initialized first, in this order, before this unit's own
             // initialization. Reordering the calls changes which static state exists when the
@@ -102,9 +94,7 @@ namespace _exttransleditprop.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Controls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignIntf).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Design.Units.DesignEditors).TypeHandle);
-#if ISSUE7
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siTransEditor.Units.siTransEditor).TypeHandle);
-#endif
             InitializeExtTransEditProp();
         }
         public static void InitializeExtTransEditProp() {
@@ -188,9 +178,7 @@ namespace ExcludedEditor.Units {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ExtCtrls).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Variants).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.StrUtils).TypeHandle);
-#if ISSUE6
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siConsts.Units.siConsts).TypeHandle);
-#endif
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Types).TypeHandle);
             InitializeExcludedEditor();
         }
