@@ -5,6 +5,7 @@ using Borland.Vcl;
 using Borland.Vcl.Units;
 using Example;
 using Xunit;
+using Tooltip = _WidthsTooltip.Units._WidthsTooltip;
 
 namespace raltaLia.Tests
 {
@@ -191,6 +192,22 @@ namespace raltaLia.Tests
       });
       _deffonts.Units._deffonts.DefFontsDlg(List);
       List.Free();
+    }
+
+    [Fact]
+    public void TheWidthsTooltipComparesTheTextsOfEachLanguage()
+    {
+      string Table() { var G = Tooltip.frmWidthsTooltip.sgInfo; return string.Join(";", Enumerable.Range(1, G.RowCount - 1).Select(R => G.get_Rows(R).CommaText)); }
+      Tooltip.ShowWidthTooltip(new[] { "English", "Deutsch", "Francais" }, new[] { "Hello", "Guten Tag", "Bon\r\njour" }, new TRect { Right = 1, Bottom = 1 }, 1);
+      _WidthsTooltip.TfrmWidthsTooltip F = Tooltip.frmWidthsTooltip;
+      Assert.Equal((true, 4 * 20 + 24), (F.Visible, F.ClientHeight));
+      Assert.Equal(Num("English,\"40 (x 1.25)\",\"16 (x 1.00)\";Deutsch,\"72 (x 2.25)\",\"16 (x 1.00)\";Francais,32,\"32 (x 2.00)\""), Table());
+      Tooltip.UpdateLanguageWidthTooltip(1, "Tag");
+      Assert.Equal(Num("English,\"40 (x 1.67)\",\"16 (x 1.00)\";Deutsch,24,\"16 (x 1.00)\";Francais,\"32 (x 1.33)\",\"32 (x 2.00)\""), Table());
+      int Count = TComponentHelper.get_ComponentCount(Forms.Application);
+      Tooltip.HideWidthTooltip();
+      Assert.Null(Tooltip.frmWidthsTooltip);
+      Assert.Equal(Count - 1, TComponentHelper.get_ComponentCount(Forms.Application));
     }
 
     [Fact]
