@@ -288,6 +288,19 @@ namespace raltaLia.Tests
     }
 
     [Fact]
+    public void TheExclusionDialogReturnsTheChosenActionOrUndefinedOnCancel()
+    {
+      TsiTransEditFrm E = new TsiTransEditFrm(Forms.Application);
+      TExclActionForm X = new TExclActionForm(E);
+      On(F => F == X, F => { Control<TRadioGroup>(F).ItemIndex = 1; ClickOk(F); });
+      Assert.Equal(TExclActionResult.eaNotTranslate, X.Dialog("Edit1", "Text", 2));
+      On(F => F == X, F => Control<TButton>(F, B => B.ModalResult == TModalResult.mrCancel).Click());
+      Assert.Equal(TExclActionResult.eaUndefined, X.Dialog("Edit1", "Text", 0));
+      Assert.Empty(Steps);
+      E.Free();
+    }
+
+    [Fact]
     public void BlankRowsAreExcluded()
     {
       M.siLang1.OtherStrings.Add("Label1.Hint" + D + D + D + D);
