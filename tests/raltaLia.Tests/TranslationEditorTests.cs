@@ -373,6 +373,32 @@ namespace raltaLia.Tests
     }
 
     [Fact]
+    public void StatisticsLanguageNamesDefaultFontsAndTheWidthsTooltipOpenFromTheEditor()
+    {
+      List<string> Opened = new List<string>();
+      OnEditor(E =>
+      {
+        E.Statistics1.Click();
+        E.miLanguages.Click();
+        E.miFont.Click();
+        // the widths tooltip comes up with a text cell's in-place editor
+        E.Grid1.Col = 2;
+        E.Grid1.Row = RowOf(E, "Label1");
+        E.Grid1.EditorMode = true;
+        TStringGrid G = _WidthsTooltip.Units._WidthsTooltip.frmWidthsTooltip.sgInfo;
+        Opened.Add(G.get_Cells(0, 3) + " " + G.get_Cells(1, 3).Replace(SysUtils.DecimalSeparator, "."));
+        E.Grid1.EditorMode = false;
+        E.ModalResult = TModalResult.mrCancel;
+      });
+      On(F => F is _statistics.TfrmStatistics, F => { Opened.Add(((_statistics.TfrmStatistics)F).edLanguages.Text); F.ModalResult = TModalResult.mrCancel; });
+      On(F => F is _langnames.TfrmLangNames, F => { Opened.Add(((_langnames.TfrmLangNames)F).lbLanguages.Items.CommaText); ((_langnames.TfrmLangNames)F).btnCancel.Click(); });
+      On(F => F is _deffonts.TfrmDefFonts, F => { Opened.Add(F.GetType().Name); ((_deffonts.TfrmDefFonts)F).btnCancel.Click(); });
+      Assert.False(Edit(TShowFlags.sfFull | TShowFlags.sfRunTime));
+      Assert.Equal(new[] { "English,Deutsch,Francais", "English,Deutsch,Francais", "TfrmDefFonts", "Francais 56 (x 1.40)" }, Opened);
+      Assert.Null(_WidthsTooltip.Units._WidthsTooltip.frmWidthsTooltip);
+    }
+
+    [Fact]
     public void CellsAreCutCopiedAndPastedThroughTheClipboard()
     {
       OnEditor(E =>
