@@ -250,16 +250,23 @@ namespace raltaLia.Tests
     public void TheTranslationEditorOpensFromTheVerbAndTheListPropertiesAndOkMarksTheFormModified()
     {
       TComponentEditor E = DesignIntf.GetComponentEditor(F.siLang1, D);
-      int Opened = 0;
+      new TRegistry().DeleteKey("\\Software\\LanveVel\\TsiLang\\EditorForm\\History"); // no list or filter of an earlier session
+      List<string> Opened = new List<string>(); // per opening: the tab, the list picked in the tree, the grid's first ID
       // the editor's own run-time language component may show the nag first (after the package's finalization)
-      void Answer(TCustomForm A) { if (A is siTransEditor.TsiTransEditFrm) { Opened++; A.ModalResult = TModalResult.mrOk; } else User.Enqueue(Answer); }
+      void Answer(TCustomForm A)
+      {
+        if (!(A is siTransEditor.TsiTransEditFrm T)) { User.Enqueue(Answer); return; }
+        Opened.Add($"{T.tabsTranslations.TabIndex} {(T.TreeView.Visible ? T.TreeView.Selected.Text : "")} {T.Grid1.get_Cells(0, 1)}");
+        A.ModalResult = TModalResult.mrOk;
+      }
       foreach (Action Open in new Action[] { () => E.ExecuteVerb(0), () => DesignIntf.GetPropertyEditor(D, F.siLang1, "Hints").Edit(),
         () => DesignIntf.GetPropertyEditor(D, F.siLang1, "ExtendedTranslations").Edit() })
       {
         User.Enqueue(Answer);
         Open();
       }
-      Assert.Equal((3, 3), (Opened, D.ModifiedCount));
+      Assert.Equal(new[] { "0 Captions TMainForm", "0 Hints Button1", "1  Field1.FieldName" }, Opened);
+      Assert.Equal(3, D.ModifiedCount);
     }
 
     [Fact]
