@@ -25,7 +25,6 @@ namespace Borland.Vcl
 
     public TNotifyEvent OnExecute { get; set; }
     public TNotifyEvent OnUpdate { get; set; }
-    public TComponent ActionComponent { get; set; }
 
     // the menu items and controls linked to the action
     readonly List<TComponent> FClients = new List<TComponent>();
@@ -101,7 +100,6 @@ namespace Borland.Vcl
     public bool Visible { get => FVisible; set { FVisible = value; Change(); } }
     public bool Checked { get => FChecked; set { FChecked = value; Change(); } }
     public int ImageIndex { get; set; } = -1;
-    public int ShortCut { get; set; }
     public string Category { get; set; } = "";
 
     /// <summary>The action updates itself first; a disabled action does not run.</summary>

@@ -57,7 +57,6 @@ namespace Borland.Vcl
     }
 
     protected internal virtual string GetDisplayName() => GetType().Name;
-    [System.ComponentModel.Browsable(false)] public string DisplayName => GetDisplayName();
 
     public virtual void Destroy()
     {
@@ -127,7 +126,6 @@ namespace Borland.Vcl
       finally { EndUpdate(); }
     }
 
-    public TCollectionItem FindItemID(int ID) => FItems.Find(I => I.ID == ID);
 
     internal void InsertItem(TCollectionItem Item)
     {

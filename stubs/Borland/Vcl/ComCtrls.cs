@@ -23,8 +23,6 @@ namespace Borland.Vcl
   {
     public TStatusBar(Component AOwner) : base(AOwner) { }
     public TStatusPanels Panels { get; } = new TStatusPanels();
-    public bool SimplePanel { get; set; }
-    public string SimpleText { get; set; } = "";
   }
 
   public enum TItemChange { ctText, ctImage, ctState }

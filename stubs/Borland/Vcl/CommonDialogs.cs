@@ -278,8 +278,6 @@ namespace Borland.Vcl
     public string FindText { get; set; } = "";
     public TFindOptions Options { get; set; } = TFindOptions.frDown;
     public TNotifyEvent OnFind { get; set; }
-    /// <summary>Closes the dialog while it shows.</summary>
-    public void CloseDialog() => FShown?.Close();
 
     /// <summary>The label Find what (stc1), the edit FindText, the check boxes WholeWord (chx1) and MatchCase
     /// (chx2), and the buttons FindNext (IDOK), Cancel and Help.</summary>

@@ -41,7 +41,6 @@ namespace Borland.Vcl
   public class TSizeConstraints : MarshalByRefObject
   {
     public TConstraintSize MaxWidth { get; set; }
-    public TConstraintSize MaxHeight { get; set; }
     public TConstraintSize MinWidth { get; set; }
     public TConstraintSize MinHeight { get; set; }
   }
@@ -158,7 +157,6 @@ namespace Borland.Vcl
     public void Update() { }
     public void Show() { Visible = true; }
     public void Hide() { Visible = false; }
-    public void BringToFront() { }
     public int DrawTextBiDiModeFlagsReadingOnly() => 0;
     public TBiDiMode BiDiMode { get; set; }
     public bool UseRightToLeftAlignment() => BiDiMode == TBiDiMode.bdRightToLeft;
@@ -253,7 +251,6 @@ namespace Borland.Vcl
     public TTextLayout Layout { get; set; }
     public bool Transparent { get; set; }
     public bool ShowAccelChar { get; set; } = true;
-    public TWinControl FocusControl { get; set; }
 
     /// <summary>An auto-sized label takes the size of its text in the canvas's fixed metrics.</summary>
     protected override void TextChanged()

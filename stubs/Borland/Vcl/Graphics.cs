@@ -107,7 +107,6 @@ namespace Borland.Vcl
 
     public int TextWidth(string Text) => (Text?.Length ?? 0) * CharWidth;
     public int TextHeight(string Text) => LineHeight;
-    public TSize TextExtent(string Text) => new TSize { cx = TextWidth(Text), cy = TextHeight(Text) };
     public void TextOut(int X, int Y, string Text) { PenPos.X = X + TextWidth(Text); PenPos.Y = Y; }
     public void TextRect(TRect Rect, int X, int Y, string Text) { }
 

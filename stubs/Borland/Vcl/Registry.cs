@@ -10,7 +10,7 @@ namespace Borland.Vcl
 
   public class TRegistry : MarshalByRefObject, IDisposable
   {
-    public const uint HKEY_CLASSES_ROOT = 0x80000000, HKEY_CURRENT_USER = 0x80000001, HKEY_LOCAL_MACHINE = 0x80000002;
+    public const uint HKEY_CURRENT_USER = 0x80000001, HKEY_LOCAL_MACHINE = 0x80000002;
     static readonly Dictionary<string, Dictionary<string, object>> Keys = new Dictionary<string, Dictionary<string, object>>(StringComparer.OrdinalIgnoreCase);
     Dictionary<string, object> FCurrent;
 
@@ -40,8 +40,6 @@ namespace Borland.Vcl
       CurrentPath = N.Substring(Math.Min(N.Length, 9));
       return true;
     }
-
-    public bool KeyExists(string Key) { lock (Keys) return Keys.ContainsKey(FullName(Key)); }
 
     /// <summary>Deletes the key with its values and subkeys.</summary>
     public bool DeleteKey(string Key)

@@ -14,8 +14,6 @@ using Borland.Delphi;
 namespace Borland.Vcl
 {
   public delegate void TStreamProc(TStream Stream);
-  public delegate void TReaderProc(TReader Reader);
-  public delegate void TWriterProc(TWriter Writer);
 
   public class EReadError : Exception { public EReadError(string Msg) : base(Msg) { } }
   public class EClassNotFound : Exception { public EClassNotFound(string Msg) : base(Msg) { } }

@@ -32,15 +32,12 @@ namespace Borland.Vcl.Units
 
     public static string UpperCase(string S) => (S ?? "").ToUpperInvariant();
     public static string AnsiUpperCase(string S) => (S ?? "").ToUpper(CultureInfo.InvariantCulture);
-    public static string LowerCase(string S) => (S ?? "").ToLowerInvariant();
     public static string AnsiLowerCase(string S) => (S ?? "").ToLower(CultureInfo.InvariantCulture);
     public static string Trim(string S) => (S ?? "").Trim(' ', '\t', '\r', '\n', '\0');
     public static int CompareText(string S1, string S2) => string.Compare(S1 ?? "", S2 ?? "", StringComparison.OrdinalIgnoreCase);
-    public static int CompareStr(string S1, string S2) => string.CompareOrdinal(S1 ?? "", S2 ?? "");
     public static bool SameText(string S1, string S2) => CompareText(S1, S2) == 0;
     public static string ExpandFileName(string FileName) => Path.GetFullPath(FileName);
     public static string ExtractFileExt(string FileName) => Path.GetExtension(FileName ?? "");
-    public static string ExtractFileName(string FileName) => Path.GetFileName(FileName ?? "");
     public static string IntToStr(long Value) => Value.ToString(CultureInfo.InvariantCulture);
 
     public static int StrToInt(string S)

@@ -8,14 +8,12 @@ namespace Borland.Vcl
   {
     public TToolBar(Component AOwner) : base(AOwner) { }
     public TImageList Images { get; set; }
-    public bool ShowCaptions { get; set; }
   }
 
   public class TToolButton : TControl
   {
     public TToolButton(Component AOwner) : base(AOwner) { }
     public int ImageIndex { get; set; } = -1;
-    public TPopupMenu DropdownMenu { get; set; }
   }
 
   /// <summary>A row of tabs; the user picking a tab sets TabIndex and raises OnChange.</summary>

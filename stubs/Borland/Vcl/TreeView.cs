@@ -31,8 +31,6 @@ namespace Borland.Vcl
     public TTreeNode this[int Index] => FChildren[Index];
     public bool HasChildren => FChildren.Count > 0;
     public int Level => Parent == null ? 0 : Parent.Level + 1;
-    /// <summary>The position of the node among all nodes of the tree, in tree order.</summary>
-    public int AbsoluteIndex { get { int I = 0; for (TTreeNode N = Owner.GetFirstNode(); N != null; N = N.GetNext(), I++) if (N == this) return I; return -1; } }
     internal List<TTreeNode> Siblings => Parent?.FChildren ?? Owner.FRoots;
     public int Index => Siblings.IndexOf(this);
     public bool Selected => Owner.FView.Selected == this;
@@ -127,10 +125,7 @@ namespace Borland.Vcl
 
     public TTreeNodes Items { get; }
     public bool ReadOnly { get; set; }
-    public bool HideSelection { get; set; } = true;
-    public bool ShowRoot { get; set; } = true;
     public TImageList Images { get; set; }
-    public TImageList StateImages { get; set; }
     public TTVChangedEvent OnChange { get; set; }
     public TTVChangingEvent OnChanging { get; set; }
     public TTVCollapsingEvent OnCollapsing { get; set; }
@@ -155,6 +150,5 @@ namespace Borland.Vcl
     }
 
     public void AlphaSort(bool ARecurse) => TTreeNodes.Sort(Items.FRoots, ARecurse);
-    public void FullExpand() { foreach (TTreeNode N in Items.FRoots) N.Expand(true); }
   }
 }
