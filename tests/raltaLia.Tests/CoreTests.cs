@@ -145,6 +145,10 @@ namespace raltaLia.Tests
       T.ExpandCharsPercent = 50;
       string Expanded = F.siLang1.GetText("Untranslated");
       Assert.Equal(("Some text", 13), (Expanded.Replace("*", ""), Expanded.Length));
+      T.Kind = TTestModeKind.tmkExpandWidth;
+      T.ExpandWidthPercent = 50;
+      Expanded = F.siLang1.GetText("Untranslated");
+      Assert.Equal(("SOME TEXT", 14), (Expanded.Replace("*", ""), Expanded.Length));
       Assert.Equal("Guten Tag", F.siLang1.GetText("Greeting"));
     }
 
