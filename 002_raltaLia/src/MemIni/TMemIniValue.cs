@@ -1,3 +1,4 @@
+// New project file (no file declared it): the value of an INI key, which the MemIni entry code uses.
 namespace MemIni
 {
   /// <summary>

@@ -1,3 +1,4 @@
+// New project file (no file declared it): the translated message dialog's companion that CreateMessageDialog uses.
 using Borland.Delphi;
 using Borland.Vcl;
 using System;

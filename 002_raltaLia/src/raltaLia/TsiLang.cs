@@ -1,3 +1,4 @@
+// New project file (no file declared it): the plain language component that the palette registers (TsiLang.ao.gi).
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;

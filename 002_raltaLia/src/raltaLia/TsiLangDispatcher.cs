@@ -1,3 +1,5 @@
+// New project file (no file declared it): the dispatcher that holds the application's languages and switches its
+// language components, written from its callers.
 using Borland.Delphi;
 using Borland.Vcl;
 using System;

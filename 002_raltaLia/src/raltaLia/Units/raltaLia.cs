@@ -1,3 +1,5 @@
+// New project file (no file declared it): the raltaLia unit class, its functions and tables, written from their
+// callers.
 namespace raltaLia.Units
 {
   using Borland.Delphi;
