@@ -47,8 +47,8 @@ namespace raltaLia.Tests
     void Answer(string Button) => On(F => F.FindComponent(Button) is TButton && F.FindComponent("Message") is TLabel L && !L.Caption.StartsWith("Shareware"),
       F => ((TButton)F.FindComponent(Button)).Click());
 
-    bool Edit(TShowFlags Flags, TStringsType Property = TStringsType.stCaptions) =>
-      EditorUnit.TransEditorDlg(M.siLang1, Property, 0, Flags, null);
+    bool Edit(TShowFlags Flags, TStringsType Property = TStringsType.stCaptions, int Row = 0) =>
+      EditorUnit.TransEditorDlg(M.siLang1, Property, Row, Flags, null);
 
     /// <summary>Types into a cell: the cell becomes current, its in-place editor (the grid's child) takes the text.</summary>
     static void Type(TsiTransEditFrm E, int Col, int Row, string Text)
@@ -68,11 +68,12 @@ namespace raltaLia.Tests
         Assert.Equal("siLang1", E.TreeView.Items[0].Text);
         Assert.Contains("Captions", E.TreeView.Items[1].Text);
         Assert.Equal("Component,English,Deutsch,Francais", E.Grid1.get_Rows(0).CommaText);
+        Assert.Equal(3, E.Grid1.Row);
         Assert.Equal("Label1,Hello,Hallo,Bonjour", E.Grid1.get_Rows(RowOf(E, "Label1")).CommaText);
         Type(E, 2, RowOf(E, "Label1"), "Servus");
         E.CloseSaved1.Click();
       });
-      Assert.True(Edit(TShowFlags.sfFull | TShowFlags.sfRunTime));
+      Assert.True(Edit(TShowFlags.sfFull | TShowFlags.sfRunTime, TStringsType.stCaptions, 3));
       Assert.Contains("Label1" + D + "Hello" + D + "Servus" + D + "Bonjour" + D, M.siLang1.Captions.Text);
     }
 
@@ -220,8 +221,13 @@ namespace raltaLia.Tests
     {
       OnEditor(E =>
       {
+        E.miUntranslated.Click();
         E.tabsTranslations.TabIndex = 1;
         E.tabsTranslationsChange(E.tabsTranslations);
+        Assert.Equal("", Ids(E));
+        E.Grid1.Col = 2;
+        E.Grid1.DblClick();
+        E.miAllEntries.Click();
         Assert.Equal("Field1.FieldName", Ids(E));
         Type(E, 2, 1, "NAME_X");
         E.acExtendedAddByName.Execute();
@@ -378,6 +384,7 @@ namespace raltaLia.Tests
       List<string> Opened = new List<string>();
       OnEditor(E =>
       {
+        Type(E, 3, RowOf(E, "Button1"), "");
         E.Statistics1.Click();
         E.miLanguages.Click();
         E.miFont.Click();
@@ -390,11 +397,11 @@ namespace raltaLia.Tests
         E.Grid1.EditorMode = false;
         E.ModalResult = TModalResult.mrCancel;
       });
-      On(F => F is _statistics.TfrmStatistics, F => { Opened.Add(((_statistics.TfrmStatistics)F).edLanguages.Text); F.ModalResult = TModalResult.mrCancel; });
+      On(F => F is _statistics.TfrmStatistics, F => { Opened.Add(((_statistics.TfrmStatistics)F).edLanguages.Text + " " + ((_statistics.TfrmStatistics)F).labTranslatedStd.Caption.Replace(SysUtils.DecimalSeparator, ".")); F.ModalResult = TModalResult.mrCancel; });
       On(F => F is _langnames.TfrmLangNames, F => { Opened.Add(((_langnames.TfrmLangNames)F).lbLanguages.Items.CommaText); ((_langnames.TfrmLangNames)F).btnCancel.Click(); });
       On(F => F is _deffonts.TfrmDefFonts, F => { Opened.Add(F.GetType().Name); ((_deffonts.TfrmDefFonts)F).btnCancel.Click(); });
       Assert.False(Edit(TShowFlags.sfFull | TShowFlags.sfRunTime));
-      Assert.Equal(new[] { "English,Deutsch,Francais", "English,Deutsch,Francais", "TfrmDefFonts", "Francais 56 (x 1.40)" }, Opened);
+      Assert.Equal(new[] { "English,Deutsch,Francais 30 (96.77%)", "English,Deutsch,Francais", "TfrmDefFonts", "Francais 56 (x 1.40)" }, Opened);
       Assert.Null(_WidthsTooltip.Units._WidthsTooltip.frmWidthsTooltip);
     }
 
@@ -432,7 +439,13 @@ namespace raltaLia.Tests
       {
         OnEditor(E =>
         {
-          if (How == "EditExtended") Type(E, 2, RowOf(E, "Field1.FieldName"), "NAME_X");
+          if (How == "EditExtended")
+          {
+            Type(E, 2, RowOf(E, "Field1.FieldName"), "NAME_X");
+            E.tabsTranslations.TabIndex = 0;
+            E.tabsTranslationsChange(E.tabsTranslations);
+            Assert.Equal("Label1,Hello,Hallo,Bonjour", E.Grid1.get_Rows(RowOf(E, "Label1")).CommaText);
+          }
           else Type(E, 2, RowOf(E, "Label1"), "Servus");
           E.CloseSaved1.Click();
         });
@@ -449,7 +462,11 @@ namespace raltaLia.Tests
     public void TheRunTimeEditorOptionsDisableLoadAndSaveOrMakeSaveClose()
     {
       M.siLang1.RTEditorActionsOptions = siLangRT.TRTEditorOptions.eoDisableLoad | siLangRT.TRTEditorOptions.eoDisableSave;
-      OnEditor(E => Assert.Equal((false, false), (E.miLoad.Enabled, E.miSave.Enabled)));
+      OnEditor(E =>
+      {
+        RightClick(E, 1, 1);
+        Assert.Equal((false, false, false), (E.miLoad.Enabled, E.miSave.Enabled, E.pmiExclude.Enabled));
+      });
       Assert.False(M.siLang1.EditAll());
       M.siLang1.RTEditorActionsOptions = siLangRT.TRTEditorOptions.eoSaveWorksAsClose;
       OnEditor(E =>

@@ -228,8 +228,9 @@ namespace siTransEditor
             // In the extended view, column 0 of each row holds the property's type kind, which was
             // stored as the row object when the row was added. That kind decides the editor: plain
             // text editing, a number with a narrow side button, a "..." dialog button, or a fixed
-            // combo list.
-            Borland.Vcl.TTypeKind lTypeKind = (Borland.Vcl.TTypeKind)Grid1.get_Objects(0, ARow);
+            // combo list. A row without a kind (a blank row, or one a filter put back) reads as
+            // tkUnknown, as in Delphi.
+            Borland.Vcl.TTypeKind lTypeKind = (Borland.Vcl.TTypeKind)(Grid1.get_Objects(0, ARow) ?? Borland.Vcl.TTypeKind.tkUnknown);
             switch(lTypeKind)
             {
               case Borland.Vcl.TTypeKind.tkUnknown:
@@ -350,7 +351,7 @@ namespace siTransEditor
         // text. In the extended view only rows whose stored type kind falls in the tkStrings set
         // count. Language columns start at 1, so ACol - 1 gives the language index.
         if(!tvExtended.Visible ||
-           ((uint)raltaLia.Units.raltaLia.tkStrings & (1u << (int)(Borland.Vcl.TTypeKind)Grid1.get_Objects(0, ARow))) != 0)
+           ((uint)raltaLia.Units.raltaLia.tkStrings & (1u << (int)(Borland.Vcl.TTypeKind)(Grid1.get_Objects(0, ARow) ?? Borland.Vcl.TTypeKind.tkUnknown))) != 0)
           _WidthsTooltip.Units._WidthsTooltip.UpdateLanguageWidthTooltip(ACol - 1, GetWideCells(ACol, ARow));
       }
       AdjustRowHeight(ARow);

@@ -1016,7 +1016,8 @@ namespace siTransEditor
 		#region Statistics1Click
 		public void Statistics1Click(System.Object Sender)
 		{
-			
+			// Grid edits are written back into FComp first, so that the statistics count them.
+			this.UpdateProperty(this.FCurrentProperty, this.tvExtended.Visible);
 			_statistics.Units._statistics.DisplayStatistics(this.FComp, this.CompOwnerName);
 			return;
 		}

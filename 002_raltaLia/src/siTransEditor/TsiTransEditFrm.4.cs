@@ -608,7 +608,7 @@ internal bool IsExtendedTStrings()
 	// Grid objects in column 0 hold a type kind, not an object reference; the cast reads that
 	// kind.
 	if ( tvExtended.Visible && 
-	((TTypeKind)Grid1.get_Objects(0, Grid1.Row) == TTypeKind.tkClass) )
+	((TTypeKind)(Grid1.get_Objects(0, Grid1.Row) ?? TTypeKind.tkUnknown) == TTypeKind.tkClass) )
  	{
 	 return true;
 	}

@@ -26,9 +26,10 @@ namespace siTransEditor
 		/// The mirror of SetProperties: copies AComp into a working copy of the same class, restores the
 		/// history of AComp's owner, fills the tree of list kinds (all of them for sfFull, the one asked for
 		/// otherwise), shows the extended-translations tab as the flags say and selects the list to show,
-		/// which builds the grid; then puts back the cell and the scroll position of the last visit.
+		/// which builds the grid; then puts back the cell (the row ARow, when above 0) and the scroll position of
+		/// the last visit.
 		/// </summary>
-		internal void GetProperties(TsiCustomLang AComp)
+		internal void GetProperties(TsiCustomLang AComp, int ARow)
 		{
 			FSourceLang = AComp;
 			FCompOwner = TComponentHelper.get_Owner(AComp);
@@ -46,6 +47,8 @@ namespace siTransEditor
 
 			Grid1.ColCount = FComp.NumOfLanguages + 1;
 			RestoreHistory();
+			// A row of 0 or less keeps the history's active row.
+			if (ARow > 0) FActiveRow = ARow;
 
 			TreeView.Items.Clear();
 			TTreeNode Root = null, Last = null, Current = null, First = null;
@@ -73,6 +76,7 @@ namespace siTransEditor
 
 			tabsTranslations.Visible = NeedExtended || Full && (Flags & TShowFlags.sfHideExtended) == 0;
 			if (tabsTranslations.Visible) BuildExtendedTree(FSourceLang);
+			TreeView.Selected = Show;
 			if (NeedExtended)
 			{
 				tabsTranslations.TabIndex = 1;
@@ -83,10 +87,7 @@ namespace siTransEditor
 				Caption = SysUtils.Format(siLangRT1.GetTextOrDefault("STR_1"), new object[] { siLangRT1.GetTextOrDefault("IDS_0") });
 			}
 			else
-			{
 				tabsTranslations.TabIndex = 0;
-				TreeView.Selected = Show;
-			}
 
 			if (Grid1.Visible)
 			{

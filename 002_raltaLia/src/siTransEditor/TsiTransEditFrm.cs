@@ -510,7 +510,7 @@ namespace siTransEditor
 				{
 					// In extended mode, column 0's Objects slot holds the property's TTypeKind;
 					// set-typed properties are edited through the extra button.
-					if ((tvExtended.Visible && (TTypeKind)Grid1.get_Objects(0, Grid1.Row) == TTypeKind.tkSet && global::siTransEditor.Units.siTransEditor.ExtButton != null))
+					if ((tvExtended.Visible && (TTypeKind)(Grid1.get_Objects(0, Grid1.Row) ?? TTypeKind.tkUnknown) == TTypeKind.tkSet && global::siTransEditor.Units.siTransEditor.ExtButton != null))
 					{
 						global::siTransEditor.Units.siTransEditor.ExtButton.Click();
 					}
@@ -534,7 +534,7 @@ namespace siTransEditor
 					}
 					if (tvExtended.Visible)
 					{
-						TTypeKind tk = (TTypeKind)Grid1.get_Objects(0, ARow);
+						TTypeKind tk = (TTypeKind)(Grid1.get_Objects(0, ARow) ?? TTypeKind.tkUnknown);
 						// The kind is looked up as a bit in the tkStrings mask. Kinds of 32 or
 						// more cannot fit in the mask and count as non-string, so no editor
 						// tooltip appears for them.

@@ -164,12 +164,7 @@ namespace siTransEditor.Units
 				TransEditFrm.FCurrentProperty = AProperty;
 				TransEditFrm.FOnChangeStrID = AOnChangeStrID;
 				TransEditFrm.NeedExtended = ((TransEditFrm.Flags & TShowFlags.sfExtended) != 0 && (TransEditFrm.Flags & TShowFlags.sfHideExtended) == 0);
-				TransEditFrm.GetProperties(AComp);
-				// A row of 0 or less keeps the form's default active row.
-				if (ARow > 0)
-				{
-					TransEditFrm.FActiveRow = ARow;
-				}
+				TransEditFrm.GetProperties(AComp, ARow);
 				TransEditFrm.CompOwnerName = Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(AComp)));
 				// With this flag, Save acts as Close, so the separate Close item and its separator
 				// are hidden.
