@@ -238,6 +238,11 @@ namespace raltaLia.Tests
       F.siLangDispatcher1.ActiveLanguage = 2;
       // no owner: a browser holding a selection cannot be freed here (its shell allocator is a COM interface)
       TsiBrowseForFolder B = new TsiBrowseForFolder(null) { siLang = F.siLang1, Title = "Where?", DialogCaption = "Folders" };
+      Action<TCustomForm> Ok = User;
+      User = Dlg => Control<TButton>(Dlg, "Cancel").Click();
+      Assert.False(B.Execute());
+      Assert.Equal("", B.SelectedDir);
+      User = Ok;
       Assert.True(B.Execute());
       Assert.Equal("/home/user/data", B.SelectedDir);
       Assert.Equal(new Dictionary<string, string> { ["Title"] = "Where?", ["OK"] = "OK", ["Cancel"] = "Abbrechen",

@@ -221,6 +221,8 @@ namespace siDialog
       bool result;
       _browseinfo browseInfo = new _browseinfo();
       IntPtr displayName = Marshal.AllocHGlobal(260);
+      // Starts empty: a cancelled dialog writes no display name.
+      Marshal.WriteInt16(displayName, 0);
       GCHandle self = GCHandle.Alloc(this);
       try
       {
