@@ -204,10 +204,16 @@ namespace raltaLia.Tests
       Assert.Equal(Num("English,\"40 (x 1.25)\",\"16 (x 1.00)\";Deutsch,\"72 (x 2.25)\",\"16 (x 1.00)\";Francais,32,\"32 (x 2.00)\""), Table());
       Tooltip.UpdateLanguageWidthTooltip(1, "Tag");
       Assert.Equal(Num("English,\"40 (x 1.67)\",\"16 (x 1.00)\";Deutsch,24,\"16 (x 1.00)\";Francais,\"32 (x 1.33)\",\"32 (x 2.00)\""), Table());
+      (F.Width, F.Height) = (300, 200); // the user resizes it
       int Count = TComponentHelper.get_ComponentCount(Forms.Application);
       Tooltip.HideWidthTooltip();
       Assert.Null(Tooltip.frmWidthsTooltip);
       Assert.Equal(Count - 1, TComponentHelper.get_ComponentCount(Forms.Application));
+      // it comes back beside the next cell, with the size the user gave it
+      Tooltip.ShowWidthTooltip(new[] { "English" }, new[] { "Hi" }, new TRect { Left = 10, Top = 20, Right = 50, Bottom = 40 }, 1);
+      F = Tooltip.frmWidthsTooltip;
+      Assert.Equal((50, 40, 300, 200), (F.Left, F.Top, F.Width, F.Height));
+      Tooltip.HideWidthTooltip();
     }
 
     [Fact]

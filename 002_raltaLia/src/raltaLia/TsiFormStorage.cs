@@ -1,7 +1,7 @@
 // TsiFormStorage: the form-settings component that the palette registers (its class reference an.gh) and the
 // widths tooltip form calls (ReadSettings); neither part declares it, so it is written from those callers
-// only. Its owner form's bounds are kept in the registry below the suite's key, per form class, as the
-// suite's own dialogs keep theirs.
+// only. Its owner form's size is kept in the registry below the suite's key, per form class, as the
+// suite's own dialogs keep theirs (the tooltip places itself, so its position is not kept).
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
@@ -13,26 +13,26 @@ namespace raltaLia
   [TUnitName("raltaLia")]
   public class TsiFormStorage : TComponent
   {
-    public TsiFormStorage(Component AOwner) : base(AOwner) { }
+    // the owner form, kept for the write when the form frees this component (by then it has left its owner)
+    readonly TCustomForm Form;
+
+    public TsiFormStorage(Component AOwner) : base(AOwner) { Form = AOwner as TCustomForm; }
+
+    string Key => siConsts.Units.siConsts.MainRootKey + "\\" + Form.GetType().Name;
 
     /// <summary>
-    /// Restores the owner form's Left, Top, Width and Height from
+    /// Restores the owner form's Width and Height from
     /// HKEY_CURRENT_USER\Software\LanveVel\TsiLang\&lt;form class&gt;; a missing key or value changes nothing.
     /// </summary>
     public void ReadSettings()
     {
-      TCustomForm Form = TComponentHelper.get_Owner(this) as TCustomForm;
       if (Form == null)
         return;
       TRegistry Reg = new TRegistry();
       try
       {
-        if (!Reg.OpenKey(siConsts.Units.siConsts.MainRootKey + "\\" + Form.GetType().Name, false))
+        if (!Reg.OpenKey(Key, false))
           return;
-        if (Reg.ValueExists("Left"))
-          Form.Left = Reg.ReadInteger("Left");
-        if (Reg.ValueExists("Top"))
-          Form.Top = Reg.ReadInteger("Top");
         if (Reg.ValueExists("Width"))
           Form.Width = Reg.ReadInteger("Width");
         if (Reg.ValueExists("Height"))
@@ -42,6 +42,27 @@ namespace raltaLia
       {
         Reg.Free();
       }
+    }
+
+    /// <summary>Stores the owner form's Width and Height where ReadSettings reads them, when the form frees this
+    /// component (or it is freed).</summary>
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && Form != null)
+      {
+        TRegistry Reg = new TRegistry();
+        try
+        {
+          Reg.OpenKey(Key, true);
+          Reg.WriteInteger("Width", Form.Width);
+          Reg.WriteInteger("Height", Form.Height);
+        }
+        finally
+        {
+          Reg.Free();
+        }
+      }
+      base.Dispose(disposing);
     }
 
     [ComVisible(false), CLSCompliant(false)]
