@@ -114,7 +114,7 @@ namespace Example
     }
 
     static void PrintForm(string Step, TMainForm Main) =>
-      Console.WriteLine($"{Step}: {Main.siLangDispatcher1.Language}; caption {Main.Caption}, label {Main.Label1.Caption}, label 2 {Main.Label2.Caption}");
+      Console.WriteLine($"{Step}: {Main.siLangDispatcher1.Language}; caption {Main.Caption}, label {Main.Label1.Caption}, label 2 {Main.Label2.Caption}, 3-D label {Main.siLabel1.Caption}");
 
     /// <summary>Prints a shown dialog with its labels and buttons; answers the file and folder dialogs.</summary>
     static void ActAsUser(object Sender)

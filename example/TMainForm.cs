@@ -12,6 +12,7 @@ namespace Example
   public class TMainForm : TForm
   {
     public TLabel Label1;
+    public TsiLabel siLabel1;
     public TButton Button1;
     public TEdit Edit1;
     public TMemo Memo1;

@@ -146,7 +146,7 @@ namespace raltaLia.Tests
       }
       Assert.Equal(new[] { "TabSheet1", "TabSheet2", "TabSheet3" }, Pages);
       Assert.Equal(new[] { "TMainForm", "ActionList1", "Button1", "Edit1", "Field1", "Label1", "Label2", "Memo1", "OpenDialog1",
-        "siLangChangeLanguage1", "siLangCombo1", "StatusBar1" }, Tree);
+        "siLabel1", "siLangChangeLanguage1", "siLangCombo1", "StatusBar1" }, Tree);
 
       string[] Properties = Lines(F.siLang1.ExcludedProperties);
       User.Enqueue(A =>

@@ -57,6 +57,21 @@ namespace raltaLia.Tests
       Assert.Equal(("Sprache:", "Hallo"), (F.Label2.Caption, F.Label1.Caption));
     }
 
+    [Fact]
+    public void TheThreeDLabelPaintsWhenItsFormShowsAndWhenItsTextStyleChanges()
+    {
+      TsiLabel L = F.siLabel1;
+      F.Show();
+      Assert.Equal(TColor.clBtnFace, L.Canvas.get_Pixels(0, 0)); // opaque: filled with its Color
+      foreach (var (Style, Color) in new[] { (TTextStyle.tsRaised, TColor.clRed), (TTextStyle.tsShadow, TColor.clFuchsia), (TTextStyle.tsNone, TColor.clBlack) })
+      {
+        L.Color = Color;
+        L.TextStyle = Style;
+        Assert.Equal(Color, L.Canvas.get_Pixels(0, 0));
+      }
+      Assert.Equal(TColor.clWindowText, L.Font.Color); // the effects' colours were the canvas's
+    }
+
     // Loaded reads the storage file only with LoadOnCreate; ".SIB" (any case) is the binary format.
     [Fact]
     public void TheStorageFilesExtensionPicksItsFormat()

@@ -1,5 +1,6 @@
 // Stand-in for VCL.NET's controls (Borland.Vcl): the control classes this project and its example use, as plain
-// components with the published properties of the VCL names and types. Nothing is drawn and no window exists.
+// components with the published properties of the VCL names and types. No window exists and nothing reaches a
+// screen; graphic controls paint on their canvases (Invalidate, and their form's Show).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -152,8 +153,9 @@ namespace Borland.Vcl
       if (OnClick != null && (FAction == null || OnClick != FAction.OnExecute)) OnClick(this);
       else FAction?.Execute();
     }
-    public void Invalidate() { }
-    public void Repaint() { }
+    /// <summary>Windows' WM_PAINT: a graphic control that shows paints on its canvas.</summary>
+    public void Invalidate() { if (this is TGraphicControl G && Showing) G.Paint(); }
+    public void Repaint() => Invalidate();
     public void Update() { }
     public void Show() { Visible = true; }
     public void Hide() { Visible = false; }
@@ -163,6 +165,8 @@ namespace Borland.Vcl
     public TSizeConstraints Constraints { get; } = new TSizeConstraints();
     public TControlStyle ControlStyle { get; set; }
     public TRect ClientRect => new TRect { Right = ClientWidth, Bottom = ClientHeight };
+    /// <summary>Visible, on parents that show, up to a form.</summary>
+    internal bool Showing => Visible && (Parent != null ? Parent.Showing : this is TCustomForm);
 
     public TPopupMenu PopupMenu { get; set; }
     public TAnchors Anchors { get; set; } = TAnchors.akLeft | TAnchors.akTop;
@@ -208,6 +212,8 @@ namespace Borland.Vcl
     public int ControlCount => FControls.Count;
     public TControl get_Controls(int Index) => FControls[Index];
     public uint Handle => 1;
+    /// <summary>The window shows: the graphic controls on it and inside its child windows paint.</summary>
+    internal void PaintControls() { foreach (TControl C in FControls.ToArray()) if (C is TWinControl W) W.PaintControls(); else C.Invalidate(); }
     public int TabOrder { get; set; }
     public bool TabStop { get; set; }
     public bool CanFocus() => Visible && Enabled;

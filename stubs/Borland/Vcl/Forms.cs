@@ -1,4 +1,4 @@
-// Stand-in for VCL.NET's Forms unit (Borland.Vcl): forms, the screen and the application. Nothing is drawn and
+// Stand-in for VCL.NET's Forms unit (Borland.Vcl): forms, the screen and the application. Nothing reaches a screen and
 // nothing waits for input. A form built with TForm(AOwner) reads its view, `<FormClass>.nfm` embedded beside
 // its class. ShowModal runs OnShow, makes the form Screen.ActiveForm and raises Screen.OnActiveFormChange, where
 // a test or the example acts as the user; then it returns the form's ModalResult, or mrCancel when nothing set
@@ -60,6 +60,7 @@ namespace Borland.Vcl
     {
       Visible = true;
       OnShow?.Invoke(this);
+      PaintControls();
       UpdateActions();
       Units.Forms.Screen.Activate(this);
     }
@@ -80,6 +81,7 @@ namespace Borland.Vcl
       Visible = true;
       OnShow?.Invoke(this);
       Perform(TMessageDispatch.WM_SHOWWINDOW, 1, 0);
+      PaintControls();
       UpdateActions();
       TCustomForm Previous = Units.Forms.Screen.ActiveForm;
       Units.Forms.Screen.Activate(this);

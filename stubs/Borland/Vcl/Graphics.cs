@@ -99,7 +99,8 @@ namespace Borland.Vcl
   public class TCanvas : MarshalByRefObject, IDisposable
   {
     public const int CharWidth = 8, LineHeight = 16;
-    public TFont Font { get; set; } = new TFont();
+    readonly TFont FFont = new TFont();
+    public TFont Font { get => FFont; set => FFont.Assign(value); }
     public TBrush Brush { get; } = new TBrush();
     public TPen Pen { get; } = new TPen();
     public uint Handle { get; set; } = 1;
