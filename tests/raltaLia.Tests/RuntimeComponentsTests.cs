@@ -57,6 +57,21 @@ namespace raltaLia.Tests
       Assert.Equal(("Sprache:", "Hallo"), (F.Label2.Caption, F.Label1.Caption));
     }
 
+    [Fact]
+    public void TheThreeDLabelPaintsWhenItsFormShowsAndWhenItsTextStyleChanges()
+    {
+      TsiLabel L = F.siLabel1;
+      F.Show();
+      Assert.Equal(TColor.clBtnFace, L.Canvas.get_Pixels(0, 0)); // opaque: filled with its Color
+      foreach (var (Style, Color) in new[] { (TTextStyle.tsRaised, TColor.clRed), (TTextStyle.tsShadow, TColor.clFuchsia), (TTextStyle.tsNone, TColor.clBlack) })
+      {
+        L.Color = Color;
+        L.TextStyle = Style;
+        Assert.Equal(Color, L.Canvas.get_Pixels(0, 0));
+      }
+      Assert.Equal(TColor.clWindowText, L.Font.Color); // the effects' colours were the canvas's
+    }
+
     // Loaded reads the storage file only with LoadOnCreate; ".SIB" (any case) is the binary format.
     [Fact]
     public void TheStorageFilesExtensionPicksItsFormat()
@@ -238,6 +253,11 @@ namespace raltaLia.Tests
       F.siLangDispatcher1.ActiveLanguage = 2;
       // no owner: a browser holding a selection cannot be freed here (its shell allocator is a COM interface)
       TsiBrowseForFolder B = new TsiBrowseForFolder(null) { siLang = F.siLang1, Title = "Where?", DialogCaption = "Folders" };
+      Action<TCustomForm> Ok = User;
+      User = Dlg => Control<TButton>(Dlg, "Cancel").Click();
+      Assert.False(B.Execute());
+      Assert.Equal("", B.SelectedDir);
+      User = Ok;
       Assert.True(B.Execute());
       Assert.Equal("/home/user/data", B.SelectedDir);
       Assert.Equal(new Dictionary<string, string> { ["Title"] = "Where?", ["OK"] = "OK", ["Cancel"] = "Abbrechen",
