@@ -401,7 +401,7 @@ namespace raltaLia.Tests
       On(F => F is _langnames.TfrmLangNames, F => { Opened.Add(((_langnames.TfrmLangNames)F).lbLanguages.Items.CommaText); ((_langnames.TfrmLangNames)F).btnCancel.Click(); });
       On(F => F is _deffonts.TfrmDefFonts, F => { Opened.Add(F.GetType().Name); ((_deffonts.TfrmDefFonts)F).btnCancel.Click(); });
       Assert.False(Edit(TShowFlags.sfFull | TShowFlags.sfRunTime));
-      Assert.Equal(new[] { "English,Deutsch,Francais 30 (96.77%)", "English,Deutsch,Francais", "TfrmDefFonts", "Francais 56 (x 1.40)" }, Opened);
+      Assert.Equal(new[] { "English,Deutsch,Francais 31 (96.88%)", "English,Deutsch,Francais", "TfrmDefFonts", "Francais 56 (x 1.40)" }, Opened);
       Assert.Null(_WidthsTooltip.Units._WidthsTooltip.frmWidthsTooltip);
     }
 
