@@ -137,6 +137,23 @@ namespace raltaLia.Tests
       F.siLangCombo1.SelectItem(2);
       Assert.Equal((3, 3), (F.siLangDispatcher1.ActiveLanguage, F.siLang1.ActiveLanguage));
       Assert.Equal(("Bonjour", "Langue :"), (F.Label1.Caption, F.Label2.Caption));
+
+      // three more forms joined to the dispatcher (a linked component with a combo, a TLV, an RT); freed one by one,
+      // each leaves the others switching, and the dialog and action that used its component forget it
+      TsiLangLinked L = new TsiLangLinked(NewForm()) { NumOfLanguages = 3, CommonContainer = F.siLang1 };
+      new TsiLangCombo(TComponentHelper.get_Owner(L)) { siLangDispatcher = F.siLangDispatcher1 };
+      raltaLia.TsiCustomLang[] Langs = { L, new TsiLangTLV(NewForm()) { NumOfLanguages = 3 }, new TsiLangRT(NewForm()) { NumOfLanguages = 3 } };
+      foreach (raltaLia.TsiCustomLang Lang in Langs) Lang.LangDispatcher = F.siLangDispatcher1;
+      (F.OpenDialog1.siLang, F.siLangChangeLanguage1.siLang) = (L, Langs[2]);
+      for (int I = 0; I < 3; I++)
+      {
+        TForm X = (TForm)TComponentHelper.get_Owner(Langs[I]);
+        Forms2.Remove(X);
+        X.Free();
+        F.siLangCombo1.SelectItem(I);
+        Assert.All(Langs[(I + 1)..], Lang => Assert.Equal(I + 1, Lang.ActiveLanguage));
+      }
+      Assert.Equal((null, null), (F.OpenDialog1.siLang, F.siLangChangeLanguage1.siLang));
     }
 
     // Without a dispatcher the combo lists and switches its language component.

@@ -67,6 +67,7 @@ namespace Borland.Vcl
       public string Name = "";
       public object Tag = 0;
       public TComponentState State;
+      public bool Disposed;
       public readonly List<Component> Components = new List<Component>();
       public readonly List<Component> FreeNotifies = new List<Component>();
     }
@@ -94,7 +95,8 @@ namespace Borland.Vcl
     public static void HandleDisposed(Component Self, object Sender, EventArgs Args)
     {
       Data D = Of(Self);
-      if ((D.State & TComponentState.csDestroying) != 0) return;
+      if (D.Disposed) return;
+      D.Disposed = true;
       Destroying(Self);
       foreach (Component C in D.FreeNotifies.ToArray())
       {
@@ -247,7 +249,7 @@ namespace Borland.Vcl
       {
         Component C = D.Components[D.Components.Count - 1];
         RemoveComponent(Self, C);
-        C.Dispose();
+        TObjectHelper.Free(C);
       }
     }
 
