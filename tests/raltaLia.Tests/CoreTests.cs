@@ -107,6 +107,7 @@ namespace raltaLia.Tests
       Assert.Equal("forty-two", F.siLang1.GetTextOrDefault("42"));
       Assert.Equal("forty-two", F.siLang1.GetTextOrDefined("42", 1));
       Assert.True(F.siLang1.DeleteString("42"));
+      Assert.Equal("", F.siLang1.GetTextOrDefault("42"));
       Assert.False(F.siLang1.DeleteString("42"));
       Assert.Equal("", F.siLang1.GetText("Missing"));
       F.siLang1.DoRaiseExceptions = true;
@@ -129,7 +130,7 @@ namespace raltaLia.Tests
       F.siLang1.LangDelim = 9;
       Assert.Equal("Greeting\tBonjour\tGood day\tGuten Tag\t", F.siLang1.Strings[0]);
       F.siLang1.ActiveLanguage = 3;
-      Assert.Equal("Hallo", F.Label1.Caption);
+      Assert.Equal(("Hallo", "NAME_DE"), (F.Label1.Caption, F.Field1.FieldName));
     }
 
     [Fact]

@@ -69,13 +69,16 @@ namespace raltaLia.Tests
     public void MergingAddsNewLinesAndKeepsTheOthers()
     {
       string T = File("merge.ini", "[Hints]\r\nTMainForm.Label1=Say hello~!@#Sag hallo~!@#Dis bonjour~!@#\r\n"
-        + "[Strings]\r\nTMainForm.Bye=Bye~!@#Tschuess~!@#Au revoir~!@#\r\n");
+        + "[Strings]\r\nTMainForm.Bye=Bye~!@#Tschuess~!@#Au revoir~!@#\r\n[Captions]\r\nTMainForm.Label1=Hi~!@#Servus~!@#Salut~!@#\r\n");
       Assert.True(G.siLang1.MergeFromFile(TStringsType.stHints, T));
       Assert.Equal(2, G.siLang1.Hints.Count);
       Assert.True(G.siLang1.MergeAllFromFile(T));
       G.siLang1.ActiveLanguage = 2;
-      Assert.Equal(("Sag hallo", "Den Knopf druecken", "Hallo"), (G.Label1.Hint, G.Button1.Hint, G.Label1.Caption));
+      Assert.Equal(("Sag hallo", "Den Knopf druecken", "Servus", "Beispiel"), (G.Label1.Hint, G.Button1.Hint, G.Label1.Caption, G.Caption));
       Assert.Equal(("Tschuess", "Guten Tag"), (G.siLang1.GetText("Bye"), G.siLang1.GetText("Greeting")));
+      using (TFileStream S = new TFileStream(T, TFileStream.fmOpenRead)) Assert.True(G.siLang1.MergeFromStream(TStringsType.stCaptions, S));
+      G.siLang1.ActiveLanguage = 3;
+      Assert.Equal("Exemple", G.Caption);
     }
 
     [Fact]

@@ -492,10 +492,10 @@ namespace raltaLia {
             for (I = 0; I <= FExtendedTranslations.Count - 1; I++) {
                 LN = FExtendedTranslations[I].FValues;
                 FExtendedTranslations[I].FValues = "";
-                // For extended translations the slots at FromIndex and ToIndex are exchanged and
-                // the others stay in place. Each slot is rewritten with a trailing delimiter.
+                // For extended translations the slot at FromIndex moves to ToIndex and the slots
+                // between shift by one. Each slot is rewritten with a trailing delimiter.
                 for (IL = 1; IL <= NumOfLanguages; IL++) {
-                    if (IL == FromIndex) FExtendedTranslations[I].FValues += MemIni.Units.MemIni.ExtractTranslation(LN, FLangDelim, ToIndex - 1) + ((char)FLangDelim).ToString(); else if (IL == ToIndex) FExtendedTranslations[I].FValues += MemIni.Units.MemIni.ExtractTranslation(LN, FLangDelim, FromIndex - 1) + ((char)FLangDelim).ToString(); else
+                    if (IL == ToIndex) FExtendedTranslations[I].FValues += MemIni.Units.MemIni.ExtractTranslation(LN, FLangDelim, FromIndex - 1) + ((char)FLangDelim).ToString(); else if (IL >= System.Math.Min(FromIndex, ToIndex) && IL <= System.Math.Max(FromIndex, ToIndex)) FExtendedTranslations[I].FValues += MemIni.Units.MemIni.ExtractTranslation(LN, FLangDelim, IL - 1 + System.Math.Sign(ToIndex - FromIndex)) + ((char)FLangDelim).ToString(); else
                         FExtendedTranslations[I].FValues += MemIni.Units.MemIni.ExtractTranslation(LN, FLangDelim, IL - 1) + ((char)FLangDelim).ToString();
                 }
             }

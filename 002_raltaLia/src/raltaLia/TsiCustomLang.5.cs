@@ -323,7 +323,8 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 					{
 						Str=GetPropListByType(PropType);
 						if ( ! ContainsLangKey(this,GetLangKeyPart(this,TmpByLevel.get_Strings(i)),Str) )
-							GetPropListByType(PropType).Add(TmpByLevel.get_Strings(i));
+							// The owner's own entry goes first, as LoadFromStream puts it.
+							GetPropListByType(PropType).Insert(Borland.Vcl.Units.SysUtils.AnsiCompareText(GetLangKeyPart(this,TmpByLevel.get_Strings(i)),Borland.Delphi.TObjectHelper.ClassName(Owner)) == 0 ? 0 : Str.Count,TmpByLevel.get_Strings(i));
 					}
 				}
 				catch ( System.Exception )
@@ -511,7 +512,8 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 							// Uses ContainsKey and ExtractLangKey, whereas the stream merge uses
 							// ContainsLangKey and GetLangKeyPart.
 							if ( ! ContainsKey(this,ExtractLangKey(this,TmpByLevel.get_Strings(i)),Str) )
-								Str.Add(TmpByLevel.get_Strings(i));
+								// The owner's own entry goes first, as LoadFromStream puts it.
+								Str.Insert(Borland.Vcl.Units.SysUtils.AnsiCompareText(ExtractLangKey(this,TmpByLevel.get_Strings(i)),Borland.Delphi.TObjectHelper.ClassName(Owner)) == 0 ? 0 : Str.Count,TmpByLevel.get_Strings(i));
 						}
 					}
 					catch ( System.Exception )
@@ -1154,6 +1156,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
         if (Borland.Vcl.Units.SysUtils.AnsiPos(TextID + ((char)FLangDelim).ToString(), FStrings.get_Strings(i)) == 1)
         {
           FStrings.Delete(i);
+          LoadStringsColl(FStringsColl, 0);
           deleted = true;
           break;
         }
