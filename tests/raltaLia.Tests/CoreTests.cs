@@ -34,6 +34,8 @@ namespace raltaLia.Tests
     [Fact]
     public void SwitchingTheLanguageRewritesTheForm()
     {
+      Assert.Equal(("English", "English"), (F.siLang1.Language, F.siLangDispatcher1.Language));
+      F.siLang1.Captions.Text = F.siLang1.Captions.Text.Replace("Druecken", "Drücken");
       F.siLangDispatcher1.Language = "Francais";
       Assert.Equal(3, F.siLang1.ActiveLanguage);
       Assert.Equal("Exemple", F.Caption);
@@ -47,7 +49,7 @@ namespace raltaLia.Tests
       Assert.Equal("NAME_FR", F.Field1.FieldName);
 
       F.siLang1.ActiveLanguage = 2;
-      Assert.Equal(("Beispiel", "Hallo"), (F.Caption, F.Label1.Caption));
+      Assert.Equal(("Beispiel", "Hallo", "Drücken"), (F.Caption, F.Label1.Caption, F.Button1.Caption));
       F.siLang1.Language = "English";
       Assert.Equal(("Example", "Hello", "Courier New"), (F.Caption, F.Label1.Caption, F.Memo1.Font.Name));
     }

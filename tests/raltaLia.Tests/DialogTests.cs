@@ -35,8 +35,9 @@ namespace raltaLia.Tests
     {
       string Seen = null;
       User = D => { Seen = D.Caption + ": " + string.Join(", ", ControlsOf(D).OfType<TButton>().Select(B => B.Caption)); Press(D, Controls.mrNo); };
+      F.siLang1.DlgsCaptions.Text = F.siLang1.DlgsCaptions.Text.Replace("Bestaetigen", "Bestätigen");
       Assert.Equal(Controls.mrNo, F.siLang1.MessageDlg("Speichern?", TMsgDlgType.mtConfirmation, TMsgDlgButtons.mbYes | TMsgDlgButtons.mbNo | TMsgDlgButtons.mbCancel, 0, TMsgDlgBtn.mbOK, TMsgDlgBtn.mbCancel));
-      Assert.Equal("Bestaetigen: &Ja, &Nein, Abbrechen", Seen);
+      Assert.Equal("Bestätigen: &Ja, &Nein, Abbrechen", Seen);
     }
 
     [Fact]

@@ -45,12 +45,13 @@ namespace raltaLia.Tests
     public void AllListsRoundTripThroughATextFile()
     {
       string T = File("all.ini");
+      F.siLang1.Captions.Text = F.siLang1.Captions.Text.Replace("Hallo", "Grüß dich");
       F.siLang1.SaveAllToFile(T, Delim);
       ClearG();
       G.siLang1.LoadAllFromFile(T, true);
       AssertGHoldsFsTranslations();
       G.siLang1.ActiveLanguage = 2;
-      Assert.Equal(("Beispiel", "Hallo", "NAME_DE"), (G.Caption, G.Label1.Caption, G.Field1.FieldName));
+      Assert.Equal(("Beispiel", "Grüß dich", "NAME_DE"), (G.Caption, G.Label1.Caption, G.Field1.FieldName));
     }
 
     [Fact]
@@ -136,12 +137,13 @@ namespace raltaLia.Tests
     {
       string B = File("all.sib");
       F.siLang1.AddString("Lines", "one\r\ntwo", "eins\r\nzwei", "un\r\ndeux");
+      F.siLang1.Captions.Text = F.siLang1.Captions.Text.Replace("Druecken", "Drücken");
       F.siLang1.SaveAllToBinaryFile(B);
       ClearG();
       G.siLang1.LoadAllFromBinaryFile(B);
       AssertGHoldsFsTranslations();
       G.siLang1.ActiveLanguage = 2;
-      Assert.Equal(("Hallo", "NAME_DE", "eins\r\nzwei"), (G.Label1.Caption, G.Field1.FieldName, G.siLang1.GetText("Lines")));
+      Assert.Equal(("Drücken", "NAME_DE", "eins\r\nzwei"), (G.Button1.Caption, G.Field1.FieldName, G.siLang1.GetText("Lines")));
     }
 
     [Fact]
@@ -150,6 +152,7 @@ namespace raltaLia.Tests
       string B = File("forms.sib");
       TSecondForm S = new TSecondForm(Forms.Application), S2 = new TSecondForm(Forms.Application);
       TSIBFileManager M = new TSIBFileManager();
+      M.FixedLanguages.Add("Français");
       Assert.Equal((0, 1), (M.Add(F.siLang1), M.Add(S.siLang1)));
       M.Add(F.siLang1);
       Assert.Equal(2, M.CompCount);
@@ -162,7 +165,7 @@ namespace raltaLia.Tests
 
       TSIBFileManager N = new TSIBFileManager();
       N.LoadAllFromFile(B);
-      Assert.Equal((2, "TSecondForm"), (N.CompCount, N.get_OwnerNames(0)));
+      Assert.Equal((2, "TSecondForm", "Français\r\n"), (N.CompCount, N.get_OwnerNames(0), N.FixedLanguages.Text));
       Assert.Equal(Sorted(S.siLang1.Captions), Sorted(N[0].Captions));
       Assert.Equal(Sorted(F.siLang1.Captions), Sorted(N[1].Captions));
       N.Free();

@@ -194,7 +194,7 @@ namespace raltaLia
 						if (FStoreAsUTF8)
 						{
 							Borland.Delphi.AnsiString valueansi = default(Borland.Delphi.AnsiString);
-							valueansi.Data = System.Text.Encoding.Default.GetBytes(Value == null ? "" : Value);
+							valueansi.Data = Borland.Delphi.Ansi.Default.GetBytes(Value == null ? "" : Value);
 							Value = raltaLia.Units.raltaLia.siAnsiToUTF8(valueansi, (System.Byte)((int)CurrentCharset));
 						}
 						FDlgsCaptions.Add(CmpName + (System.Char)FLangDelim + Value + (System.Char)FLangDelim);

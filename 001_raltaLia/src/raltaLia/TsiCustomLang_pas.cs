@@ -13,10 +13,10 @@ namespace raltaLia
 
         private static global::Borland.Delphi.AnsiString ToAnsiString(string S)
         {
-            // Encoding.Default is the system ANSI code page. Characters it cannot represent are
+            // Ansi.Default is the system ANSI code page. Characters it cannot represent are
             // replaced, and null becomes an empty byte array.
             global::Borland.Delphi.AnsiString Result = new global::Borland.Delphi.AnsiString();
-            Result.Data = global::System.Text.Encoding.Default.GetBytes(S ?? "");
+            Result.Data = global::Borland.Delphi.Ansi.Default.GetBytes(S ?? "");
             return Result;
         }
 

@@ -136,7 +136,7 @@ namespace raltaLia
 			{
 				ba = System.Array.CreateInstance(typeof(System.Byte), (int)(LCount)) as byte[];
 				AStream.Read(ref ba, (int)(LCount));
-				s = System.Text.Encoding.Default.GetString(ba);
+				s = Borland.Delphi.Ansi.Default.GetString(ba);
 				this.FFixedLanguages.Text = s;
 			}
 			else
@@ -162,7 +162,7 @@ namespace raltaLia
 				
 				ba = System.Array.CreateInstance(typeof(System.Byte), (int)(LCount)) as byte[];
 				AStream.Read(ref ba, (int)(LCount));
-				s = System.Text.Encoding.Default.GetString(ba);
+				s = Borland.Delphi.Ansi.Default.GetString(ba);
 				this.Owners.Add(s);
 				AStream.Read(ref CompPos, 4);
 				PosStore = (uint)(AStream.Position);
@@ -445,9 +445,9 @@ namespace raltaLia
 			
 			try
 			{
-				ba = System.Text.Encoding.Default.GetBytes(this.FSibHeader);
-				// Writes FSibHeader.Length bytes, one per character, which matches the byte count
-				// only while the Default encoding maps each character to one byte.
+				ba = Borland.Delphi.Ansi.Default.GetBytes(this.FSibHeader);
+				// Writes FSibHeader.Length bytes, one per character: the ANSI code page maps each
+				// character to one byte.
 				AStream.Write(ba, this.FSibHeader.Length);
 				lenU = (ushort)(this.CompCount);
 				AStream.Write(lenU, 2);
@@ -467,7 +467,7 @@ namespace raltaLia
 					AStream.Write(lenU, 2);
 					if (!string.IsNullOrEmpty(lname))
 					{
-						ba = System.Text.Encoding.Default.GetBytes(lname);
+						ba = Borland.Delphi.Ansi.Default.GetBytes(lname);
 						AStream.Write(ba, lenU);
 					}
 					
@@ -576,7 +576,7 @@ namespace raltaLia
 			{
 				ba = System.Array.CreateInstance(typeof(System.Byte), (int)(PropLen)) as byte[];
 				AStream.Read(ref ba, (int)(PropLen));
-				s = System.Text.Encoding.Default.GetString(ba);
+				s = Borland.Delphi.Ansi.Default.GetString(ba);
 				this.FFixedLanguages.Text = s;
 			}
 			else
@@ -592,7 +592,7 @@ namespace raltaLia
 				
 				ba = System.Array.CreateInstance(typeof(System.Byte), (int)(PropLen)) as byte[];
 				AStream.Read(ref ba, (int)(PropLen));
-				s = System.Text.Encoding.Default.GetString(ba);
+				s = Borland.Delphi.Ansi.Default.GetString(ba);
 				// Only the entry whose name matches AOwnerClassName exactly, with ordinal
 				// comparison, is loaded. A null name is compared as an empty string, so it matches
 				// components added with no owner.

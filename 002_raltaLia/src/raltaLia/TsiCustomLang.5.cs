@@ -1048,7 +1048,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
       Borland.Delphi.AnsiString ansiText;
       // The text is encoded with the system ANSI code page and then re-decoded using
       // CurrentCharset. A null result becomes an empty string.
-      ansiText.Data = System.Text.Encoding.Default.GetBytes(this.GetText(TextID) ?? "");
+      ansiText.Data = Borland.Delphi.Ansi.Default.GetBytes(this.GetText(TextID) ?? "");
       result = raltaLia.Units.raltaLia.AnsiStringToWideStringCP(ansiText, this.CurrentCharset);
       return result;
     }
@@ -1056,7 +1056,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
     {
       string result;
       Borland.Delphi.AnsiString ansiText;
-      ansiText.Data = System.Text.Encoding.Default.GetBytes(this.GetTextOrDefault(TextID) ?? "");
+      ansiText.Data = Borland.Delphi.Ansi.Default.GetBytes(this.GetTextOrDefault(TextID) ?? "");
       result = raltaLia.Units.raltaLia.AnsiStringToWideStringCP(ansiText, this.CurrentCharset);
       return result;
     }

@@ -249,7 +249,7 @@ namespace siTransEditor
 		private static byte[] LangNameData(string value)
 		{
 			byte[] data = new byte[256];
-			byte[] text = System.Text.Encoding.Default.GetBytes(value ?? string.Empty);
+			byte[] text = Borland.Delphi.Ansi.Default.GetBytes(value ?? string.Empty);
 			int length = System.Math.Min(text.Length, 255);
 			data[0] = (byte)length;
 			System.Array.Copy(text, 0, data, 1, length);
