@@ -8,7 +8,14 @@ namespace Example
 {
   static class Program
   {
+    /// <summary>As a VCL application's ShowException: an exception that reaches the host prints its message.</summary>
     static int Main(string[] args)
+    {
+      try { return Run(args); }
+      catch (Exception E) { Console.Error.WriteLine($"{E.GetType().Name}: {E.Message}"); return 1; }
+    }
+
+    static int Run(string[] args)
     {
       if (args.Length >= 2 && args[0] == "app")
         return App(args[1], args.Length > 2 && args[2] != "--edit" ? args[2] : null, Array.IndexOf(args, "--edit") > 1);

@@ -156,7 +156,7 @@ namespace raltaLia.Tests
         X.Add1.Click();
         X.pcExcluded.ActivePage = X.TabSheet2;
         X.tvComponents.Selected = Node(X.tvComponents, "Label1");
-        User.Enqueue(I => { ((TEdit)TComponentHelper.FindComponent(I, "Edit")).Text = "hint"; Press("OK")(I); });
+        User.Enqueue(I => { ((TEdit)TComponentHelper.FindComponent(I, "Edit")).Text = "text"; Press("OK")(I); });
         User.Enqueue(Press("Yes"));
         X.acAddPropertyByName1.Click();
         User.Enqueue(I => { ((TEdit)TComponentHelper.FindComponent(I, "Edit")).Text = "tstrings"; Press("OK")(I); });
@@ -165,12 +165,13 @@ namespace raltaLia.Tests
         X.pcExcluded.ActivePage = X.TabSheet3;
         X.tvComponents.Selected = Node(X.tvComponents, "Label1");
         X.tvProperties.Selected = Node(X.tvProperties, "Caption");
+        Assert.DoesNotContain("Canvas", Enumerable.Range(0, X.tvProperties.Items.Count).Select(N => X.tvProperties.Items[N].Text));
         X.acAddProperty1.Click();
         X.btOK.Click();
       });
       DesignIntf.GetPropertyEditor(D, F.siLang1, "DoNotTranslate").Edit();
       Assert.Equal(new[] { "Button1" }, Lines(F.siLang1.DoNotTranslate));
-      Assert.Equal(Properties.Concat(new[] { "Hint", "Lines", "Items" }), Lines(F.siLang1.ExcludedProperties));
+      Assert.Equal(Properties.Concat(new[] { "Text", "Lines", "Items" }), Lines(F.siLang1.ExcludedProperties));
       Assert.Equal(new[] { "Label1.Caption" }, Lines(F.siLang1.SmartExcludeProps));
       Assert.Equal(1, D.ModifiedCount);
     }

@@ -123,7 +123,7 @@ namespace Borland.Vcl
     }
 
     /// <summary>The lines, each ended by CR LF.</summary>
-    public string Text
+    [System.ComponentModel.Browsable(false)] public string Text
     {
       get
       {
@@ -154,7 +154,7 @@ namespace Borland.Vcl
 
     /// <summary>The lines separated by commas; a line with a space, comma or quote is quoted, its quotes doubled.
     /// Setting it splits at commas and at unquoted blanks.</summary>
-    public string CommaText
+    [System.ComponentModel.Browsable(false)] public string CommaText
     {
       get
       {

@@ -238,7 +238,7 @@ namespace Borland.Vcl
   public class TGraphicControl : TControl
   {
     public TGraphicControl(Component AOwner) : base(AOwner) { }
-    public TCanvas Canvas { get; } = new TCanvas();
+    [System.ComponentModel.Browsable(false)] public TCanvas Canvas { get; } = new TCanvas();
     protected internal virtual void Paint() { }
   }
 
@@ -386,7 +386,7 @@ namespace Borland.Vcl
     public int ItemIndex { get => FItemIndex < FItems.Count ? FItemIndex : -1; set => FItemIndex = value >= -1 && value < FItems.Count ? value : -1; }
     public TNotifyEvent OnChange { get; set; }
     public int ItemHeight { get; set; } = 16;
-    public TCanvas Canvas { get; } = new TCanvas();
+    [System.ComponentModel.Browsable(false)] public TCanvas Canvas { get; } = new TCanvas();
   }
 
   public partial class TListBox : TCustomListBox { public TListBox(Component AOwner) : base(AOwner) { } }

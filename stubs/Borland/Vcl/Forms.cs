@@ -47,7 +47,7 @@ namespace Borland.Vcl
     public TPosition Position { get; set; }
     public bool KeyPreview { get; set; }
     public TBiDiMode BiDiMode { get; set; }
-    public TCanvas Canvas { get; } = new TCanvas();
+    [System.ComponentModel.Browsable(false)] public TCanvas Canvas { get; } = new TCanvas();
     public TMonitor Monitor => Units.Forms.Screen.get_Monitors(0);
     public string HelpFile { get; set; } = "";
     public TNotifyEvent OnCreate { get; set; }

@@ -65,7 +65,7 @@ namespace Borland.Vcl
       Initialize();
     }
 
-    public TCanvas Canvas { get; } = new TCanvas();
+    [System.ComponentModel.Browsable(false)] public TCanvas Canvas { get; } = new TCanvas();
     public TGridOptions Options { get; set; } = TGridOptions.goFixedVertLine | TGridOptions.goFixedHorzLine | TGridOptions.goVertLine | TGridOptions.goHorzLine | TGridOptions.goRangeSelect;
     public bool DefaultDrawing { get; set; } = true;
     public int GridLineWidth { get; set; } = 1;

@@ -34,7 +34,7 @@ namespace Borland.Vcl
   public class TCustomCombo : TCustomListControl
   {
     public TCustomCombo(Component AOwner) : base(AOwner) { }
-    public TControlCanvas Canvas { get; } = new TControlCanvas();
+    [System.ComponentModel.Browsable(false)] public TControlCanvas Canvas { get; } = new TControlCanvas();
   }
 
   public partial class TCustomComboBox

@@ -50,7 +50,7 @@ namespace Borland.Vcl
     public TCustomListBox(Component AOwner) : base(AOwner) { }
     public TListBoxStyle Style { get; set; }
     public int ItemHeight { get; set; } = 13;
-    public TCanvas Canvas { get; } = new TCanvas();
+    [System.ComponentModel.Browsable(false)] public TCanvas Canvas { get; } = new TCanvas();
     public bool Sorted { get => ((TStringList)Items).Sorted; set => ((TStringList)Items).Sorted = value; }
     public TDrawItemEvent OnDrawItem { get; set; }
     public TMeasureItemEvent OnMeasureItem { get; set; }

@@ -114,7 +114,7 @@ namespace Borland.Vcl
   public class TCustomTreeView : TWinControl
   {
     public TCustomTreeView(Component AOwner) : base(AOwner) { }
-    public TCanvas Canvas { get; } = new TCanvas();
+    [System.ComponentModel.Browsable(false)] public TCanvas Canvas { get; } = new TCanvas();
   }
 
   public class TTreeView : TCustomTreeView
