@@ -34,6 +34,8 @@ namespace raltaLia.Tests
     [Fact]
     public void SwitchingTheLanguageRewritesTheForm()
     {
+      Assert.Equal(("English", "English"), (F.siLang1.Language, F.siLangDispatcher1.Language));
+      F.siLang1.Captions.Text = F.siLang1.Captions.Text.Replace("Druecken", "Drücken");
       F.siLangDispatcher1.Language = "Francais";
       Assert.Equal(3, F.siLang1.ActiveLanguage);
       Assert.Equal("Exemple", F.Caption);
@@ -47,7 +49,7 @@ namespace raltaLia.Tests
       Assert.Equal("NAME_FR", F.Field1.FieldName);
 
       F.siLang1.ActiveLanguage = 2;
-      Assert.Equal(("Beispiel", "Hallo"), (F.Caption, F.Label1.Caption));
+      Assert.Equal(("Beispiel", "Hallo", "Drücken"), (F.Caption, F.Label1.Caption, F.Button1.Caption));
       F.siLang1.Language = "English";
       Assert.Equal(("Example", "Hello", "Courier New"), (F.Caption, F.Label1.Caption, F.Memo1.Font.Name));
     }
@@ -107,6 +109,7 @@ namespace raltaLia.Tests
       Assert.Equal("forty-two", F.siLang1.GetTextOrDefault("42"));
       Assert.Equal("forty-two", F.siLang1.GetTextOrDefined("42", 1));
       Assert.True(F.siLang1.DeleteString("42"));
+      Assert.Equal("", F.siLang1.GetTextOrDefault("42"));
       Assert.False(F.siLang1.DeleteString("42"));
       Assert.Equal("", F.siLang1.GetText("Missing"));
       F.siLang1.DoRaiseExceptions = true;
@@ -129,7 +132,7 @@ namespace raltaLia.Tests
       F.siLang1.LangDelim = 9;
       Assert.Equal("Greeting\tBonjour\tGood day\tGuten Tag\t", F.siLang1.Strings[0]);
       F.siLang1.ActiveLanguage = 3;
-      Assert.Equal("Hallo", F.Label1.Caption);
+      Assert.Equal(("Hallo", "NAME_DE"), (F.Label1.Caption, F.Field1.FieldName));
     }
 
     [Fact]

@@ -323,7 +323,8 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 					{
 						Str=GetPropListByType(PropType);
 						if ( ! ContainsLangKey(this,GetLangKeyPart(this,TmpByLevel.get_Strings(i)),Str) )
-							GetPropListByType(PropType).Add(TmpByLevel.get_Strings(i));
+							// The owner's own entry goes first, as LoadFromStream puts it.
+							GetPropListByType(PropType).Insert(Borland.Vcl.Units.SysUtils.AnsiCompareText(GetLangKeyPart(this,TmpByLevel.get_Strings(i)),Borland.Delphi.TObjectHelper.ClassName(Owner)) == 0 ? 0 : Str.Count,TmpByLevel.get_Strings(i));
 					}
 				}
 				catch ( System.Exception )
@@ -511,7 +512,8 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 							// Uses ContainsKey and ExtractLangKey, whereas the stream merge uses
 							// ContainsLangKey and GetLangKeyPart.
 							if ( ! ContainsKey(this,ExtractLangKey(this,TmpByLevel.get_Strings(i)),Str) )
-								Str.Add(TmpByLevel.get_Strings(i));
+								// The owner's own entry goes first, as LoadFromStream puts it.
+								Str.Insert(Borland.Vcl.Units.SysUtils.AnsiCompareText(ExtractLangKey(this,TmpByLevel.get_Strings(i)),Borland.Delphi.TObjectHelper.ClassName(Owner)) == 0 ? 0 : Str.Count,TmpByLevel.get_Strings(i));
 						}
 					}
 					catch ( System.Exception )
@@ -1046,7 +1048,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
       Borland.Delphi.AnsiString ansiText;
       // The text is encoded with the system ANSI code page and then re-decoded using
       // CurrentCharset. A null result becomes an empty string.
-      ansiText.Data = System.Text.Encoding.Default.GetBytes(this.GetText(TextID) ?? "");
+      ansiText.Data = Borland.Delphi.Ansi.Default.GetBytes(this.GetText(TextID) ?? "");
       result = raltaLia.Units.raltaLia.AnsiStringToWideStringCP(ansiText, this.CurrentCharset);
       return result;
     }
@@ -1054,7 +1056,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
     {
       string result;
       Borland.Delphi.AnsiString ansiText;
-      ansiText.Data = System.Text.Encoding.Default.GetBytes(this.GetTextOrDefault(TextID) ?? "");
+      ansiText.Data = Borland.Delphi.Ansi.Default.GetBytes(this.GetTextOrDefault(TextID) ?? "");
       result = raltaLia.Units.raltaLia.AnsiStringToWideStringCP(ansiText, this.CurrentCharset);
       return result;
     }
@@ -1154,6 +1156,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
         if (Borland.Vcl.Units.SysUtils.AnsiPos(TextID + ((char)FLangDelim).ToString(), FStrings.get_Strings(i)) == 1)
         {
           FStrings.Delete(i);
+          LoadStringsColl(FStringsColl, 0);
           deleted = true;
           break;
         }
