@@ -18,7 +18,12 @@ namespace MemIni
       result = new TMemIniEntry();
       Entry = result;
       try {
-        FSections.AddObject(Section, Entry);
+        int Idx = FSections.AddObject(Section, Entry);
+        if (FSections.get_Objects(Idx) != Entry)
+        {
+          Entry.Free();
+          result = FSections.get_Objects(Idx) as TMemIniEntry;
+        }
         FChanged = true;
       }
       catch (global::System.Exception) {
