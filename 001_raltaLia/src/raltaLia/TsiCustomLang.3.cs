@@ -168,9 +168,9 @@ namespace raltaLia
             string S1;
             Result = "";
             // With the shared options on, dialog captions, system strings and user strings are
-            // read from the first dispatcher component whose matching list is not empty. The
-            // recursive call passes that component's list, which is not this.FDlgsCaptions, so the
-            // branch does not fire again. With no dispatcher the result is empty.
+            // read from the first dispatcher component whose matching list is not empty. When that
+            // component is this one, its dialog captions are read directly below, so the branch
+            // does not fire again. With no dispatcher the result is empty.
             if (((this.FOptions & TsiLangOptions.loUseExtCommonStrings) != 0) && (object.Equals(AStrings, this.FDlgsCaptions)))
             {
                 if (this.FLangDispatcher == null)
@@ -180,6 +180,8 @@ namespace raltaLia
                 {
                     if ((this.FLangDispatcher.FSIComponents.get_Items(I) as TsiCustomLang).FDlgsCaptions.Count > 0)
                     {
+                        if (object.Equals(this.FLangDispatcher.FSIComponents.get_Items(I), this))
+                            break;
                         Result = GetTextFrom((this.FLangDispatcher.FSIComponents.get_Items(I) as TsiCustomLang).FDlgsCaptions, TextID, GetDefault);
                         return Result;
                     }
