@@ -269,6 +269,7 @@ uint32_t GetDesktopWindow(void) { return DESKTOP_WINDOW; }
 
 /* A device context for measuring; nothing is drawn on it. */
 uint32_t GetDC(uint32_t wnd) { return SCREEN_DC; }
+int32_t ReleaseDC(uint32_t wnd, uint32_t dc) { return dc == SCREEN_DC; }
 
 /* The system icons IDI_APPLICATION..IDI_SHIELD (hInstance 0) have stand-in handles; there are no other
  * icon resources. */

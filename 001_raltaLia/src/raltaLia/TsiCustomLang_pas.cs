@@ -716,11 +716,12 @@ namespace raltaLia
                         Percent = FLangDispatcher.FTestModeInfo.FExpandWidthPercent;
                     }
                     global::Borland.Vcl.TCanvas Canvas = new global::Borland.Vcl.TCanvas();
+                    var DC = Windows.GetDC(0);
                     try
                     {
                         // Text is measured against the screen device context, so widths match the
                         // screen font metrics.
-                        Canvas.Handle = Windows.GetDC(0);
+                        Canvas.Handle = DC;
                         Canvas.Font.Name = "Tahoma";
                         Canvas.Font.Size = 8;
                         int index = Result?.Length??0;
@@ -747,6 +748,7 @@ namespace raltaLia
                     finally
                     {
                         Canvas.Free();
+                        Windows.ReleaseDC(0, DC);
                     }
                     break;
                 case TTestModeKind.tmkExpandChars:

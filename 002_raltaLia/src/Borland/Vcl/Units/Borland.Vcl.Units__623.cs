@@ -136,6 +136,9 @@ namespace Borland.Vcl.Units
         [DllImport("user32.dll", EntryPoint="OpenClipboard", CharSet=CharSet.Ansi, SetLastError=true), SuppressUnmanagedCodeSecurity]
         internal static extern LongBool OpenClipboard([HWND] uint hWndNewOwner);
         
+        [DllImport("user32.dll", EntryPoint="ReleaseDC", CharSet=CharSet.Ansi, SetLastError=true), SuppressUnmanagedCodeSecurity]
+        internal static extern int ReleaseDC([HWND] uint hWnd, [HDC] uint hDC);
+        
         [DllImport("user32.dll", EntryPoint="SendDlgItemMessage", CharSet=CharSet.Auto, SetLastError=true), SuppressUnmanagedCodeSecurity]
         internal static extern int SendDlgItemMessage([HWND] uint hDlg, int nIDDlgItem, uint Msg, int wParam, int lParam);
         
