@@ -30,13 +30,13 @@ namespace siDialog.Units
         /// </summary>
         internal static ushort[] BIFlagsArray = { 0x1000, 0x2000, 0x4000, 0x80, 2, 0x10, 0x40, 8, 1, 0x8000, 4, 0x20 };
         /// <summary>
-        /// One value per TCSIDL, indexed by the enum's ordinal: 42 entries for ordinals 0..41. Some
-        /// values repeat, so two enum members can map to the same folder.
+        /// One value per TCSIDL, indexed by the enum's ordinal: 42 entries for ordinals 0..41. No
+        /// value repeats, so each enum member maps to a folder of its own.
         /// </summary>
         internal static ushort[] CSIDLArray = { 
-            0x30, 0x1d, 0x1a, 10, 0x2f, 0x23, 0x19, 0x2e, 6, 0x17, 0x16, 0x18, 0x15, 3, 0x21, 0, 
-            0x10, 0x11, 6, 20, 0x22, 1, 0x20, 0x1c, 50, 0x27, 0x13, 0x12, 5, 4, 0x1b, 40, 
-            0x26, 0x2b, 2, 8, 9, 0x16, 7, 0x25, 0x15, 0x24
+            0x30, 0x1d, 0x1a, 10, 0x2f, 0x23, 0x19, 0x2e, 0x1f, 0x17, 0x16, 0x18, 0x2d, 3, 0x21, 0, 
+            0x10, 0x11, 6, 20, 0x22, 1, 0x20, 0x1c, 13, 0x27, 0x13, 0x12, 5, 4, 0x1b, 40, 
+            0x26, 0x2b, 2, 8, 9, 0x0b, 7, 0x25, 0x15, 0x24
          };
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace siDialog.Units
                     // keeps the dialog open after the event fires.
                     if (uMsg == 3)
                     {
-                        folder.DoValidateFailed(Marshal.PtrToStringAuto((IntPtr) lParam));
+                        folder.DoValidateFailed(Marshal.PtrToStringAnsi((IntPtr) lParam));
                         num = 1;
                     }
                     else
