@@ -52,10 +52,10 @@ namespace Borland.Vcl.Units
         /// cchWideChar returns the required length.
         /// </summary>
         [DllImport("kernel32.dll", EntryPoint="MultiByteToWideChar", CharSet=CharSet.Ansi, SetLastError=true), SuppressUnmanagedCodeSecurity]
-        internal static extern int MultiByteToWideChar(uint CodePage, uint dwFlags, string lpMultiByteStr, int cchMultiByte, StringBuilder lpWideCharStr, int cchWideChar);
+        internal static extern int MultiByteToWideChar(uint CodePage, uint dwFlags, string lpMultiByteStr, int cchMultiByte, [MarshalAs(UnmanagedType.LPWStr)] StringBuilder lpWideCharStr, int cchWideChar);
         
         [DllImport("kernel32.dll", EntryPoint="WideCharToMultiByte", CharSet=CharSet.Ansi, SetLastError=true), SuppressUnmanagedCodeSecurity]
-        internal static extern int WideCharToMultiByte(uint CodePage, uint dwFlags, string lpWideCharStr, int cchWideChar, StringBuilder lpMultiByteStr, int cchMultiByte, string lpDefaultChar, ref LongBool lpUsedDefaultChar);
+        internal static extern int WideCharToMultiByte(uint CodePage, uint dwFlags, [MarshalAs(UnmanagedType.LPWStr)] string lpWideCharStr, int cchWideChar, StringBuilder lpMultiByteStr, int cchMultiByte, string lpDefaultChar, ref LongBool lpUsedDefaultChar);
         
         /// <summary>
         /// CharSet.Auto selects the wide version, so Count is in characters.
