@@ -326,6 +326,7 @@ namespace ExcludedEditor
             {
                 lbExclProperties.Items.Add(tvProperties.Selected.Text);
                 tvProperties.Selected.Free();
+                WasChanged = true;
             }
         }
         
@@ -1490,9 +1491,9 @@ namespace ExcludedEditor
                                 if (ASubComp != null)
                                 {
                                     // A sub-object is listed only if it is not a Component or if
-                                    // it is its own owner. Other sub-components are reached
+                                    // it is owned by AObject. Other sub-components are reached
                                     // through the components tree instead.
-                                    if (!(((ASubComp as object) is System.ComponentModel.Component)) || object.Equals(Borland.Vcl.TComponentHelper.get_Owner(ASubComp as System.ComponentModel.Component), ASubComp))
+                                    if (!(((ASubComp as object) is System.ComponentModel.Component)) || object.Equals(Borland.Vcl.TComponentHelper.get_Owner(ASubComp as System.ComponentModel.Component), AObject))
                                     {
                                         Borland.Vcl.TTreeNode TmpItem = Self.tvProperties.Items.AddChild(Node, PropList[i].Name);
                                         TmpItem.ImageIndex = 6;
