@@ -139,6 +139,7 @@ namespace  _langnames
         // Surrounding spaces are trimmed, so a name of only spaces counts as empty.
         string sName = Borland.Vcl.Units.SysUtils.Trim(edName.Text);
         if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(sName, "") == 0
+          || FItemIndex == -1
           || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(sName, _with1.Items.get_Strings(FItemIndex)) == 0)
         {
           _with3.Enabled = false;
