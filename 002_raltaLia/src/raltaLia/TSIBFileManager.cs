@@ -53,7 +53,7 @@ namespace raltaLia
 		
 		internal void SetFixedLanguages([In]TStrings Value)
 		{
-			this.FFixedLanguages = Value;
+			this.FFixedLanguages.Assign(Value);
 		}
 		
 		/// <summary>
