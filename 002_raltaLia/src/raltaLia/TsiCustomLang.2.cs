@@ -241,8 +241,10 @@ namespace raltaLia
 					B.SetBounds(ALeft1, ButtonWidth1 + VertMargin + VertSpacing, I, ButtonHeight_);
 					ALeft1 += I + ButtonSpacing;
 					if (TempBtn == TMsgDlgBtn.mbHelp) {
-						// This handler is attached to the form's OnClick, not to the button's.
-						Result.OnClick = new Borland.Vcl.TNotifyEvent((new TMessageForm(Result).HelpButtonClick));
+						// This handler is attached to the help button's OnClick.
+						if (B is Borland.Vcl.TButton) {
+							(B as Borland.Vcl.TButton).OnClick = new Borland.Vcl.TNotifyEvent((new TMessageForm(Result).HelpButtonClick));
+						}
 					}
 				}
 				TempBtn += (int) 1;
@@ -687,7 +689,7 @@ namespace raltaLia
 					}
 					if (Borland.Delphi.Units.System.DelphiStringCompare(S, "") != 0) {
 						Data = Borland.Delphi.Units.System.BytesOf(S);
-						Stream.Write(Data, (S?.Length ?? 0));
+						Stream.Write(Data, Data.Length);
 					}
 				}
 				PT += (int) 1;
