@@ -126,7 +126,7 @@ namespace raltaLia
                                     // Cutting one character before field Value+2 keeps the name
                                     // and Value translations. For example, with Value = 2,
                                     // "Btn~Yes~Ja~Oui~" becomes "Btn~Yes~Ja".
-                                    int Len = Units.raltaLia.WordPosition(Value + 2, sl[I], new string(new char[] { (char)FLangDelim, ' ' })) - 1;
+                                    int Len = Units.raltaLia.WordPosition(Value + 2, sl[I], new string(new char[] { (char)FLangDelim })) - 1;
                                     // When the field is not found or sits at the start, the line
                                     // becomes empty.
                                     sl[I] = Len > 0 ? sl[I].Substring(0, Math.Min(Len, sl[I].Length)) : "";
@@ -692,9 +692,10 @@ namespace raltaLia
                         Perc = FLangDispatcher.FTestModeInfo.FExpandWidthPercent;
                     }
                     TCanvas MyCanvas = new TCanvas();
+                    var DC = Windows.GetDC(0);
                     try
                     {
-                        MyCanvas.Handle = Windows.GetDC(0);
+                        MyCanvas.Handle = DC;
                         MyCanvas.Font.Name = "Tahoma";
                         MyCanvas.Font.Size = 8;
                         int I = Result == null ? 0 : Result.Length;
@@ -718,6 +719,7 @@ namespace raltaLia
                     finally
                     {
                         MyCanvas.Free();
+                        Windows.ReleaseDC(0, DC);
                     }
                     break;
                 case TTestModeKind.tmkExpandChars:
