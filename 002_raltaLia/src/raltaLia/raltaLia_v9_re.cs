@@ -93,7 +93,7 @@ public class TsiExtendedItem : Borland.Vcl.TCollectionItem {
       if (!string.IsNullOrEmpty(FValues))
       {
         Byte[] BufferString = Borland.Delphi.Units.System.BytesOf(FValues);
-        Stream.Write(BufferString, FValues.Length);
+        Stream.Write(BufferString, BufferString.Length);
       }
   }
   /// <summary>
