@@ -57,6 +57,10 @@ namespace siActns
 				Form = TComponentHelper.get_Owner(Target as Component) as TCustomForm;
 			}
 			result = null;
+			if (Form == null)
+			{
+				return result;
+			}
 			for (i = 0; i <= TComponentHelper.get_ComponentCount(Form) - 1; i++)
 			{
 				if (TComponentHelper.get_Components(Form, i) is raltaLia.TsiLangDispatcher)
@@ -81,6 +85,10 @@ namespace siActns
 				Form = TComponentHelper.get_Owner(Target as Component) as TCustomForm;
 			}
 			result = null;
+			if (Form == null)
+			{
+				return result;
+			}
 			for (i = 0; i <= TComponentHelper.get_ComponentCount(Form) - 1; i++)
 			{
 				if (TComponentHelper.get_Components(Form, i) is raltaLia.TsiCustomLang)
