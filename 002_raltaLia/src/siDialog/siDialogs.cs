@@ -119,10 +119,10 @@ namespace siDialog.Units
     internal static ushort    [] FolderControlsArray =  new ushort     []{1, 2, 14150, 14152};
     internal static ushort    [] BIFlagsArray =  new ushort     []{4096, 8192, 16384, 128, 2, 16, 64, 8, 1, 32768, 4, 32};
     /// <summary>
-    /// The same value can appear under more than one TCSIDL ordinal, so mapping back from a value
-    /// to a TCSIDL is not one-to-one.
+    /// Each value appears under only one TCSIDL ordinal, so mapping back from a value
+    /// to a TCSIDL is one-to-one.
     /// </summary>
-    internal static ushort    [] CSIDLArray =  new ushort     []{48, 29, 26, 10, 47, 35, 25, 46, 6, 23, 22, 24, 21, 3, 33, 0, 16, 17, 6, 20, 34, 1, 32, 28, 50, 39, 19, 18, 5, 4, 27, 40, 38, 43, 2, 8, 9, 22, 7, 37, 21, 36};
+    internal static ushort    [] CSIDLArray =  new ushort     []{48, 29, 26, 10, 47, 35, 25, 46, 31, 23, 22, 24, 45, 3, 33, 0, 16, 17, 6, 20, 34, 1, 32, 28, 13, 39, 19, 18, 5, 4, 27, 40, 38, 43, 2, 8, 9, 11, 7, 37, 21, 36};
 
     private const uint BFFM_INITIALIZED = 1;
     private const uint BFFM_SELCHANGED = 2;
