@@ -205,22 +205,25 @@ namespace siLangCombo
     internal void SetsiLang([In] raltaLia.TsiCustomLang Value)
     {
       FsiLang = Value;
+      if (Value != null)
+        TComponentHelper.FreeNotification(Value, this);
       UpdateInfo();
     }
 
     internal void SetsiLangDispatcher([In]raltaLia.TsiLangDispatcher Value)
     {
       FsiLangDispatcher = Value;
+      if (Value != null)
+        TComponentHelper.FreeNotification(Value, this);
       UpdateInfo();
     }
 
     /// <summary>
-    /// Only the reference is replaced. The items are not rebuilt, and the collection that was held
-    /// before is not freed here.
+    /// The entries of the given collection are copied into the owned one. The items are not rebuilt.
     /// </summary>
     internal void SetLanguageInfos([In]TLanguageInfos Value)
     {
-      FLanguageInfos = Value;
+      FLanguageInfos.Assign(Value);
     }
     #endregion
 

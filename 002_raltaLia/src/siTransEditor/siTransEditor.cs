@@ -309,6 +309,21 @@ namespace siLangCombo
 				Disposed_ = true;
 			}
 		}
+		/// <summary>
+		/// Copies another TLanguageInfo's settings; the flag picture is copied, not shared.
+		/// </summary>
+		public override void Assign(MarshalByRefObject Source)
+		{
+			if (Source is TLanguageInfo) {
+				TLanguageInfo Info = Source as TLanguageInfo;
+				FontName = Info.FontName;
+				FontCharset = Info.FontCharset;
+				FlagImage = Info.FlagImage;
+				LanguageName = Info.LanguageName;
+			} else {
+				base.Assign(Source);
+			}
+		}
 		
 		[Browsable(true)]
 		public string FontName { get {
