@@ -12,6 +12,7 @@ namespace siTransEditor
 	{
 		internal void FormShow(object Sender)
 		{
+			lbxBaseClick(Sender);
 
 		}
 
