@@ -16,8 +16,11 @@ namespace siTransEditor
 		{
 			// Handles the window-show message (24) so focus lands on the radio button that matches
 			// ItemIndex rather than on the group. This relies on the group's child controls
-			// matching Items in order. With ItemIndex -1 there is no such button and the lookup
-			// gives null.
+			// matching Items in order. When the form hides, or with ItemIndex -1 (no such button),
+			// nothing is focused.
+			base.WMShowWindow(ref Message);
+			if (!Message.Show || rgpAction.ItemIndex < 0)
+				return;
 			Borland.Vcl.TWinControl RadioButton = rgpAction.get_Controls(rgpAction.ItemIndex) as Borland.Vcl.TRadioButton;
 			RadioButton.SetFocus();
 		}

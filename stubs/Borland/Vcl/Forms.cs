@@ -103,6 +103,9 @@ namespace Borland.Vcl
     /// <summary>WM_GETMINMAXINFO: the default handling leaves the sizes as they are.</summary>
     public virtual void WMGetMinMaxInfo(ref TWMGetMinMaxInfo Message) { }
 
+    /// <summary>WM_SHOWWINDOW: the default handling (a form shown or hidden with its parent) has nothing to do here.</summary>
+    public virtual void WMShowWindow(ref TWMShowWindow Message) { }
+
     public bool CloseQuery()
     {
       bool CanClose = true;
