@@ -479,7 +479,7 @@ namespace siTransEditor
 						// A key such as "Form1.Caption" splits at the first dot into component
 						// "Form1" and property "Caption". Without a dot the whole key is the
 						// component, and the property comes from the enum name minus its
-						// two-letter prefix, so "stHints" gives "Hints".
+						// two-letter prefix and plural "s", so "stHints" gives "Hint".
 						temp_1 = Borland.Delphi.Units.System.Pos(".", s);
 						
 						if (temp_1 > 0)
