@@ -70,12 +70,12 @@ namespace raltaLia.Tests
     public void ParsingRules()
     {
       TMemIniFile Ini = new TMemIniFile(File("p.ini",
-        "Lost=before any section\r\n[S]\r\n;Comment=skipped\r\n\r\nKey=a=b\r\nNoValue\r\nHex=0x1F\r\nDollar=$10\r\nBad=12z\r\nNo=0\r\n"));
+        "Lost=before any section\r\n[S]\r\n;Comment=skipped\r\n\r\nKey=a=b\r\nNoValue\r\nHex=0x1F\r\nDollar=$10\r\nBad=12z\r\nNo=0\r\n[S]\r\nAgain=1\r\n"));
       TStringList L = new TStringList();
       Ini.ReadSections(L);
       Assert.Equal(new[] { "S" }, Lines(L));
       Ini.ReadSection("S", L);
-      Assert.Equal(new[] { "Bad", "Dollar", "Hex", "Key", "No", "NoValue" }, Lines(L));
+      Assert.Equal(new[] { "Again", "Bad", "Dollar", "Hex", "Key", "No", "NoValue" }, Lines(L));
       Assert.Equal("a=b", Ini.ReadString("S", "Key", ""));
       Assert.Equal("", Ini.ReadString("S", "NoValue", "x"));
       Assert.Equal(31, Ini.ReadInteger("S", "Hex", 0));
