@@ -171,15 +171,25 @@ namespace raltaLia.Tests
       Assert.Equal((null, null), (F.OpenDialog1.siLang, F.siLangChangeLanguage1.siLang));
     }
 
-    // Without a dispatcher the combo lists and switches its language component.
+    // Without a dispatcher the combo lists and switches its language component, and forgets it when its form is freed;
+    // language infos assigned to it are copied, so the caller may free its own.
     [Fact]
     public void AComboWithoutADispatcherSwitchesItsLanguageComponent()
     {
-      TsiLang L = new TsiLang(NewForm()) { NumOfLanguages = 2 };
+      TForm X = NewForm();
+      TsiLang L = new TsiLang(X) { NumOfLanguages = 2 };
       TsiLangCombo C = new TsiLangCombo(F) { siLang = L };
       Assert.Equal(2, C.Items.Count);
       C.SelectItem(1);
       Assert.Equal(2, L.ActiveLanguage);
+      TLanguageInfos Infos = new TLanguageInfos(TLanguageInfo.LanguageInfoFactory.hg, null);
+      Infos.Add().LanguageName = "Anglais";
+      C.LanguageInfos = Infos;
+      Infos.Free();
+      Assert.Equal("Anglais", C.LanguageInfos[0].LanguageName);
+      Forms2.Remove(X);
+      X.Free();
+      Assert.Null(C.siLang);
     }
 
     [Fact]
