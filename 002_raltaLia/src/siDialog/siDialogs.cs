@@ -218,7 +218,7 @@ namespace siDialog.Units
             Browser.DoSelectionChanged((IntPtr)lParam);
             break;
           case BFFM_VALIDATEFAILED:
-            Browser.DoValidateFailed(Marshal.PtrToStringAuto((IntPtr)lParam));
+            Browser.DoValidateFailed(Marshal.PtrToStringAnsi((IntPtr)lParam));
             // Returning nonzero after a failed validation keeps the dialog open; 0 lets it close.
             Result = 1;
             break;
