@@ -62,5 +62,12 @@ namespace raltaLia.Tests
       F.siLang1.NeedAllDlgs = false;
       Assert.Equal(15, F.siLang1.DlgsCaptions.Count);
     }
+
+    [Fact]
+    public void SharedDialogCaptionsOfTheDispatchersFirstComponentAreItsOwn()
+    {
+      F.siLang1.Options = TsiLangOptions.loUseExtCommonStrings;
+      Assert.Equal("Abbrechen", F.siLang1.GetTextFrom(F.siLang1.DlgsCaptions, "Cancel", true));
+    }
   }
 }
