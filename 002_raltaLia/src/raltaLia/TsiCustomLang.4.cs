@@ -128,6 +128,10 @@ namespace raltaLia
                 {
                     if ((FLangDispatcher.FSIComponents[i] as TsiCustomLang).FDlgsCaptions.Count > 0)
                     {
+                        if (object.Equals(FLangDispatcher.FSIComponents[i], this))
+                        {
+                            break;
+                        }
                         result = GetTextFrom((FLangDispatcher.FSIComponents[i] as TsiCustomLang).FDlgsCaptions, TextID, GetDefault);
                         return result;
                     }
