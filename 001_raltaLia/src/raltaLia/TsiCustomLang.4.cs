@@ -240,6 +240,8 @@ namespace raltaLia
     // width plus the gap.
     NewButton.SetBounds(ButtonLeft, VertMargin + TextHeight + VertSpacing, ButtonWidth, ButtonSpacing);
     ButtonLeft = ButtonLeft + ButtonWidth + IconTextWidth;
+    if (mb == Borland.Vcl.TMsgDlgBtn.mbHelp && NewButton is Borland.Vcl.TButton)
+      (NewButton as Borland.Vcl.TButton).OnClick = new Borland.Vcl.TNotifyEvent(MessageFormHolder.HelpButtonClick);
     }
   }
   return LResult;
