@@ -293,6 +293,21 @@ namespace raltaLia.Tests
       Assert.Equal("", M.siLang1.OtherStrings.Text);
     }
 
+    // A row keyed by the component alone (a caption) is excluded as its property, Caption
+    [Fact]
+    public void ACaptionRowIsExcludedAsItsProperty()
+    {
+      OnEditor(E =>
+      {
+        RightClick(E, 1, RowOf(E, "Label1"));
+        E.pmiExclude.Click();
+        E.CloseSaved1.Click();
+      });
+      On(F => F is TExclActionForm, F => { Control<TRadioGroup>(F).ItemIndex = 0; ClickOk(F); });
+      Assert.True(Edit(TShowFlags.sfFull | TShowFlags.sfDesignTime));
+      Assert.Equal("Label1.Caption", M.siLang1.SmartExcludeProps.Text.Trim());
+    }
+
     [Fact]
     public void TheExclusionDialogReturnsTheChosenActionOrUndefinedOnCancel()
     {
