@@ -207,6 +207,26 @@ namespace raltaLia.Tests
       Assert.Equal(1, D.ModifiedCount);
     }
 
+    // A property dragged from the tree into the list, as the only change, is kept by OK
+    [Fact]
+    public void TheExclusionEditorKeepsAPropertyDraggedIntoItsList()
+    {
+      User.Enqueue(A =>
+      {
+        var X = (TfrmExcludeFromTranslation)A;
+        X.tvComponents.Selected = Node(X.tvComponents, "Label1");
+        X.tvProperties.Selected = Node(X.tvProperties, "Caption");
+        bool Accept = false;
+        X.lbExclProperties.OnDragOver(X.lbExclProperties, X.tvProperties, 0, 0, TDragState.dsDragMove, ref Accept);
+        Assert.True(Accept);
+        X.lbExclProperties.OnDragDrop(X.lbExclProperties, X.tvProperties, 0, 0);
+        X.btOK.Click();
+      });
+      DesignIntf.GetPropertyEditor(D, F.siLang1, "ExcludedProperties").Edit();
+      Assert.Contains("Caption", Lines(F.siLang1.ExcludedProperties));
+      Assert.Equal(1, D.ModifiedCount);
+    }
+
     [Fact]
     public void ExcludeFromTranslationAddsTheSelectionToTheFormsLanguageComponent()
     {
