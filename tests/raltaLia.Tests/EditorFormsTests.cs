@@ -68,6 +68,16 @@ namespace raltaLia.Tests
       });
       Assert.Equal(Controls.mrCancel, _langnames.Units._langnames.ChangeLanguagesDlg(Names));
       Assert.Equal("English,German,French", Names.CommaText);
+
+      // no row selected: a typed name has no row to go to
+      User<_langnames.TfrmLangNames>(F =>
+      {
+        F.lbLanguages.ItemIndex = -1; F.lbLanguages.Click();
+        F.edName.Text = "Anglais";
+        Assert.False(F.btnModify.Enabled);
+        Click(F.btnCancel);
+      });
+      Assert.Equal(Controls.mrCancel, _langnames.Units._langnames.ChangeLanguagesDlg(Names));
     }
 
     [Fact]
