@@ -58,9 +58,9 @@ namespace MemIni
             int num = SysUtils.AnsiPos("=", S);
             if (num > 0)
             {
-                Key = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(S, 1, num - 1);
+                Key = Borland.Delphi.Units.System.Copy(S, 1, num - 1);
                 // 0x7fffffff as the length takes everything to the end of the string.
-                Value = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(S, num + 1, 0x7fffffff);
+                Value = Borland.Delphi.Units.System.Copy(S, num + 1, 0x7fffffff);
             }
             else
             {

@@ -255,7 +255,7 @@ namespace raltaLia
 			FStringsTypes = new TStringList();
 			for (i = 1; i <= 2; i++)
 			{
-				FStringsTypes.Add(Borland.Delphi.Units.System.__n295aa26e710f203661a48328(raltaLia.Units.raltaLia.AdditionalNames[i - 1].Data));
+				FStringsTypes.Add(Borland.Delphi.Units.System.StringOf(raltaLia.Units.raltaLia.AdditionalNames[i - 1].Data));
 			}
 			FSmartProps = new TStringList();
 			FOnInher = false;

@@ -37,7 +37,7 @@ namespace raltaLia
                         {
                             // With FStoreAsUTF8 set, the value is stored converted with the
                             // charset of the target language, not with the current charset.
-                            this.FStringsColl[I].Values.set_Strings(ALang - 1, global::raltaLia.Units.raltaLia.siAnsiToUTF8(new global::Borland.Delphi.AnsiString { Data = global::Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Value) }, ((byte)(int) this.GetCharsetForLanguage(ALang))));
+                            this.FStringsColl[I].Values.set_Strings(ALang - 1, global::raltaLia.Units.raltaLia.siAnsiToUTF8(new global::Borland.Delphi.AnsiString { Data = global::Borland.Delphi.Units.System.BytesOf(Value) }, ((byte)(int) this.GetCharsetForLanguage(ALang))));
                         }
                         break;
                     }
@@ -51,7 +51,7 @@ namespace raltaLia
                             this.FLangStringsColl[I].Values.set_Strings(ALang - 1, Value);
                         else
                         {
-                            this.FLangStringsColl[I].Values.set_Strings(ALang - 1, global::raltaLia.Units.raltaLia.siAnsiToUTF8(new global::Borland.Delphi.AnsiString { Data = global::Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Value) }, ((byte)(int) this.GetCharsetForLanguage(ALang))));
+                            this.FLangStringsColl[I].Values.set_Strings(ALang - 1, global::raltaLia.Units.raltaLia.siAnsiToUTF8(new global::Borland.Delphi.AnsiString { Data = global::Borland.Delphi.Units.System.BytesOf(Value) }, ((byte)(int) this.GetCharsetForLanguage(ALang))));
                         }
                         break;
                     }
@@ -62,8 +62,8 @@ namespace raltaLia
             {
                 // The text before the first delimiter is the entry name. Only the first line with
                 // a matching name is rewritten, because of the break at the end.
-                P = global::Borland.Delphi.Units.System.Pos(global::Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(((char) this.FLangDelim)), AStrings.get_Strings(I));
-                S = global::Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AStrings.get_Strings(I), 1, P - 1);
+                P = global::Borland.Delphi.Units.System.Pos(global::Borland.Delphi.Units.System.Char(((char) this.FLangDelim)), AStrings.get_Strings(I));
+                S = global::Borland.Delphi.Units.System.Copy(AStrings.get_Strings(I), 1, P - 1);
                 if (global::raltaLia.Units.raltaLia.siCompareText(S, AName) == 0)
                 {
                     // i tracks the scan state. 0 means copying before the target segment, 1 means
@@ -87,10 +87,10 @@ namespace raltaLia
                         if (Del == (ALang + 1))
                         {
                             if (!this.FStoreAsUTF8)
-                                S = S + global::Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(((char) this.FLangDelim)) + Value;
+                                S = S + global::Borland.Delphi.Units.System.Char(((char) this.FLangDelim)) + Value;
                             else
                             {
-                                S = S + global::Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(((char) this.FLangDelim)) + global::raltaLia.Units.raltaLia.siAnsiToUTF8(new global::Borland.Delphi.AnsiString { Data = global::Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Value) }, ((byte)(int) this.GetCharsetForLanguage(ALang)));
+                                S = S + global::Borland.Delphi.Units.System.Char(((char) this.FLangDelim)) + global::raltaLia.Units.raltaLia.siAnsiToUTF8(new global::Borland.Delphi.AnsiString { Data = global::Borland.Delphi.Units.System.BytesOf(Value) }, ((byte)(int) this.GetCharsetForLanguage(ALang)));
                             }
                             i = 2;
                             // Raising Del past ALang + 1 stops a later delimiter from inserting
@@ -98,7 +98,7 @@ namespace raltaLia
                             ++Del;
                         }
                         if ((i == 0) || (i == 2))
-                            S = S + global::Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(AStrings.get_Strings(I)[J - 1]);
+                            S = S + global::Borland.Delphi.Units.System.Char(AStrings.get_Strings(I)[J - 1]);
                     }
                     // If i is still 1, the target was the last segment, so the new text goes at
                     // the end. If the line has fewer than ALang delimiters, i stays 0 and the line
@@ -106,10 +106,10 @@ namespace raltaLia
                     if (i == 1)
                     {
                         if (!this.FStoreAsUTF8)
-                            AStrings.set_Strings(I, S + global::Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(((char) this.FLangDelim)) + Value);
+                            AStrings.set_Strings(I, S + global::Borland.Delphi.Units.System.Char(((char) this.FLangDelim)) + Value);
                         else
                         {
-                            AStrings.set_Strings(I, S + global::Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(((char) this.FLangDelim)) + global::raltaLia.Units.raltaLia.siAnsiToUTF8(new global::Borland.Delphi.AnsiString { Data = global::Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Value) }, ((byte)(int) this.GetCharsetForLanguage(ALang))));
+                            AStrings.set_Strings(I, S + global::Borland.Delphi.Units.System.Char(((char) this.FLangDelim)) + global::raltaLia.Units.raltaLia.siAnsiToUTF8(new global::Borland.Delphi.AnsiString { Data = global::Borland.Delphi.Units.System.BytesOf(Value) }, ((byte)(int) this.GetCharsetForLanguage(ALang))));
                         }
                     }
                     else
@@ -148,7 +148,7 @@ namespace raltaLia
                         break;
                     }
                     else
-                        Result = global::Borland.Delphi.Units.System.__n295aa26e710f203661a48328(global::raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, ((byte)(int) this.GetCharsetForLanguage(ALang))).Data);
+                        Result = global::Borland.Delphi.Units.System.StringOf(global::raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, ((byte)(int) this.GetCharsetForLanguage(ALang))).Data);
                     break;
                 }
             }
@@ -222,17 +222,17 @@ namespace raltaLia
                 // passed through the fallbacks below.
                 if (this.FRaiseExc && this.FStringsColl.GetIDIndex(TextID) == -1)
                 {
-                    throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.lsFatal, global::Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
+                    throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.lsFatal, global::Borland.Delphi.Units.System.LoadResString(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
                 }
                 Result = this.FStringsColl.GetTranslationByID(TextID, this.FActLang);
                 // In test mode, an empty non-default translation is replaced by a test string
                 // built from the language 1 text. That string is not empty, so the GetDefault
                 // fallback does not apply to it.
-                if ((this.FLangDispatcher != null) && (this.FLangDispatcher.TestModeInfo.Active && (global::Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Result, "") == 0) && (this.FActLang > 1)))
+                if ((this.FLangDispatcher != null) && (this.FLangDispatcher.TestModeInfo.Active && (global::Borland.Delphi.Units.System.DelphiStringCompare(Result, "") == 0) && (this.FActLang > 1)))
                 {
                     Result = this.CreateTestFromString(this.FStringsColl.GetTranslationByID(TextID, 1));
                 }
-                if ((global::Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Result, "") == 0) & GetDefault)
+                if ((global::Borland.Delphi.Units.System.DelphiStringCompare(Result, "") == 0) & GetDefault)
                 {
                     Result = this.FStringsColl.GetTranslationByID(TextID, 1);
                 }
@@ -243,11 +243,11 @@ namespace raltaLia
                 // The delimiter is appended to TextID so that an ID cannot match a longer name
                 // that starts with it. The first line is checked separately because the search
                 // pattern needs a leading line break.
-                if (global::raltaLia.Units.raltaLia.siCompareText(global::Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(S, 1, (TextID != null ? TextID.Length : 0) + 1), TextID + global::Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(((char) this.FLangDelim))) != 0)
+                if (global::raltaLia.Units.raltaLia.siCompareText(global::Borland.Delphi.Units.System.Copy(S, 1, (TextID != null ? TextID.Length : 0) + 1), TextID + global::Borland.Delphi.Units.System.Char(((char) this.FLangDelim))) != 0)
                 {
                     // The search is case-insensitive because both the pattern and the text are
                     // upper-cased.
-                    I = global::MemIni.Units.MemIni.SearchBM("\r\n" + global::Borland.Vcl.Units.SysUtils.AnsiUpperCase(TextID + global::Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(((char) this.FLangDelim))), global::Borland.Vcl.Units.SysUtils.AnsiUpperCase(S));
+                    I = global::MemIni.Units.MemIni.SearchBM("\r\n" + global::Borland.Vcl.Units.SysUtils.AnsiUpperCase(TextID + global::Borland.Delphi.Units.System.Char(((char) this.FLangDelim))), global::Borland.Vcl.Units.SysUtils.AnsiUpperCase(S));
                 }
                 else
                 {
@@ -256,25 +256,25 @@ namespace raltaLia
                 if (I > 0)
                 {
                     // The matching line, from the match position to its end, is passed to ExtractTranslation.
-                    S1 = global::Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(S, I, int.MaxValue).TrimStart('\r', '\n').Split('\r', '\n')[0];
+                    S1 = global::Borland.Delphi.Units.System.Copy(S, I, int.MaxValue).TrimStart('\r', '\n').Split('\r', '\n')[0];
                     S = global::MemIni.Units.MemIni.ExtractTranslation(S1, this.FLangDelim, this.FActLang);
                     if (this.FLangDispatcher != null)
                     {
-                        if (this.FLangDispatcher.TestModeInfo.Active && (global::Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") == 0) && (this.FActLang > 1))
+                        if (this.FLangDispatcher.TestModeInfo.Active && (global::Borland.Delphi.Units.System.DelphiStringCompare(S, "") == 0) && (this.FActLang > 1))
                         {
                             S = this.CreateStrForTestMode(S1, FLangDelim);
                         }
                     }
-                    if ((global::Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") == 0) & GetDefault)
+                    if ((global::Borland.Delphi.Units.System.DelphiStringCompare(S, "") == 0) & GetDefault)
                     {
                         S = global::MemIni.Units.MemIni.ExtractTranslation(S1, this.FLangDelim, 1);
                     }
                     Result = S;
                     // Decoding uses CurrentCharset, not the charset of each language, and is
                     // skipped for empty results.
-                    if (this.FStoreAsUTF8 && (global::Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Result, "") != 0))
+                    if (this.FStoreAsUTF8 && (global::Borland.Delphi.Units.System.DelphiStringCompare(Result, "") != 0))
                     {
-                        Result = global::Borland.Delphi.Units.System.__n295aa26e710f203661a48328(global::raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, ((byte)(int) this.CurrentCharset)).Data);
+                        Result = global::Borland.Delphi.Units.System.StringOf(global::raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, ((byte)(int) this.CurrentCharset)).Data);
                     }
                 }
                 else
@@ -282,7 +282,7 @@ namespace raltaLia
                     // An ID that is not found gives an empty string unless FRaiseExc is set.
                     if (this.FRaiseExc)
                     {
-                        throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.lsFatal, global::Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
+                        throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.lsFatal, global::Borland.Delphi.Units.System.LoadResString(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
                     }
                 }
             }
@@ -294,7 +294,7 @@ namespace raltaLia
             string Result;
             // The Ansi result is widened with CurrentCharset, so it must have been produced for
             // that charset.
-            Result = global::raltaLia.Units.raltaLia.AnsiStringToWideStringCP(new global::Borland.Delphi.AnsiString { Data = global::Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(GetTextFrom(AStrings, TextID, GetDefault)) }, this.CurrentCharset);
+            Result = global::raltaLia.Units.raltaLia.AnsiStringToWideStringCP(new global::Borland.Delphi.AnsiString { Data = global::Borland.Delphi.Units.System.BytesOf(GetTextFrom(AStrings, TextID, GetDefault)) }, this.CurrentCharset);
             return Result;
         }
 
@@ -345,14 +345,14 @@ namespace raltaLia
             else
             {
                 S = global::MemIni.Units.MemIni.ExtractTranslation(AStrings.get_Strings(ID), this.FLangDelim, FActLang);
-                if ((global::Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") == 0) & GetDefault)
+                if ((global::Borland.Delphi.Units.System.DelphiStringCompare(S, "") == 0) & GetDefault)
                 {
                     S = global::MemIni.Units.MemIni.ExtractTranslation(AStrings.get_Strings(ID), this.FLangDelim, 1);
                 }
                 Result = S;
-                if (this.FStoreAsUTF8 && (global::Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Result, "") != 0))
+                if (this.FStoreAsUTF8 && (global::Borland.Delphi.Units.System.DelphiStringCompare(Result, "") != 0))
                 {
-                    Result = global::Borland.Delphi.Units.System.__n295aa26e710f203661a48328(global::raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, ((byte)(int) this.CurrentCharset)).Data);
+                    Result = global::Borland.Delphi.Units.System.StringOf(global::raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, ((byte)(int) this.CurrentCharset)).Data);
                 }
             }
             return Result;
@@ -405,7 +405,7 @@ namespace raltaLia
                 {
                     // The owner's class name is checked only when no owned component has that
                     // name.
-                    if (global::Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this.FDoNotList.get_Strings(I), global::Borland.Delphi.TObjectHelper.ClassName(global::Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(global::Borland.Vcl.TComponentHelper.get_Owner(this)))) == 0)
+                    if (global::Borland.Delphi.Units.System.DelphiStringCompare(this.FDoNotList.get_Strings(I), global::Borland.Delphi.TObjectHelper.ClassName(global::Borland.Delphi.Units.System.GetClassReference(global::Borland.Vcl.TComponentHelper.get_Owner(this)))) == 0)
                     {
                         MakeNotification(FCaptions, global::Borland.Vcl.TComponentHelper.get_Owner(this), global::Borland.Vcl.TOperation.opRemove, TStringsType.stCaptions);
                         MakeNotification(FHints, global::Borland.Vcl.TComponentHelper.get_Owner(this), global::Borland.Vcl.TOperation.opRemove, TStringsType.stHints);
@@ -424,11 +424,11 @@ namespace raltaLia
                             // The name is taken from the second character on, so "!TEdit" is
                             // compared as "TEdit". Every owned component of exactly that class is
                             // excluded. Descendant classes are not matched.
-                            string ClsName = global::Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FDoNotList.get_Strings(I), 2, int.MaxValue);
+                            string ClsName = global::Borland.Delphi.Units.System.Copy(FDoNotList.get_Strings(I), 2, int.MaxValue);
                             Last = global::Borland.Vcl.TComponentHelper.get_ComponentCount(global::Borland.Vcl.TComponentHelper.get_Owner(this)) - 1;
                             for (J = 0; J <= Last; J++)
                             {
-                                if (global::Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(global::Borland.Delphi.TObjectHelper.ClassName(global::Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(global::Borland.Vcl.TComponentHelper.get_Components(global::Borland.Vcl.TComponentHelper.get_Owner(this), J)))
+                                if (global::Borland.Delphi.Units.System.DelphiStringCompare(global::Borland.Delphi.TObjectHelper.ClassName(global::Borland.Delphi.Units.System.GetClassReference(global::Borland.Vcl.TComponentHelper.get_Components(global::Borland.Vcl.TComponentHelper.get_Owner(this), J)))
                                 , ClsName) == 0)
                                 {
                                     Temp = global::Borland.Vcl.TComponentHelper.get_Components(global::Borland.Vcl.TComponentHelper.get_Owner(this), J);

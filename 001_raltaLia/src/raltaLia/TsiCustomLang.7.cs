@@ -20,19 +20,19 @@ namespace raltaLia
 				switch (Propty) {
 					case TStringsType.stMultiLines:
 					case TStringsType.stOtherStrings:
-						txtCName = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AStrings.get_Strings(i), 1, Borland.Delphi.Units.System.Pos(".", AStrings.get_Strings(i)) - 1);
+						txtCName = Borland.Delphi.Units.System.Copy(AStrings.get_Strings(i), 1, Borland.Delphi.Units.System.Pos(".", AStrings.get_Strings(i)) - 1);
 						int txtPFPos = Borland.Delphi.Units.System.Pos(".", AStrings.get_Strings(i));
-						int txtLMPos = Borland.Delphi.Units.System.Pos(Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AStrings.get_Strings(i));
-						AName = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AStrings.get_Strings(i), (txtPFPos + 1), (txtLMPos - txtPFPos - 1));
+						int txtLMPos = Borland.Delphi.Units.System.Pos(Borland.Delphi.Units.System.Char((char)Self.FLangDelim), AStrings.get_Strings(i));
+						AName = Borland.Delphi.Units.System.Copy(AStrings.get_Strings(i), (txtPFPos + 1), (txtLMPos - txtPFPos - 1));
 						break;
 					default:
-						if (Borland.Delphi.Units.System.Pos(Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AStrings.get_Strings(i)) > 0) {
-							txtCName = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AStrings.get_Strings(i), 1, Borland.Delphi.Units.System.Pos(Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AStrings.get_Strings(i)) - 1);
+						if (Borland.Delphi.Units.System.Pos(Borland.Delphi.Units.System.Char((char)Self.FLangDelim), AStrings.get_Strings(i)) > 0) {
+							txtCName = Borland.Delphi.Units.System.Copy(AStrings.get_Strings(i), 1, Borland.Delphi.Units.System.Pos(Borland.Delphi.Units.System.Char((char)Self.FLangDelim), AStrings.get_Strings(i)) - 1);
 						}
 						else {
 							// 2147483647 is a length past the end of any string, so the whole
 							// entry is taken.
-							txtCName = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AStrings.get_Strings(i), 1, 2147483647);
+							txtCName = Borland.Delphi.Units.System.Copy(AStrings.get_Strings(i), 1, 2147483647);
 						}
 						// For default kinds the property name comes from the PropNames table, not
 						// from the entry text.
@@ -40,14 +40,14 @@ namespace raltaLia
 						// Collection entries take both names from the text: component before the
 						// first ".", property between that "." and "[".
 						if (Propty == TStringsType.stCollections) {
-							txtCName = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AStrings.get_Strings(i), 1, Borland.Delphi.Units.System.Pos(".", AStrings.get_Strings(i)) - 1);
-							AName = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AStrings.get_Strings(i), Borland.Delphi.Units.System.Pos(".", AStrings.get_Strings(i)) + 1, 2147483647);
-							AName = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AName, 1, Borland.Delphi.Units.System.Pos("[", AName) - 1);
+							txtCName = Borland.Delphi.Units.System.Copy(AStrings.get_Strings(i), 1, Borland.Delphi.Units.System.Pos(".", AStrings.get_Strings(i)) - 1);
+							AName = Borland.Delphi.Units.System.Copy(AStrings.get_Strings(i), Borland.Delphi.Units.System.Pos(".", AStrings.get_Strings(i)) + 1, 2147483647);
+							AName = Borland.Delphi.Units.System.Copy(AName, 1, Borland.Delphi.Units.System.Pos("[", AName) - 1);
 						}
 						break;
 				}
 				// An entry with an empty component name cannot be matched and is removed.
-				if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(txtCName, "") == 0) {
+				if (Borland.Delphi.Units.System.DelphiStringCompare(txtCName, "") == 0) {
 					AStrings.Delete(i);
 					// Decrementing here pairs with the increment at the loop end, so the entry
 					// that shifted into slot i is still checked.
@@ -57,7 +57,7 @@ namespace raltaLia
 					System.ComponentModel.Component txtCmp;
 					// An entry naming the owner, by its name or its class name, applies to the
 					// owner itself rather than to a child component.
-					if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(txtCName, Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner(Self))) == 0) || (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(txtCName, Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Borland.Vcl.TComponentHelper.get_Owner(Self)))) == 0)) {
+					if ((Borland.Delphi.Units.System.DelphiStringCompare(txtCName, Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner(Self))) == 0) || (Borland.Delphi.Units.System.DelphiStringCompare(txtCName, Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(Self)))) == 0)) {
 						txtCmp = Borland.Vcl.TComponentHelper.get_Owner(Self);
 					}
 					else {
@@ -76,8 +76,8 @@ namespace raltaLia
 						System.Reflection.MemberInfo txtCPropInfo;
 						if (Borland.Delphi.Units.System.Pos(".", AName) > 0) {
 							string txtFName = AName;
-							Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref txtFName, 1, Borland.Delphi.Units.System.Pos(".", txtFName));
-							Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref AName, Borland.Delphi.Units.System.Pos(".", AName), 2147483647);
+							Borland.Delphi.Units.System.Delete(ref txtFName, 1, Borland.Delphi.Units.System.Pos(".", txtFName));
+							Borland.Delphi.Units.System.Delete(ref AName, Borland.Delphi.Units.System.Pos(".", AName), 2147483647);
 							TsiPropInfoList txtfInfo = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(txtCmp, txtInfo.Find(AName)), (Borland.Vcl.TTypeKinds)(1 << (byte)Borland.Vcl.TTypeKind.tkInteger | 1 << (byte)Borland.Vcl.TTypeKind.tkChar | 1 << (byte)Borland.Vcl.TTypeKind.tkEnumeration | 1 << (byte)Borland.Vcl.TTypeKind.tkFloat | 1 << (byte)Borland.Vcl.TTypeKind.tkString | 1 << (byte)Borland.Vcl.TTypeKind.tkSet | 1 << (byte)Borland.Vcl.TTypeKind.tkClass | 1 << (byte)Borland.Vcl.TTypeKind.tkWChar | 1 << (byte)Borland.Vcl.TTypeKind.tkLString | 1 << (byte)Borland.Vcl.TTypeKind.tkWString | 1 << (byte)Borland.Vcl.TTypeKind.tkVariant | 1 << (byte)Borland.Vcl.TTypeKind.tkArray | 1 << (byte)Borland.Vcl.TTypeKind.tkRecord | 1 << (byte)Borland.Vcl.TTypeKind.tkInterface | 1 << (byte)Borland.Vcl.TTypeKind.tkInt64 | 1 << (byte)Borland.Vcl.TTypeKind.tkDynArray));
 							try {
 								txtCPropInfo = txtfInfo.Find(txtFName);
@@ -134,7 +134,7 @@ namespace raltaLia
 				string OldN = Data.OldName;
 				string NewN = Data.NewName;
 				// Names that match the owner are compared in their "T"-prefixed form.
-				if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Data.OldName, Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner(Self)))) == 0) {
+				if ((Borland.Delphi.Units.System.DelphiStringCompare(Data.OldName, Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner(Self)))) == 0) {
 					OldN = ("T" + OldN);
 					NewN = ("T" + NewN);
 				}
@@ -145,7 +145,7 @@ namespace raltaLia
 				for (txtI = 0, __stop1 = (Data.AStrings.Count - 1); txtI <= __stop1; ++ txtI) {
 					// Only the first word, cut at "." or the language delimiter, must equal the
 					// old name. This stops a name that merely starts with it from matching.
-					if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(raltaLia.Units.raltaLia.ExtractWord(1, Data.AStrings.get_Strings(txtI), "." + Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim)), OldN)) == 0) {
+					if ((Borland.Delphi.Units.System.DelphiStringCompare(raltaLia.Units.raltaLia.ExtractWord(1, Data.AStrings.get_Strings(txtI), "." + Borland.Delphi.Units.System.Char((char)Self.FLangDelim)), OldN)) == 0) {
 						Data.AStrings.set_Strings(txtI, raltaLia.Units.raltaLia.ReplaceStr(Data.AStrings.get_Strings(txtI), OldN, NewN, false));
 					}
 				}
@@ -162,7 +162,7 @@ namespace raltaLia
 			result = "";
 			int __stop1;
 			for (i = 0, __stop1 = (Self.FTmpStrings.Count - 1); i <= __stop1; ++ i) {
-				if ((Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(Self.FTmpStrings, i, true), NewValue)) == 0) {
+				if ((Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(Self.FTmpStrings, i, true), NewValue)) == 0) {
 					result = Self.FTmpStrings.get_Strings(i);
 					break;
 				}

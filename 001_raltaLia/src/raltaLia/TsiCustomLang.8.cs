@@ -153,7 +153,7 @@ namespace raltaLia
 					// The header is skipped only when the owner is a form, owner translation is on
 					// and line 0 begins with the owner's class name and the delimiter; otherwise
 					// line 0 is read as a normal entry.
-					if (!(owner is TForm) || !Self.TranslateOwner || DelphiSystem.Pos(TObjectHelper.ClassName(DelphiSystem.__nef0726f7190bd53527b35cfc(owner)) + DelimStr(Self), AStrings.get_Strings(0)) == 0)
+					if (!(owner is TForm) || !Self.TranslateOwner || DelphiSystem.Pos(TObjectHelper.ClassName(DelphiSystem.GetClassReference(owner)) + DelimStr(Self), AStrings.get_Strings(0)) == 0)
 						firstLine--;
 				}
 				int lastLine = AStrings.Count;
@@ -217,7 +217,7 @@ namespace raltaLia
 					if (component == null)
 					{
 						// Entries may address the owner itself by class name or by component name.
-						if (StrEquals(componentName, TObjectHelper.ClassName(DelphiSystem.__nef0726f7190bd53527b35cfc(owner))) || StrEquals(componentName, TComponentHelper.get_Name(owner)))
+						if (StrEquals(componentName, TObjectHelper.ClassName(DelphiSystem.GetClassReference(owner))) || StrEquals(componentName, TComponentHelper.get_Name(owner)))
 							component = owner;
 					}
 					if (component == null)
@@ -494,13 +494,13 @@ namespace raltaLia
 					case 1:
 						// Separator settings take only the first character; an empty value would
 						// raise here, though the caller only passes non-empty values.
-						SysUtils.ThousandSeparator = DelphiSystem.__n52585a4b315c98648166f32b(value[0]);
+						SysUtils.ThousandSeparator = DelphiSystem.Char(value[0]);
 						break;
 					case 2:
-						SysUtils.DecimalSeparator = DelphiSystem.__n52585a4b315c98648166f32b(value[0]);
+						SysUtils.DecimalSeparator = DelphiSystem.Char(value[0]);
 						break;
 					case 3:
-						SysUtils.DateSeparator = DelphiSystem.__n52585a4b315c98648166f32b(value[0]);
+						SysUtils.DateSeparator = DelphiSystem.Char(value[0]);
 						break;
 					case 4:
 						SysUtils.ShortDateFormat = value;
@@ -509,7 +509,7 @@ namespace raltaLia
 						SysUtils.LongDateFormat = value;
 						break;
 					case 6:
-						SysUtils.TimeSeparator = DelphiSystem.__n52585a4b315c98648166f32b(value[0]);
+						SysUtils.TimeSeparator = DelphiSystem.Char(value[0]);
 						break;
 					case 7:
 						SysUtils.TimeAMString = value;
@@ -570,7 +570,7 @@ namespace raltaLia
 
 		private static MemberInfo FindPropInfo(object instance, string name)
 		{
-			return TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.__nef0726f7190bd53527b35cfc(instance)), name);
+			return TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetClassReference(instance)), name);
 		}
 
 		private static bool IsClassProp(MemberInfo prop)
@@ -586,7 +586,7 @@ namespace raltaLia
 
 		private static string DelimStr(TsiCustomLang Self)
 		{
-			return DelphiSystem.__n52585a4b315c98648166f32b((char) Self.FLangDelim);
+			return DelphiSystem.Char((char) Self.FLangDelim);
 		}
 
 		private static int StrLength(string value)
@@ -596,17 +596,17 @@ namespace raltaLia
 
 		private static bool IsEmptyStr(string value)
 		{
-			return DelphiSystem.__n5c13c701d68c16d38d30a747(value, "") == 0;
+			return DelphiSystem.DelphiStringCompare(value, "") == 0;
 		}
 
 		private static bool StrEquals(string left, string right)
 		{
-			return DelphiSystem.__n5c13c701d68c16d38d30a747(left, right) == 0;
+			return DelphiSystem.DelphiStringCompare(left, right) == 0;
 		}
 
 		private static string CopyStr(string value, int index, int count)
 		{
-			return DelphiSystem.__n96faef23f3f411bd0cf79c45(value, index, count);
+			return DelphiSystem.Copy(value, index, count);
 		}
 
 		private static void ClearExceptObject()

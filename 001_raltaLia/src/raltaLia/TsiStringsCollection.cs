@@ -206,7 +206,7 @@ namespace raltaLia
 				{
 					if ((FOwner as TsiCustomLang).FStoreAsUTF8)
 					{
-						Result  = Borland.Delphi.Units.System.__n295aa26e710f203661a48328(raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, (FOwner as TsiCustomLang).GetCharsetForLanguage(RetLang)).Data);
+						Result  = Borland.Delphi.Units.System.StringOf(raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, (FOwner as TsiCustomLang).GetCharsetForLanguage(RetLang)).Data);
 					}
 				}
 			}
@@ -313,7 +313,7 @@ namespace raltaLia
 				{
 					if ((FOwner as TsiCustomLang).FStoreAsUTF8)
 					{
-						Result  = Borland.Delphi.Units.System.__n295aa26e710f203661a48328(raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, (FOwner as TsiCustomLang).GetCharsetForLanguage(RetLang)).Data);
+						Result  = Borland.Delphi.Units.System.StringOf(raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, (FOwner as TsiCustomLang).GetCharsetForLanguage(RetLang)).Data);
 					}
 				}
 			}
@@ -406,7 +406,7 @@ namespace raltaLia
 				{
 					if ((FOwner as TsiCustomLang).FStoreAsUTF8)
 					{
-						Result  = Borland.Delphi.Units.System.__n295aa26e710f203661a48328(raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, (FOwner as TsiCustomLang).GetCharsetForLanguage(RetLang)).Data);
+						Result  = Borland.Delphi.Units.System.StringOf(raltaLia.Units.raltaLia.siUTF8ToAnsi(Result, (FOwner as TsiCustomLang).GetCharsetForLanguage(RetLang)).Data);
 					}
 				}
 			}

@@ -100,8 +100,8 @@ namespace MemIni
       EqualNo = SysUtils.AnsiPos("=", S);
       if (EqualNo > 0)
       {
-      Key = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45( S, 1, EqualNo - 1 );
-      Value = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45( S, EqualNo + 1,  int.MaxValue );
+      Key = Borland.Delphi.Units.System.Copy( S, 1, EqualNo - 1 );
+      Value = Borland.Delphi.Units.System.Copy( S, EqualNo + 1,  int.MaxValue );
       }
       else
       {

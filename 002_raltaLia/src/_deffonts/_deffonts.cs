@@ -441,11 +441,11 @@ namespace  _deffonts
                 {
                   _with2[I].Caption = _with3.Text;
                 }
-                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(_with4.Text, "") != 0)
+                if (Borland.Delphi.Units.System.DelphiStringCompare(_with4.Text, "") != 0)
                 {
                   _with2[I].SubItems.set_Strings(0, _with4.Text);
                 }
-                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(_with5.Text, "") != 0)
+                if (Borland.Delphi.Units.System.DelphiStringCompare(_with5.Text, "") != 0)
                 {
                   _with2[I].SubItems.set_Strings(1, _with5.Text);
                 }
@@ -534,37 +534,37 @@ namespace  _deffonts
              {
                if (_with1[i].Selected)
                {
-                  if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Lang.Data), "<multiple values>") != 0)
+                  if (Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Lang.Data), "<multiple values>") != 0)
                   {
-                    if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Lang.Data), "") == 0)
+                    if (Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Lang.Data), "") == 0)
                     {
                       byte[] _value = new byte[256];
                       Borland.Delphi.Units.System.__nf957b88e6f47dace8bdf982e(ref _value, 255, _with1[i].Caption);
                       Borland.Delphi.Units.System.__n11de0bb93e63e39de11bec31(ref  Lang.Data, _value, 32);
                     }
-                    else if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Lang.Data), _with1[i].Caption) != 0)
+                    else if (Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Lang.Data), _with1[i].Caption) != 0)
                     {
                       Array.Copy(new byte[]{17, 60, 109, 117, 108, 116, 105, 112, 108, 101, 32, 118, 97, 108, 117, 101, 115, 62}, Lang.Data, 18);
                     }
                   }
-                  if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FontName, "<multiple values>") != 0)
+                  if (Borland.Delphi.Units.System.DelphiStringCompare(FontName, "<multiple values>") != 0)
                   {
-                    if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FontName, "") == 0)
+                    if (Borland.Delphi.Units.System.DelphiStringCompare(FontName, "") == 0)
                     {
                       FontName = _with1[i].SubItems.get_Strings(0);
                     }
-                    else if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FontName, _with1[i].SubItems.get_Strings(0)) != 0)
+                    else if (Borland.Delphi.Units.System.DelphiStringCompare(FontName, _with1[i].SubItems.get_Strings(0)) != 0)
                     {
                       FontName = "<multiple values>";
                     }
                   }
-                  if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Charset, "<multiple values>") != 0)
+                  if (Borland.Delphi.Units.System.DelphiStringCompare(Charset, "<multiple values>") != 0)
                   {
-                    if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Charset, "") == 0)
+                    if (Borland.Delphi.Units.System.DelphiStringCompare(Charset, "") == 0)
                     {
                       Charset = _with1[i].SubItems.get_Strings(1);
                     }
-                    else if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Charset, _with1[i].SubItems.get_Strings(1)) != 0)
+                    else if (Borland.Delphi.Units.System.DelphiStringCompare(Charset, _with1[i].SubItems.get_Strings(1)) != 0)
                     {
                       Charset = "<multiple values>";
                     }
@@ -580,21 +580,21 @@ namespace  _deffonts
         cbCharset.ItemIndex = cbCharset.Items.IndexOf(Charset);
         // The language cannot be typed over while it shows the placeholder, because Replace would
         // skip it anyway.
-        edLanguage.Enabled = Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(edLanguage.Text, "<multiple values>") != 0;
+        edLanguage.Enabled = Borland.Delphi.Units.System.DelphiStringCompare(edLanguage.Text, "<multiple values>") != 0;
       }
       
       internal void UpdateButtons()
       {
         bool ListEmpty = (ListView1.Items.Count > 0);
         
-        bool EditFilled = (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(edLanguage.Text, "") != 0
-          && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(cbFontName.Text, "") != 0
-          && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(cbCharset.Text, "") != 0);
+        bool EditFilled = (Borland.Delphi.Units.System.DelphiStringCompare(edLanguage.Text, "") != 0
+          && Borland.Delphi.Units.System.DelphiStringCompare(cbFontName.Text, "") != 0
+          && Borland.Delphi.Units.System.DelphiStringCompare(cbCharset.Text, "") != 0);
         
         // With mixed languages, Replace still needs at least one of font or charset set.
         bool EditValid = ((Borland.Vcl.Units.SysUtils.AnsiCompareText(edLanguage.Text, "<multiple values>") == 0)
-          && (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(cbFontName.Text, "") != 0
-          || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(cbCharset.Text, "") != 0));
+          && (Borland.Delphi.Units.System.DelphiStringCompare(cbFontName.Text, "") != 0
+          || Borland.Delphi.Units.System.DelphiStringCompare(cbCharset.Text, "") != 0));
 
         TLangName Lang;
         byte[] _value = new byte[256];

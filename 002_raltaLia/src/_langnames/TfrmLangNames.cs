@@ -86,7 +86,7 @@ namespace  _langnames
          // through.
          vCanvas.FillRect(Rect);
          String sName = ((TListBox)Control).Items.get_Strings(Index);
-         if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(sName, "") == 0)
+         if (Borland.Delphi.Units.System.DelphiStringCompare(sName, "") == 0)
          {
             sName = sNoName.ToString();
             vCanvas.Font.Color = Borland.Vcl.TColor.clGrayText;
@@ -126,7 +126,7 @@ namespace  _langnames
         // OK stays disabled while any entry is empty or while the list still matches the snapshot
         // taken in FormShow.
         if (_langnames.Units._langnames.ContainsEmptyItems(_with1.Items)
-          || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FOldList, _with1.Items.CommaText) == 0)
+          || Borland.Delphi.Units.System.DelphiStringCompare(FOldList, _with1.Items.CommaText) == 0)
         {
            _with2.Enabled = false;
         }
@@ -138,9 +138,9 @@ namespace  _langnames
         
         // Surrounding spaces are trimmed, so a name of only spaces counts as empty.
         string sName = Borland.Vcl.Units.SysUtils.Trim(edName.Text);
-        if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(sName, "") == 0
+        if (Borland.Delphi.Units.System.DelphiStringCompare(sName, "") == 0
           || FItemIndex == -1
-          || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(sName, _with1.Items.get_Strings(FItemIndex)) == 0)
+          || Borland.Delphi.Units.System.DelphiStringCompare(sName, _with1.Items.get_Strings(FItemIndex)) == 0)
         {
           _with3.Enabled = false;
         }

@@ -51,7 +51,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 						lValue=FLangNames.get_Strings(i-1);
 					else
 						lValue="";
-					if ( Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lValue,"") == 0 )
+					if ( Borland.Delphi.Units.System.DelphiStringCompare(lValue,"") == 0 )
 						lValue="Language N"+Borland.Vcl.Units.SysUtils.IntToStr(i);
 					OldMemIni.WriteString("Language names - for internal use only!","Language_"+Borland.Vcl.Units.SysUtils.IntToStr(i),lValue);
 				}
@@ -61,7 +61,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 					lS=MainStrs.get_Strings(i);
 					// The key is the text before the first FLangDelim. If the delimiter is
 					// missing, AnsiPos returns 0, so the length is -1 and the key comes out empty.
-					lValue=Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(lS,1,Borland.Vcl.Units.SysUtils.AnsiPos((string)Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)FLangDelim),lS)-1);
+					lValue=Borland.Delphi.Units.System.Copy(lS,1,Borland.Vcl.Units.SysUtils.AnsiPos((string)Borland.Delphi.Units.System.Char((char)FLangDelim),lS)-1);
 					// Collection and item keys contain brackets, which would be read as section
 					// headers in the INI text. They are stored as '-' and '+', and
 					// LoadLanguageByProp maps them back.
@@ -70,27 +70,27 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 						for ( j=1; j <= ( lValue == null ? 0 : lValue.Length ); j++ )
 						{
 							if ( lValue[j-1] == '[' )
-								Borland.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref lValue,j-1,'-');
+								Borland.Delphi.Units.System.SetStringChar(ref lValue,j-1,'-');
 							if ( lValue[j-1] == ']' )
-								Borland.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref lValue,j-1,'+');
+								Borland.Delphi.Units.System.SetStringChar(ref lValue,j-1,'+');
 						}
 					}
 					// Drops the key and the first delimiter, leaving only the per-language values.
 					// Those values are then rejoined with the caller's Delimiter.
-					Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref lS,1,Borland.Vcl.Units.SysUtils.AnsiPos((string)Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)FLangDelim),lS));
-					lS=raltaLia.Units.raltaLia.ReplaceStr(lS,Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)FLangDelim),Delimiter,true);
+					Borland.Delphi.Units.System.Delete(ref lS,1,Borland.Vcl.Units.SysUtils.AnsiPos((string)Borland.Delphi.Units.System.Char((char)FLangDelim),lS));
+					lS=raltaLia.Units.raltaLia.ReplaceStr(lS,Borland.Delphi.Units.System.Char((char)FLangDelim),Delimiter,true);
 					// Each CR or LF is swapped for a control character, so one value stays on one
 					// INI line.
 					for ( j=1; j <= ( lS == null ? 0 : lS.Length ); j++ )
 					{
 						if ( lS[j-1] == '\r' )
-							Borland.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref lS,j-1,'\x19');
+							Borland.Delphi.Units.System.SetStringChar(ref lS,j-1,'\x19');
 						else if ( lS[j-1] == '\n' )
-							Borland.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref lS,j-1,'\x1A');
+							Borland.Delphi.Units.System.SetStringChar(ref lS,j-1,'\x1A');
 					}
 					// Keys are the owner's class name plus "." plus the item key. Example:
 					// "TForm1.Button1.Caption".
-					OldMemIni.WriteString(PropName,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+"."+lValue,lS);
+					OldMemIni.WriteString(PropName,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+"."+lValue,lS);
 				}
 				OldMemIni.GetStrings(lTmpStr);
 				// Index of the first line after this property's section header. When the header is
@@ -102,15 +102,15 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 				while ( i < lTmpStr.Count-1 )
 				{
 					AnsiString OwnerPrefix;
-					OwnerPrefix.Data=Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))+".");
+					OwnerPrefix.Data=Borland.Delphi.Units.System.BytesOf(Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))+".");
 					AnsiString Line;
-					Line.Data=Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(lTmpStr.get_Strings(i));
+					Line.Data=Borland.Delphi.Units.System.BytesOf(lTmpStr.get_Strings(i));
 					if ( Borland.Vcl.Units.SysUtils.AnsiPos(OwnerPrefix,Line) == 1 )
 					{
 						lTmpStr.Delete(i);
 						i--;
 					}
-					else if ( Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lTmpStr.get_Strings(i),"") != 0 && lTmpStr.get_Strings(i)[0] == '[' )
+					else if ( Borland.Delphi.Units.System.DelphiStringCompare(lTmpStr.get_Strings(i),"") != 0 && lTmpStr.get_Strings(i)[0] == '[' )
 						break;
 					i++;
 				}
@@ -209,28 +209,28 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 			Sections.Clear();
 			Delim=Storage.ReadString("Options","Delimiter","~!@#");
 			Storage.ReadSection("Extended",Sections);
-			cb=Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).Length;
+			cb=Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).Length;
 			for ( i=0; i <= Sections.Count-1; i++ )
 			{
-				if ( Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+".",Sections.get_Strings(i)) == 1 )
+				if ( Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+".",Sections.get_Strings(i)) == 1 )
 				{
 					// This skips keys that end in "_TypeKind". The 9 is the length of that suffix.
 					if ( Borland.Vcl.Units.SysUtils.AnsiPos("_TypeKind",Sections.get_Strings(i)) != ( Sections.get_Strings(i) == null ? 0 : Sections.get_Strings(i).Length )-9+1 )
 					{
 						// Starts after the class name and the "." to get the identifier. Example:
 						// with a class name of length 6, copying starts at position 8.
-						S=Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Sections.get_Strings(i),cb+2,int.MaxValue);
+						S=Borland.Delphi.Units.System.Copy(Sections.get_Strings(i),cb+2,int.MaxValue);
 						NewItem=FExtendedTranslations.Find(S);
 						if ( NewItem == null )
 						{
 							NewItem=FExtendedTranslations.Add();
 							NewItem.Identifier=S;
 						}
-						NewItem.Values=raltaLia.Units.raltaLia.ReplaceStr(Storage.ReadString("Extended",Sections.get_Strings(i),""),Delim,Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)FLangDelim),true);
+						NewItem.Values=raltaLia.Units.raltaLia.ReplaceStr(Storage.ReadString("Extended",Sections.get_Strings(i),""),Delim,Borland.Delphi.Units.System.Char((char)FLangDelim),true);
 						S1=Storage.ReadString("Extended",Sections.get_Strings(i)+"_TypeKind","tkUnknown");
 						// Only the text before the first delimiter is kept as the type-kind name.
 						if ( Borland.Vcl.Units.SysUtils.AnsiPos(Delim,S1) != 0 )
-							Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref S1,Borland.Vcl.Units.SysUtils.AnsiPos(Delim,S1),65535);
+							Borland.Delphi.Units.System.Delete(ref S1,Borland.Vcl.Units.SysUtils.AnsiPos(Delim,S1),65535);
 						NewItem.PropertyType=(TTypeKind)Borland.Vcl.Units.TypInfo.GetEnumValue(typeof(TTypeKind),S1);
 					}
 				}
@@ -270,15 +270,15 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 					RepVal=FLangNames.get_Strings(i-1);
 				else
 					RepVal="";
-				if ( Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(RepVal,"") == 0 )
+				if ( Borland.Delphi.Units.System.DelphiStringCompare(RepVal,"") == 0 )
 					RepVal="Language N"+Borland.Vcl.Units.SysUtils.IntToStr(i);
 				Storage.WriteString("Language names - for internal use only!","Language_"+Borland.Vcl.Units.SysUtils.IntToStr(i),RepVal);
 			}
 			for ( i=0; i <= FExtendedTranslations.Count-1; i++ )
 			{
-				RepVal=raltaLia.Units.raltaLia.ReplaceStr(FExtendedTranslations[i].Values,Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)FLangDelim),Delimiter,true);
-				Storage.WriteString("Extended",Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+"."+FExtendedTranslations[i].Identifier,RepVal);
-				Storage.WriteString("Extended",Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+"."+FExtendedTranslations[i].Identifier+"_TypeKind",Borland.Vcl.Units.TypInfo.GetEnumName(typeof(TTypeKind),(byte)FExtendedTranslations[i].PropertyType));
+				RepVal=raltaLia.Units.raltaLia.ReplaceStr(FExtendedTranslations[i].Values,Borland.Delphi.Units.System.Char((char)FLangDelim),Delimiter,true);
+				Storage.WriteString("Extended",Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+"."+FExtendedTranslations[i].Identifier,RepVal);
+				Storage.WriteString("Extended",Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+"."+FExtendedTranslations[i].Identifier+"_TypeKind",Borland.Vcl.Units.TypInfo.GetEnumName(typeof(TTypeKind),(byte)FExtendedTranslations[i].PropertyType));
 			}
 			Storage.GetStrings(Strings);
 			AStream.Size=0;
@@ -600,7 +600,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 		FileManager=new TSIBFileManager();
 		try
 		{
-			FileManager.LoadPropFromFile(PropType,FileName,this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))));
+			FileManager.LoadPropFromFile(PropType,FileName,this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))));
 			if ( PropType == TStringsType.stStrings )
 				UpdateStrCollections();
 		}
@@ -625,19 +625,19 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 			if ( FLangDispatcher != null && FLangDispatcher.FSIBManager != null )
 			{
 				AnsiString DispatcherFile;
-				DispatcherFile.Data=Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FLangDispatcher.FileName);
+				DispatcherFile.Data=Borland.Delphi.Units.System.BytesOf(FLangDispatcher.FileName);
 				AnsiString RequestedFile;
-				RequestedFile.Data=Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FileName);
+				RequestedFile.Data=Borland.Delphi.Units.System.BytesOf(FileName);
 				SameFile=Borland.Vcl.Units.SysUtils.AnsiCompareText(DispatcherFile,RequestedFile) == 0;
 			}
 			if ( SameFile )
-				FLangDispatcher.FSIBManager.LoadFromFile(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))),FileName);
+				FLangDispatcher.FSIBManager.LoadFromFile(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))),FileName);
 			else
 			{
 				FileManager=new TSIBFileManager();
 				try
 				{
-					FileManager.LoadFromFile(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))),FileName);
+					FileManager.LoadFromFile(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))),FileName);
 				}
 				finally
 				{
@@ -658,7 +658,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 			FileManager=new TSIBFileManager();
 			try
 			{
-				FileManager.LoadFromStream(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))),AStream);
+				FileManager.LoadFromStream(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))),AStream);
 			}
 			finally
 			{
@@ -675,7 +675,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 	/// </summary>
 	public virtual void LoadLanguageByProp ( TStringsType PropType , [In]string AFileName , [In]string LangName )
 	{
-		if ( Borland.Vcl.Units.SysUtils.FileExists(AFileName) && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(LangName,"") != 0 )
+		if ( Borland.Vcl.Units.SysUtils.FileExists(AFileName) && Borland.Delphi.Units.System.DelphiStringCompare(LangName,"") != 0 )
 		{
 			int i, j, FindLang;
 			string S, Str, Dlm;
@@ -707,10 +707,10 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 						{
 							++IniFilePos;
 							Str=Storage.ReadString("Language names - for internal use only!","Language_"+Borland.Vcl.Units.SysUtils.IntToStr(IniFilePos),"");
-							if ( Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Str,LangName) == 0 )
+							if ( Borland.Delphi.Units.System.DelphiStringCompare(Str,LangName) == 0 )
 								Finded=true;
 						}
-						while ( ! Finded && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Str,"") != 0 );
+						while ( ! Finded && Borland.Delphi.Units.System.DelphiStringCompare(Str,"") != 0 );
 						if ( ! Finded )
 						{
 							if ( FRaiseExc )
@@ -735,7 +735,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 						for ( i=0; i <= Source.Count-1; i++ )
 						{
 							Str=Source.get_Strings(i);
-							if ( Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+".",Str) == 1 )
+							if ( Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+".",Str) == 1 )
 							{
 								if ( PropType == TStringsType.stCollections || PropType == TStringsType.stListView_TreeView_Items )
 								{
@@ -750,18 +750,18 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 								{
 									cc=Borland.Vcl.Units.SysUtils.AnsiPos(Dlm,S);
 									if ( cc > 0 )
-										Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref S,1,cc+( Dlm == null ? 0 : Dlm.Length )-1);
+										Borland.Delphi.Units.System.Delete(ref S,1,cc+( Dlm == null ? 0 : Dlm.Length )-1);
 								}
 								cc=Borland.Vcl.Units.SysUtils.AnsiPos(Dlm,S);
 								if ( cc > 0 )
-									Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref S,cc,65535);
+									Borland.Delphi.Units.System.Delete(ref S,cc,65535);
 								// Removes the class name and the "." so the key matches the format
 								// of the in-memory list.
-								Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref Str,1,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).Length+1);
+								Borland.Delphi.Units.System.Delete(ref Str,1,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).Length+1);
 								Finded=false;
 								for ( j=0; j <= Dest.Count-1; j++ )
 								{
-									if ( Borland.Vcl.Units.SysUtils.AnsiPos(Str+Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)FLangDelim),Dest.get_Strings(j)) == 1 )
+									if ( Borland.Vcl.Units.SysUtils.AnsiPos(Str+Borland.Delphi.Units.System.Char((char)FLangDelim),Dest.get_Strings(j)) == 1 )
 									{
 										Finded=true;
 										break;
@@ -770,7 +770,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 								if ( Finded )
 									ReplaceStringValue(Dest,S,Str,FindLang);
 								else
-									Dest.Add(Str+Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)FLangDelim)+BuildStringByOne(S,FindLang));
+									Dest.Add(Str+Borland.Delphi.Units.System.Char((char)FLangDelim)+BuildStringByOne(S,FindLang));
 							}
 						}
 						if ( ! FDontChange )

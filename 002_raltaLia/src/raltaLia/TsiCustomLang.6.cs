@@ -443,7 +443,7 @@ namespace raltaLia
             request.OldName = OldName;
             // Nothing is rewritten unless the call returns nonzero for NewName compared with the
             // empty string.
-            if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(request.NewName, "") != 0)
+            if (Borland.Delphi.Units.System.DelphiStringCompare(request.NewName, "") != 0)
             {
                 TStringsType stringsType = TStringsType.stCaptions;
                 // Walks the per-type lists from stCaptions up to, but not including, stDoNotList.
@@ -476,7 +476,7 @@ namespace raltaLia
                     {
                         // Everything from the first dot onward, dot included, is kept, and NewName
                         // is put in front of it.
-                        FExtendedTranslations[index].Identifier = string.Concat(request.NewName, Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FExtendedTranslations[index].Identifier, Borland.Delphi.Units.System.Pos(".", FExtendedTranslations[index].Identifier), int.MaxValue));
+                        FExtendedTranslations[index].Identifier = string.Concat(request.NewName, Borland.Delphi.Units.System.Copy(FExtendedTranslations[index].Identifier, Borland.Delphi.Units.System.Pos(".", FExtendedTranslations[index].Identifier), int.MaxValue));
                     }
                 }
             }
@@ -493,7 +493,7 @@ namespace raltaLia
             }
             // The delimiter is the LangDelim byte taken as a character. AnsiPos returns 0 when the
             // delimiter is missing, so the length argument here becomes -1.
-            Result = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FStrings.get_Strings(Index), 1, SysUtils.AnsiPos(Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)FLangDelim), FStrings.get_Strings(Index)) - 1);
+            Result = Borland.Delphi.Units.System.Copy(FStrings.get_Strings(Index), 1, SysUtils.AnsiPos(Borland.Delphi.Units.System.Char((char)FLangDelim), FStrings.get_Strings(Index)) - 1);
 
             return Result;
         }
@@ -509,7 +509,7 @@ namespace raltaLia
             int lastIndex = FStrings.Count - 1;
             for (int index = 0; index <= lastIndex; index++)
             {
-                if (SysUtils.AnsiCompareText(ID, Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FStrings.get_Strings(index), 1, SysUtils.AnsiPos(Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)FLangDelim), FStrings.get_Strings(index)) - 1)) == 0)
+                if (SysUtils.AnsiCompareText(ID, Borland.Delphi.Units.System.Copy(FStrings.get_Strings(index), 1, SysUtils.AnsiPos(Borland.Delphi.Units.System.Char((char)FLangDelim), FStrings.get_Strings(index)) - 1)) == 0)
                 {
                     Result = index;
                     // Stops at the first hit, so with duplicate IDs only the lowest index is ever
@@ -553,20 +553,20 @@ namespace raltaLia
                 // In dispatcher test mode, an empty translation for any language after the first
                 // is replaced by a test string. That string is made from the first word of the
                 // stored values.
-                if (FLangDispatcher != null && FLangDispatcher.TestModeInfo.Active && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(translation, "") == 0 && FActLang > 1)
+                if (FLangDispatcher != null && FLangDispatcher.TestModeInfo.Active && Borland.Delphi.Units.System.DelphiStringCompare(translation, "") == 0 && FActLang > 1)
                 {
                     translation = raltaLia.Units.raltaLia.ExtractWord(1, FExtendedTranslations[index].Values, Borland.Delphi.Units.System.__ndd0bc984e99de013e47bfd4b(Borland.Delphi.Units.System.__n60146a5443088038c964edc9((int)FLangDelim, 32), 32, 0, 32, 0));
                     translation = CreateTestFromString(translation);
                 }
                 // With ttGetDefault, an entry that is still empty falls back to the first word of
                 // the stored values.
-                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(translation, "") == 0 && TranslateType == TTranslateType.ttGetDefault)
+                if (Borland.Delphi.Units.System.DelphiStringCompare(translation, "") == 0 && TranslateType == TTranslateType.ttGetDefault)
                 {
                     translation = raltaLia.Units.raltaLia.ExtractWord(1, FExtendedTranslations[index].Values, Borland.Delphi.Units.System.__ndd0bc984e99de013e47bfd4b(Borland.Delphi.Units.System.__n60146a5443088038c964edc9((int)FLangDelim, 32), 32, 0, 32, 0));
                 }
                 // Empty results are never written, so the property keeps whatever value it had
                 // before.
-                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(translation, "") != 0)
+                if (Borland.Delphi.Units.System.DelphiStringCompare(translation, "") != 0)
                 {
                     SetPropValueByPath(FExtendedTranslations[index].Identifier, translation);
                 }
@@ -619,7 +619,7 @@ namespace raltaLia
                     string propName = Path;
                     while (SysUtils.AnsiPos(".", propName) > 0)
                     {
-                        Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref propName, 1, SysUtils.AnsiPos(".", propName));
+                        Borland.Delphi.Units.System.Delete(ref propName, 1, SysUtils.AnsiPos(".", propName));
                     }
                     System.Reflection.MemberInfo PInfo = propList.Find(propName);
                     if (PInfo == null)
@@ -675,7 +675,7 @@ namespace raltaLia
                     propName = Path;
                     while (SysUtils.AnsiPos(".", propName) > 0)
                     {
-                        Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref propName, 1, SysUtils.AnsiPos(".", propName));
+                        Borland.Delphi.Units.System.Delete(ref propName, 1, SysUtils.AnsiPos(".", propName));
                     }
                     PInfo = propList.Find(propName);
                     if (PInfo == null)
@@ -748,7 +748,7 @@ namespace raltaLia
                     string propName = Path;
                     while (SysUtils.AnsiPos(".", propName) > 0)
                     {
-                        Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref propName, 1, SysUtils.AnsiPos(".", propName));
+                        Borland.Delphi.Units.System.Delete(ref propName, 1, SysUtils.AnsiPos(".", propName));
                     }
                     System.Reflection.MemberInfo PInfo = propList.Find(propName);
                     if (PInfo == null)
@@ -849,7 +849,7 @@ namespace raltaLia
             string restPath = Path;
             // The class-name prefix must sit at position 1. If it does, the owner itself is the
             // root of the path.
-            if (SysUtils.AnsiPos(string.Concat(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Borland.Vcl.TComponentHelper.get_Owner(this))), "."), restPath) == 1)
+            if (SysUtils.AnsiPos(string.Concat(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this))), "."), restPath) == 1)
             {
                 Result = Borland.Vcl.TComponentHelper.get_Owner(this);
             }
@@ -857,18 +857,18 @@ namespace raltaLia
             {
                 // The segment before the first dot is looked up among the owner's components. A
                 // path with no dot at all gives length -1 here.
-                Result = Borland.Vcl.TComponentHelper.FindComponent(Borland.Vcl.TComponentHelper.get_Owner(this), Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(restPath, 1, SysUtils.AnsiPos(".", restPath) - 1));
+                Result = Borland.Vcl.TComponentHelper.FindComponent(Borland.Vcl.TComponentHelper.get_Owner(this), Borland.Delphi.Units.System.Copy(restPath, 1, SysUtils.AnsiPos(".", restPath) - 1));
             }
             if (Result != null)
             {
                 // Drops the first segment. Each later segment that is still followed by a dot is
                 // resolved as a nested property of the current object.
-                Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref restPath, 1, SysUtils.AnsiPos(".", restPath));
+                Borland.Delphi.Units.System.Delete(ref restPath, 1, SysUtils.AnsiPos(".", restPath));
                 while (SysUtils.AnsiPos(".", restPath) > 0)
                 {
                     // The same holder record is passed along the whole walk.
                     Result = FindPropertyByPath(ref holder, restPath, Result);
-                    Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref restPath, 1, SysUtils.AnsiPos(".", restPath));
+                    Borland.Delphi.Units.System.Delete(ref restPath, 1, SysUtils.AnsiPos(".", restPath));
                 }
             }
             return Result;

@@ -36,7 +36,7 @@ namespace raltaLia
             const int DesigningState = 16;
             string TmpStr = default(string);
             try {
-                string Delim = Borland.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+                string Delim = Borland.Delphi.Units.System.Char((char)Self.FLangDelim);
                 TsiPropInfoList PList, PList2, OPList;
                 string Str, CharSetStr, TempValue, CompName;
                 bool bP;
@@ -130,7 +130,7 @@ namespace raltaLia
                                                         // untranslated slots are not filled with the first
                                                         // language's text. At run time the table always wins
                                                         // over the component.
-                                                        if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, I, false), TmpStr) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, I, false), "") == 0 && Self.FActLang != 1) {
+                                                        if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, I, false), TmpStr) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, I, false), "") == 0 && Self.FActLang != 1) {
                                                             break;
                                                         }
 
@@ -141,14 +141,14 @@ namespace raltaLia
 
                                                 if (!bP) {
                                                     TempValue = FindTmpStringByText(Self, TmpStr);
-                                                    if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TempValue, "") != 0) {
+                                                    if (Borland.Delphi.Units.System.DelphiStringCompare(TempValue, "") != 0) {
                                                         // A value seen earlier in the table lends its
                                                         // translations. The old key up to and including the
                                                         // first delimiter is dropped and the new key is put
                                                         // in front. For example, with Delim ";",
                                                         // "Btn1;OK;Ok;" becomes
                                                         // "Form.Items[0].Caption;OK;Ok;".
-                                                        TempValue = Str + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
+                                                        TempValue = Str + Delim + Borland.Delphi.Units.System.Copy(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
                                                         AStrings.Add(TempValue);
                                                         // Only the string branch can continue here. The
                                                         // class-property handling below never runs for this
@@ -207,7 +207,7 @@ namespace raltaLia
                                                 for (int I = 0; I < AStrings.Count; I++) {
                                                     if (Borland.Vcl.Units.SysUtils.AnsiPos(Str, AStrings.get_Strings(I)) == 1) {
                                                         bP = true;
-                                                        if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, I, false), TmpStr) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, I, false), "") == 0 && Self.FActLang != 1) {
+                                                        if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, I, false), TmpStr) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, I, false), "") == 0 && Self.FActLang != 1) {
                                                             break;
                                                         }
 
@@ -218,8 +218,8 @@ namespace raltaLia
 
                                                 if (!bP) {
                                                     TempValue = FindTmpStringByText(Self, TmpStr);
-                                                    if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TempValue, "") != 0) {
-                                                        TempValue = Str + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
+                                                    if (Borland.Delphi.Units.System.DelphiStringCompare(TempValue, "") != 0) {
+                                                        TempValue = Str + Delim + Borland.Delphi.Units.System.Copy(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
                                                         AStrings.Add(TempValue);
                                                     }
                                                     else {
@@ -263,7 +263,7 @@ namespace raltaLia
                                                         for (int I = 0; I < AStrings.Count; I++) {
                                                             if (Borland.Vcl.Units.SysUtils.AnsiPos(Str, AStrings.get_Strings(I)) == 1) {
                                                                 bP = true;
-                                                                if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, I, false), TmpStr) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, I, false), "") == 0 && Self.FActLang != 1) {
+                                                                if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, I, false), TmpStr) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, I, false), "") == 0 && Self.FActLang != 1) {
                                                                     break;
                                                                 }
 
@@ -274,8 +274,8 @@ namespace raltaLia
 
                                                         if (!bP) {
                                                             TempValue = FindTmpStringByText(Self, TmpStr);
-                                                            if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TempValue, "") != 0) {
-                                                                TempValue = Str + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
+                                                            if (Borland.Delphi.Units.System.DelphiStringCompare(TempValue, "") != 0) {
+                                                                TempValue = Str + Delim + Borland.Delphi.Units.System.Copy(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
                                                                 AStrings.Add(TempValue);
                                                             }
                                                             else {
@@ -342,7 +342,7 @@ namespace raltaLia
                                                         for (int I = 0; I < AStrings.Count; I++) {
                                                             if (Borland.Vcl.Units.SysUtils.AnsiPos(Str, AStrings.get_Strings(I)) == 1) {
                                                                 bP = true;
-                                                                if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, I, false), TmpStr) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, I, false), "") == 0 && Self.FActLang != 1) {
+                                                                if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, I, false), TmpStr) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, I, false), "") == 0 && Self.FActLang != 1) {
                                                                     break;
                                                                 }
 
@@ -353,8 +353,8 @@ namespace raltaLia
 
                                                         if (!bP) {
                                                             TempValue = FindTmpStringByText(Self, TmpStr);
-                                                            if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TempValue, "") != 0) {
-                                                                TempValue = Str + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
+                                                            if (Borland.Delphi.Units.System.DelphiStringCompare(TempValue, "") != 0) {
+                                                                TempValue = Str + Delim + Borland.Delphi.Units.System.Copy(TempValue, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, TempValue) + 1, int.MaxValue);
                                                                 AStrings.Add(TempValue);
                                                             }
                                                             else {
@@ -416,18 +416,18 @@ namespace raltaLia
                                 // A property is taken when its name equals the mode's property
                                 // name (for example the caption property), or when, in multi-line
                                 // mode, it is a strings-typed object.
-                                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(PList2[PropIdx].Name, raltaLia.Units.raltaLia.PropNames[(int)Propty]) != 0 && !IsStringsProp) {
+                                if (Borland.Delphi.Units.System.DelphiStringCompare(PList2[PropIdx].Name, raltaLia.Units.raltaLia.PropNames[(int)Propty]) != 0 && !IsStringsProp) {
                                     continue;
                                 }
 
-                                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CompName, "") == 0) {
+                                if (Borland.Delphi.Units.System.DelphiStringCompare(CompName, "") == 0) {
                                     continue;
                                 }
 
                                 // With ParentFont set, the font is inherited, so its font and
                                 // charset rows are removed rather than stored. Excluded properties
                                 // are removed in the same way.
-                                if (Self.NotHandledProperty(CompName, PList2[PropIdx].Name) || Propty == TStringsType.stFonts && Comp is Borland.Vcl.TControl && Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Comp)), "ParentFont") != null && Borland.Vcl.Units.TypInfo.GetOrdProp(Comp, Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Comp)), "ParentFont")) != 0) {
+                                if (Self.NotHandledProperty(CompName, PList2[PropIdx].Name) || Propty == TStringsType.stFonts && Comp is Borland.Vcl.TControl && Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.GetClassReference(Comp)), "ParentFont") != null && Borland.Vcl.Units.TypInfo.GetOrdProp(Comp, Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.GetClassReference(Comp)), "ParentFont")) != 0) {
                                     Self.RemoveSmartExcl(AStrings, CompName, PList2[PropIdx].Name, Propty);
                                     if (Propty == TStringsType.stFonts) {
                                         Self.RemoveSmartExcl(Self.FCharSets, CompName, PList2[PropIdx].Name, TStringsType.stCharSets);
@@ -484,11 +484,11 @@ namespace raltaLia
 
                                 // A caption of "-" on a menu item is a separator line and is never
                                 // put in the table.
-                                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TmpStr, "-") == 0 && Propty == TStringsType.stCaptions && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Comp)), "TMenuItem") == 0) {
+                                if (Borland.Delphi.Units.System.DelphiStringCompare(TmpStr, "-") == 0 && Propty == TStringsType.stCaptions && Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Comp)), "TMenuItem") == 0) {
                                     continue;
                                 }
 
-                                if (Propty == TStringsType.stMultiLines && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Comp)), "TFormStorage") == 0) {
+                                if (Propty == TStringsType.stMultiLines && Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Comp)), "TFormStorage") == 0) {
                                     continue;
                                 }
 
@@ -501,18 +501,18 @@ namespace raltaLia
                                         // followed by the delimiter. Multi-line rows are keyed as
                                         // "Comp.Prop" with no delimiter, so a prefix match there
                                         // can also hit "Comp.PropX".
-                                        Key.Data = Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(CompName + Delim);
+                                        Key.Data = Borland.Delphi.Units.System.BytesOf(CompName + Delim);
                                     }
                                     else {
-                                        Key.Data = Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(CompName + "." + PList2[PropIdx].Name);
+                                        Key.Data = Borland.Delphi.Units.System.BytesOf(CompName + "." + PList2[PropIdx].Name);
                                     }
-                                    Line.Data = Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(AStrings.get_Strings(K));
+                                    Line.Data = Borland.Delphi.Units.System.BytesOf(AStrings.get_Strings(K));
                                     if (Borland.Vcl.Units.SysUtils.AnsiPos(Key, Line) != 1) {
                                         continue;
                                     }
 
                                     FoundIdx = K;
-                                    if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, FoundIdx, false), TmpStr) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, FoundIdx, false), "") == 0 && Self.FActLang != 1) {
+                                    if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, FoundIdx, false), TmpStr) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, FoundIdx, false), "") == 0 && Self.FActLang != 1) {
                                         break;
                                     }
 
@@ -529,9 +529,9 @@ namespace raltaLia
 
                                 if (FoundIdx == -1) {
                                     Str = FindTmpStringByText(Self, TmpStr);
-                                    if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Str, "") != 0) {
+                                    if (Borland.Delphi.Units.System.DelphiStringCompare(Str, "") != 0) {
                                         if (Propty == TStringsType.stMultiLines) {
-                                            Str = CompName + "." + PList2[PropIdx].Name + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
+                                            Str = CompName + "." + PList2[PropIdx].Name + Delim + Borland.Delphi.Units.System.Copy(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
                                         }
                                         else {
                                             // Reused fonts also copy the matched source
@@ -547,21 +547,21 @@ namespace raltaLia
                                                     Self.FActLang = K;
                                                     // The source key is the text before the first
                                                     // delimiter in the reused row.
-                                                    TmpStr += Self.GetTextFrom(Self.FCharSets, Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, 1, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) - 1), false) + Delim;
+                                                    TmpStr += Self.GetTextFrom(Self.FCharSets, Borland.Delphi.Units.System.Copy(Str, 1, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) - 1), false) + Delim;
                                                 }
 
                                                 Self.FActLang = SavedLang;
                                                 Self.FCharSets.Add(TmpStr);
                                             }
 
-                                            Str = CompName + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
+                                            Str = CompName + Delim + Borland.Delphi.Units.System.Copy(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
                                         }
 
                                         // Captions and hints that come from an assigned Action
                                         // component are not stored, because the Action supplies
                                         // them. They are stored anyway when FOverrideActionsValues
                                         // is set.
-                                        if (Propty != TStringsType.stCaptions && Propty != TStringsType.stHints || Self.FOverrideActionsValues || (Comp is Borland.Vcl.TControl && (Comp as Borland.Vcl.TControl).Action == null) || Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(Comp, Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Comp)), "Action")) is System.ComponentModel.Component)) {
+                                        if (Propty != TStringsType.stCaptions && Propty != TStringsType.stHints || Self.FOverrideActionsValues || (Comp is Borland.Vcl.TControl && (Comp as Borland.Vcl.TControl).Action == null) || Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.GetClassReference(Comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(Comp, Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.GetClassReference(Comp)), "Action")) is System.ComponentModel.Component)) {
                                             AStrings.Add(Str);
                                         }
                                     }
@@ -577,13 +577,13 @@ namespace raltaLia
                                             TmpStr = CompName + Delim + TmpStr;
                                         }
 
-                                        if (Propty != TStringsType.stCaptions && Propty != TStringsType.stHints || Self.FOverrideActionsValues || (Comp is Borland.Vcl.TControl && (Comp as Borland.Vcl.TControl).Action == null) || Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(Comp, Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Comp)), "Action")) is System.ComponentModel.Component)) {
+                                        if (Propty != TStringsType.stCaptions && Propty != TStringsType.stHints || Self.FOverrideActionsValues || (Comp is Borland.Vcl.TControl && (Comp as Borland.Vcl.TControl).Action == null) || Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.GetClassReference(Comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(Comp, Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.GetClassReference(Comp)), "Action")) is System.ComponentModel.Component)) {
                                             AStrings.Add(TmpStr);
                                         }
 
                                         // The charset row is added even when the caption row was
                                         // held back by the Action rule above.
-                                        if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CharSetStr, "") != 0) {
+                                        if (Borland.Delphi.Units.System.DelphiStringCompare(CharSetStr, "") != 0) {
                                             Self.FCharSets.Add(CompName + Delim + CharSetStr);
                                         }
                                     }
@@ -593,8 +593,8 @@ namespace raltaLia
                                     for (int K = 0; K < Self.FCharSets.Count; K++) {
                                         Borland.Delphi.AnsiString Key = new Borland.Delphi.AnsiString();
                                         Borland.Delphi.AnsiString Line = new Borland.Delphi.AnsiString();
-                                        Key.Data = Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(CompName + Delim);
-                                        Line.Data = Borland.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Self.FCharSets.get_Strings(K));
+                                        Key.Data = Borland.Delphi.Units.System.BytesOf(CompName + Delim);
+                                        Line.Data = Borland.Delphi.Units.System.BytesOf(Self.FCharSets.get_Strings(K));
                                         // The charset lookup matches "Comp" followed by the
                                         // delimiter anywhere in a row, not only at its start.
                                         if (Borland.Vcl.Units.SysUtils.AnsiPos(Key, Line) > 0) {
@@ -603,7 +603,7 @@ namespace raltaLia
                                         }
                                     }
 
-                                    if (FoundIdx == -1 && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CharSetStr, "") != 0) {
+                                    if (FoundIdx == -1 && Borland.Delphi.Units.System.DelphiStringCompare(CharSetStr, "") != 0) {
                                         Self.FCharSets.Add(CompName + Delim + CharSetStr);
                                     }
                                 }
@@ -623,7 +623,7 @@ namespace raltaLia
                     for (int CompIdx = -1; CompIdx < CompCount; CompIdx++) {
                         if (CompIdx == -1) {
                             Comp = Borland.Vcl.TComponentHelper.get_Owner(Self);
-                            CompName = Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Comp));
+                            CompName = Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Comp));
                         }
                         else {
                             if (Borland.Vcl.TComponentHelper.get_Components(OwnerComp, CompIdx) is TsiCustomLang || Borland.Vcl.TComponentHelper.get_Components(OwnerComp, CompIdx) is TsiLangDispatcher) {
@@ -644,7 +644,7 @@ namespace raltaLia
                                 PropKind = Borland.Vcl.TTypeInfoHelper.Kind(Borland.Vcl.TPropInfoHelper.PropType(PList2[PropIdx]));
                                 // "Name" is never translated. Renaming a component through the
                                 // table would break every key built from it.
-                                if ((byte)PropKind < 32 && ((int)raltaLia.Units.raltaLia.tkStrings & (1 << (byte)PropKind)) != 0 && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(PList2[PropIdx].Name, "Name") != 0) {
+                                if ((byte)PropKind < 32 && ((int)raltaLia.Units.raltaLia.tkStrings & (1 << (byte)PropKind)) != 0 && Borland.Delphi.Units.System.DelphiStringCompare(PList2[PropIdx].Name, "Name") != 0) {
                                     bP = false;
                                     // The three HookedProps are handled by their own modes, so
                                     // they are skipped here to keep them out of the other-strings
@@ -665,7 +665,7 @@ namespace raltaLia
                                         continue;
                                     }
 
-                                    if (PList2[PropIdx] == null || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CompName, "") == 0) {
+                                    if (PList2[PropIdx] == null || Borland.Delphi.Units.System.DelphiStringCompare(CompName, "") == 0) {
                                         continue;
                                     }
 
@@ -679,7 +679,7 @@ namespace raltaLia
                                     for (int K = 0; K < AStrings.Count; K++) {
                                         if (Borland.Vcl.Units.SysUtils.AnsiPos(CompName + "." + PList2[PropIdx].Name + Delim, AStrings.get_Strings(K)) == 1) {
                                             bP = true;
-                                            if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, K, false), TmpStr) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, K, false), "") == 0 && Self.FActLang != 1) {
+                                            if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, K, false), TmpStr) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, K, false), "") == 0 && Self.FActLang != 1) {
                                                 break;
                                             }
 
@@ -691,8 +691,8 @@ namespace raltaLia
 
                                     if (!bP) {
                                         Str = FindTmpStringByText(Self, TmpStr);
-                                        if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Str, "") != 0) {
-                                            Str = CompName + "." + PList2[PropIdx].Name + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
+                                        if (Borland.Delphi.Units.System.DelphiStringCompare(Str, "") != 0) {
+                                            Str = CompName + "." + PList2[PropIdx].Name + Delim + Borland.Delphi.Units.System.Copy(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
                                             AStrings.Add(Str);
                                         }
                                         else {
@@ -708,7 +708,7 @@ namespace raltaLia
                                         }
                                     }
                                 }
-                                else if (PropKind == Borland.Vcl.TTypeKind.tkClass && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(PList2[PropIdx].Name, "Properties") == 0) {
+                                else if (PropKind == Borland.Vcl.TTypeKind.tkClass && Borland.Delphi.Units.System.DelphiStringCompare(PList2[PropIdx].Name, "Properties") == 0) {
                                     PList = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(Comp, PList2[PropIdx]), (Borland.Vcl.TTypeKinds)(int)(uint)Borland.Delphi.Units.System.__n6ffda8d2dab056e496fa4ef9((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
                                     try {
                                         for (int K = 0; K < PList.Count; K++) {
@@ -739,7 +739,7 @@ namespace raltaLia
                                                 // not collide.
                                                 if (Borland.Vcl.Units.SysUtils.AnsiPos(CompName + "." + PList2[PropIdx].Name + "." + PList[K].Name + Delim, AStrings.get_Strings(I)) == 1) {
                                                     bP = true;
-                                                    if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, I, false), TmpStr) == 0 || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, I, false), "") == 0 && Self.FActLang != 1) {
+                                                    if (((int)Borland.Vcl.TComponentHelper.get_ComponentState(OwnerComp) & DesigningState) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, I, false), TmpStr) == 0 || Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(AStrings, I, false), "") == 0 && Self.FActLang != 1) {
                                                         break;
                                                     }
 
@@ -751,8 +751,8 @@ namespace raltaLia
 
                                             if (!bP) {
                                                 Str = FindTmpStringByText(Self, TmpStr);
-                                                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Str, "") != 0) {
-                                                    Str = CompName + "." + PList2[PropIdx].Name + "." + PList[K].Name + Delim + Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
+                                                if (Borland.Delphi.Units.System.DelphiStringCompare(Str, "") != 0) {
+                                                    Str = CompName + "." + PList2[PropIdx].Name + "." + PList[K].Name + Delim + Borland.Delphi.Units.System.Copy(Str, Borland.Vcl.Units.SysUtils.AnsiPos(Delim, Str) + 1, int.MaxValue);
                                                     AStrings.Add(Str);
                                                 }
                                                 else {

@@ -41,11 +41,11 @@ public class TsiExtendedItem : Borland.Vcl.TCollectionItem {
       // tail starting at the dot is appended after the prefix.
       if (Borland.Vcl.TComponentHelper.get_Owner((this.Collection as raltaLia.TsiExtendedItems).GetOwner() as
        System.ComponentModel.Component) == FRelComponent) Result =
-      Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Borland.Vcl.TComponentHelper.get_Owner
+      Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner
       ((this.Collection as raltaLia.TsiExtendedItems).GetOwner() as System.ComponentModel.Component))) +
-    Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FIdentifier, Borland.Delphi.Units.System.Pos(".", FIdentifier), int.MaxValue);
+    Borland.Delphi.Units.System.Copy(FIdentifier, Borland.Delphi.Units.System.Pos(".", FIdentifier), int.MaxValue);
       else Result = Borland.Vcl.TComponentHelper.get_Name(FRelComponent) +
-      Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FIdentifier, Borland.Delphi.Units.System.Pos(".", FIdentifier), int.MaxValue);
+      Borland.Delphi.Units.System.Copy(FIdentifier, Borland.Delphi.Units.System.Pos(".", FIdentifier), int.MaxValue);
   }
       else Result = FIdentifier;
       return Result;
@@ -58,7 +58,7 @@ public class TsiExtendedItem : Borland.Vcl.TCollectionItem {
   internal Boolean GetIsRoot()
   {
       Boolean Result = Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.TObjectHelper.ClassName(
-      Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Borland.Vcl.TComponentHelper.get_Owner(
+      Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(
       (this.Collection as raltaLia.TsiExtendedItems).FOwner))) + ".",
       Identifier) == 1;
       return Result;
@@ -274,7 +274,7 @@ public partial class TsiPropInfoList : System.IDisposable {
 /// </summary>
 public TsiPropInfoList(System.Object AObject, Borland.Vcl.TTypeKinds Filter) {
   {
-    FList = Borland.Vcl.Units.TypInfo.GetPropList(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(AObject)), Filter, true);
+    FList = Borland.Vcl.Units.TypInfo.GetPropList(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.GetClassReference(AObject)), Filter, true);
     FCount = FList != null ? FList.Length : 0;
   }
 }

@@ -284,7 +284,7 @@ namespace siTransEditor
                 // The combo is filled with the enumeration members of the property that the row's
                 // identifier names on the source object. It uses the drop-down-list style so that
                 // only one of those members can be picked.
-                raltaLia.Units.raltaLia.GetEnumMembers(Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.__nef0726f7190bd53527b35cfc(FSourceLang.GetObjByPath(lExtendedItem.Identifier))), GetPropertyName(lExtendedItem.Identifier)), siTransEditor.Units.siTransEditor.ExtComboBox.Items);
+                raltaLia.Units.raltaLia.GetEnumMembers(Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Delphi.TObjectHelper.ClassInfo(Borland.Delphi.Units.System.GetClassReference(FSourceLang.GetObjByPath(lExtendedItem.Identifier))), GetPropertyName(lExtendedItem.Identifier)), siTransEditor.Units.siTransEditor.ExtComboBox.Items);
                 SetupCombos(siTransEditor.Units.siTransEditor.ExtComboBox);
                 siTransEditor.Units.siTransEditor.ExtComboBox.Style = Borland.Vcl.TComboBoxStyle.csDropDownList;
                 siTransEditor.Units.siTransEditor.ExtComboBox.OnExit = this.InplaceComboExit;

@@ -39,12 +39,12 @@ namespace siTransEditor
                             // Each pass takes the cell's text up to the first line break and then
                             // drops it from rowText, so the saved row text must list cells in
                             // column order, one per line.
-                            grid.set_Cells(col, row, System.__n96faef23f3f411bd0cf79c45(rowText, 1, SysUtils.AnsiPos("\r\n", rowText) - 1));
+                            grid.set_Cells(col, row, System.Copy(rowText, 1, SysUtils.AnsiPos("\r\n", rowText) - 1));
                             // Line breaks inside a cell were stored as "\x19\x1a" when the row was
                             // hidden, because a raw line break would split the cell across two
                             // lines of the saved row text; this turns them back.
                             grid.set_Cells(col, row, raltaLia.Units.raltaLia.ReplaceStr(grid.get_Cells(col, row), "\x19\x1a", "\r\n", true));
-                            System.__n69a0037439630d3c9fbaef53(ref rowText, 1, SysUtils.AnsiPos("\r\n", rowText) + 1);
+                            System.Delete(ref rowText, 1, SysUtils.AnsiPos("\r\n", rowText) + 1);
                         }
                         this.AdjustRowHeight(row);
                         (this.HideArr.get_Items(rowIndex) as THideRec).RowText = "";
@@ -60,7 +60,7 @@ namespace siTransEditor
                     // The filters insert a blank row at index 1 so the grid keeps a non-fixed row.
                     // Once everything is restored, that blank row is removed, but only if another
                     // data row is left.
-                    if (grid.RowCount > 2 && System.__n5c13c701d68c16d38d30a747(grid.get_Cells(0, 1), SysUtils.EmptyStr) == 0)
+                    if (grid.RowCount > 2 && System.DelphiStringCompare(grid.get_Cells(0, 1), SysUtils.EmptyStr) == 0)
                     {
                         ((object)this.Grid1 as THackGrid).DeleteRow(1);
                     }
@@ -82,7 +82,7 @@ namespace siTransEditor
                         // filledCount ranges from 0 to ColCount - 1.
                         for (col = 1; col < this.Grid1.ColCount; col++)
                         {
-                            if (System.__n5c13c701d68c16d38d30a747(grid.get_Cells(col, rowIndex), SysUtils.EmptyStr) != 0)
+                            if (System.DelphiStringCompare(grid.get_Cells(col, rowIndex), SysUtils.EmptyStr) != 0)
                             {
                                 filledCount++;
                             }
@@ -90,7 +90,7 @@ namespace siTransEditor
                         // Hidden: rows with every language filled, rows with exactly one filled,
                         // and rows with an empty first cell. With 4 columns, a row is kept only
                         // when 2 of its 3 language cells are filled.
-                        if (filledCount == grid.ColCount - 1 || filledCount == 1 || System.__n5c13c701d68c16d38d30a747(grid.get_Cells(0, rowIndex), SysUtils.EmptyStr) == 0)
+                        if (filledCount == grid.ColCount - 1 || filledCount == 1 || System.DelphiStringCompare(grid.get_Cells(0, rowIndex), SysUtils.EmptyStr) == 0)
                         {
                             this.HideCounter++;
                             this.HideArr.Add(new THideRec());
@@ -126,14 +126,14 @@ namespace siTransEditor
                         filledCount = 0;
                         for (col = 1; col < this.Grid1.ColCount; col++)
                         {
-                            if (System.__n5c13c701d68c16d38d30a747(grid.get_Cells(col, rowIndex), SysUtils.EmptyStr) != 0)
+                            if (System.DelphiStringCompare(grid.get_Cells(col, rowIndex), SysUtils.EmptyStr) != 0)
                             {
                                 filledCount++;
                             }
                         }
                         // Hidden: rows with more than one language filled, and rows with an empty
                         // first cell. Only rows with zero or one filled cell stay visible.
-                        if (filledCount > 1 || System.__n5c13c701d68c16d38d30a747(grid.get_Cells(0, rowIndex), SysUtils.EmptyStr) == 0)
+                        if (filledCount > 1 || System.DelphiStringCompare(grid.get_Cells(0, rowIndex), SysUtils.EmptyStr) == 0)
                         {
                             this.HideCounter++;
                             this.HideArr.Add(new THideRec());
@@ -164,14 +164,14 @@ namespace siTransEditor
                         filledCount = 0;
                         for (col = 1; col < this.Grid1.ColCount; col++)
                         {
-                            if (System.__n5c13c701d68c16d38d30a747(grid.get_Cells(col, rowIndex), SysUtils.EmptyStr) != 0)
+                            if (System.DelphiStringCompare(grid.get_Cells(col, rowIndex), SysUtils.EmptyStr) != 0)
                             {
                                 filledCount++;
                             }
                         }
                         // Hidden: rows with every language column filled, and rows with an empty
                         // first cell.
-                        if (filledCount == grid.ColCount - 1 || System.__n5c13c701d68c16d38d30a747(grid.get_Cells(0, rowIndex), SysUtils.EmptyStr) == 0)
+                        if (filledCount == grid.ColCount - 1 || System.DelphiStringCompare(grid.get_Cells(0, rowIndex), SysUtils.EmptyStr) == 0)
                         {
                             this.HideCounter++;
                             this.HideArr.Add(new THideRec());
@@ -242,7 +242,7 @@ namespace siTransEditor
         /// </summary>
         private static void BuildPropertyTree([In] TsiTransEditFrm Self, [In] ref PropertySkipList ASkipList, TTreeNode ANode, object Obj)
         {
-            if (Obj == null || TObjectHelper.ClassInfo(System.__nef0726f7190bd53527b35cfc(Obj)) == null)
+            if (Obj == null || TObjectHelper.ClassInfo(System.GetClassReference(Obj)) == null)
             {
                 ANode.Free();
                 return;
@@ -356,8 +356,8 @@ namespace siTransEditor
                 string line = AStrings.get_Strings((int)index);
                 // The item name is the part of the line before the first LangDelim. For example, a
                 // delimiter at position 9 gives the first 8 characters.
-                short delimPos = (short)SysUtils.AnsiPos(System.__n52585a4b315c98648166f32b((char)Self.FComp.LangDelim), line);
-                Self.List1.Add(System.__n96faef23f3f411bd0cf79c45(line, 1, delimPos - 1));
+                short delimPos = (short)SysUtils.AnsiPos(System.Char((char)Self.FComp.LangDelim), line);
+                Self.List1.Add(System.Copy(line, 1, delimPos - 1));
             }
             raltaLia.TStringsType kind = AFilter.AProperty;
             if (kind == raltaLia.TStringsType.stFonts || kind == raltaLia.TStringsType.stCharSets)
@@ -454,9 +454,9 @@ namespace siTransEditor
             {
                 // Existing language headers are kept. An empty header takes the language name, or
                 // "Language N" followed by the language number when no name is set.
-                if (System.__n5c13c701d68c16d38d30a747(Self.Grid1.get_Cells((int)lang, 0), SysUtils.EmptyStr) == 0)
+                if (System.DelphiStringCompare(Self.Grid1.get_Cells((int)lang, 0), SysUtils.EmptyStr) == 0)
                 {
-                    if (Self.FComp.LangNames.Count > lang - 1 && System.__n5c13c701d68c16d38d30a747(Self.FComp.LangNames.get_Strings(lang - 1), SysUtils.EmptyStr) != 0)
+                    if (Self.FComp.LangNames.Count > lang - 1 && System.DelphiStringCompare(Self.FComp.LangNames.get_Strings(lang - 1), SysUtils.EmptyStr) != 0)
                     {
                         Self.Grid1.set_Cells((int)lang, 0, Self.FComp.LangNames.get_Strings(lang - 1));
                     }
@@ -522,7 +522,7 @@ namespace siTransEditor
             // line".
             return Self.FComp.ExcludedProperties.IndexOf(PropName) >= 0
                 || Self.FComp.SmartExcludeProps.IndexOf(CompName + "." + PropName) >= 0
-                || System.__n5c13c701d68c16d38d30a747(PropName, "Name") == 0;
+                || System.DelphiStringCompare(PropName, "Name") == 0;
         }
 
         private static void FilterExcludedLines([In] TsiTransEditFrm Self, [In] ref DelimiterSet ADelims, TStrings Lst, bool IsBrace)
@@ -572,7 +572,7 @@ namespace siTransEditor
                 {
                     // Lines starting with the component name followed by the language delimiter or
                     // a dot are removed. The loop runs backwards so indices stay valid.
-                    if (SysUtils.AnsiPos(AComponent.ACompName + System.__n52585a4b315c98648166f32b(AComponent.delim), AStrings.get_Strings(index)) == 1 || SysUtils.AnsiPos(AComponent.ACompName + ".", AStrings.get_Strings(index)) == 1)
+                    if (SysUtils.AnsiPos(AComponent.ACompName + System.Char(AComponent.delim), AStrings.get_Strings(index)) == 1 || SysUtils.AnsiPos(AComponent.ACompName + ".", AStrings.get_Strings(index)) == 1)
                     {
                         AStrings.Delete(index);
                     }

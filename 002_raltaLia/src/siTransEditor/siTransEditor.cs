@@ -52,10 +52,10 @@ namespace siTransEditor
 						H = ((TStrings)Content)[0] + "\t";
 						for (ColCount = ((TCustomDrawGrid)Grid).Selection.Left; ColCount <= ((TCustomDrawGrid)Grid).Selection.Right; ColCount++)
 						{
-							Grid.set_Cells(ColCount, I, Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(H, 1, SysUtils.AnsiPos("\t", H) - 1));
+							Grid.set_Cells(ColCount, I, Borland.Delphi.Units.System.Copy(H, 1, SysUtils.AnsiPos("\t", H) - 1));
 							// This removes the field just written and its tab, so the next column
 							// reads the following field.
-							Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref H, 1, SysUtils.AnsiPos("\t", H));
+							Borland.Delphi.Units.System.Delete(ref H, 1, SysUtils.AnsiPos("\t", H));
 							// A \x1e character inside a field marks a line break within the cell
 							// and is turned back into CR LF.
 							Grid.set_Cells(ColCount, I, raltaLia.Units.raltaLia.ReplaceStr(Grid.get_Cells(ColCount, I), "\x1e", "\r\n", true));
@@ -127,13 +127,13 @@ namespace siTransEditor
 				// Unicode clipboard text is narrowed with the charset of the grid cell being
 				// edited, so the characters match that cell's language.
 				CP = (siTransEditor.Units.siTransEditor.frmInputMemo.Tag as TsiTransEditFrm/*FI:ANW*/).GetAppropriateCharset(((TCustomDrawGrid)Grid).Col, ((TCustomDrawGrid)Grid).Row);
-				S = Borland.Delphi.Units.System.__n295aa26e710f203661a48328(raltaLia.Units.raltaLia.WideStringToAnsiStringCP(siTransEditor.Units.siTransEditor.GetClipboardWideText(), CP).Data);
+				S = Borland.Delphi.Units.System.StringOf(raltaLia.Units.raltaLia.WideStringToAnsiStringCP(siTransEditor.Units.siTransEditor.GetClipboardWideText(), CP).Data);
 			}
 			else
 			{
 				S = Borland.Vcl.Units.Clipbrd.Clipboard().AsText;
 			}
-			if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") != 0)
+			if (Borland.Delphi.Units.System.DelphiStringCompare(S, "") != 0)
 			{
 				// EM_REPLACESEL with wParam 1 inserts at the caret and lets the paste be undone.
 				Perform(/*EM_REPLACESEL*/0x0C2, 1, S);
@@ -270,7 +270,7 @@ namespace siLangCombo
 		/// </summary>
 		internal void SetFontName([In] string Value)
 		{
-			if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FFontName, Value) != 0) {
+			if (Borland.Delphi.Units.System.DelphiStringCompare(FFontName, Value) != 0) {
 				FFontName = Value;
 				if (siLangCombo != null) {
 					(siLangCombo as TsiLangCombo/*FI:ANW*/).Repaint();

@@ -167,7 +167,7 @@ namespace Borland.Vcl.Units
 
     /// <summary>Count characters from the 1-based Start, clipped to the string.</summary>
     public static string MidStr(string AText, int AStart, int ACount) =>
-      Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AText, AStart, ACount);
+      Borland.Delphi.Units.System.Copy(AText, AStart, ACount);
 
     /// <summary>The index of the first of the values equal to AText without regard to case, -1 when none is.</summary>
     public static int AnsiIndexText(string AText, string[] AValues) => Array.FindIndex(AValues, V => SysUtils.AnsiCompareText(V, AText) == 0);

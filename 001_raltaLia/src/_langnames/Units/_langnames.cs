@@ -40,7 +40,7 @@ namespace _langnames.Units
       if (@I1 >= @I2) {
         @I1 = @I1 + 1;
         do {
-          if (Borland.Delphi.Units.@System.@__n5c13c701d68c16d38d30a747(@AList.get_Strings(@I2), "") == 0) {
+          if (Borland.Delphi.Units.@System.@DelphiStringCompare(@AList.get_Strings(@I2), "") == 0) {
             @Result = true;
             break;
           }
@@ -256,10 +256,10 @@ namespace _statistics.Units
         do {
           // Takes the text after the first delimiter, which drops the leading identifier, so only
           // the translation columns are checked for emptiness.
-          @S = Borland.Delphi.Units.@System.@__n96faef23f3f411bd0cf79c45(@Lst.get_Strings(@I), Borland.Delphi.Units.@System.@Pos(Borland.Delphi.Units.@System.@__n52585a4b315c98648166f32b(@Delim), @Lst.get_Strings(@I)) + 1, int.MaxValue);
+          @S = Borland.Delphi.Units.@System.@Copy(@Lst.get_Strings(@I), Borland.Delphi.Units.@System.@Pos(Borland.Delphi.Units.@System.@Char(@Delim), @Lst.get_Strings(@I)) + 1, int.MaxValue);
           // The row counts as empty only when nothing but delimiters remains. Such rows are not
           // examined per language.
-          if (Borland.Delphi.Units.@System.@__n5c13c701d68c16d38d30a747(raltaLia.Units.@raltaLia.@ReplaceStr(@S, Borland.Delphi.Units.@System.@__n52585a4b315c98648166f32b(@Delim), "", true), "") == 0) {
+          if (Borland.Delphi.Units.@System.@DelphiStringCompare(raltaLia.Units.@raltaLia.@ReplaceStr(@S, Borland.Delphi.Units.@System.@Char(@Delim), "", true), "") == 0) {
             @Empty = @Empty + 1;
           }
           else {
@@ -273,7 +273,7 @@ namespace _statistics.Units
               do {
                 // Words are numbered from 2 because word 1 is the identifier. The delimiter is the
                 // only separator, so spaces inside a translation do not split it.
-                if (Borland.Delphi.Units.@System.@__n5c13c701d68c16d38d30a747(raltaLia.Units.@raltaLia.@ExtractWord(@J + 1, @S, Borland.Delphi.Units.@System.@__ndd0bc984e99de013e47bfd4b(Borland.Delphi.Units.@System.@__n60146a5443088038c964edc9((int)@Delim, 32), 32, 0, 32, 0)), "") != 0) {
+                if (Borland.Delphi.Units.@System.@DelphiStringCompare(raltaLia.Units.@raltaLia.@ExtractWord(@J + 1, @S, Borland.Delphi.Units.@System.@__ndd0bc984e99de013e47bfd4b(Borland.Delphi.Units.@System.@__n60146a5443088038c964edc9((int)@Delim, 32), 32, 0, 32, 0)), "") != 0) {
                   @I2 = @I2 + 1;
                 }
                 @J = @J + 1;
@@ -311,7 +311,7 @@ namespace _statistics.Units
         @I1 = @I1 + 1;
         do {
           @S = MemIni.Units.@MemIni.@ExtractTranslation(@Lst.get_Strings(@I), (byte)@Delim, @Lang);
-          if (Borland.Delphi.Units.@System.@__n5c13c701d68c16d38d30a747(@S, "") == 0) {
+          if (Borland.Delphi.Units.@System.@DelphiStringCompare(@S, "") == 0) {
             @Info.@EmptyItems = @Info.@EmptyItems + 1;
           }
           else {
@@ -342,8 +342,8 @@ namespace _statistics.Units
         do {
           @S1 = MemIni.Units.@MemIni.@ExtractTranslation(@Lst.get_Strings(@I), (byte)@Delim, @Lang);
           @S2 = MemIni.Units.@MemIni.@ExtractTranslation(@Lst.get_Strings(@I), (byte)@Delim, @ToLang);
-          if (Borland.Delphi.Units.@System.@__n5c13c701d68c16d38d30a747(@S1 + @S2, "") != 0) {
-            if (Borland.Delphi.Units.@System.@__n5c13c701d68c16d38d30a747(@S2, "") == 0) {
+          if (Borland.Delphi.Units.@System.@DelphiStringCompare(@S1 + @S2, "") != 0) {
+            if (Borland.Delphi.Units.@System.@DelphiStringCompare(@S2, "") == 0) {
               @Info.@WordsToTranslate = @Info.@WordsToTranslate + WordCount(@S1);
             }
             else {
@@ -467,7 +467,7 @@ namespace _statistics.Units
             Stats.@Properties = Stats.@Properties + 1;
             // Drops the first two characters of the enum name, for example stFonts becomes
             // "Fonts". Each name is followed by ", ".
-            Stats.@PropNames = Stats.@PropNames + Borland.Delphi.Units.@System.@__n96faef23f3f411bd0cf79c45(Borland.Vcl.Units.@TypInfo.@GetEnumName(typeof(raltaLia.TStringsType), @I1), 3, int.MaxValue) + ", ";
+            Stats.@PropNames = Stats.@PropNames + Borland.Delphi.Units.@System.@Copy(Borland.Vcl.Units.@TypInfo.@GetEnumName(typeof(raltaLia.TStringsType), @I1), 3, int.MaxValue) + ", ";
             // Fonts and charsets are counted as properties but kept out of the item and
             // translation totals.
             switch ((raltaLia.TStringsType)(byte)@I1) {
@@ -513,8 +513,8 @@ namespace _statistics.Units
         }
         while (@I1 != 12);
         // Removes the trailing ", " left by the last name appended.
-        if (Borland.Delphi.Units.@System.@__n5c13c701d68c16d38d30a747(@Stats.@PropNames, "") != 0) {
-          @Stats.@PropNames = Borland.Delphi.Units.@System.@__n96faef23f3f411bd0cf79c45(@Stats.@PropNames, 1, @Stats.@PropNames.@Length - 2);
+        if (Borland.Delphi.Units.@System.@DelphiStringCompare(@Stats.@PropNames, "") != 0) {
+          @Stats.@PropNames = Borland.Delphi.Units.@System.@Copy(@Stats.@PropNames, 1, @Stats.@PropNames.@Length - 2);
         }
         if (@NeedProgress) {
           @_splash.Units.@_splash.@NoSplash();

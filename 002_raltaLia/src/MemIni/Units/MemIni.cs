@@ -172,7 +172,7 @@ namespace MemIni.Units
 				} // while: more loop iterations to go
 				
 				tmp2 = I - I2;
-				Result = (tmp2 <= 0) ? "" : global::Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(S, I2, tmp2);
+				Result = (tmp2 <= 0) ? "" : global::Borland.Delphi.Units.System.Copy(S, I2, tmp2);
 			} // if
 			else
 				Result = "";

@@ -194,7 +194,7 @@ namespace raltaLia.Units
 
     private static byte[] ShortStringOf(string S)
     {
-      byte[] Chars = Borland.Delphi.Units.@System.__nb13b4484d67b9c3774c37499(S);
+      byte[] Chars = Borland.Delphi.Units.@System.BytesOf(S);
       byte[] Result = new byte[Chars.Length + 1];
       Result[0] = (byte)Chars.Length;
       Array.Copy(Chars, 0, Result, 1, Chars.Length);
@@ -462,7 +462,7 @@ namespace raltaLia.Units
       {
         I++;
       }
-      return Borland.Delphi.Units.@System.__n96faef23f3f411bd0cf79c45(S, Start, I - Start);
+      return Borland.Delphi.Units.@System.Copy(S, Start, I - Start);
     }
 
     /// <summary>
@@ -662,7 +662,7 @@ namespace raltaLia.Units
     public static string siAnsiToUTF8(AnsiString S, byte Charset)
     {
       byte[] UTF8 = Encoding.UTF8.GetBytes(DecodeCharset(S.Data, Charset));
-      return Borland.Delphi.Units.@System.__n295aa26e710f203661a48328(UTF8);
+      return Borland.Delphi.Units.@System.StringOf(UTF8);
     }
 
     /// <summary>
@@ -672,7 +672,7 @@ namespace raltaLia.Units
     public static AnsiString siUTF8ToAnsi(string UTF8, byte Charset)
     {
       AnsiString Result = new AnsiString();
-      Result.Data = EncodeCharset(Encoding.UTF8.GetString(Borland.Delphi.Units.@System.__nb13b4484d67b9c3774c37499(UTF8)), Charset);
+      Result.Data = EncodeCharset(Encoding.UTF8.GetString(Borland.Delphi.Units.@System.BytesOf(UTF8)), Charset);
       return Result;
     }
 
@@ -765,7 +765,7 @@ namespace raltaLia.Units
       {
         byte[] Bytes = new byte[Header.Length];
         int Count = Stream.Read(Bytes, 0, Bytes.Length);
-        return Count == Bytes.Length && string.CompareOrdinal(Borland.Delphi.Units.@System.__n295aa26e710f203661a48328(Bytes), Header) == 0;
+        return Count == Bytes.Length && string.CompareOrdinal(Borland.Delphi.Units.@System.StringOf(Bytes), Header) == 0;
       }
       finally
       {
@@ -779,7 +779,7 @@ namespace raltaLia.Units
     private static string KeyOf(string Line, string Delim)
     {
       int P = SysUtils.AnsiPos(Delim, Line);
-      return P > 0 ? Borland.Delphi.Units.@System.__n96faef23f3f411bd0cf79c45(Line, 1, P - 1) : (Line ?? "");
+      return P > 0 ? Borland.Delphi.Units.@System.Copy(Line, 1, P - 1) : (Line ?? "");
     }
 
     /// <summary>

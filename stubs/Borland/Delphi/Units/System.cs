@@ -16,46 +16,39 @@ namespace Borland.Delphi.Units
       string.IsNullOrEmpty(Substr) || S == null ? 0 : S.IndexOf(Substr, global::System.StringComparison.Ordinal) + 1;
     public static int Pos(char Ch, string S) => S == null ? 0 : S.IndexOf(Ch) + 1;
 
-    public static string Copy(string S, int Index, int Count) => __n96faef23f3f411bd0cf79c45(S, Index, Count);
-
     /// <summary>Delete(S, Index, Count): removes Count characters from the 1-based Index, clipped to the string.</summary>
-    public static void __n69a0037439630d3c9fbaef53(ref string S, int Index, int Count)
+    public static void Delete(ref string S, int Index, int Count)
     {
       int Len = S?.Length ?? 0;
       if (Index < 1 || Index > Len || Count <= 0) return;
       S = S.Remove(Index - 1, (int)global::System.Math.Min((long)Count, Len - Index + 1));
     }
-    public static void Delete(ref string S, int Index, int Count) => __n69a0037439630d3c9fbaef53(ref S, Index, Count);
 
     /// <summary>Ordinal string compare: below, at or above zero. A null string is the empty string.</summary>
-    public static int __n5c13c701d68c16d38d30a747(string S1, string S2) => string.CompareOrdinal(S1 ?? "", S2 ?? "");
-    public static int string_compare(string S1, string S2) => __n5c13c701d68c16d38d30a747(S1, S2);
-    public static int _LStrCmp(string S1, string S2) => __n5c13c701d68c16d38d30a747(S1, S2);
-    public static int DelphiStringCompare(string S1, string S2) => __n5c13c701d68c16d38d30a747(S1, S2);
+    public static int DelphiStringCompare(string S1, string S2) => string.CompareOrdinal(S1 ?? "", S2 ?? "");
+    public static int string_compare(string S1, string S2) => DelphiStringCompare(S1, S2);
+    public static int _LStrCmp(string S1, string S2) => DelphiStringCompare(S1, S2);
 
     /// <summary>A character as a one-character string.</summary>
-    public static string __n52585a4b315c98648166f32b(char C) => C.ToString();
     public static string Char(char C) => C.ToString();
 
     /// <summary>S[Index + 1] := C, the index being 0-based.</summary>
-    public static void __ncafe2d68e7e29d260da0ace1(ref string S, int Index, char C)
+    public static void SetStringChar(ref string S, int Index, char C)
     {
       char[] A = S.ToCharArray();
       A[Index] = C;
       S = new string(A);
     }
-    public static void SetStringChar(ref string S, int Index, char C) => __ncafe2d68e7e29d260da0ace1(ref S, Index, C);
 
     /// <summary>The class reference of an object (TObject.ClassType).</summary>
-    public static global::Borland.Delphi.ClassReference __nef0726f7190bd53527b35cfc(object Obj) => global::Borland.Delphi.TObjectHelper.ClassType(Obj);
     public static global::Borland.Delphi.ClassReference GetClassReference(object Obj) => global::Borland.Delphi.TObjectHelper.ClassType(Obj);
     public static global::Borland.Delphi.ClassReference ClassOf(object Obj) => global::Borland.Delphi.TObjectHelper.ClassType(Obj);
 
-    /// <summary>A string as ANSI bytes, and ANSI bytes as a string (the system ANSI code page).</summary>
-    public static byte[] __nb13b4484d67b9c3774c37499(string S) => global::Borland.Delphi.Ansi.Default.GetBytes(S ?? "");
-    public static string __n295aa26e710f203661a48328(byte[] Data) => Data == null ? "" : global::Borland.Delphi.Ansi.Default.GetString(Data);
-    public static byte[] StringToAnsiData(string S) => __nb13b4484d67b9c3774c37499(S);
-    public static string AnsiStringToDelphiString(byte[] Data) => __n295aa26e710f203661a48328(Data);
+    /// <summary>BytesOf / StringOf: a string as ANSI bytes, and ANSI bytes as a string (the system ANSI code page).</summary>
+    public static byte[] BytesOf(string S) => global::Borland.Delphi.Ansi.Default.GetBytes(S ?? "");
+    public static string StringOf(byte[] Data) => Data == null ? "" : global::Borland.Delphi.Ansi.Default.GetString(Data);
+    public static byte[] StringToAnsiData(string S) => BytesOf(S);
+    public static string AnsiStringToDelphiString(byte[] Data) => StringOf(Data);
     public static global::Borland.Delphi.AnsiString DelphiStringToAnsiString(string S) => new global::Borland.Delphi.AnsiString(S);
 
     /// <summary>Short strings are byte arrays: the length, then the ANSI bytes.</summary>
@@ -69,7 +62,7 @@ namespace Borland.Delphi.Units
     /// <summary>A string stored into a short string of at most MaxLength characters.</summary>
     public static void __nf957b88e6f47dace8bdf982e(ref byte[] Data, int MaxLength, string S)
     {
-      byte[] B = __nb13b4484d67b9c3774c37499(S);
+      byte[] B = BytesOf(S);
       int N = global::System.Math.Min(B.Length, MaxLength);
       Data = new byte[MaxLength + 1];
       Data[0] = (byte)N;
@@ -79,10 +72,6 @@ namespace Borland.Delphi.Units
     /// <summary>A short string copied into one of at most MaxLength characters.</summary>
     public static void __n11de0bb93e63e39de11bec31(ref byte[] Dest, byte[] Source, int MaxLength) =>
       __nf957b88e6f47dace8bdf982e(ref Dest, MaxLength, __n433a4fb8f6cf7cb9320e9275(Source));
-
-    /// <summary>BytesOf / StringOf: a string's characters as ANSI bytes and back.</summary>
-    public static byte[] BytesOf(string S) => __nb13b4484d67b9c3774c37499(S);
-    public static string StringOf(byte[] Data) => __n295aa26e710f203661a48328(Data);
 
     /// <summary>A set held in an integer (up to 64 elements) converted between sizes; the low bounds are 0 in every call.</summary>
     public static ulong __n6ffda8d2dab056e496fa4ef9(ulong Set, int SrcSize, int SrcLow, int DstSize, int DstLow) =>
@@ -96,7 +85,6 @@ namespace Borland.Delphi.Units
       object V = UnitType.GetField(Name, F)?.GetValue(null) ?? UnitType.GetProperty(Name, F)?.GetValue(null);
       return V as string ?? Ident;
     }
-    public static string __n1ed976cf218efd4876055e6d(global::System.Type UnitType, string Ident) => LoadResString(UnitType, Ident);
 
     static readonly global::System.Collections.Generic.List<_FinalizeHandler> Finalizers = new global::System.Collections.Generic.List<_FinalizeHandler>();
 
@@ -111,7 +99,7 @@ namespace Borland.Delphi.Units
       }
     }
     /// <summary>Copy(S, Index, Count): Count characters from the 1-based Index, clipped to the string.</summary>
-    public static string __n96faef23f3f411bd0cf79c45(string S, int Index, int Count)
+    public static string Copy(string S, int Index, int Count)
     {
       int Len = S?.Length ?? 0;
       if (Index < 1) Index = 1;
