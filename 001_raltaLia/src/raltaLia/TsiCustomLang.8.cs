@@ -611,7 +611,7 @@ namespace raltaLia
 
 		private static void ClearExceptObject()
 		{
-			DelphiSystem.__n27183e02080b4dd4d85181a9 = null;
+			DelphiSystem.ExceptObject = null;
 		}
 	}
 }

@@ -47,14 +47,14 @@ namespace  _deffonts
       #region Overrides
       public override string ToString()
       {
-         string _result = Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Data);
+         string _result = Borland.Delphi.Units.System.ShortStringToDelphiString(Data);
          return _result;
       }
       #endregion
       #region Formatting Methods
       public string ToString(string AFormat, System.IFormatProvider AProvider)
       {
-         string _result = Borland.Delphi.Units.System.__nfec5edf5bb838e1b1db4365e(Data, AFormat, AProvider);
+         string _result = Borland.Delphi.Units.System.FormatShortString(Data, AFormat, AProvider);
          return _result;
       }
       #endregion
@@ -111,7 +111,7 @@ namespace  _deffonts
          ALanguage.Data = (byte[])ALanguage.Data.Clone();
          TDefFontListItem Item = new TDefFontListItem();
          // Copies up to 32 bytes into the item's own 33-byte buffer created in TDefFontListItem.
-         Borland.Delphi.Units.System.__n11de0bb93e63e39de11bec31(ref  Item.FLanguage.Data, ALanguage.Data, 32);
+         Borland.Delphi.Units.System.CopyShortString(ref  Item.FLanguage.Data, ALanguage.Data, 32);
          Item.FFontName = AFontName;
          Item.FCharset = ACharset;
          // Duplicates are not checked here. The dialog blocks adding a language that is already
@@ -128,7 +128,7 @@ namespace  _deffonts
          for (int I = 0; I <= (_with1.Count - 1); ++I)
          {
             // Languages match case-insensitively through AnsiCompareText.
-            if (Borland.Vcl.Units.SysUtils.AnsiCompareText(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275((_with1.get_Items(I) as TDefFontListItem ).FLanguage.Data), Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ALanguage.Data)) == 0)
+            if (Borland.Vcl.Units.SysUtils.AnsiCompareText(Borland.Delphi.Units.System.ShortStringToDelphiString((_with1.get_Items(I) as TDefFontListItem ).FLanguage.Data), Borland.Delphi.Units.System.ShortStringToDelphiString(ALanguage.Data)) == 0)
             {
                TObjectHelper.Free(_with1.get_Items(I));
                _with1.Remove(_with1.get_Items(I));
@@ -148,7 +148,7 @@ namespace  _deffonts
          
          for (int I = 0, __end = _with1.Count - 1, __inc = 1; (__inc >= 0 ? I <= (int)__end : I >= (int)__end); I += __inc)
          {
-            if (Borland.Vcl.Units.SysUtils.AnsiCompareText(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275((_with1.get_Items(I) as TDefFontListItem ).FLanguage.Data), Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ALanguage.Data)) == 0)
+            if (Borland.Vcl.Units.SysUtils.AnsiCompareText(Borland.Delphi.Units.System.ShortStringToDelphiString((_with1.get_Items(I) as TDefFontListItem ).FLanguage.Data), Borland.Delphi.Units.System.ShortStringToDelphiString(ALanguage.Data)) == 0)
             {
              _result = (_with1.get_Items(I) as TDefFontListItem ).FFontName;
              break;
@@ -167,7 +167,7 @@ namespace  _deffonts
          
          for (int I = 0, __end = _with1.Count - 1, __inc = 1; (__inc >= 0 ? I <= (int)__end : I >= (int)__end); I += __inc)
          {
-            if (Borland.Vcl.Units.SysUtils.AnsiCompareText(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275((_with1.get_Items(I) as TDefFontListItem ).FLanguage.Data), Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ALanguage.Data)) == 0)
+            if (Borland.Vcl.Units.SysUtils.AnsiCompareText(Borland.Delphi.Units.System.ShortStringToDelphiString((_with1.get_Items(I) as TDefFontListItem ).FLanguage.Data), Borland.Delphi.Units.System.ShortStringToDelphiString(ALanguage.Data)) == 0)
             {
              _result = (_with1.get_Items(I) as TDefFontListItem ).FCharset;
              break;
@@ -194,7 +194,7 @@ namespace  _deffonts
             do
             {
               TListItem Item = ListView.Items.Add();
-              Item.Caption = Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275((this.get_Items(i) as TDefFontListItem ).FLanguage.Data);
+              Item.Caption = Borland.Delphi.Units.System.ShortStringToDelphiString((this.get_Items(i) as TDefFontListItem ).FLanguage.Data);
               Item.SubItems.Add((this.get_Items(i) as TDefFontListItem ).FFontName);
               Borland.Vcl.Units.Graphics.CharsetToIdent(((int)(this.get_Items(i) as TDefFontListItem ).FCharset), ref  ident);
               Item.SubItems.Add(ident);
@@ -225,7 +225,7 @@ namespace  _deffonts
               byte[] _value = new byte[256];
               // The caption goes into a 256-byte buffer with a 255 limit. Only the first 32 bytes
               // are kept later by AddDefFontItem.
-              Borland.Delphi.Units.System.__nf957b88e6f47dace8bdf982e(ref _value, 255, _with1[i].Caption);
+              Borland.Delphi.Units.System.DelphiStringToShortString(ref _value, 255, _with1[i].Caption);
               Name.Data = _value;
               AddDefFontItem(Name, _with1[i].SubItems.get_Strings(0), (Borland.Vcl.TFontCharset)(byte)charset);
             }
@@ -257,7 +257,7 @@ namespace  _deffonts
                if (__end >= I)
                  do
                  {
-                    Reg.WriteString("FontInfoLang" + Borland.Vcl.Units.SysUtils.IntToStr(I), Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275((this.get_Items(I) as TDefFontListItem).FLanguage.Data));
+                    Reg.WriteString("FontInfoLang" + Borland.Vcl.Units.SysUtils.IntToStr(I), Borland.Delphi.Units.System.ShortStringToDelphiString((this.get_Items(I) as TDefFontListItem).FLanguage.Data));
                     Reg.WriteString("FontInfoFont" + Borland.Vcl.Units.SysUtils.IntToStr(I), (this.get_Items(I) as TDefFontListItem).FFontName);
                     Reg.WriteInteger("FontInfoCharset" + Borland.Vcl.Units.SysUtils.IntToStr(I), (int)(this.get_Items(I) as TDefFontListItem).FCharset);
                  }
@@ -316,7 +316,7 @@ namespace  _deffonts
                           {
                             TLangName Name;
                             byte[] _value = new byte[256];
-                            Borland.Delphi.Units.System.__nf957b88e6f47dace8bdf982e(ref _value, 255, Reg.ReadString("FontInfoLang" + Borland.Vcl.Units.SysUtils.IntToStr(I)));
+                            Borland.Delphi.Units.System.DelphiStringToShortString(ref _value, 255, Reg.ReadString("FontInfoLang" + Borland.Vcl.Units.SysUtils.IntToStr(I)));
                             Name.Data = _value;
                             // The stored integer is narrowed to a byte before it is cast to a
                             // charset.
@@ -534,15 +534,15 @@ namespace  _deffonts
              {
                if (_with1[i].Selected)
                {
-                  if (Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Lang.Data), "<multiple values>") != 0)
+                  if (Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.Units.System.ShortStringToDelphiString(Lang.Data), "<multiple values>") != 0)
                   {
-                    if (Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Lang.Data), "") == 0)
+                    if (Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.Units.System.ShortStringToDelphiString(Lang.Data), "") == 0)
                     {
                       byte[] _value = new byte[256];
-                      Borland.Delphi.Units.System.__nf957b88e6f47dace8bdf982e(ref _value, 255, _with1[i].Caption);
-                      Borland.Delphi.Units.System.__n11de0bb93e63e39de11bec31(ref  Lang.Data, _value, 32);
+                      Borland.Delphi.Units.System.DelphiStringToShortString(ref _value, 255, _with1[i].Caption);
+                      Borland.Delphi.Units.System.CopyShortString(ref  Lang.Data, _value, 32);
                     }
-                    else if (Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Lang.Data), _with1[i].Caption) != 0)
+                    else if (Borland.Delphi.Units.System.DelphiStringCompare(Borland.Delphi.Units.System.ShortStringToDelphiString(Lang.Data), _with1[i].Caption) != 0)
                     {
                       Array.Copy(new byte[]{17, 60, 109, 117, 108, 116, 105, 112, 108, 101, 32, 118, 97, 108, 117, 101, 115, 62}, Lang.Data, 18);
                     }
@@ -573,7 +573,7 @@ namespace  _deffonts
              }
              while (i++ != __end);
          }
-         edLanguage.Text = Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(Lang.Data);
+         edLanguage.Text = Borland.Delphi.Units.System.ShortStringToDelphiString(Lang.Data);
         // IndexOf gives -1 for the placeholder or an unknown value, which leaves the combo
         // unselected.
         cbFontName.ItemIndex = cbFontName.Items.IndexOf(FontName);
@@ -598,7 +598,7 @@ namespace  _deffonts
 
         TLangName Lang;
         byte[] _value = new byte[256];
-        Borland.Delphi.Units.System.__nf957b88e6f47dace8bdf982e(ref _value, 255, edLanguage.Text);
+        Borland.Delphi.Units.System.DelphiStringToShortString(ref _value, 255, edLanguage.Text);
         Lang.Data = _value;
 
         var _with1 = btnAdd;
@@ -629,7 +629,7 @@ namespace  _deffonts
          var _with1 = Self;
          for (I = 0; I <= (_with1.ListView1.Items.Count - 1) && ! _result; ++I)
          {
-          _result = Borland.Vcl.Units.SysUtils.AnsiCompareText(_with1.ListView1.Items[I].Caption, Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(ALang.Data)) == 0;
+          _result = Borland.Vcl.Units.SysUtils.AnsiCompareText(_with1.ListView1.Items[I].Caption, Borland.Delphi.Units.System.ShortStringToDelphiString(ALang.Data)) == 0;
          }
          return _result;
       }

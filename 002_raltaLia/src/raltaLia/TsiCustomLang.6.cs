@@ -555,14 +555,14 @@ namespace raltaLia
                 // stored values.
                 if (FLangDispatcher != null && FLangDispatcher.TestModeInfo.Active && Borland.Delphi.Units.System.DelphiStringCompare(translation, "") == 0 && FActLang > 1)
                 {
-                    translation = raltaLia.Units.raltaLia.ExtractWord(1, FExtendedTranslations[index].Values, Borland.Delphi.Units.System.__ndd0bc984e99de013e47bfd4b(Borland.Delphi.Units.System.__n60146a5443088038c964edc9((int)FLangDelim, 32), 32, 0, 32, 0));
+                    translation = raltaLia.Units.raltaLia.ExtractWord(1, FExtendedTranslations[index].Values, Borland.Delphi.Units.System.ResizeSet(Borland.Delphi.Units.System.SetOfElement((int)FLangDelim, 32), 32, 0, 32, 0));
                     translation = CreateTestFromString(translation);
                 }
                 // With ttGetDefault, an entry that is still empty falls back to the first word of
                 // the stored values.
                 if (Borland.Delphi.Units.System.DelphiStringCompare(translation, "") == 0 && TranslateType == TTranslateType.ttGetDefault)
                 {
-                    translation = raltaLia.Units.raltaLia.ExtractWord(1, FExtendedTranslations[index].Values, Borland.Delphi.Units.System.__ndd0bc984e99de013e47bfd4b(Borland.Delphi.Units.System.__n60146a5443088038c964edc9((int)FLangDelim, 32), 32, 0, 32, 0));
+                    translation = raltaLia.Units.raltaLia.ExtractWord(1, FExtendedTranslations[index].Values, Borland.Delphi.Units.System.ResizeSet(Borland.Delphi.Units.System.SetOfElement((int)FLangDelim, 32), 32, 0, 32, 0));
                 }
                 // Empty results are never written, so the property keeps whatever value it had
                 // before.
@@ -624,7 +624,7 @@ namespace raltaLia
                     System.Reflection.MemberInfo PInfo = propList.Find(propName);
                     if (PInfo == null)
                     {
-                        Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Borland.Delphi.Units.System.ExceptObject = null;
                         return Result;
                     }
                     Result = Borland.Vcl.TTypeInfoHelper.Kind(Borland.Vcl.TPropInfoHelper.PropType(PInfo));
@@ -680,7 +680,7 @@ namespace raltaLia
                     PInfo = propList.Find(propName);
                     if (PInfo == null)
                     {
-                        Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Borland.Delphi.Units.System.ExceptObject = null;
                         return Result;
                     }
                     switch (Borland.Vcl.TTypeInfoHelper.Kind(Borland.Vcl.TPropInfoHelper.PropType(PInfo)))
@@ -753,7 +753,7 @@ namespace raltaLia
                     System.Reflection.MemberInfo PInfo = propList.Find(propName);
                     if (PInfo == null)
                     {
-                        Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Borland.Delphi.Units.System.ExceptObject = null;
                         return;
                     }
                     // Conversion failures are caught below and swallowed. A bad number or unknown
@@ -827,7 +827,7 @@ namespace raltaLia
                     }
                     catch (System.Exception)
                     {
-                        Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Borland.Delphi.Units.System.ExceptObject = null;
                     }
                 }
                 finally

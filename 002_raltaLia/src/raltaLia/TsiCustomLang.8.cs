@@ -237,7 +237,7 @@ namespace raltaLia
                                                 // a shift, and it is used again for "Properties"
                                                 // sub-objects below, so both places read
                                                 // sub-properties with the same kind set.
-                                                OPList = new TsiPropInfoList(bO, (Borland.Vcl.TTypeKinds)(int)(uint)Borland.Delphi.Units.System.__n6ffda8d2dab056e496fa4ef9((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
+                                                OPList = new TsiPropInfoList(bO, (Borland.Vcl.TTypeKinds)(int)(uint)Borland.Delphi.Units.System.ResizeSmallSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
                                                 try {
                                                     for (int SubIdx = 0; SubIdx < OPList.Count; SubIdx++) {
                                                         if (OPList[SubIdx] == null) {
@@ -650,7 +650,7 @@ namespace raltaLia
                                     // they are skipped here to keep them out of the other-strings
                                     // table.
                                     for (int K = 1; K < 4; K++) {
-                                        if (Borland.Vcl.Units.SysUtils.CompareText(PList2[PropIdx].Name, Borland.Delphi.Units.System.__n433a4fb8f6cf7cb9320e9275(raltaLia.Units.raltaLia.HookedProps[K - 1])) == 0) {
+                                        if (Borland.Vcl.Units.SysUtils.CompareText(PList2[PropIdx].Name, Borland.Delphi.Units.System.ShortStringToDelphiString(raltaLia.Units.raltaLia.HookedProps[K - 1])) == 0) {
                                             bP = true;
                                             break;
                                         }
@@ -709,7 +709,7 @@ namespace raltaLia
                                     }
                                 }
                                 else if (PropKind == Borland.Vcl.TTypeKind.tkClass && Borland.Delphi.Units.System.DelphiStringCompare(PList2[PropIdx].Name, "Properties") == 0) {
-                                    PList = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(Comp, PList2[PropIdx]), (Borland.Vcl.TTypeKinds)(int)(uint)Borland.Delphi.Units.System.__n6ffda8d2dab056e496fa4ef9((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
+                                    PList = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(Comp, PList2[PropIdx]), (Borland.Vcl.TTypeKinds)(int)(uint)Borland.Delphi.Units.System.ResizeSmallSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
                                     try {
                                         for (int K = 0; K < PList.Count; K++) {
                                             if (PList[K] == null) {

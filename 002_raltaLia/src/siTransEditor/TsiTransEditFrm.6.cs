@@ -534,13 +534,13 @@ namespace siTransEditor
                 for (int index = Lst.Count - 1; index >= 0; index--)
                 {
                     string propName = Lst.get_Strings(index);
-                    string compName = raltaLia.Units.raltaLia.ExtractWord(1, propName, System.__ndd0bc984e99de013e47bfd4b(ADelims.Delims, 32, 0, 32, 0));
-                    propName = raltaLia.Units.raltaLia.ExtractWord(2, propName, System.__ndd0bc984e99de013e47bfd4b(ADelims.Delims, 32, 0, 32, 0));
+                    string compName = raltaLia.Units.raltaLia.ExtractWord(1, propName, System.ResizeSet(ADelims.Delims, 32, 0, 32, 0));
+                    propName = raltaLia.Units.raltaLia.ExtractWord(2, propName, System.ResizeSet(ADelims.Delims, 32, 0, 32, 0));
                     // For "Comp.Properties.X" lines, the property checked becomes "Properties.X"
                     // rather than just "Properties".
                     if (System.Pos(compName + ".Properties.", Lst.get_Strings(index)) == 1)
                     {
-                        propName = "Properties." + raltaLia.Units.raltaLia.ExtractWord(3, Lst.get_Strings(index), System.__ndd0bc984e99de013e47bfd4b(ADelims.Delims, 32, 0, 32, 0));
+                        propName = "Properties." + raltaLia.Units.raltaLia.ExtractWord(3, Lst.get_Strings(index), System.ResizeSet(ADelims.Delims, 32, 0, 32, 0));
                     }
                     if (TsiTransEditFrm.IsPropertyIncluded(Self, compName, propName))
                     {
@@ -552,7 +552,7 @@ namespace siTransEditor
                         // exclusion rules.
                         if (IsBrace)
                         {
-                            propName = raltaLia.Units.raltaLia.ExtractWord(4, Lst.get_Strings(index), System.__ndd0bc984e99de013e47bfd4b(ADelims.Delims, 32, 0, 32, 0));
+                            propName = raltaLia.Units.raltaLia.ExtractWord(4, Lst.get_Strings(index), System.ResizeSet(ADelims.Delims, 32, 0, 32, 0));
                             if (TsiTransEditFrm.IsPropertyIncluded(Self, compName, propName))
                             {
                                 Lst.Delete(index);

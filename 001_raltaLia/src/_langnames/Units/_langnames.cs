@@ -273,7 +273,7 @@ namespace _statistics.Units
               do {
                 // Words are numbered from 2 because word 1 is the identifier. The delimiter is the
                 // only separator, so spaces inside a translation do not split it.
-                if (Borland.Delphi.Units.@System.@DelphiStringCompare(raltaLia.Units.@raltaLia.@ExtractWord(@J + 1, @S, Borland.Delphi.Units.@System.@__ndd0bc984e99de013e47bfd4b(Borland.Delphi.Units.@System.@__n60146a5443088038c964edc9((int)@Delim, 32), 32, 0, 32, 0)), "") != 0) {
+                if (Borland.Delphi.Units.@System.@DelphiStringCompare(raltaLia.Units.@raltaLia.@ExtractWord(@J + 1, @S, Borland.Delphi.Units.@System.@ResizeSet(Borland.Delphi.Units.@System.@SetOfElement((int)@Delim, 32), 32, 0, 32, 0)), "") != 0) {
                   @I2 = @I2 + 1;
                 }
                 @J = @J + 1;

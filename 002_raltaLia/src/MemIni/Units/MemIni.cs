@@ -127,7 +127,7 @@ namespace MemIni.Units
 			&& NumFound != N)
 			{
 				while (I <= (S?.Length ?? 0)
-				&& global::Borland.Delphi.Units.System.__n46ad78fe9814556cf167f535(WordDelims, unchecked((int)S[I - 1]), (int)32))
+				&& global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked((int)S[I - 1]), (int)32))
 				{
 					I = I + 1;
 				} // while: more loop iterations to go
@@ -138,7 +138,7 @@ namespace MemIni.Units
 				if (NumFound != N)
 				{
 					while (I <= (S?.Length ?? 0)
-					&& !global::Borland.Delphi.Units.System.__n46ad78fe9814556cf167f535(WordDelims, unchecked((int)S[I - 1]), (int)32))
+					&& !global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked((int)S[I - 1]), (int)32))
 					{
 						I = I + 1;
 					} // while: more loop iterations to go
@@ -166,7 +166,7 @@ namespace MemIni.Units
 			{
 				I2 = I;
 				while (I <= (S?.Length ?? 0)
-				&& !global::Borland.Delphi.Units.System.__n46ad78fe9814556cf167f535(WordDelims, unchecked((int)S[I - 1]), (int)32))
+				&& !global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked((int)S[I - 1]), (int)32))
 				{
 					I = I + 1;
 				} // while: more loop iterations to go

@@ -420,7 +420,7 @@ namespace raltaLia.Units
 
     private static bool InSet(byte[] CharSet, char C)
     {
-      return Borland.Delphi.Units.@System.__n46ad78fe9814556cf167f535(CharSet, (int)C, 32);
+      return Borland.Delphi.Units.@System.ElementInSet(CharSet, (int)C, 32);
     }
 
     private static int WordStart(int N, string S, byte[] WordDelims)

@@ -9,7 +9,7 @@ namespace Borland.Delphi.Units
   public sealed class System
   {
     /// <summary>ExceptObject: the exception being handled; callers clear it.</summary>
-    public static global::System.Exception __n27183e02080b4dd4d85181a9;
+    public static global::System.Exception ExceptObject;
 
     /// <summary>Pos(Substr, S): 1-based position of Substr in S, 0 when absent.</summary>
     public static int Pos(string Substr, string S) =>
@@ -52,15 +52,15 @@ namespace Borland.Delphi.Units
     public static global::Borland.Delphi.AnsiString DelphiStringToAnsiString(string S) => new global::Borland.Delphi.AnsiString(S);
 
     /// <summary>Short strings are byte arrays: the length, then the ANSI bytes.</summary>
-    public static string __n433a4fb8f6cf7cb9320e9275(byte[] Data) =>
+    public static string ShortStringToDelphiString(byte[] Data) =>
       Data == null || Data.Length == 0 ? "" : global::Borland.Delphi.Ansi.Default.GetString(Data, 1, global::System.Math.Min(Data[0], Data.Length - 1));
 
     /// <summary>A short string's text formatted (IFormattable.ToString): the text itself.</summary>
-    public static string __nfec5edf5bb838e1b1db4365e(byte[] Data, string Format, global::System.IFormatProvider Provider) =>
-      __n433a4fb8f6cf7cb9320e9275(Data);
+    public static string FormatShortString(byte[] Data, string Format, global::System.IFormatProvider Provider) =>
+      ShortStringToDelphiString(Data);
 
     /// <summary>A string stored into a short string of at most MaxLength characters.</summary>
-    public static void __nf957b88e6f47dace8bdf982e(ref byte[] Data, int MaxLength, string S)
+    public static void DelphiStringToShortString(ref byte[] Data, int MaxLength, string S)
     {
       byte[] B = BytesOf(S);
       int N = global::System.Math.Min(B.Length, MaxLength);
@@ -70,11 +70,11 @@ namespace Borland.Delphi.Units
     }
 
     /// <summary>A short string copied into one of at most MaxLength characters.</summary>
-    public static void __n11de0bb93e63e39de11bec31(ref byte[] Dest, byte[] Source, int MaxLength) =>
-      __nf957b88e6f47dace8bdf982e(ref Dest, MaxLength, __n433a4fb8f6cf7cb9320e9275(Source));
+    public static void CopyShortString(ref byte[] Dest, byte[] Source, int MaxLength) =>
+      DelphiStringToShortString(ref Dest, MaxLength, ShortStringToDelphiString(Source));
 
     /// <summary>A set held in an integer (up to 64 elements) converted between sizes; the low bounds are 0 in every call.</summary>
-    public static ulong __n6ffda8d2dab056e496fa4ef9(ulong Set, int SrcSize, int SrcLow, int DstSize, int DstLow) =>
+    public static ulong ResizeSmallSet(ulong Set, int SrcSize, int SrcLow, int DstSize, int DstLow) =>
       DstSize >= 8 ? Set : Set & ((1UL << (DstSize * 8)) - 1);
 
     /// <summary>LoadResString(UnitType, "Unit:Name"): the unit's resource string, held as the unit class's static member Name.</summary>
@@ -108,14 +108,14 @@ namespace Borland.Delphi.Units
     }
 
     /// <summary>Element in set: the set of Size bytes holds Element.</summary>
-    public static bool __n46ad78fe9814556cf167f535(byte[] Set, int Element, int Size)
+    public static bool ElementInSet(byte[] Set, int Element, int Size)
     {
       return Element >= 0 && Element < Size * 8 && Set != null && Element / 8 < Set.Length
         && (Set[Element / 8] & (1 << (Element % 8))) != 0;
     }
 
     /// <summary>A set of Size bytes that holds the one Element.</summary>
-    public static byte[] __n60146a5443088038c964edc9(int Element, int Size)
+    public static byte[] SetOfElement(int Element, int Size)
     {
       byte[] Result = new byte[Size];
       if (Element >= 0 && Element < Size * 8)
@@ -124,7 +124,7 @@ namespace Borland.Delphi.Units
     }
 
     /// <summary>A set of SrcSize bytes converted to one of DstSize bytes (the low bounds are 0 in every call).</summary>
-    public static byte[] __ndd0bc984e99de013e47bfd4b(byte[] Set, int SrcSize, int SrcLow, int DstSize, int DstLow)
+    public static byte[] ResizeSet(byte[] Set, int SrcSize, int SrcLow, int DstSize, int DstLow)
     {
       byte[] Result = new byte[DstSize];
       global::System.Array.Copy(Set, Result, global::System.Math.Min(global::System.Math.Min(SrcSize, DstSize), Set.Length));
