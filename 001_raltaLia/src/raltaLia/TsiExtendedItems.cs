@@ -22,7 +22,7 @@ namespace raltaLia
 			public TsiExtendedItemsMeta() : base()
 			{
 				FInstanceTypeHandle  = typeof(TsiExtendedItems).TypeHandle;
-				FClassParent  = TCollection.__n9b6f30f05d18bef4c68d63d9.__nb235c1e93c71e7796b98d39c;
+				FClassParent  = TCollection.__n9b6f30f05d18bef4c68d63d9.Metadata;
 			}
 			
 			static TsiExtendedItemsMeta()

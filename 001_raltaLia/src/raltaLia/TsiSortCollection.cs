@@ -19,7 +19,7 @@ namespace raltaLia
 			public TsiSortCollectionMeta() : base()
 			{
 				FInstanceTypeHandle  = typeof(TsiSortCollection).TypeHandle;
-				FClassParent  = TCollection.__n9b6f30f05d18bef4c68d63d9.__nb235c1e93c71e7796b98d39c;
+				FClassParent  = TCollection.__n9b6f30f05d18bef4c68d63d9.Metadata;
 			}
 			
 			static TsiSortCollectionMeta()
@@ -28,7 +28,7 @@ namespace raltaLia
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiSortCollection).TypeHandle);
 			}
 			
-			public virtual System.Object __n44d8890f883820620ec58307([TAliasType(typeof(TCollectionItem.__n60825413b35711fca7359582))] TCollectionItem.__n60825413b35711fca7359582 ItemClass)
+			public virtual System.Object __n44d8890f883820620ec58307([TAliasType(typeof(TCollectionItem.TCollectionItemClass))] TCollectionItem.TCollectionItemClass ItemClass)
 			{
 				System.Object Result = (new TsiSortCollection(ItemClass));
 				return Result;
@@ -108,7 +108,7 @@ namespace raltaLia
 			}
 		}
 
-		public TsiSortCollection([TAliasType(typeof(TCollectionItem.__n60825413b35711fca7359582))] TCollectionItem.__n60825413b35711fca7359582 ItemClass) : base(ItemClass)
+		public TsiSortCollection([TAliasType(typeof(TCollectionItem.TCollectionItemClass))] TCollectionItem.TCollectionItemClass ItemClass) : base(ItemClass)
 		{
 		}
 	}

@@ -109,7 +109,7 @@ namespace _statistics
 		}
 		
 		public TLanguageStatsList()
-			: base((TCollectionItem.__n60825413b35711fca7359582)ClassReference.Of(typeof(TLanguageStats)))
+			: base((TCollectionItem.TCollectionItemClass)ClassReference.Of(typeof(TLanguageStats)))
 		{
 			
 		}
@@ -239,7 +239,7 @@ namespace _statistics
 		}
 		
 		public TTranslationInfos()
-			: base((TCollectionItem.__n60825413b35711fca7359582)ClassReference.Of(typeof(TTranslationInfo)))
+			: base((TCollectionItem.TCollectionItemClass)ClassReference.Of(typeof(TTranslationInfo)))
 		{
 			
 		}

@@ -101,7 +101,7 @@ namespace raltaLia
         /// <summary>
         /// Initializes a new instance of the 'TsiSortCollection' class with the specified arguments.
         /// </summary>
-        public TsiSortCollection([global::Borland.Delphi.TAliasTypeAttribute(typeof(TCollectionItem.__n60825413b35711fca7359582))] TCollectionItem.__n60825413b35711fca7359582 ItemClass)
+        public TsiSortCollection([global::Borland.Delphi.TAliasTypeAttribute(typeof(TCollectionItem.TCollectionItemClass))] TCollectionItem.TCollectionItemClass ItemClass)
             :
             base(ItemClass)
         {
@@ -139,7 +139,7 @@ namespace raltaLia
             /// <summary>
             /// Creates a new instance of the 'TsiSortCollection' class with the specified arguments.
             /// </summary>
-            public override object CreateInstance([global::Borland.Delphi.TAliasTypeAttribute(typeof(TCollectionItem.__n60825413b35711fca7359582))] TCollectionItem.__n60825413b35711fca7359582 ItemClass)
+            public override object CreateInstance([global::Borland.Delphi.TAliasTypeAttribute(typeof(TCollectionItem.TCollectionItemClass))] TCollectionItem.TCollectionItemClass ItemClass)
             {
                 object result = new TsiSortCollection(ItemClass);
                 return result;

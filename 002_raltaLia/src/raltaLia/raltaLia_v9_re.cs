@@ -161,7 +161,7 @@ static TsiExtendedItem() {
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
 }
 
-public class ExtendedItemFactory : Borland.Vcl.TCollectionItem.__n60825413b35711fca7359582 {
+public class ExtendedItemFactory : Borland.Vcl.TCollectionItem.TCollectionItemClass {
   public static ExtendedItemFactory Instance = new ExtendedItemFactory();
   public ExtendedItemFactory() { FInstanceTypeHandle = typeof(TsiExtendedItem).TypeHandle; }
   public override object CreateInstance(Borland.Vcl.TCollection Collection) { return new TsiExtendedItem(Collection); }
@@ -240,7 +240,7 @@ static TsiStringsCollectionItem() {
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
 }
 
-public class StringsCollectionItemFactory : Borland.Vcl.TCollectionItem.__n60825413b35711fca7359582 {
+public class StringsCollectionItemFactory : Borland.Vcl.TCollectionItem.TCollectionItemClass {
   public static StringsCollectionItemFactory Instance = new StringsCollectionItemFactory();
   public StringsCollectionItemFactory() { FInstanceTypeHandle = typeof(TsiStringsCollectionItem).TypeHandle; }
   public override object CreateInstance(Borland.Vcl.TCollection Collection) { return new TsiStringsCollectionItem(Collection); }

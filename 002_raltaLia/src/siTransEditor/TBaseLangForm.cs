@@ -220,7 +220,7 @@ namespace siTransEditor
 			public BaseLangFormClassFactory() 
 			{
 				FInstanceTypeHandle = typeof(TBaseLangForm).TypeHandle;
-				FClassParent = Borland.Vcl.TForm.FormBase.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Borland.Vcl.TForm.FormBase.Metadata;
 			}
 
 			static BaseLangFormClassFactory()

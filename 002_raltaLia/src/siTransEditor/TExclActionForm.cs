@@ -166,7 +166,7 @@ namespace siTransEditor
 			public ExclActionFormClassFactory() 
 			{
 				FInstanceTypeHandle = typeof(TExclActionForm).TypeHandle;
-				FClassParent = Borland.Vcl.TForm.FormBase.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Borland.Vcl.TForm.FormBase.Metadata;
 			}
 
 			/// <summary>

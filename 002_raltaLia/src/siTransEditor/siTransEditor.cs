@@ -361,7 +361,7 @@ namespace siLangCombo
 		/// "class of TLanguageInfo": the item class of the combo's LanguageInfos.
 		/// </summary>
 		[ComVisible(false), CLSCompliant(false)]
-		public class LanguageInfoFactory : TCollectionItem.__n60825413b35711fca7359582
+		public class LanguageInfoFactory : TCollectionItem.TCollectionItemClass
 		{
 			public static LanguageInfoFactory hg = new LanguageInfoFactory();
 

@@ -14,10 +14,10 @@ namespace Borland.Vcl
     static int NextID;
 
     /// <summary>The item class reference ("class of TCollectionItem") with the virtual constructor.</summary>
-    public class __n60825413b35711fca7359582 : ClassReference
+    public class TCollectionItemClass : ClassReference
     {
-      public __n60825413b35711fca7359582() { }
-      public __n60825413b35711fca7359582(Type InstanceType) : base(InstanceType) { }
+      public TCollectionItemClass() { }
+      public TCollectionItemClass(Type InstanceType) : base(InstanceType) { }
       public virtual object CreateInstance(TCollection Collection) => Activator.CreateInstance(InstanceType, Collection);
     }
 
@@ -28,7 +28,7 @@ namespace Borland.Vcl
     }
 
     [System.ComponentModel.Browsable(false)] public int ID { get; }
-    public static string ClassName(__n60825413b35711fca7359582 Self) => Self.InstanceType.Name;
+    public static string ClassName(TCollectionItemClass Self) => Self.InstanceType.Name;
 
     [System.ComponentModel.Browsable(false)]
     public TCollection Collection
@@ -81,7 +81,7 @@ namespace Borland.Vcl
   {
     internal readonly List<TCollectionItem> FItems = new List<TCollectionItem>();
     protected int FUpdateCount;
-    readonly TCollectionItem.__n60825413b35711fca7359582 FItemClass;
+    readonly TCollectionItem.TCollectionItemClass FItemClass;
 
     /// <summary>The collection class reference with the virtual constructor.</summary>
     public class TMetaClass : ClassReference
@@ -89,14 +89,14 @@ namespace Borland.Vcl
       public static TMetaClass Metadata = new TMetaClass(typeof(TCollection));
       public TMetaClass() { }
       public TMetaClass(Type InstanceType) : base(InstanceType) { }
-      public virtual object CreateInstance(TCollectionItem.__n60825413b35711fca7359582 ItemClass) =>
+      public virtual object CreateInstance(TCollectionItem.TCollectionItemClass ItemClass) =>
         Activator.CreateInstance(InstanceType, ItemClass);
     }
 
-    public TCollection(TCollectionItem.__n60825413b35711fca7359582 ItemClass) { FItemClass = ItemClass; }
+    public TCollection(TCollectionItem.TCollectionItemClass ItemClass) { FItemClass = ItemClass; }
 
     [System.ComponentModel.Browsable(false)]
-    public TCollectionItem.__n60825413b35711fca7359582 ItemClass => FItemClass;
+    public TCollectionItem.TCollectionItemClass ItemClass => FItemClass;
     public int Count => FItems.Count;
 
     public TCollectionItem get_Items(int Index)

@@ -14,7 +14,7 @@ namespace Borland.Vcl
 
   public class TStatusPanels : TCollection
   {
-    public TStatusPanels() : base(new TCollectionItem.__n60825413b35711fca7359582(typeof(TStatusPanel))) { }
+    public TStatusPanels() : base(new TCollectionItem.TCollectionItemClass(typeof(TStatusPanel))) { }
     public TStatusPanel this[int Index] => (TStatusPanel)get_Items(Index);
     public new TStatusPanel get_Items(int Index) => (TStatusPanel)base.get_Items(Index);
   }

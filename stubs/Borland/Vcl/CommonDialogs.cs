@@ -24,11 +24,11 @@ namespace Borland.Vcl
     public TCommonDialog(Component AOwner) : base(AOwner) { }
 
     /// <summary>"class of TCommonDialog".</summary>
-    public class __nb6eeb449d5aba2bb6685ee39 : ClassReference
+    public class TCommonDialogClass : ClassReference
     {
-      public static __nb6eeb449d5aba2bb6685ee39 __nb235c1e93c71e7796b98d39c = new __nb6eeb449d5aba2bb6685ee39(typeof(TCommonDialog));
-      public __nb6eeb449d5aba2bb6685ee39() { }
-      public __nb6eeb449d5aba2bb6685ee39(Type InstanceType) : base(InstanceType) { }
+      public static TCommonDialogClass Metadata = new TCommonDialogClass(typeof(TCommonDialog));
+      public TCommonDialogClass() { }
+      public TCommonDialogClass(Type InstanceType) : base(InstanceType) { }
     }
 
     /// <summary>The dialog's window while it shows, else 0.</summary>

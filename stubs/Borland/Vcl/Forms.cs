@@ -158,7 +158,7 @@ namespace Borland.Vcl
     /// <summary>"class of TForm", with the virtual constructors.</summary>
     public class FormBase : TControl.TControlClass
     {
-      public static FormBase __nb235c1e93c71e7796b98d39c = new FormBase();
+      public static FormBase Metadata = new FormBase();
       public static FormBase Instance2;
       public override object Create(Component AOwner) => Activator.CreateInstance(InstanceType, AOwner);
       public virtual object CreateNew(Component AOwner, int Dummy = 0, FormCreateOptions Options = 0) =>

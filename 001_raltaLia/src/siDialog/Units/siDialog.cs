@@ -115,7 +115,7 @@ namespace siDialog.Units
         /// </summary>
         public static void RegisterGroup()
         {
-            Classes.GroupDescendentsWith(TsiBrowseForFolder.cg.hy, TCommonDialog.__nb6eeb449d5aba2bb6685ee39.__nb235c1e93c71e7796b98d39c);
+            Classes.GroupDescendentsWith(TsiBrowseForFolder.cg.hy, TCommonDialog.TCommonDialogClass.Metadata);
         }
 
         private static class DialogComponents
