@@ -11,7 +11,7 @@ namespace MemIni
     using System.Runtime.InteropServices;
 
     [TUnitName("MemIni")]
-    public partial class TMemIniEntry : MarshalByRefObject, IDisposable, __n55dcf512b8b3d981086a5e3e
+    public partial class TMemIniEntry : MarshalByRefObject, IDisposable, IVclPersistent
     {
         /// <summary>
         /// Count of stored pairs; equals the size of the sorted key list.
@@ -263,7 +263,7 @@ namespace MemIni
             TPersistentHelper.AssignTo(this, Dest);
         }
 
-        void __n55dcf512b8b3d981086a5e3e.AssignTo(MarshalByRefObject Dest)
+        void IVclPersistent.AssignTo(MarshalByRefObject Dest)
         {
             this.AssignTo(Dest);
         }
@@ -273,7 +273,7 @@ namespace MemIni
             TPersistentHelper.DefineProperties(this, Filer);
         }
 
-        void __n55dcf512b8b3d981086a5e3e.DefineProperties(TFiler Filer)
+        void IVclPersistent.DefineProperties(TFiler Filer)
         {
             this.DefineProperties(Filer);
         }
@@ -283,7 +283,7 @@ namespace MemIni
             return TPersistentHelper.GetOwner(this);
         }
 
-        MarshalByRefObject __n55dcf512b8b3d981086a5e3e.GetOwner()
+        MarshalByRefObject IVclPersistent.GetOwner()
         {
             return this.GetOwner();
         }

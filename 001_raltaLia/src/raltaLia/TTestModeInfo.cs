@@ -12,11 +12,11 @@ using raltaLia.Units;
 namespace raltaLia
 {
 	[TUnitName("raltaLia")]
-	public partial class TTestModeInfo : System.MarshalByRefObject, __n55dcf512b8b3d981086a5e3e
+	public partial class TTestModeInfo : System.MarshalByRefObject, IVclPersistent
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class TTestModeInfoMeta : __na21253d601aa31a4612b438b
+		public partial class TTestModeInfoMeta : ClassReference
 		{
 			public TTestModeInfoMeta() : base()
 			{
@@ -29,7 +29,7 @@ namespace raltaLia
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TTestModeInfo).TypeHandle);
 			}
 			
-			public virtual System.Object __n44d8890f883820620ec58307()
+			public virtual System.Object CreateInstance()
 			{
 				System.Object Result = (new TTestModeInfo());
 				return Result;
@@ -155,7 +155,7 @@ namespace raltaLia
 		/// The explicit interface members only forward to the virtual methods, so overrides also
 		/// take effect when the object is called through the interface.
 		/// </summary>
-		void __n55dcf512b8b3d981086a5e3e.AssignTo(System.MarshalByRefObject Dest)
+		void IVclPersistent.AssignTo(System.MarshalByRefObject Dest)
 		{
 			AssignTo(Dest);
 		}
@@ -165,7 +165,7 @@ namespace raltaLia
 			TPersistentHelper.DefineProperties(this, Filer);
 		}
 		
-		void __n55dcf512b8b3d981086a5e3e.DefineProperties(TFiler Filer)
+		void IVclPersistent.DefineProperties(TFiler Filer)
 		{
 			DefineProperties(Filer);
 		}
@@ -177,7 +177,7 @@ namespace raltaLia
 			return Result;
 		}
 		
-		System.MarshalByRefObject __n55dcf512b8b3d981086a5e3e.GetOwner()
+		System.MarshalByRefObject IVclPersistent.GetOwner()
 		{
 			System.MarshalByRefObject Result = null;
 			Result  = GetOwner();
@@ -208,10 +208,10 @@ namespace raltaLia
 			TObjectHelper.Free(this);
 		}
 		
-		[return: TAliasType(typeof(__na21253d601aa31a4612b438b))]
-		public __na21253d601aa31a4612b438b ClassType()
+		[return: TAliasType(typeof(ClassReference))]
+		public ClassReference ClassType()
 		{
-			__na21253d601aa31a4612b438b Result = null;
+			ClassReference Result = null;
 			Result  = TObjectHelper.ClassType(this);
 			return Result;
 		}
@@ -232,10 +232,10 @@ namespace raltaLia
 		}
 		
 		[TMethod(4u)]
-		[return: TAliasType(typeof(__na21253d601aa31a4612b438b))]
-		public static __na21253d601aa31a4612b438b ClassParent(TTestModeInfoMeta Self)
+		[return: TAliasType(typeof(ClassReference))]
+		public static ClassReference ClassParent(TTestModeInfoMeta Self)
 		{
-			__na21253d601aa31a4612b438b Result = null;
+			ClassReference Result = null;
 			Result  = TObjectHelper.ClassParent(Self);
 			return Result;
 		}
@@ -249,7 +249,7 @@ namespace raltaLia
 		}
 		
 		[TMethod(4u)]
-		public static System.Boolean InheritsFrom(TTestModeInfoMeta Self, __na21253d601aa31a4612b438b AClass)
+		public static System.Boolean InheritsFrom(TTestModeInfoMeta Self, ClassReference AClass)
 		{
 			System.Boolean Result =  TObjectHelper.InheritsFrom(Self, AClass);
 			return Result;

@@ -8,7 +8,7 @@ namespace raltaLia
         /// </summary>
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
-        public class MetaClass : Borland.Delphi.__na21253d601aa31a4612b438b
+        public class MetaClass : Borland.Delphi.ClassReference
         {
             public MetaClass()
             {

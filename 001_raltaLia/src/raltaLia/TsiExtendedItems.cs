@@ -17,12 +17,12 @@ namespace raltaLia
 		
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class TsiExtendedItemsMeta : TCollection.__n9b6f30f05d18bef4c68d63d9
+		public partial class TsiExtendedItemsMeta : TCollection.TMetaClass
 		{
 			public TsiExtendedItemsMeta() : base()
 			{
 				FInstanceTypeHandle  = typeof(TsiExtendedItems).TypeHandle;
-				FClassParent  = TCollection.__n9b6f30f05d18bef4c68d63d9.Metadata;
+				FClassParent  = TCollection.TMetaClass.Metadata;
 			}
 			
 			static TsiExtendedItemsMeta()
@@ -31,7 +31,7 @@ namespace raltaLia
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiExtendedItems).TypeHandle);
 			}
 			
-			public virtual System.Object __n44d8890f883820620ec58307(TsiExtendedItem.ai ItemClass, System.ComponentModel.Component AOwner)
+			public virtual System.Object CreateInstance(TsiExtendedItem.ai ItemClass, System.ComponentModel.Component AOwner)
 			{
 				System.Object Result = (new TsiExtendedItems(ItemClass, AOwner));
 				return Result;

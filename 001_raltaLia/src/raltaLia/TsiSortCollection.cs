@@ -14,12 +14,12 @@ namespace raltaLia
 	{
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public partial class TsiSortCollectionMeta : TCollection.__n9b6f30f05d18bef4c68d63d9
+		public partial class TsiSortCollectionMeta : TCollection.TMetaClass
 		{
 			public TsiSortCollectionMeta() : base()
 			{
 				FInstanceTypeHandle  = typeof(TsiSortCollection).TypeHandle;
-				FClassParent  = TCollection.__n9b6f30f05d18bef4c68d63d9.Metadata;
+				FClassParent  = TCollection.TMetaClass.Metadata;
 			}
 			
 			static TsiSortCollectionMeta()
@@ -28,7 +28,7 @@ namespace raltaLia
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiSortCollection).TypeHandle);
 			}
 			
-			public virtual System.Object __n44d8890f883820620ec58307([TAliasType(typeof(TCollectionItem.TCollectionItemClass))] TCollectionItem.TCollectionItemClass ItemClass)
+			public virtual System.Object CreateInstance([TAliasType(typeof(TCollectionItem.TCollectionItemClass))] TCollectionItem.TCollectionItemClass ItemClass)
 			{
 				System.Object Result = (new TsiSortCollection(ItemClass));
 				return Result;

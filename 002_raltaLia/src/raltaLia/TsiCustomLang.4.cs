@@ -10,8 +10,8 @@ namespace raltaLia
 {
     [TUnitName("raltaLia")]
     public partial class TsiCustomLang : Component, IDisposable,
-        __nee4b568280f14116b953c323,     // magic interface
-        __n529e580687b6b2426e710764      // magic interface
+        IVclComponent,     // magic interface
+        IVclPersistent      // magic interface
     {
         public virtual void ReplaceStringValue(TStrings AStrings, string Value, string AName, int ALang)
         {

@@ -9,7 +9,7 @@ using raltaLia;
 namespace raltaLia
 {
 
-    public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.__nee4b568280f14116b953c323, Borland.Vcl.__n529e580687b6b2426e710764
+    public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.IVclComponent, Borland.Vcl.IVclPersistent
     {
         /// <summary>
         /// Always returns false, so this property is never written out with the form.

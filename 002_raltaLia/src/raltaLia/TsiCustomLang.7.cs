@@ -8,7 +8,7 @@ using raltaLia.Units;
 namespace raltaLia
 {
 [Borland.Delphi.TUnitName("raltaLia")]
-public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.__nee4b568280f14116b953c323, Borland.Vcl.__n529e580687b6b2426e710764
+public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.IVclComponent, Borland.Vcl.IVclPersistent
 {
   private static readonly Borland.Vcl.TTypeKinds ClassTypeKinds = (Borland.Vcl.TTypeKinds)128;
   /// <summary>
