@@ -127,7 +127,7 @@ namespace MemIni.Units
 			&& NumFound != N)
 			{
 				while (I <= (S?.Length ?? 0)
-				&& global::Borland.Delphi.Units.System.__n46ad78fe9814556cf167f535(WordDelims, unchecked((int)S[I - 1]), (int)32))
+				&& global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked((int)S[I - 1]), (int)32))
 				{
 					I = I + 1;
 				} // while: more loop iterations to go
@@ -138,7 +138,7 @@ namespace MemIni.Units
 				if (NumFound != N)
 				{
 					while (I <= (S?.Length ?? 0)
-					&& !global::Borland.Delphi.Units.System.__n46ad78fe9814556cf167f535(WordDelims, unchecked((int)S[I - 1]), (int)32))
+					&& !global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked((int)S[I - 1]), (int)32))
 					{
 						I = I + 1;
 					} // while: more loop iterations to go
@@ -166,13 +166,13 @@ namespace MemIni.Units
 			{
 				I2 = I;
 				while (I <= (S?.Length ?? 0)
-				&& !global::Borland.Delphi.Units.System.__n46ad78fe9814556cf167f535(WordDelims, unchecked((int)S[I - 1]), (int)32))
+				&& !global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked((int)S[I - 1]), (int)32))
 				{
 					I = I + 1;
 				} // while: more loop iterations to go
 				
 				tmp2 = I - I2;
-				Result = (tmp2 <= 0) ? "" : global::Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(S, I2, tmp2);
+				Result = (tmp2 <= 0) ? "" : global::Borland.Delphi.Units.System.Copy(S, I2, tmp2);
 			} // if
 			else
 				Result = "";
