@@ -20,7 +20,7 @@ namespace raltaLia
             /// </summary>
             static MetaClass()
             {
-                ge = new TsiCustomLang.MetaClass();
+                Instance = new TsiCustomLang.MetaClass();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiCustomLang).TypeHandle);
             }
             public virtual object CreateInstance(System.ComponentModel.Component AOwner)

@@ -289,7 +289,7 @@ namespace raltaLia
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class ClassReference : Borland.Delphi.ClassReference
 		{
-			public static ClassReference fw;
+			public static ClassReference Instance;
 			public ClassReference()
 			{
 				FInstanceTypeHandle = typeof(TsiCustomLang).TypeHandle;
@@ -297,7 +297,7 @@ namespace raltaLia
 
 			static ClassReference()
 			{
-				fw = new ClassReference();
+				Instance = new ClassReference();
 				// Forces the static constructor of TsiCustomLang to run when the class reference
 				// is first used.
 				RuntimeHelpers.RunClassConstructor(typeof(TsiCustomLang).TypeHandle);

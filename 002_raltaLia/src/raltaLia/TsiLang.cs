@@ -24,7 +24,7 @@ namespace raltaLia
             public ao()
             {
                 FInstanceTypeHandle = typeof(raltaLia.TsiLang).TypeHandle;
-                FClassParent = raltaLia.TsiCustomLang.ClassReference.fw;
+                FClassParent = raltaLia.TsiCustomLang.ClassReference.Instance;
             }
             static ao()
             {

@@ -16,11 +16,11 @@ namespace siLangRT
         [CLSCompliant(false)]
         public class RTLangFactory : raltaLia.TsiCustomLang.ClassReference
         {
-            public static RTLangFactory Instance;
+            public static new RTLangFactory Instance;
             public RTLangFactory()
             {
                 FInstanceTypeHandle = typeof(siLangRT.TsiLangRT).TypeHandle;
-                FClassParent = raltaLia.TsiCustomLang.ClassReference.fw;
+                FClassParent = raltaLia.TsiCustomLang.ClassReference.Instance;
             }
             static RTLangFactory()
             {

@@ -20,7 +20,7 @@ namespace siLngLnk
             public LinkedLangFactory()
             {
                 FInstanceTypeHandle = typeof(siLngLnk.TsiLangLinked).TypeHandle;
-                FClassParent = raltaLia.TsiCustomLang.ClassReference.fw;
+                FClassParent = raltaLia.TsiCustomLang.ClassReference.Instance;
             }
             static LinkedLangFactory()
             {

@@ -734,7 +734,7 @@ namespace siLngTLV
 		
 		/// <summary>
 		/// The factory creates TsiLangTLV instances for a given owner. Its parent reference is
-		/// TsiCustomLang.ClassReference.fw.
+		/// TsiCustomLang.ClassReference.Instance.
 		/// </summary>
 		[ComVisible(false)]
 		[CLSCompliant(false)]
@@ -745,7 +745,7 @@ namespace siLngTLV
 			public TranslatorFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TsiLangTLV).TypeHandle;
-				FClassParent = TsiCustomLang.ClassReference.fw;
+				FClassParent = TsiCustomLang.ClassReference.Instance;
 			}
 			
 			public override object CreateInstance(Component AOwner)

@@ -29,7 +29,7 @@ namespace siPropEditors
 			public CommonLangClassFactory() 
 			{
 				FInstanceTypeHandle = typeof(TCommonLang).TypeHandle;
-				FClassParent = raltaLia.TsiCustomLang.ClassReference.fw;
+				FClassParent = raltaLia.TsiCustomLang.ClassReference.Instance;
 			}
 
 			static CommonLangClassFactory()

@@ -307,20 +307,20 @@ namespace sireg.Units {
             // All components go onto the same palette page string used again below. Changing one
             // of these strings without the other splits the suite across two pages.
             Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.ao.gi,siLangRT.TsiLangRT.RTLangFactory.Instance,siLngLnk.TsiLangLinked.LinkedLangFactory.gw,siLngTLV.TsiLangTLV.TranslatorFactory.hq,TsiLangDispatcher.ad.fx,TsiLabel.LabelFactory.gk,TsiFormStorage.an.gh });
-            Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(raltaLia.TsiCustomLang.ClassReference.fw,siPropEditors.TTranslationsEditor.TranslationsEditorFactory.hk);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(raltaLia.TsiCustomLang.ClassReference.Instance,siPropEditors.TTranslationsEditor.TranslationsEditorFactory.hk);
             // The same strings editor serves every translation list on TsiCustomLang. Registering
             // against the base class also covers descendants that inherit these properties.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"Captions",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"Hints",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"DisplayLabels",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"Strings",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"Fonts",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"MultiLines",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"DlgsCaptions",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"OtherStrings",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"Locales",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"CharSets",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"Collections",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Captions",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Hints",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"DisplayLabels",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Strings",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Fonts",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"MultiLines",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"DlgsCaptions",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"OtherStrings",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Locales",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"CharSets",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Collections",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
             // This editor is registered on TsiLangTLV itself, so only that class gets the editor
             // for ListView_TreeView_Items.
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),siLngTLV.TsiLangTLV.TranslatorFactory.hq,"ListView_TreeView_Items",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
@@ -329,20 +329,20 @@ namespace sireg.Units {
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TsiCustomLang),siLngLnk.TsiLangLinked.LinkedLangFactory.gw,"CommonContainer",TCommonContainerProperty.cf.hx);
             // The three exclusion lists share one editor. They correspond to the three pages of
             // the exclusion dialog (components, properties, component properties).
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"DoNotTranslate",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"ExcludedProperties",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.fw,"SmartExcludeProps",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"DoNotTranslate",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"ExcludedProperties",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"SmartExcludeProps",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
             // The change-language action is listed under the "siLang" category. Null is passed for
             // the resource argument.
             Borland.Vcl.Units.ActnList.RegisterActions("siLang",new TBasicAction.ActionClass[] { siActns.TsiLangChangeLanguage.LangChangeLanguageFactory.ht },null);
             Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(TsiLangDispatcher.ad.fx,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.hm);
             // The ExtendedTranslations editor is keyed on TCollection rather than TStrings, so it
             // only matches if the property is of a collection type.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TCollection),raltaLia.TsiCustomLang.ClassReference.fw,"ExtendedTranslations",_exttransleditprop.TExtendedTranslationsProperty.ExtendedTranslationsPropertyFactory.hr);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TCollection),raltaLia.TsiCustomLang.ClassReference.Instance,"ExtendedTranslations",_exttransleditprop.TExtendedTranslationsProperty.ExtendedTranslationsPropertyFactory.hr);
             // The Language editor is registered separately for TsiCustomLang and for
             // TsiLangDispatcher, because a string-typed registration applies only to the class it
             // names.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),raltaLia.TsiCustomLang.ClassReference.fw,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),raltaLia.TsiCustomLang.ClassReference.Instance,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),TsiLangDispatcher.ad.fx,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
             // The combo is registered in a separate call but on the same palette page as the other
             // components.
