@@ -1,4 +1,4 @@
-// New project file (no file declared it): the plain language component that the palette registers (TsiLang.ao.gi).
+// New project file (no file declared it): the plain language component that the palette registers (TsiLang.LangFactory.Instance).
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -17,18 +17,18 @@ namespace raltaLia
     {
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public class ao : raltaLia.TsiCustomLang.ClassReference
+        public class LangFactory : raltaLia.TsiCustomLang.ClassReference
         {
-            public static raltaLia.TsiLang.ao gi;
+            public static new raltaLia.TsiLang.LangFactory Instance;
 
-            public ao()
+            public LangFactory()
             {
                 FInstanceTypeHandle = typeof(raltaLia.TsiLang).TypeHandle;
                 FClassParent = raltaLia.TsiCustomLang.ClassReference.Instance;
             }
-            static ao()
+            static LangFactory()
             {
-                gi = new raltaLia.TsiLang.ao();
+                Instance = new raltaLia.TsiLang.LangFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.TsiLang).TypeHandle);
             }
 

@@ -16,7 +16,7 @@ namespace siLngLnk
         [CLSCompliant(false)]
         public class LinkedLangFactory : raltaLia.TsiCustomLang.ClassReference
         {
-            public static siLngLnk.TsiLangLinked.LinkedLangFactory gw;
+            public static new siLngLnk.TsiLangLinked.LinkedLangFactory Instance;
             public LinkedLangFactory()
             {
                 FInstanceTypeHandle = typeof(siLngLnk.TsiLangLinked).TypeHandle;
@@ -24,7 +24,7 @@ namespace siLngLnk
             }
             static LinkedLangFactory()
             {
-                gw = new siLngLnk.TsiLangLinked.LinkedLangFactory();
+                Instance = new siLngLnk.TsiLangLinked.LinkedLangFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLngLnk.TsiLangLinked).TypeHandle);
             }
 

@@ -740,7 +740,7 @@ namespace siLngTLV
 		[CLSCompliant(false)]
 		public class TranslatorFactory : TsiCustomLang.ClassReference
 		{
-			public static TranslatorFactory hq;
+			public static new TranslatorFactory Instance;
 			
 			public TranslatorFactory() : base()
 			{
@@ -755,12 +755,12 @@ namespace siLngTLV
 				return result;
 			}
 			/// <summary>
-			/// The static constructor stores one factory in hq and then forces TsiLangTLV's class
+			/// The static constructor stores one factory in Instance and then forces TsiLangTLV's class
 			/// constructor to run.
 			/// </summary>
 			static TranslatorFactory()
 			{
-				hq = new TsiLangTLV.TranslatorFactory();
+				Instance = new TsiLangTLV.TranslatorFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiLangTLV).TypeHandle);
 			}
 		}

@@ -23,7 +23,7 @@ namespace siLngLnk.Units
     /// </summary>
     public static void InitLinks() {
       if (Borland.Vcl.Units.@Classes.@GetClass("TsiLangLinked") == null) {
-        Borland.Vcl.Units.@Classes.@RegisterClass(TsiLangLinked.@LinkedLangFactory.@gw);
+        Borland.Vcl.Units.@Classes.@RegisterClass(TsiLangLinked.@LinkedLangFactory.@Instance);
       }
     }
   }

@@ -165,7 +165,7 @@ namespace raltaLia.Units
     {
       if (Borland.Vcl.Units.@Classes.GetClass("TsiLang") == null)
       {
-        Borland.Vcl.Units.@Classes.RegisterClass(global::raltaLia.TsiLang.ao.gi);
+        Borland.Vcl.Units.@Classes.RegisterClass(global::raltaLia.TsiLang.LangFactory.Instance);
       }
       if (Borland.Vcl.Units.@Classes.GetClass("TsiLangDispatcher") == null)
       {

@@ -25,7 +25,7 @@ namespace siLngTLV.Units {
             // Initialize none local typed values for unit siLngTLV.
             // Invoke Register of units defined here
             if ((object)Borland.Vcl.Units.Classes.GetClass("TsiLangTLV") == null)
-                Borland.Vcl.Units.Classes.RegisterClass(TsiLangTLV.TranslatorFactory.hq);
+                Borland.Vcl.Units.Classes.RegisterClass(TsiLangTLV.TranslatorFactory.Instance);
         }
     }
 }

@@ -306,7 +306,7 @@ namespace sireg.Units {
         public static void Register() {
             // All components go onto the same palette page string used again below. Changing one
             // of these strings without the other splits the suite across two pages.
-            Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.ao.gi,siLangRT.TsiLangRT.RTLangFactory.Instance,siLngLnk.TsiLangLinked.LinkedLangFactory.gw,siLngTLV.TsiLangTLV.TranslatorFactory.hq,TsiLangDispatcher.ad.fx,TsiLabel.LabelFactory.gk,TsiFormStorage.an.gh });
+            Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.LangFactory.Instance,siLangRT.TsiLangRT.RTLangFactory.Instance,siLngLnk.TsiLangLinked.LinkedLangFactory.Instance,siLngTLV.TsiLangTLV.TranslatorFactory.Instance,TsiLangDispatcher.ad.fx,TsiLabel.LabelFactory.gk,TsiFormStorage.an.gh });
             Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(raltaLia.TsiCustomLang.ClassReference.Instance,siPropEditors.TTranslationsEditor.TranslationsEditorFactory.hk);
             // The same strings editor serves every translation list on TsiCustomLang. Registering
             // against the base class also covers descendants that inherit these properties.
@@ -323,10 +323,10 @@ namespace sireg.Units {
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Collections",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
             // This editor is registered on TsiLangTLV itself, so only that class gets the editor
             // for ListView_TreeView_Items.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),siLngTLV.TsiLangTLV.TranslatorFactory.hq,"ListView_TreeView_Items",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),siLngTLV.TsiLangTLV.TranslatorFactory.Instance,"ListView_TreeView_Items",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
             // Applies only to CommonContainer properties whose type is TsiCustomLang on the linked
             // language class.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TsiCustomLang),siLngLnk.TsiLangLinked.LinkedLangFactory.gw,"CommonContainer",TCommonContainerProperty.cf.hx);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TsiCustomLang),siLngLnk.TsiLangLinked.LinkedLangFactory.Instance,"CommonContainer",TCommonContainerProperty.cf.hx);
             // The three exclusion lists share one editor. They correspond to the three pages of
             // the exclusion dialog (components, properties, component properties).
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"DoNotTranslate",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
