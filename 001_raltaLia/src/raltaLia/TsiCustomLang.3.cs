@@ -222,7 +222,7 @@ namespace raltaLia
                 // passed through the fallbacks below.
                 if (this.FRaiseExc && this.FStringsColl.GetIDIndex(TextID) == -1)
                 {
-                    throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.lsFatal, global::Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
+                    throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.Instance, global::Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
                 }
                 Result = this.FStringsColl.GetTranslationByID(TextID, this.FActLang);
                 // In test mode, an empty non-default translation is replaced by a test string
@@ -282,7 +282,7 @@ namespace raltaLia
                     // An ID that is not found gives an empty string unless FRaiseExc is set.
                     if (this.FRaiseExc)
                     {
-                        throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.lsFatal, global::Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
+                        throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.Instance, global::Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::raltaLia.Units.raltaLia), "raltaLia:SStringNotFound"), new object[] { TextID });
                     }
                 }
             }

@@ -179,7 +179,7 @@ namespace raltaLia
                 //      'AllowOldComp' = True (for compatibility with older formats)
                 if (FRaiseExc && FStringsColl.GetIDIndex(TextID) == -1)
                 {
-                    throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.lsFatal, raltaLia.Units.raltaLia.SStringNotFound, new object[] { TextID });
+                    throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.Instance, raltaLia.Units.raltaLia.SStringNotFound, new object[] { TextID });
                 }
                 result = FStringsColl.GetTranslationByID(TextID, FActLang);
                 // Test mode handler
@@ -237,7 +237,7 @@ namespace raltaLia
                 {
                     if (FRaiseExc)
                     {
-                        throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.lsFatal, raltaLia.Units.raltaLia.SStringNotFound, new object[] { TextID });
+                        throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.Instance, raltaLia.Units.raltaLia.SStringNotFound, new object[] { TextID });
                     }
                 }
             }

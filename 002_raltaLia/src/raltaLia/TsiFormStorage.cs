@@ -1,4 +1,4 @@
-// TsiFormStorage: the form-settings component that the palette registers (its class reference an.gh) and the
+// TsiFormStorage: the form-settings component that the palette registers (its class reference FormStorageFactory.Instance) and the
 // widths tooltip form calls (ReadSettings); neither part declares it, so it is written from those callers
 // only. Its owner form's size is kept in the registry below the suite's key, per form class, as the
 // suite's own dialogs keep theirs (the tooltip places itself, so its position is not kept).
@@ -66,11 +66,11 @@ namespace raltaLia
     }
 
     [ComVisible(false), CLSCompliant(false)]
-    public class an : ClassReference
+    public class FormStorageFactory : ClassReference
     {
-      public static an gh = new an();
+      public static FormStorageFactory Instance = new FormStorageFactory();
 
-      public an() { FInstanceTypeHandle = typeof(TsiFormStorage).TypeHandle; }
+      public FormStorageFactory() { FInstanceTypeHandle = typeof(TsiFormStorage).TypeHandle; }
 
       public virtual object CreateInstance(Component AOwner) => new TsiFormStorage(AOwner);
     }

@@ -508,19 +508,19 @@ namespace raltaLia
 
     [CLSCompliant(false)]
     [ComVisible(false)]
-    public class ad : ClassReference
+    public class DispatcherFactory : ClassReference
     {
-      public static raltaLia.TsiLangDispatcher.ad fx;
+      public static raltaLia.TsiLangDispatcher.DispatcherFactory Instance;
 
-      public ad()
+      public DispatcherFactory()
       {
         FInstanceTypeHandle = typeof(raltaLia.TsiLangDispatcher).TypeHandle;
       }
 
-      static ad()
+      static DispatcherFactory()
       {
         // The shared class reference exists before the dispatcher's class constructor runs.
-        fx = new raltaLia.TsiLangDispatcher.ad();
+        Instance = new raltaLia.TsiLangDispatcher.DispatcherFactory();
         RuntimeHelpers.RunClassConstructor(typeof(raltaLia.TsiLangDispatcher).TypeHandle);
       }
 

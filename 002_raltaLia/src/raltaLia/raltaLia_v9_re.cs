@@ -380,7 +380,7 @@ public ELanguageError() {
 }
 
 public class LanguageErrorFactory : Borland.Delphi.ClassReference {
-  public static LanguageErrorFactory lsFatal = new LanguageErrorFactory();
+  public static LanguageErrorFactory Instance = new LanguageErrorFactory();
   public LanguageErrorFactory() { FInstanceTypeHandle = typeof(ELanguageError).TypeHandle; }
 }
 public ELanguageError(string message) : base(message) {
@@ -520,7 +520,7 @@ static TsiLabel() {
 }
 
 public class LabelFactory : Borland.Delphi.ClassReference {
-  public static LabelFactory gk = new LabelFactory();
+  public static LabelFactory Instance = new LabelFactory();
   public LabelFactory() { FInstanceTypeHandle = typeof(TsiLabel).TypeHandle; }
   public virtual object CreateInstance(System.ComponentModel.Component AOwner) { return new TsiLabel(AOwner); }
 }

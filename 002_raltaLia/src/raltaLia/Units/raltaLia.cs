@@ -169,7 +169,7 @@ namespace raltaLia.Units
       }
       if (Borland.Vcl.Units.@Classes.GetClass("TsiLangDispatcher") == null)
       {
-        Borland.Vcl.Units.@Classes.RegisterClass(global::raltaLia.TsiLangDispatcher.ad.fx);
+        Borland.Vcl.Units.@Classes.RegisterClass(global::raltaLia.TsiLangDispatcher.DispatcherFactory.Instance);
       }
       MsgDlgFormClass = (Borland.Vcl.TControl.TControlClass)ClassReference.Of(typeof(Borland.Vcl.TForm));
       MsgDlgLabelClass = (Borland.Vcl.TControl.TControlClass)ClassReference.Of(typeof(Borland.Vcl.TLabel));

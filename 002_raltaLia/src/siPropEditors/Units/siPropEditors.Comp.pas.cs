@@ -306,7 +306,7 @@ namespace sireg.Units {
         public static void Register() {
             // All components go onto the same palette page string used again below. Changing one
             // of these strings without the other splits the suite across two pages.
-            Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.LangFactory.Instance,siLangRT.TsiLangRT.RTLangFactory.Instance,siLngLnk.TsiLangLinked.LinkedLangFactory.Instance,siLngTLV.TsiLangTLV.TranslatorFactory.Instance,TsiLangDispatcher.ad.fx,TsiLabel.LabelFactory.gk,TsiFormStorage.an.gh });
+            Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.LangFactory.Instance,siLangRT.TsiLangRT.RTLangFactory.Instance,siLngLnk.TsiLangLinked.LinkedLangFactory.Instance,siLngTLV.TsiLangTLV.TranslatorFactory.Instance,TsiLangDispatcher.DispatcherFactory.Instance,TsiLabel.LabelFactory.Instance,TsiFormStorage.FormStorageFactory.Instance });
             Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(raltaLia.TsiCustomLang.ClassReference.Instance,siPropEditors.TTranslationsEditor.TranslationsEditorFactory.hk);
             // The same strings editor serves every translation list on TsiCustomLang. Registering
             // against the base class also covers descendants that inherit these properties.
@@ -335,7 +335,7 @@ namespace sireg.Units {
             // The change-language action is listed under the "siLang" category. Null is passed for
             // the resource argument.
             Borland.Vcl.Units.ActnList.RegisterActions("siLang",new TBasicAction.ActionClass[] { siActns.TsiLangChangeLanguage.LangChangeLanguageFactory.ht },null);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(TsiLangDispatcher.ad.fx,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.hm);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(TsiLangDispatcher.DispatcherFactory.Instance,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.hm);
             // The ExtendedTranslations editor is keyed on TCollection rather than TStrings, so it
             // only matches if the property is of a collection type.
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TCollection),raltaLia.TsiCustomLang.ClassReference.Instance,"ExtendedTranslations",_exttransleditprop.TExtendedTranslationsProperty.ExtendedTranslationsPropertyFactory.hr);
@@ -343,7 +343,7 @@ namespace sireg.Units {
             // TsiLangDispatcher, because a string-typed registration applies only to the class it
             // names.
             Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),raltaLia.TsiCustomLang.ClassReference.Instance,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),TsiLangDispatcher.ad.fx,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),TsiLangDispatcher.DispatcherFactory.Instance,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
             // The combo is registered in a separate call but on the same palette page as the other
             // components.
             Borland.Vcl.Units.Classes.RegisterComponents("LanveVel",new ClassReference[] { siLangCombo.TsiLangCombo.LangComboFactory.hh });
