@@ -182,7 +182,7 @@ namespace raltaLia.Tests
       Assert.Equal(2, C.Items.Count);
       C.SelectItem(1);
       Assert.Equal(2, L.ActiveLanguage);
-      TLanguageInfos Infos = new TLanguageInfos(TLanguageInfo.LanguageInfoFactory.hg, null);
+      TLanguageInfos Infos = new TLanguageInfos(TLanguageInfo.LanguageInfoFactory.Instance, null);
       Infos.Add().LanguageName = "Anglais";
       C.LanguageInfos = Infos;
       Infos.Free();

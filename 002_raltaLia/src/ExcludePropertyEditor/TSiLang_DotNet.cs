@@ -35,8 +35,8 @@ namespace ExcludePropertyEditor {
                 base(ADesigner, APropCount) {
         }
 
-        public class ce : Borland.Vcl.Design.TPropertyEditor.PropertyEditorClass {
-            public static ce hw = new ce(); public ce() { FInstanceTypeHandle = typeof(TExcludePropertyEditor).TypeHandle; } }
+        public class ExcludePropertyEditorFactory : Borland.Vcl.Design.TPropertyEditor.PropertyEditorClass {
+            public static ExcludePropertyEditorFactory Instance = new ExcludePropertyEditorFactory(); public ExcludePropertyEditorFactory() { FInstanceTypeHandle = typeof(TExcludePropertyEditor).TypeHandle; } }
     }
 }
 
@@ -74,7 +74,7 @@ namespace sireg {
                 base(ADesigner, APropCount) {
         }
 
-        public class cf : Borland.Vcl.Design.TPropertyEditor.PropertyEditorClass {
-            public static cf hx = new cf(); public cf() { FInstanceTypeHandle = typeof(TCommonContainerProperty).TypeHandle; } }
+        public class CommonContainerPropertyFactory : Borland.Vcl.Design.TPropertyEditor.PropertyEditorClass {
+            public static CommonContainerPropertyFactory Instance = new CommonContainerPropertyFactory(); public CommonContainerPropertyFactory() { FInstanceTypeHandle = typeof(TCommonContainerProperty).TypeHandle; } }
     }
 }

@@ -43,6 +43,6 @@ namespace _exttransleditprop
 		}
 
 		public class ExtendedTranslationsPropertyFactory : DesignEditors.TPropertyEditor.PropertyEditorClass
-		{ public static ExtendedTranslationsPropertyFactory hr = new ExtendedTranslationsPropertyFactory(); public ExtendedTranslationsPropertyFactory() { FInstanceTypeHandle = typeof(TExtendedTranslationsProperty).TypeHandle; } }
+		{ public static ExtendedTranslationsPropertyFactory Instance = new ExtendedTranslationsPropertyFactory(); public ExtendedTranslationsPropertyFactory() { FInstanceTypeHandle = typeof(TExtendedTranslationsProperty).TypeHandle; } }
 	}
 }

@@ -19,7 +19,7 @@ namespace siActns
 		[ComVisible(false), CLSCompliant(false)]
 		public class LangChangeLanguageFactory : TBasicAction.ActionClass
 		{
-			public static LangChangeLanguageFactory ht = new LangChangeLanguageFactory();
+			public static LangChangeLanguageFactory Instance = new LangChangeLanguageFactory();
 
 			public LangChangeLanguageFactory() : base(typeof(TsiLangChangeLanguage)) { }
 

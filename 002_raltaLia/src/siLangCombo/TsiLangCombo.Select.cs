@@ -33,7 +33,7 @@ namespace siLangCombo
     [ComVisible(false), CLSCompliant(false)]
     public class LangComboFactory : TControl.TControlClass
     {
-      public static LangComboFactory hh = new LangComboFactory();
+      public static LangComboFactory Instance = new LangComboFactory();
 
       public LangComboFactory() { FInstanceTypeHandle = typeof(TsiLangCombo).TypeHandle; }
 

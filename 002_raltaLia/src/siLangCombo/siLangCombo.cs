@@ -42,7 +42,7 @@ namespace siLangCombo
       // Sorting is turned off because rows are matched to LanguageInfos and LangNames by position.
       Style = Borland.Vcl.TComboBoxStyle.csOwnerDrawVariable;
       // The info collection is created here and owned by the control; Destroy frees it.
-      FLanguageInfos = new TLanguageInfos(TLanguageInfo.LanguageInfoFactory.hg, this);
+      FLanguageInfos = new TLanguageInfos(TLanguageInfo.LanguageInfoFactory.Instance, this);
     }
 
     /// <summary>

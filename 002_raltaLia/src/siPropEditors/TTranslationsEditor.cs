@@ -18,7 +18,7 @@ namespace siPropEditors
 		}
 
 		public class TranslationsEditorFactory : DesignEditors.TComponentEditor.ComponentEditorClass
-		{ public static TranslationsEditorFactory hk = new TranslationsEditorFactory(); public TranslationsEditorFactory() { FInstanceTypeHandle = typeof(TTranslationsEditor).TypeHandle; } }
+		{ public static TranslationsEditorFactory Instance = new TranslationsEditorFactory(); public TranslationsEditorFactory() { FInstanceTypeHandle = typeof(TTranslationsEditor).TypeHandle; } }
 
 		/// <summary>
 		/// The shared Comp is set and its list rebuilt before any verb, so the editor and the

@@ -95,7 +95,7 @@ namespace siPropEditors
 		}
 
 		public class StringsPropertyFactory : DesignEditors.TPropertyEditor.PropertyEditorClass
-		{ public static StringsPropertyFactory hl = new StringsPropertyFactory(); public StringsPropertyFactory() { FInstanceTypeHandle = typeof(TsiStringsProperty).TypeHandle; } }
+		{ public static StringsPropertyFactory Instance = new StringsPropertyFactory(); public StringsPropertyFactory() { FInstanceTypeHandle = typeof(TsiStringsProperty).TypeHandle; } }
 	}
 	
 	[TUnitName("siPropEditors")]
@@ -131,7 +131,7 @@ namespace siPropEditors
 		}
 
 		public class DispatcherEditorFactory : DesignEditors.TComponentEditor.ComponentEditorClass
-		{ public static DispatcherEditorFactory hm = new DispatcherEditorFactory(); public DispatcherEditorFactory() { FInstanceTypeHandle = typeof(TDispatcherEditor).TypeHandle; } }
+		{ public static DispatcherEditorFactory Instance = new DispatcherEditorFactory(); public DispatcherEditorFactory() { FInstanceTypeHandle = typeof(TDispatcherEditor).TypeHandle; } }
 	}
 	[TUnitName("siPropEditors")]
 	public class TActiveLanguageProperty : DesignEditors.TStringProperty
@@ -186,7 +186,7 @@ namespace siPropEditors
 		}
 
 		public class ActiveLanguagePropertyFactory : DesignEditors.TPropertyEditor.PropertyEditorClass
-		{ public static ActiveLanguagePropertyFactory hn = new ActiveLanguagePropertyFactory(); public ActiveLanguagePropertyFactory() { FInstanceTypeHandle = typeof(TActiveLanguageProperty).TypeHandle; } }
+		{ public static ActiveLanguagePropertyFactory Instance = new ActiveLanguagePropertyFactory(); public ActiveLanguagePropertyFactory() { FInstanceTypeHandle = typeof(TActiveLanguageProperty).TypeHandle; } }
 	}
 	[TUnitName("siPropEditors")]
 	public class TComboConfigurationProperty : DesignEditors.TClassProperty
@@ -210,6 +210,6 @@ namespace siPropEditors
 		}
 
 		public class ComboConfigurationPropertyFactory : DesignEditors.TPropertyEditor.PropertyEditorClass
-		{ public static ComboConfigurationPropertyFactory ho = new ComboConfigurationPropertyFactory(); public ComboConfigurationPropertyFactory() { FInstanceTypeHandle = typeof(TComboConfigurationProperty).TypeHandle; } }
+		{ public static ComboConfigurationPropertyFactory Instance = new ComboConfigurationPropertyFactory(); public ComboConfigurationPropertyFactory() { FInstanceTypeHandle = typeof(TComboConfigurationProperty).TypeHandle; } }
 	}
 }

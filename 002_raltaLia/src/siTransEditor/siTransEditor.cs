@@ -363,7 +363,7 @@ namespace siLangCombo
 		[ComVisible(false), CLSCompliant(false)]
 		public class LanguageInfoFactory : TCollectionItem.__n60825413b35711fca7359582
 		{
-			public static LanguageInfoFactory hg = new LanguageInfoFactory();
+			public static LanguageInfoFactory Instance = new LanguageInfoFactory();
 
 			public LanguageInfoFactory() : base(typeof(TLanguageInfo)) { }
 

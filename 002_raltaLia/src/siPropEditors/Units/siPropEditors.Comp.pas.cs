@@ -307,50 +307,50 @@ namespace sireg.Units {
             // All components go onto the same palette page string used again below. Changing one
             // of these strings without the other splits the suite across two pages.
             Borland.Vcl.Units.Classes.RegisterComponents("LanveVel", new ClassReference[] { TsiLang.LangFactory.Instance,siLangRT.TsiLangRT.RTLangFactory.Instance,siLngLnk.TsiLangLinked.LinkedLangFactory.Instance,siLngTLV.TsiLangTLV.TranslatorFactory.Instance,TsiLangDispatcher.DispatcherFactory.Instance,TsiLabel.LabelFactory.Instance,TsiFormStorage.FormStorageFactory.Instance });
-            Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(raltaLia.TsiCustomLang.ClassReference.Instance,siPropEditors.TTranslationsEditor.TranslationsEditorFactory.hk);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(raltaLia.TsiCustomLang.ClassReference.Instance,siPropEditors.TTranslationsEditor.TranslationsEditorFactory.Instance);
             // The same strings editor serves every translation list on TsiCustomLang. Registering
             // against the base class also covers descendants that inherit these properties.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Captions",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Hints",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"DisplayLabels",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Strings",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Fonts",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"MultiLines",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"DlgsCaptions",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"OtherStrings",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Locales",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"CharSets",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Collections",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Captions",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Hints",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"DisplayLabels",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Strings",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Fonts",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"MultiLines",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"DlgsCaptions",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"OtherStrings",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Locales",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"CharSets",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"Collections",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
             // This editor is registered on TsiLangTLV itself, so only that class gets the editor
             // for ListView_TreeView_Items.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),siLngTLV.TsiLangTLV.TranslatorFactory.Instance,"ListView_TreeView_Items",siPropEditors.TsiStringsProperty.StringsPropertyFactory.hl);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),siLngTLV.TsiLangTLV.TranslatorFactory.Instance,"ListView_TreeView_Items",siPropEditors.TsiStringsProperty.StringsPropertyFactory.Instance);
             // Applies only to CommonContainer properties whose type is TsiCustomLang on the linked
             // language class.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TsiCustomLang),siLngLnk.TsiLangLinked.LinkedLangFactory.Instance,"CommonContainer",TCommonContainerProperty.cf.hx);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TsiCustomLang),siLngLnk.TsiLangLinked.LinkedLangFactory.Instance,"CommonContainer",TCommonContainerProperty.CommonContainerPropertyFactory.Instance);
             // The three exclusion lists share one editor. They correspond to the three pages of
             // the exclusion dialog (components, properties, component properties).
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"DoNotTranslate",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"ExcludedProperties",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"SmartExcludeProps",ExcludePropertyEditor.TExcludePropertyEditor.ce.hw);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"DoNotTranslate",ExcludePropertyEditor.TExcludePropertyEditor.ExcludePropertyEditorFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"ExcludedProperties",ExcludePropertyEditor.TExcludePropertyEditor.ExcludePropertyEditorFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TStrings),raltaLia.TsiCustomLang.ClassReference.Instance,"SmartExcludeProps",ExcludePropertyEditor.TExcludePropertyEditor.ExcludePropertyEditorFactory.Instance);
             // The change-language action is listed under the "siLang" category. Null is passed for
             // the resource argument.
-            Borland.Vcl.Units.ActnList.RegisterActions("siLang",new TBasicAction.ActionClass[] { siActns.TsiLangChangeLanguage.LangChangeLanguageFactory.ht },null);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(TsiLangDispatcher.DispatcherFactory.Instance,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.hm);
+            Borland.Vcl.Units.ActnList.RegisterActions("siLang",new TBasicAction.ActionClass[] { siActns.TsiLangChangeLanguage.LangChangeLanguageFactory.Instance },null);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(TsiLangDispatcher.DispatcherFactory.Instance,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.Instance);
             // The ExtendedTranslations editor is keyed on TCollection rather than TStrings, so it
             // only matches if the property is of a collection type.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TCollection),raltaLia.TsiCustomLang.ClassReference.Instance,"ExtendedTranslations",_exttransleditprop.TExtendedTranslationsProperty.ExtendedTranslationsPropertyFactory.hr);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(TCollection),raltaLia.TsiCustomLang.ClassReference.Instance,"ExtendedTranslations",_exttransleditprop.TExtendedTranslationsProperty.ExtendedTranslationsPropertyFactory.Instance);
             // The Language editor is registered separately for TsiCustomLang and for
             // TsiLangDispatcher, because a string-typed registration applies only to the class it
             // names.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),raltaLia.TsiCustomLang.ClassReference.Instance,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),TsiLangDispatcher.DispatcherFactory.Instance,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.hn);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),raltaLia.TsiCustomLang.ClassReference.Instance,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.Instance);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(string),TsiLangDispatcher.DispatcherFactory.Instance,"Language",siPropEditors.TActiveLanguageProperty.ActiveLanguagePropertyFactory.Instance);
             // The combo is registered in a separate call but on the same palette page as the other
             // components.
-            Borland.Vcl.Units.Classes.RegisterComponents("LanveVel",new ClassReference[] { siLangCombo.TsiLangCombo.LangComboFactory.hh });
-            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(siLangCombo.TLanguageInfos),siLangCombo.TsiLangCombo.LangComboFactory.hh,"LanguageInfos",siPropEditors.TComboConfigurationProperty.ComboConfigurationPropertyFactory.ho);
+            Borland.Vcl.Units.Classes.RegisterComponents("LanveVel",new ClassReference[] { siLangCombo.TsiLangCombo.LangComboFactory.Instance });
+            Borland.Vcl.Design.Units.DesignIntf.RegisterPropertyEditor(typeof(siLangCombo.TLanguageInfos),siLangCombo.TsiLangCombo.LangComboFactory.Instance,"LanguageInfos",siPropEditors.TComboConfigurationProperty.ComboConfigurationPropertyFactory.Instance);
             // The combo reuses the dispatcher's component editor rather than having one of its
             // own.
-            Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(siLangCombo.TsiLangCombo.LangComboFactory.hh,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.hm);
+            Borland.Vcl.Design.Units.DesignIntf.RegisterComponentEditor(siLangCombo.TsiLangCombo.LangComboFactory.Instance,siPropEditors.TDispatcherEditor.DispatcherEditorFactory.Instance);
             // The selection editor excludes a selected component from translation.
             Borland.Vcl.Design.Units.DesignIntf.RegisterSelectionEditor(ClassReference.Of(typeof(System.ComponentModel.Component)),ClassReference.Of(typeof(siPropEditors.TExcludeComponentEditor)));
         }
