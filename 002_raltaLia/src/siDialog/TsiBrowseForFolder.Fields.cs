@@ -25,7 +25,7 @@ namespace siDialog
 
     public partial class BrowseForFolderClass
     {
-      public static BrowseForFolderClass hy;
+      public static BrowseForFolderClass Instance;
     }
   }
 }

@@ -696,7 +696,7 @@ namespace siDialog
       {
         // Creates the shared class-reference instance, then runs the component's class
         // constructor, which in turn initialises the siDialog unit.
-        TsiBrowseForFolder.BrowseForFolderClass.hy = new TsiBrowseForFolder.BrowseForFolderClass();
+        TsiBrowseForFolder.BrowseForFolderClass.Instance = new TsiBrowseForFolder.BrowseForFolderClass();
         RuntimeHelpers.RunClassConstructor(typeof (TsiBrowseForFolder).TypeHandle);
       }
 

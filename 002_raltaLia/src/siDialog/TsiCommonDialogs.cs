@@ -83,7 +83,7 @@ namespace siDialog
     [ComVisible(false), CLSCompliant(false)]
     public class OpenDialogFactory : ClassReference
     {
-      public static OpenDialogFactory hz = new OpenDialogFactory();
+      public static OpenDialogFactory Instance = new OpenDialogFactory();
       public OpenDialogFactory() { FInstanceTypeHandle = typeof(TsiOpenDialog).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) => new TsiOpenDialog(AOwner);
     }
@@ -115,7 +115,7 @@ namespace siDialog
     [ComVisible(false), CLSCompliant(false)]
     public class SaveDialogFactory : ClassReference
     {
-      public static SaveDialogFactory ia = new SaveDialogFactory();
+      public static SaveDialogFactory Instance = new SaveDialogFactory();
       public SaveDialogFactory() { FInstanceTypeHandle = typeof(TsiSaveDialog).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) => new TsiSaveDialog(AOwner);
     }
@@ -147,7 +147,7 @@ namespace siDialog
     [ComVisible(false), CLSCompliant(false)]
     public class OpenPictureDialogFactory : ClassReference
     {
-      public static OpenPictureDialogFactory ii = new OpenPictureDialogFactory();
+      public static OpenPictureDialogFactory Instance = new OpenPictureDialogFactory();
       public OpenPictureDialogFactory() { FInstanceTypeHandle = typeof(TsiOpenPictureDialog).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) => new TsiOpenPictureDialog(AOwner);
     }
@@ -179,7 +179,7 @@ namespace siDialog
     [ComVisible(false), CLSCompliant(false)]
     public class SavePictureDialogFactory : ClassReference
     {
-      public static SavePictureDialogFactory ij = new SavePictureDialogFactory();
+      public static SavePictureDialogFactory Instance = new SavePictureDialogFactory();
       public SavePictureDialogFactory() { FInstanceTypeHandle = typeof(TsiSavePictureDialog).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) => new TsiSavePictureDialog(AOwner);
     }
@@ -211,7 +211,7 @@ namespace siDialog
     [ComVisible(false), CLSCompliant(false)]
     public class FontDialogFactory : ClassReference
     {
-      public static FontDialogFactory ic = new FontDialogFactory();
+      public static FontDialogFactory Instance = new FontDialogFactory();
       public FontDialogFactory() { FInstanceTypeHandle = typeof(TsiFontDialog).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) => new TsiFontDialog(AOwner);
     }
@@ -243,7 +243,7 @@ namespace siDialog
     [ComVisible(false), CLSCompliant(false)]
     public class ColorDialogFactory : ClassReference
     {
-      public static ColorDialogFactory ib = new ColorDialogFactory();
+      public static ColorDialogFactory Instance = new ColorDialogFactory();
       public ColorDialogFactory() { FInstanceTypeHandle = typeof(TsiColorDialog).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) => new TsiColorDialog(AOwner);
     }
@@ -275,7 +275,7 @@ namespace siDialog
     [ComVisible(false), CLSCompliant(false)]
     public class PrintDialogFactory : ClassReference
     {
-      public static PrintDialogFactory ie = new PrintDialogFactory();
+      public static PrintDialogFactory Instance = new PrintDialogFactory();
       public PrintDialogFactory() { FInstanceTypeHandle = typeof(TsiPrintDialog).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) => new TsiPrintDialog(AOwner);
     }
@@ -307,7 +307,7 @@ namespace siDialog
     [ComVisible(false), CLSCompliant(false)]
     public class PrinterSetupDialogFactory : ClassReference
     {
-      public static PrinterSetupDialogFactory id = new PrinterSetupDialogFactory();
+      public static PrinterSetupDialogFactory Instance = new PrinterSetupDialogFactory();
       public PrinterSetupDialogFactory() { FInstanceTypeHandle = typeof(TsiPrinterSetupDialog).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) => new TsiPrinterSetupDialog(AOwner);
     }
@@ -339,7 +339,7 @@ namespace siDialog
     [ComVisible(false), CLSCompliant(false)]
     public class FindDialogFactory : ClassReference
     {
-      public static FindDialogFactory ig = new FindDialogFactory();
+      public static FindDialogFactory Instance = new FindDialogFactory();
       public FindDialogFactory() { FInstanceTypeHandle = typeof(TsiFindDialog).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) => new TsiFindDialog(AOwner);
     }
@@ -371,7 +371,7 @@ namespace siDialog
     [ComVisible(false), CLSCompliant(false)]
     public class ReplaceDialogFactory : ClassReference
     {
-      public static ReplaceDialogFactory ih = new ReplaceDialogFactory();
+      public static ReplaceDialogFactory Instance = new ReplaceDialogFactory();
       public ReplaceDialogFactory() { FInstanceTypeHandle = typeof(TsiReplaceDialog).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) => new TsiReplaceDialog(AOwner);
     }

@@ -177,17 +177,17 @@ namespace siDialog.Units
       PaletteName = "siDialogs";
       ComponentClasses = new ClassReference [11];
 
-      ComponentClasses [0] = TsiOpenDialog.OpenDialogFactory.hz;
-      ComponentClasses [1] = TsiSaveDialog.SaveDialogFactory.ia;
-      ComponentClasses [2] = TsiOpenPictureDialog.OpenPictureDialogFactory.ii;
-      ComponentClasses [3] = TsiSavePictureDialog.SavePictureDialogFactory.ij;
-      ComponentClasses [4] = TsiFontDialog.FontDialogFactory.ic;
-      ComponentClasses [5] = TsiColorDialog.ColorDialogFactory.ib;
-      ComponentClasses [6] = TsiPrintDialog.PrintDialogFactory.ie;
-      ComponentClasses [7] = TsiPrinterSetupDialog.PrinterSetupDialogFactory.id;
-      ComponentClasses [8] = TsiFindDialog.FindDialogFactory.ig;
-      ComponentClasses [9] = TsiReplaceDialog.ReplaceDialogFactory.ih;
-      ComponentClasses [10] = TsiBrowseForFolder.BrowseForFolderClass.hy;
+      ComponentClasses [0] = TsiOpenDialog.OpenDialogFactory.Instance;
+      ComponentClasses [1] = TsiSaveDialog.SaveDialogFactory.Instance;
+      ComponentClasses [2] = TsiOpenPictureDialog.OpenPictureDialogFactory.Instance;
+      ComponentClasses [3] = TsiSavePictureDialog.SavePictureDialogFactory.Instance;
+      ComponentClasses [4] = TsiFontDialog.FontDialogFactory.Instance;
+      ComponentClasses [5] = TsiColorDialog.ColorDialogFactory.Instance;
+      ComponentClasses [6] = TsiPrintDialog.PrintDialogFactory.Instance;
+      ComponentClasses [7] = TsiPrinterSetupDialog.PrinterSetupDialogFactory.Instance;
+      ComponentClasses [8] = TsiFindDialog.FindDialogFactory.Instance;
+      ComponentClasses [9] = TsiReplaceDialog.ReplaceDialogFactory.Instance;
+      ComponentClasses [10] = TsiBrowseForFolder.BrowseForFolderClass.Instance;
       Classes.RegisterComponents( PaletteName, ComponentClasses );
     }
 
@@ -233,7 +233,7 @@ namespace siDialog.Units
     /// </summary>
     public static void RegisterGroup(  )
     {
-      Classes.GroupDescendentsWith(TsiBrowseForFolder.BrowseForFolderClass.hy, TCommonDialog.__nb6eeb449d5aba2bb6685ee39.__nb235c1e93c71e7796b98d39c);
+      Classes.GroupDescendentsWith(TsiBrowseForFolder.BrowseForFolderClass.Instance, TCommonDialog.__nb6eeb449d5aba2bb6685ee39.__nb235c1e93c71e7796b98d39c);
     }
 
     /// <summary>

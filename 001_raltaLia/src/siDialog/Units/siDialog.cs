@@ -56,17 +56,17 @@ namespace siDialog.Units
             Classes.RegisterComponents(
                 "siDialogs", 
                 new ClassReference[] { 
-                    TsiOpenDialog.ci.hz, 
-                    TsiSaveDialog.cj.ia, 
-                    TsiOpenPictureDialog.cq.ii, 
-                    TsiSavePictureDialog.cr.ij, 
-                    TsiFontDialog.cl.ic, 
-                    TsiColorDialog.ck.ib, 
-                    TsiPrintDialog.cn.ie, 
-                    TsiPrinterSetupDialog.cm.id, 
-                    TsiFindDialog.co.ig, 
-                    TsiReplaceDialog.cp.ih, 
-                    TsiBrowseForFolder.cg.hy
+                    TsiOpenDialog.OpenDialogFactory.Instance, 
+                    TsiSaveDialog.SaveDialogFactory.Instance, 
+                    TsiOpenPictureDialog.OpenPictureDialogFactory.Instance, 
+                    TsiSavePictureDialog.SavePictureDialogFactory.Instance, 
+                    TsiFontDialog.FontDialogFactory.Instance, 
+                    TsiColorDialog.ColorDialogFactory.Instance, 
+                    TsiPrintDialog.PrintDialogFactory.Instance, 
+                    TsiPrinterSetupDialog.PrinterSetupDialogFactory.Instance, 
+                    TsiFindDialog.FindDialogFactory.Instance, 
+                    TsiReplaceDialog.ReplaceDialogFactory.Instance, 
+                    TsiBrowseForFolder.BrowseForFolderClass.Instance
                 });
         }
 
@@ -115,7 +115,7 @@ namespace siDialog.Units
         /// </summary>
         public static void RegisterGroup()
         {
-            Classes.GroupDescendentsWith(TsiBrowseForFolder.cg.hy, TCommonDialog.__nb6eeb449d5aba2bb6685ee39.__nb235c1e93c71e7796b98d39c);
+            Classes.GroupDescendentsWith(TsiBrowseForFolder.BrowseForFolderClass.Instance, TCommonDialog.__nb6eeb449d5aba2bb6685ee39.__nb235c1e93c71e7796b98d39c);
         }
 
         private static class DialogComponents

@@ -23,17 +23,17 @@ namespace siDialog_reg.Units
       // The array length must equal the number of dialog classes added below; all are registered
       // under the "siDialogs" palette page.
       global::Borland.Delphi.ClassReference[] RecData = new Borland.Delphi.ClassReference[11];
-      RecData[0] = siDialog.TsiOpenDialog.OpenDialogFactory.hz;
-		RecData[1] = siDialog.TsiSaveDialog.SaveDialogFactory.ia;
-		RecData[2] = siDialog.TsiOpenPictureDialog.OpenPictureDialogFactory.ii;
-		RecData[3] = siDialog.TsiSavePictureDialog.SavePictureDialogFactory.ij;
-		RecData[4] = siDialog.TsiFontDialog.FontDialogFactory.ic;
-		RecData[5] = siDialog.TsiColorDialog.ColorDialogFactory.ib;
-		RecData[6] = siDialog.TsiPrintDialog.PrintDialogFactory.ie;
-		RecData[7] = siDialog.TsiPrinterSetupDialog.PrinterSetupDialogFactory.id;
-		RecData[8] = siDialog.TsiFindDialog.FindDialogFactory.ig;
-		RecData[9] = siDialog.TsiReplaceDialog.ReplaceDialogFactory.ih;
-		RecData[10] = siDialog.TsiBrowseForFolder.BrowseForFolderClass.hy;
+      RecData[0] = siDialog.TsiOpenDialog.OpenDialogFactory.Instance;
+		RecData[1] = siDialog.TsiSaveDialog.SaveDialogFactory.Instance;
+		RecData[2] = siDialog.TsiOpenPictureDialog.OpenPictureDialogFactory.Instance;
+		RecData[3] = siDialog.TsiSavePictureDialog.SavePictureDialogFactory.Instance;
+		RecData[4] = siDialog.TsiFontDialog.FontDialogFactory.Instance;
+		RecData[5] = siDialog.TsiColorDialog.ColorDialogFactory.Instance;
+		RecData[6] = siDialog.TsiPrintDialog.PrintDialogFactory.Instance;
+		RecData[7] = siDialog.TsiPrinterSetupDialog.PrinterSetupDialogFactory.Instance;
+		RecData[8] = siDialog.TsiFindDialog.FindDialogFactory.Instance;
+		RecData[9] = siDialog.TsiReplaceDialog.ReplaceDialogFactory.Instance;
+		RecData[10] = siDialog.TsiBrowseForFolder.BrowseForFolderClass.Instance;
       Borland.Vcl.Units.Classes.RegisterComponents(StringData, RecData);
     } // Register
     public static void InitializeUnit()
