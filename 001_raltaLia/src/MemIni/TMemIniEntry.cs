@@ -323,7 +323,7 @@ namespace MemIni
             /// </summary>
             static TMemIniEntryClass()
             {
-                fu = new TMemIniEntryClass();
+                Instance = new TMemIniEntryClass();
                 RuntimeHelpers.RunClassConstructor(typeof(TMemIniEntry).TypeHandle);
             }
 

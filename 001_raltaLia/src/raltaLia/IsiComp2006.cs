@@ -295,13 +295,13 @@ namespace MemIni
     [ComVisible(false)]
     public partial class Meta : ClassReference
     {
-      public static Meta fs;
+      public static Meta Instance;
 
       static Meta()
       {
         // Creates the shared class-reference instance first, then runs the TsiCustomIniFile class
         // constructor, so that type's static state is ready before the reference is used.
-        TsiCustomIniFile.Meta.fs = new TsiCustomIniFile.Meta();
+        TsiCustomIniFile.Meta.Instance = new TsiCustomIniFile.Meta();
         global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof (TsiCustomIniFile).TypeHandle);
       }
 

@@ -25,7 +25,7 @@ namespace raltaLia
 			
 			static TTestModeInfoMeta()
 			{
-				gk = new TTestModeInfo.TTestModeInfoMeta();
+				Instance = new TTestModeInfo.TTestModeInfoMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TTestModeInfo).TypeHandle);
 			}
 			

@@ -27,11 +27,11 @@ namespace raltaLia
 			
 			static TsiExtendedItemsMeta()
 			{
-				gi = new TsiExtendedItems.TsiExtendedItemsMeta();
+				Metadata = new TsiExtendedItems.TsiExtendedItemsMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiExtendedItems).TypeHandle);
 			}
 			
-			public virtual System.Object __n44d8890f883820620ec58307(TsiExtendedItem.ai ItemClass, System.ComponentModel.Component AOwner)
+			public virtual System.Object __n44d8890f883820620ec58307(TsiExtendedItem.ExtendedItemFactory ItemClass, System.ComponentModel.Component AOwner)
 			{
 				System.Object Result = (new TsiExtendedItems(ItemClass, AOwner));
 				return Result;
@@ -60,7 +60,7 @@ namespace raltaLia
 		/// ItemClass decides which item type Add creates. Items are read back as TsiExtendedItem,
 		/// so if ItemClass makes some other type, the reads cast to null.
 		/// </summary>
-		public TsiExtendedItems(TsiExtendedItem.ai ItemClass, System.ComponentModel.Component AOwner) : base(ItemClass)
+		public TsiExtendedItems(TsiExtendedItem.ExtendedItemFactory ItemClass, System.ComponentModel.Component AOwner) : base(ItemClass)
 		{
 			// GetOwner returns this owner, which links the collection to its component for naming
 			// and streaming.

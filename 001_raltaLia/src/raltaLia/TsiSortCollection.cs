@@ -24,7 +24,7 @@ namespace raltaLia
 			
 			static TsiSortCollectionMeta()
 			{
-				gm = new TsiSortCollection.TsiSortCollectionMeta();
+				Metadata = new TsiSortCollection.TsiSortCollectionMeta();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiSortCollection).TypeHandle);
 			}
 			

@@ -28,7 +28,7 @@ namespace raltaLia
         public partial class StringsCollectionClassRef
             : TsiSortCollection.SortCollectionClassRef
         {
-            public static StringsCollectionClassRef gc;
+            public static new StringsCollectionClassRef Metadata;
             /// <summary>
             /// Initializes a new instance of the 'StringsCollectionClassRef' class.
             /// </summary>
@@ -36,7 +36,7 @@ namespace raltaLia
             {
                 this.FInstanceTypeHandle = typeof(TsiStringsCollection).TypeHandle;
                 // Links this metaclass to the TsiSortCollection metaclass as its parent.
-                this.FClassParent = TsiSortCollection.SortCollectionClassRef.gd;
+                this.FClassParent = TsiSortCollection.SortCollectionClassRef.Metadata;
             }
 
             /// <summary>
@@ -44,8 +44,8 @@ namespace raltaLia
             /// </summary>
             static StringsCollectionClassRef()
             {
-                // gc is assigned before the collection's class constructor runs.
-                TsiStringsCollection.StringsCollectionClassRef.gc = new raltaLia.TsiStringsCollection.StringsCollectionClassRef();
+                // Metadata is assigned before the collection's class constructor runs.
+                TsiStringsCollection.StringsCollectionClassRef.Metadata = new raltaLia.TsiStringsCollection.StringsCollectionClassRef();
                 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiStringsCollection).TypeHandle);
             }
 

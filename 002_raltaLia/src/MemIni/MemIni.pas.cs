@@ -344,7 +344,7 @@ namespace MemIni
     [ComVisible( false )]
     public partial class EntryClass : ClassReference
     {
-      public static EntryClass fu;
+      public static EntryClass Instance;
 
       public EntryClass()
       {
@@ -365,7 +365,7 @@ namespace MemIni
 
       static EntryClass()
       {
-        fu = new TMemIniEntry.EntryClass();
+        Instance = new TMemIniEntry.EntryClass();
         RuntimeHelpers.RunClassConstructor(typeof(TMemIniEntry).TypeHandle);
       }
     }

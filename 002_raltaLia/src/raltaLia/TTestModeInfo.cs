@@ -263,7 +263,7 @@ namespace raltaLia
         public partial class TestModeInfoClassRef
             : Borland.Delphi.ClassReference
         {
-            public static TestModeInfoClassRef gb;
+            public static TestModeInfoClassRef Instance;
             /// <summary>
             /// Initializes a new instance of the 'TestModeInfoClassRef' class.
             /// </summary>
@@ -279,9 +279,9 @@ namespace raltaLia
             /// </summary>
             static TestModeInfoClassRef()
             {
-                // The single metaclass instance is stored in gb before the TTestModeInfo class
+                // The single metaclass instance is stored in Instance before the TTestModeInfo class
                 // constructor runs, so it already exists while that constructor runs.
-                TTestModeInfo.TestModeInfoClassRef.gb = new raltaLia.TTestModeInfo.TestModeInfoClassRef();
+                TTestModeInfo.TestModeInfoClassRef.Instance = new raltaLia.TTestModeInfo.TestModeInfoClassRef();
                 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TTestModeInfo).TypeHandle);
             }
 

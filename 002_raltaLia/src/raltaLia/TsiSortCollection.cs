@@ -115,7 +115,7 @@ namespace raltaLia
         public partial class SortCollectionClassRef
             : TCollection.TMetaClass
         {
-            public static SortCollectionClassRef gd;
+            public static new SortCollectionClassRef Metadata;
             /// <summary>
             /// Initializes a new instance of the 'SortCollectionClassRef' class.
             /// </summary>
@@ -130,9 +130,9 @@ namespace raltaLia
             /// </summary>
             static SortCollectionClassRef()
             {
-                // gd is assigned before the class constructor runs; StringsCollectionClassRef
+                // Metadata is assigned before the class constructor runs; StringsCollectionClassRef
                 // reads it as its parent.
-                TsiSortCollection.SortCollectionClassRef.gd = new raltaLia.TsiSortCollection.SortCollectionClassRef();
+                TsiSortCollection.SortCollectionClassRef.Metadata = new raltaLia.TsiSortCollection.SortCollectionClassRef();
                 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiSortCollection).TypeHandle);
             }
 
