@@ -80,7 +80,7 @@ namespace siLangCombo
 		[ComVisible(false), CLSCompliant(false)]
 		public partial class LanguageInfosClassFactory : Borland.Vcl.TCollection.TMetaClass
 		{
-			public static LanguageInfosClassFactory Instance2;
+			public static new LanguageInfosClassFactory Metadata;
 			public LanguageInfosClassFactory() 
 			{
 				FInstanceTypeHandle = typeof(TLanguageInfos).TypeHandle;
@@ -89,7 +89,7 @@ namespace siLangCombo
 
 			static LanguageInfosClassFactory()
 			{
-				Instance2 = new TLanguageInfos.LanguageInfosClassFactory();
+				Metadata = new TLanguageInfos.LanguageInfosClassFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TLanguageInfos).TypeHandle);
 			}
 

@@ -25,7 +25,7 @@ namespace siPropEditors
 		[ComVisible(false), CLSCompliant(false)]
 		public partial class CommonLangClassFactory : raltaLia.TsiCustomLang.ClassReference
 		{
-			public static CommonLangClassFactory Instance2;
+			public static new CommonLangClassFactory Instance;
 			public CommonLangClassFactory() 
 			{
 				FInstanceTypeHandle = typeof(TCommonLang).TypeHandle;
@@ -34,7 +34,7 @@ namespace siPropEditors
 
 			static CommonLangClassFactory()
 			{
-				Instance2 = new TCommonLang.CommonLangClassFactory();
+				Instance = new TCommonLang.CommonLangClassFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCommonLang).TypeHandle);
 			}
 

@@ -217,6 +217,7 @@ namespace siTransEditor
 		[ComVisible(false), CLSCompliant(false)]
 		public partial class BaseLangFormClassFactory : Borland.Vcl.TForm.FormBase
 		{
+			public static BaseLangFormClassFactory Instance;
 			public BaseLangFormClassFactory() 
 			{
 				FInstanceTypeHandle = typeof(TBaseLangForm).TypeHandle;
@@ -225,7 +226,7 @@ namespace siTransEditor
 
 			static BaseLangFormClassFactory()
 			{
-				Instance2 = new TBaseLangForm.BaseLangFormClassFactory();
+				Instance = new TBaseLangForm.BaseLangFormClassFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBaseLangForm).TypeHandle);
 			}
 

@@ -159,6 +159,7 @@ namespace siTransEditor
 		[ComVisible(false), CLSCompliant(false)]
 		public partial class ExclActionFormClassFactory : Borland.Vcl.TForm.FormBase
 		{
+			public static ExclActionFormClassFactory Instance;
 			/// <summary>
 			/// Factory used for creating forms by class reference. It records which type it creates
 			/// and which parent factory it belongs under.
@@ -175,7 +176,7 @@ namespace siTransEditor
 			/// </summary>
 			static ExclActionFormClassFactory()
 			{
-				Instance2 = new TExclActionForm.ExclActionFormClassFactory();
+				Instance = new TExclActionForm.ExclActionFormClassFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TExclActionForm).TypeHandle);
 			}
 

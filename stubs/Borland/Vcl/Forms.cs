@@ -159,7 +159,6 @@ namespace Borland.Vcl
     public class FormBase : TControl.TControlClass
     {
       public static FormBase __nb235c1e93c71e7796b98d39c = new FormBase();
-      public static FormBase Instance2;
       public override object Create(Component AOwner) => Activator.CreateInstance(InstanceType, AOwner);
       public virtual object CreateNew(Component AOwner, int Dummy = 0, FormCreateOptions Options = 0) =>
         Activator.CreateInstance(InstanceType, AOwner, Dummy, Options);
