@@ -16,15 +16,15 @@ namespace siLngLnk
         [CLSCompliant(false)]
         public class LinkedLangFactory : raltaLia.TsiCustomLang.ClassReference
         {
-            public static siLngLnk.TsiLangLinked.LinkedLangFactory gw;
+            public static new siLngLnk.TsiLangLinked.LinkedLangFactory Instance;
             public LinkedLangFactory()
             {
                 FInstanceTypeHandle = typeof(siLngLnk.TsiLangLinked).TypeHandle;
-                FClassParent = raltaLia.TsiCustomLang.ClassReference.fw;
+                FClassParent = raltaLia.TsiCustomLang.ClassReference.Instance;
             }
             static LinkedLangFactory()
             {
-                gw = new siLngLnk.TsiLangLinked.LinkedLangFactory();
+                Instance = new siLngLnk.TsiLangLinked.LinkedLangFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(siLngLnk.TsiLangLinked).TypeHandle);
             }
 

@@ -734,18 +734,18 @@ namespace siLngTLV
 		
 		/// <summary>
 		/// The factory creates TsiLangTLV instances for a given owner. Its parent reference is
-		/// TsiCustomLang.ClassReference.fw.
+		/// TsiCustomLang.ClassReference.Instance.
 		/// </summary>
 		[ComVisible(false)]
 		[CLSCompliant(false)]
 		public class TranslatorFactory : TsiCustomLang.ClassReference
 		{
-			public static TranslatorFactory hq;
+			public static new TranslatorFactory Instance;
 			
 			public TranslatorFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TsiLangTLV).TypeHandle;
-				FClassParent = TsiCustomLang.ClassReference.fw;
+				FClassParent = TsiCustomLang.ClassReference.Instance;
 			}
 			
 			public override object CreateInstance(Component AOwner)
@@ -755,12 +755,12 @@ namespace siLngTLV
 				return result;
 			}
 			/// <summary>
-			/// The static constructor stores one factory in hq and then forces TsiLangTLV's class
+			/// The static constructor stores one factory in Instance and then forces TsiLangTLV's class
 			/// constructor to run.
 			/// </summary>
 			static TranslatorFactory()
 			{
-				hq = new TsiLangTLV.TranslatorFactory();
+				Instance = new TsiLangTLV.TranslatorFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TsiLangTLV).TypeHandle);
 			}
 		}

@@ -56,17 +56,17 @@ namespace siDialog.Units
             Classes.RegisterComponents(
                 "siDialogs", 
                 new ClassReference[] { 
-                    TsiOpenDialog.ci.hz, 
-                    TsiSaveDialog.cj.ia, 
-                    TsiOpenPictureDialog.cq.ii, 
-                    TsiSavePictureDialog.cr.ij, 
-                    TsiFontDialog.cl.ic, 
-                    TsiColorDialog.ck.ib, 
-                    TsiPrintDialog.cn.ie, 
-                    TsiPrinterSetupDialog.cm.id, 
-                    TsiFindDialog.co.ig, 
-                    TsiReplaceDialog.cp.ih, 
-                    TsiBrowseForFolder.cg.hy
+                    TsiOpenDialog.OpenDialogFactory.Instance, 
+                    TsiSaveDialog.SaveDialogFactory.Instance, 
+                    TsiOpenPictureDialog.OpenPictureDialogFactory.Instance, 
+                    TsiSavePictureDialog.SavePictureDialogFactory.Instance, 
+                    TsiFontDialog.FontDialogFactory.Instance, 
+                    TsiColorDialog.ColorDialogFactory.Instance, 
+                    TsiPrintDialog.PrintDialogFactory.Instance, 
+                    TsiPrinterSetupDialog.PrinterSetupDialogFactory.Instance, 
+                    TsiFindDialog.FindDialogFactory.Instance, 
+                    TsiReplaceDialog.ReplaceDialogFactory.Instance, 
+                    TsiBrowseForFolder.BrowseForFolderClass.Instance
                 });
         }
 
@@ -115,7 +115,7 @@ namespace siDialog.Units
         /// </summary>
         public static void RegisterGroup()
         {
-            Classes.GroupDescendentsWith(TsiBrowseForFolder.cg.hy, TCommonDialog.TCommonDialogClass.Metadata);
+            Classes.GroupDescendentsWith(TsiBrowseForFolder.BrowseForFolderClass.Instance, TCommonDialog.TCommonDialogClass.Metadata);
         }
 
         private static class DialogComponents

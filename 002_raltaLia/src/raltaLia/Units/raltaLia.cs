@@ -165,11 +165,11 @@ namespace raltaLia.Units
     {
       if (Borland.Vcl.Units.@Classes.GetClass("TsiLang") == null)
       {
-        Borland.Vcl.Units.@Classes.RegisterClass(global::raltaLia.TsiLang.ao.gi);
+        Borland.Vcl.Units.@Classes.RegisterClass(global::raltaLia.TsiLang.LangFactory.Instance);
       }
       if (Borland.Vcl.Units.@Classes.GetClass("TsiLangDispatcher") == null)
       {
-        Borland.Vcl.Units.@Classes.RegisterClass(global::raltaLia.TsiLangDispatcher.ad.fx);
+        Borland.Vcl.Units.@Classes.RegisterClass(global::raltaLia.TsiLangDispatcher.DispatcherFactory.Instance);
       }
       MsgDlgFormClass = (Borland.Vcl.TControl.TControlClass)ClassReference.Of(typeof(Borland.Vcl.TForm));
       MsgDlgLabelClass = (Borland.Vcl.TControl.TControlClass)ClassReference.Of(typeof(Borland.Vcl.TLabel));
