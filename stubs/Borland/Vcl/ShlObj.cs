@@ -1,5 +1,5 @@
 // Stand-in for VCL.NET's ShlObj and ActiveX types (Borland.Vcl) that the project's shell imports name
-// (002_raltaLia/src/Borland/Vcl/Units/Borland.Vcl.Units__613.cs): the folder browser's record and callback,
+// (002_raltaLia/src/Borland/Vcl/Units/ShlObj.cs): the folder browser's record and callback,
 // and the shell's COM interfaces. The record and callback reach the Windows stand-in (stubs/win32); the COM
 // interfaces cannot be marshalled by .NET on Linux, so the calls that pass them fail there
 // (MarshalDirectiveException).
