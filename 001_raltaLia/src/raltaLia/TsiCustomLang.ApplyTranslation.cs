@@ -222,7 +222,7 @@ namespace raltaLia
 					}
 					if (component == null)
 						continue;
-					MemberInfo propInfo = TypInfo.GetPropInfo(component, propName, (TTypeKinds) 0);
+					MemberInfo propInfo = TypInfo.GetPropInfo(component, propName, 0);
 					if (propInfo == null)
 						continue;
 					try

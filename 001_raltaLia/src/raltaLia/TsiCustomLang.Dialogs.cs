@@ -28,14 +28,14 @@ namespace raltaLia
   else
   if (FFontsInfoHolder != null && Borland.Vcl.TComponentHelper.get_Owner(FFontsInfoHolder) is Borland.Vcl.TCustomForm)
     LResult.Font.Charset = (Borland.Vcl.TComponentHelper.get_Owner(FFontsInfoHolder) as Borland.Vcl.TCustomForm).Font.Charset;
-  ((Borland.Vcl.TCustomForm)LResult).Canvas.Font = LResult.Font;
+  LResult.Canvas.Font = LResult.Font;
   LResult.Position = Borland.Vcl.TPosition.poDesigned;
   TMessageForm MessageFormHolder = new TMessageForm(LResult);
   MessageFormHolder.MessageForm = LResult;
  System.Reflection.MemberInfo piKeyPreview = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(LResult) as Borland.Vcl.TControl.TControlClass), "KeyPreview");
   if (piKeyPreview != null)
     Borland.Vcl.Units.TypInfo.SetOrdProp(LResult, piKeyPreview, 1);
-  Borland.Vcl.TPoint ts = raltaLia.Units.raltaLia.SiGetAveCharSize(((Borland.Vcl.TCustomForm)LResult).Canvas);
+  Borland.Vcl.TPoint ts = raltaLia.Units.raltaLia.SiGetAveCharSize(LResult.Canvas);
   // Metrics are in dialog units scaled by the average character size. For example, with ts = (8,
   // 16): HorzMargin 16, VertMargin 16, HorzSpacing 20, VertSpacing 20, ButtonWidth 100.
   int HorzMargin = Borland.Vcl.Units.Windows.MulDiv(8, ts.X, 4);
@@ -55,7 +55,7 @@ namespace raltaLia
 
         // DT_CALCRECT only measures and draws nothing; LRect.Right returns the single-line width
         // of the caption.
-        Borland.Vcl.Units.Windows.DrawText(((Borland.Vcl.TCustomForm)LResult).Canvas.Handle, Caption, -1, ref LRect, (uint)(Borland.Vcl.Units.Windows.DT_CALCRECT | Borland.Vcl.Units.Windows.DT_SINGLELINE | ((Borland.Vcl.TControl)LResult).DrawTextBiDiModeFlagsReadingOnly()));
+        Borland.Vcl.Units.Windows.DrawText(LResult.Canvas.Handle, Caption, -1, ref LRect, (uint)(Borland.Vcl.Units.Windows.DT_CALCRECT | Borland.Vcl.Units.Windows.DT_SINGLELINE | LResult.DrawTextBiDiModeFlagsReadingOnly()));
 
         // The value is the measured caption width plus 8 pixels of padding, which widens
         // ButtonWidth when larger. Every button gets the width of the widest caption, and never
@@ -77,7 +77,7 @@ namespace raltaLia
   // Message text wraps at half the screen width, and DrawText then returns the needed height in
   // TextRect.Bottom.
   Borland.Vcl.Units.Windows.SetRect(out TextRect, 0, 0, Borland.Vcl.Units.Forms.Screen.Width / 2, 0);
-  Borland.Vcl.Units.Windows.DrawText(((Borland.Vcl.TCustomForm)LResult).Canvas.Handle, Msg, (Msg == null ? 0 : Msg.Length) + 1, ref TextRect, (uint)(Borland.Vcl.Units.Windows.DT_EXPANDTABS | Borland.Vcl.Units.Windows.DT_CALCRECT | Borland.Vcl.Units.Windows.DT_WORDBREAK | ((Borland.Vcl.TControl)LResult).DrawTextBiDiModeFlagsReadingOnly()));
+  Borland.Vcl.Units.Windows.DrawText(LResult.Canvas.Handle, Msg, (Msg == null ? 0 : Msg.Length) + 1, ref TextRect, (uint)(Borland.Vcl.Units.Windows.DT_EXPANDTABS | Borland.Vcl.Units.Windows.DT_CALCRECT | Borland.Vcl.Units.Windows.DT_WORDBREAK | LResult.DrawTextBiDiModeFlagsReadingOnly()));
 
   // A zero IconID means no icon for this type. Otherwise 32 pixels plus spacing are reserved for
   // the icon, and the text area is at least 32 pixels high.
@@ -122,8 +122,8 @@ namespace raltaLia
       }
     }
   }
-  ((Borland.Vcl.TCustomForm)LResult).Left = M.Width / 2 - LResult.Width / 2;
-  ((Borland.Vcl.TCustomForm)LResult).Top = M.Height / 2 - LResult.Height / 2;
+  LResult.Left = M.Width / 2 - LResult.Width / 2;
+  LResult.Top = M.Height / 2 - LResult.Height / 2;
   // mtCustom takes the application title; other types take their caption from FDlgsCaptions. Any
   // type without a case here keeps the form's default caption.
   if (DlgType != Borland.Vcl.TMsgDlgType.mtCustom)
@@ -149,13 +149,13 @@ namespace raltaLia
   if (IconID != 0)
     {
       Borland.Vcl.TImage Image = new Borland.Vcl.TImage(LResult);
-      ((Borland.Vcl.TControl)Image).Name = "Image";
-      ((Borland.Vcl.TControl)Image).Parent = LResult;
+      Image.Name = "Image";
+      Image.Parent = LResult;
       Image.Picture.Icon.Handle = Borland.Vcl.Units.Windows.LoadIcon(0, IconID);
-      ((Borland.Vcl.TControl)Image).SetBounds(HorzMargin, VertMargin, Borland.Vcl.Units.Windows.GetSystemMetrics(11), Borland.Vcl.Units.Windows.GetSystemMetrics(12));
+      Image.SetBounds(HorzMargin, VertMargin, Borland.Vcl.Units.Windows.GetSystemMetrics(11), Borland.Vcl.Units.Windows.GetSystemMetrics(12));
       // In right-to-left layouts the icon is mirrored to the opposite side of the client area.
-      if (((Borland.Vcl.TControl)Image).UseRightToLeftAlignment())
-        ((Borland.Vcl.TControl)Image).Left = LResult.ClientWidth - ((Borland.Vcl.TControl)Image).Left - ((Borland.Vcl.TControl)Image).Width;
+      if (Image.UseRightToLeftAlignment())
+        Image.Left = LResult.ClientWidth - Image.Left - Image.Width;
     }
   Borland.Vcl.TControl MessageLabel = raltaLia.Units.raltaLia.MsgDlgLabelClass.Create(LResult) as Borland.Vcl.TControl;
   MessageLabel.Name = "Message";
@@ -270,14 +270,14 @@ public int MessageDlgPosHelp([In] string Msg, Borland.Vcl.TMsgDlgType DlgType, B
     AForm.HelpFile = HelpFileName;
     // Only non-negative coordinates override the centred position, so -1 means "keep centred".
     if (X >= 0)
-      ((Borland.Vcl.TCustomForm)AForm).Left = X;
+      AForm.Left = X;
     if (Y >= 0)
-      ((Borland.Vcl.TCustomForm)AForm).Top = Y;
-    return ((Borland.Vcl.TCustomForm)AForm).ShowModal();
+      AForm.Top = Y;
+    return AForm.ShowModal();
   }
   finally
   {
-      ((Borland.Vcl.TCustomForm)AForm).Release();
+      AForm.Release();
   }
 }
 
@@ -321,8 +321,8 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
   Borland.Vcl.TForm dlgForm = raltaLia.Units.raltaLia.MsgDlgFormClass.Create(Borland.Vcl.Units.Forms.Application) as Borland.Vcl.TForm;
   try
   {
-    ((Borland.Vcl.TCustomForm)dlgForm).Canvas.Font = dlgForm.Font;
-    Borland.Vcl.TPoint ts = raltaLia.Units.raltaLia.SiGetAveCharSize(((Borland.Vcl.TCustomForm)dlgForm).Canvas);
+    dlgForm.Canvas.Font = dlgForm.Font;
+    Borland.Vcl.TPoint ts = raltaLia.Units.raltaLia.SiGetAveCharSize(dlgForm.Canvas);
     dlgForm.BorderStyle = Borland.Vcl.TFormBorderStyle.bsDialog;
     IntSetStringProp(dlgForm, "Caption", ACaption);
     dlgForm.ClientWidth = Borland.Vcl.Units.Windows.MulDiv(180, ts.X, 4);
@@ -353,7 +353,7 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
             Caption = raltaLia.Units.raltaLia.siUTF8Decode(d);
           }
         Borland.Vcl.TRect LRect = Borland.Vcl.Units.Types.Rect(0, 0, 0, 0);
-        Borland.Vcl.Units.Windows.DrawText(((Borland.Vcl.TCustomForm)dlgForm).Canvas.Handle, Caption, -1, ref LRect, (uint)(Borland.Vcl.Units.Windows.DT_CALCRECT | Borland.Vcl.Units.Windows.DT_SINGLELINE | ((Borland.Vcl.TControl)dlgForm).DrawTextBiDiModeFlagsReadingOnly()));
+        Borland.Vcl.Units.Windows.DrawText(dlgForm.Canvas.Handle, Caption, -1, ref LRect, (uint)(Borland.Vcl.Units.Windows.DT_CALCRECT | Borland.Vcl.Units.Windows.DT_SINGLELINE | dlgForm.DrawTextBiDiModeFlagsReadingOnly()));
         ButtonHeight = LRect.Right - LRect.Left + 8;
       }
       if (ButtonHeight > ButtonWidth)    
@@ -365,7 +365,7 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
     dlgForm.ClientWidth = ButtonHeight * 2 + 36;
     Borland.Vcl.TRect TextRect = new Borland.Vcl.TRect();
     Borland.Vcl.Units.Windows.SetRect(out TextRect, 0, 0, Borland.Vcl.Units.Forms.Screen.Width / 2, 0);
-    Borland.Vcl.Units.Windows.DrawText(((Borland.Vcl.TCustomForm)dlgForm).Canvas.Handle, APrompt, (APrompt == null ? 0 : APrompt.Length) + 1, ref TextRect, (uint)(Borland.Vcl.Units.Windows.DT_EXPANDTABS | Borland.Vcl.Units.Windows.DT_CALCRECT | Borland.Vcl.Units.Windows.DT_WORDBREAK | ((Borland.Vcl.TControl)dlgForm).DrawTextBiDiModeFlagsReadingOnly()));
+    Borland.Vcl.Units.Windows.DrawText(dlgForm.Canvas.Handle, APrompt, (APrompt == null ? 0 : APrompt.Length) + 1, ref TextRect, (uint)(Borland.Vcl.Units.Windows.DT_EXPANDTABS | Borland.Vcl.Units.Windows.DT_CALCRECT | Borland.Vcl.Units.Windows.DT_WORDBREAK | dlgForm.DrawTextBiDiModeFlagsReadingOnly()));
     if (dlgForm.ClientWidth <= TextRect.Right + (2 *  Borland.Vcl.Units.Windows.MulDiv(8, ts.X, 4)))
       dlgForm.ClientWidth = 2 *  Borland.Vcl.Units.Windows.MulDiv(8, ts.X, 4) + TextRect.Right + 36;
     Borland.Vcl.TControl Prompt = raltaLia.Units.raltaLia.MsgDlgLabelClass.Create(dlgForm) as Borland.Vcl.TControl;
@@ -396,7 +396,7 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
         if (piPasswordChar != null)
         Borland.Vcl.Units.TypInfo.SetOrdProp(Edit, piPasswordChar, APasswordChar);
     }
-  ((Borland.Vcl.TCustomEdit)(Edit as Borland.Vcl.TEdit)).SelectAll();
+  (Edit as Borland.Vcl.TEdit).SelectAll();
     int ButtonGroupWidth = ButtonHeight ;
     ButtonTop = Edit.Top + Edit.Height + 15;
     int ButtonSpacing =  Borland.Vcl.Units.Windows.MulDiv(14, ts.Y, 8);
@@ -427,7 +427,7 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
     btn.SetBounds(dlgForm.ClientWidth / 2 + 4, ButtonTop, ButtonGroupWidth, ButtonSpacing);
     // The form height is fitted to the buttons plus a 13-pixel bottom margin.
     dlgForm.ClientHeight = btn.Top + btn.Height + 13;
-    if (((Borland.Vcl.TCustomForm)dlgForm).ShowModal() == Borland.Vcl.Units.Controls.mrOk)
+    if (dlgForm.ShowModal() == Borland.Vcl.Units.Controls.mrOk)
     {
     {
         System.Reflection.MemberInfo piText = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(Edit) as Borland.Vcl.TControl.TControlClass), "Text");
@@ -452,7 +452,7 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
   }
   finally
   {
-    ((Borland.Vcl.TControl)dlgForm).Free();
+    dlgForm.Free();
   }
   return LResult;
 }

@@ -174,7 +174,7 @@ namespace raltaLia
                 {
                     // Checks every list type from captions through collections; lists missing on
                     // either side are not counted as differences.
-                    for (I1 = TStringsType.stCaptions; (int) I1 <= (int) TStringsType.stCollections; I1 = ((TStringsType) (((byte) (TStringsType) I1) + 1)))
+                    for (I1 = TStringsType.stCaptions; (int) I1 <= (int) TStringsType.stCollections; I1 = ((TStringsType) (((byte)I1) + 1)))
                     {
                         AL = Self.GetPropListByType(I1);
                         FOwner = ((TsiCustomLang) frame.Filer.Ancestor).GetPropListByType(I1);

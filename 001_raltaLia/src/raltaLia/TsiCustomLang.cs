@@ -34,7 +34,7 @@ namespace raltaLia
 		protected internal bool DoNotEmptyStream, BlockLanguageChanging, Disposed_;
 		protected internal virtual void MakeNotification(Borland.Vcl.TStrings AStrings, System.ComponentModel.Component AComponent, Borland.Vcl.TOperation Operation, TStringsType Propty)
 		{
-			if ((Operation == Borland.Vcl.TOperation.opRemove) && ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) != 0))
+			if ((Operation == Borland.Vcl.TOperation.opRemove) && ((Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) != 0))
 			{
 				System.String prefix;
 				try
@@ -111,7 +111,7 @@ namespace raltaLia
 			{
 				// Entries of a removed component are only stripped when IgnoreRemoval is off or
 				// the form is running. At design time with IgnoreRemoval set they are kept.
-				if ((Operation != Borland.Vcl.TOperation.opRemove) || (!IgnoreRemoval) || ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) == 0))
+				if ((Operation != Borland.Vcl.TOperation.opRemove) || (!IgnoreRemoval) || ((Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) == 0))
 				{
 					if ((Operation == Borland.Vcl.TOperation.opRemove) && (FDoNotList.IndexOf(Borland.Vcl.TComponentHelper.get_Name(AComponent)) >= 0))
 					{
@@ -412,7 +412,7 @@ namespace raltaLia
 						// The stored list replaces the current one, except at runtime on an
 						// inherited owner outside SIB loading. There the entries are merged into
 						// what the ancestor already loaded.
-						if (!(((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) == 0) && IsInheritedOwner && (!(FSIBLoading))))
+						if (!(((Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) == 0) && IsInheritedOwner && (!(FSIBLoading))))
 						{
 							OurProps.Clear();
 						}
@@ -549,11 +549,11 @@ namespace raltaLia
 					}
 				}
 				ExcludeProperties();
-				if ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) != 0)
+				if ((Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) != 0)
 				{
 					NormalizeStrings();
 				}
-				if ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) == 0)
+				if ((Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) == 0)
 				{
 					LoadStringsColl(FStringsColl, 0);
 				}
@@ -569,7 +569,7 @@ namespace raltaLia
 				{
 					UpdateCurrentCharset();
 				}
-				if ((int)(Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) != 0)
+				if ((Borland.Vcl.TComponentHelper.get_ComponentState(this) & Borland.Vcl.TComponentState.csDesigning) != 0)
 				{
 					// At design time, extended translations are re-linked by the component name
 					// before the first dot. Entries whose component no longer exists are freed,

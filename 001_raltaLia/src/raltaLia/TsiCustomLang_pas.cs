@@ -609,7 +609,7 @@ namespace raltaLia
 
         internal byte GetObjectFontCharset([global::System.Runtime.InteropServices.In] object AObject)
         {
-            byte Result = (byte)0;
+            byte Result = 0;
             if (AObject != null)
             {
                 TsiPropInfoList PropList = new TsiPropInfoList(AObject, PropertyKinds);
@@ -618,7 +618,7 @@ namespace raltaLia
                     System.Reflection.MemberInfo PInfo = PropList.Find("Font");
                     if (PInfo == null)
                     {
-                        return (byte)0;
+                        return 0;
                     }
                     global::Borland.Vcl.TFont Font = raltaLia.Units.raltaLia.siGetObjectProp(AObject, PInfo) as global::Borland.Vcl.TFont;
                     if (Font != null)
@@ -733,7 +733,7 @@ namespace raltaLia
                             Result = Result ?? "";
                             // Padding is inserted one character before index, and the clamp keeps
                             // the position inside the current string.
-                            Result = Result.Insert(global::System.Math.Max(0, global::System.Math.Min(index - 1, Result.Length)), ((char)FLangDispatcher.FTestModeInfo.FPaddingChar).ToString());
+                            Result = Result.Insert(global::System.Math.Max(0, global::System.Math.Min(index - 1, Result.Length)), FLangDispatcher.FTestModeInfo.FPaddingChar.ToString());
                             // Each step moves two positions toward the start, so padding spreads
                             // through the text instead of piling up at one spot.
                             index -= 2;
@@ -752,7 +752,7 @@ namespace raltaLia
                     }
                     break;
                 case TTestModeKind.tmkExpandChars:
-                    Result = global::raltaLia.Units.raltaLia.siExpandStringByChars(S, FLangDispatcher.FTestModeInfo.FExpandCharsPercent, (char)FLangDispatcher.FTestModeInfo.FPaddingChar);
+                    Result = global::raltaLia.Units.raltaLia.siExpandStringByChars(S, FLangDispatcher.FTestModeInfo.FExpandCharsPercent, FLangDispatcher.FTestModeInfo.FPaddingChar);
                     break;
             }
             return Result;

@@ -136,7 +136,7 @@ namespace _splash.Units
     /// call creates a fresh form.
     /// </summary>
     public static void @NoSplash() {
-      Borland.Vcl.Units.Forms.@Screen.@Cursor = (Borland.Vcl.@TCursor)(0);
+      Borland.Vcl.Units.Forms.@Screen.@Cursor = 0;
       if (@frmSplash != null) {
         @frmSplash.@Free();
         @frmSplash = null;
@@ -222,7 +222,7 @@ namespace _statistics.Units
       double @Result = 0;
       double @I;
       if (@Total != 0) {
-        @I = (double)(@Value * 100) / (double)@Total;
+        @I = @Value * 100 / (double)@Total;
         if (double.IsInfinity(@I) || double.IsNaN(@I)) {
           throw new OverflowException();
         }
@@ -273,7 +273,7 @@ namespace _statistics.Units
               do {
                 // Words are numbered from 2 because word 1 is the identifier. The delimiter is the
                 // only separator, so spaces inside a translation do not split it.
-                if (Borland.Delphi.Units.@System.@DelphiStringCompare(raltaLia.Units.@raltaLia.@ExtractWord(@J + 1, @S, Borland.Delphi.Units.@System.@ResizeSet(Borland.Delphi.Units.@System.@SetOfElement((int)@Delim, 32), 32, 0, 32, 0)), "") != 0) {
+                if (Borland.Delphi.Units.@System.@DelphiStringCompare(raltaLia.Units.@raltaLia.@ExtractWord(@J + 1, @S, Borland.Delphi.Units.@System.@ResizeSet(Borland.Delphi.Units.@System.@SetOfElement(@Delim, 32), 32, 0, 32, 0)), "") != 0) {
                   @I2 = @I2 + 1;
                 }
                 @J = @J + 1;
