@@ -21,7 +21,7 @@ namespace ExcludePropertyEditor {
             // Only a property name found in PropNames (case-insensitive) opens the dialog. The
             // designer is marked modified only when the dialog returns true.
             if (((propIndex != -1) && (ExcludedEditor.Units.ExcludedEditor.DisplayExcludeDialog((base.GetComponent(0) as raltaLia.TsiCustomLang), propIndex) == true))) {
-                ((Borland.Vcl.Design.IDesigner60)(this.Designer)).Modified();
+                this.Designer.Modified();
             }
         }
         
@@ -54,7 +54,7 @@ namespace sireg {
         internal Borland.Vcl.TGetStrProc FCheckProc;
         
         internal void CheckComponent([In()] string Value) {
-            if ((!(((Borland.Vcl.Design.IDesigner60)(this.Designer)).GetComponent(Value) is siLngLnk.TsiLangLinked))) {
+            if ((!(this.Designer.GetComponent(Value) is siLngLnk.TsiLangLinked))) {
                 FCheckProc(Value);
             }
         }

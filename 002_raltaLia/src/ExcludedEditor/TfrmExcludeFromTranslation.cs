@@ -525,7 +525,7 @@ namespace ExcludedEditor
                 if (pcExcluded.ActivePage == TabSheet2 && tmpPropArrPos > -1)
                 {
                     string tmpParam__0 = ExcludedEditor.Units.ExcludedEditor.RedArrayNames[tmpPropArrPos];
-                    if (Borland.Vcl.Units.Dialogs.MessageDlg(Borland.Vcl.Units.SysUtils.Format("Adding this property will clear \"%s\" property! Continue?", new object[] {tmpParam__0}), TMsgDlgType.mtWarning, YesNoButtons, 0) == (int)TModalResult.mrYes )
+                    if (Borland.Vcl.Units.Dialogs.MessageDlg(Borland.Vcl.Units.SysUtils.Format("Adding this property will clear \"%s\" property! Continue?", new object[] {tmpParam__0}), TMsgDlgType.mtWarning, YesNoButtons, 0) == TModalResult.mrYes)
                     {
                         AddPropertyToList(TAddbyProperty.apSelected, null, "") ;
                     }
@@ -557,7 +557,7 @@ namespace ExcludedEditor
             if (Borland.Vcl.Units.StrUtils.AnsiIndexText((Control as TListBox).Items[Index], ExcludedEditor.Units.ExcludedEditor.RedArray) > -1)
             {
                 (Control as TListBox).Canvas.Font.Style = (TFontStyles)(1 << (int)TFontStyle.fsBold);
-                if (((int)State & (int)Borland.Vcl.Units.Windows.ODS_SELECTED) == 0)
+                if (((int)State & Borland.Vcl.Units.Windows.ODS_SELECTED) == 0)
                 {
                     (Control as TListBox).Canvas.Font.Color = TColor.clRed ;
                 }
@@ -578,7 +578,7 @@ namespace ExcludedEditor
         {
             string TS = "";
             TS = Borland.Vcl.Units.Dialogs.InputBox("Exclude properties by type name", "Type the full or partial property type name to exclude:", TS);
-            if (!string.IsNullOrEmpty(TS) && Borland.Vcl.Units.Dialogs.MessageDlg("This will iterate through all components and add properties that apply to specified criterion and might take some time! Continue?", TMsgDlgType.mtWarning, YesNoButtons, 0) == (int)TModalResult.mrYes )
+            if (!string.IsNullOrEmpty(TS) && Borland.Vcl.Units.Dialogs.MessageDlg("This will iterate through all components and add properties that apply to specified criterion and might take some time! Continue?", TMsgDlgType.mtWarning, YesNoButtons, 0) == TModalResult.mrYes)
             {
                 // Stops the form from repainting while the trees are refilled for every component.
                 // The finally block always unlocks it, even if adding fails.
@@ -596,7 +596,7 @@ namespace ExcludedEditor
         
         public void acAddPropertyAsSelectedTypeExecute(object Sender)
         {
-            if (Borland.Vcl.Units.Dialogs.MessageDlg("This will iterate through all components and add properties with type equal as selected and might take some time! Continue?", TMsgDlgType.mtWarning, YesNoButtons, 0) == (int)TModalResult.mrYes )
+            if (Borland.Vcl.Units.Dialogs.MessageDlg("This will iterate through all components and add properties with type equal as selected and might take some time! Continue?", TMsgDlgType.mtWarning, YesNoButtons, 0) == TModalResult.mrYes)
             {
                 Borland.Vcl.Units.Windows.LockWindowUpdate(Handle);
                 try
@@ -614,7 +614,7 @@ namespace ExcludedEditor
         {
             string TS = "";
             TS = Borland.Vcl.Units.Dialogs.InputBox("Exclude properties by name", "Type the full or partial property name to exclude:", TS);
-            if (!string.IsNullOrEmpty(TS) && Borland.Vcl.Units.Dialogs.MessageDlg("This will iterate through all components and add properties that apply to specified criterion and might take some time! Continue?", TMsgDlgType.mtWarning, YesNoButtons, 0) == (int)TModalResult.mrYes )
+            if (!string.IsNullOrEmpty(TS) && Borland.Vcl.Units.Dialogs.MessageDlg("This will iterate through all components and add properties that apply to specified criterion and might take some time! Continue?", TMsgDlgType.mtWarning, YesNoButtons, 0) == TModalResult.mrYes)
             {
                 Borland.Vcl.Units.Windows.LockWindowUpdate(Handle);
                 try
@@ -640,7 +640,7 @@ namespace ExcludedEditor
         
         public void acDeleteFromListExecute(object Sender)
         {
-            if (Borland.Vcl.Units.Dialogs.MessageDlg("Delete selected item(s) from list?", TMsgDlgType.mtWarning, YesNoButtons, 0) == (int)TModalResult.mrYes )
+            if (Borland.Vcl.Units.Dialogs.MessageDlg("Delete selected item(s) from list?", TMsgDlgType.mtWarning, YesNoButtons, 0) == TModalResult.mrYes)
             {
                 DeleteSelectedFromList() ;
             }
@@ -653,7 +653,7 @@ namespace ExcludedEditor
         
         public void acClearListExecute(object Sender)
         {
-            if (Borland.Vcl.Units.Dialogs.MessageDlg("Delete all items from list?", TMsgDlgType.mtWarning, YesNoButtons, 0) == (int)TModalResult.mrYes )
+            if (Borland.Vcl.Units.Dialogs.MessageDlg("Delete all items from list?", TMsgDlgType.mtWarning, YesNoButtons, 0) == TModalResult.mrYes)
             {
                 // Every item is selected first so DeleteSelectedFromList, which only removes
                 // selected items, clears the whole list.
@@ -679,7 +679,7 @@ namespace ExcludedEditor
         
         public void acClearAllExecute(object Sender)
         {
-            if (Borland.Vcl.Units.Dialogs.MessageDlg("Delete all items from all lists?", TMsgDlgType.mtWarning, YesNoButtons, 0) == (int)TModalResult.mrYes )
+            if (Borland.Vcl.Units.Dialogs.MessageDlg("Delete all items from all lists?", TMsgDlgType.mtWarning, YesNoButtons, 0) == TModalResult.mrYes)
             {
                 // Each page is made active in turn so GetActiveList and DeleteSelectedFromList act
                 // on its list. The page the user had open is restored at the end.
@@ -835,7 +835,7 @@ namespace ExcludedEditor
         
         public void acClearDefaultsExecute(object Sender)
         {
-            if (Borland.Vcl.Units.Dialogs.MessageDlg("This will clear default list of properties! Continue?", TMsgDlgType.mtWarning, YesNoButtons, 0) == (int)TModalResult.mrYes )
+            if (Borland.Vcl.Units.Dialogs.MessageDlg("This will clear default list of properties! Continue?", TMsgDlgType.mtWarning, YesNoButtons, 0) == TModalResult.mrYes)
             {
                 DefaultList.Clear() ;
                 if (acAutoSaveDefaults.Checked)
@@ -881,12 +881,12 @@ namespace ExcludedEditor
                 {
                 switch (Borland.Vcl.Units.Dialogs.MessageDlg("Properties data was changed! Save changes?", TMsgDlgType.mtWarning, YesNoCancelButtons, 0))
                 {
-                case (int)TModalResult.mrNo :
+                case TModalResult.mrNo:
                     {
                         break;
                     }
                 
-                case (int)TModalResult.mrYes :
+                case TModalResult.mrYes:
                     {
                         FSiLang.DoNotTranslate = lbExclComponents.Items;
                         FSiLang.ExcludedProperties = lbExclProperties.Items;
@@ -973,7 +973,7 @@ namespace ExcludedEditor
         internal void AddComponent([In]Borland.Vcl.TTreeNode ANode, [In]System.ComponentModel.Component AComponent)
         {
             const int AcceptsControlsStyle = 1;
-            if (AComponent != FSiLang && !((AComponent as object) is raltaLia.TsiLangDispatcher))
+            if (AComponent != FSiLang && !(AComponent is raltaLia.TsiLangDispatcher))
             {
                 string TmpComponentName;
                 // The owner form is shown by its class name. Every other component is shown by its
@@ -1007,15 +1007,15 @@ namespace ExcludedEditor
                     {
                         TmpNode.ImageIndex = 0;
                     }
-                    else if ((AComponent as object) is Borland.Vcl.TControl && (((int)(AComponent as Borland.Vcl.TControl).ControlStyle & AcceptsControlsStyle) != 0))
+                    else if (AComponent is Borland.Vcl.TControl && (((int)(AComponent as Borland.Vcl.TControl).ControlStyle & AcceptsControlsStyle) != 0))
                     {
                         TmpNode.ImageIndex = 4;
                     }
-                    else if ((AComponent as object) is Borland.Vcl.TWinControl)
+                    else if (AComponent is Borland.Vcl.TWinControl)
                     {
                         TmpNode.ImageIndex = 3;
                     }
-                    else if ((AComponent as object) is Borland.Vcl.TControl)
+                    else if (AComponent is Borland.Vcl.TControl)
                     {
                         TmpNode.ImageIndex = 2;
                     }
@@ -1041,7 +1041,7 @@ namespace ExcludedEditor
                     var stop__12 = Borland.Vcl.TComponentHelper.get_ComponentCount(AComponent) - 1;
                     for (int i = 0; i <= stop__12; i ++ )
                     {
-                        if (!((Borland.Vcl.TComponentHelper.get_Components(AComponent, i) as object) is Borland.Vcl.TControl))
+                        if (!(Borland.Vcl.TComponentHelper.get_Components(AComponent, i) is Borland.Vcl.TControl))
                         {
                             AddComponent(TmpNode, Borland.Vcl.TComponentHelper.get_Components(AComponent, i));
                         }
@@ -1051,7 +1051,7 @@ namespace ExcludedEditor
                         }
                     }
                 }
-                else if (((AComponent as object) is Borland.Vcl.TControl) && ((AComponent as object) is Borland.Vcl.TWinControl))
+                else if ((AComponent is Borland.Vcl.TControl) && (AComponent is Borland.Vcl.TWinControl))
                 {
                     var stop__13 = (AComponent as Borland.Vcl.TWinControl).ControlCount - 1;
                     for (int i = 0; i <= stop__13; i ++ )
@@ -1144,7 +1144,7 @@ namespace ExcludedEditor
         
         internal bool CompHasProperty([In]System.ComponentModel.Component AComponent, [In]string PropertyName)
         {
-            bool result = Borland.Vcl.Units.TypInfo.IsPublishedProp((AComponent as object), PropertyName);
+            bool result = Borland.Vcl.Units.TypInfo.IsPublishedProp(AComponent, PropertyName);
             return result;
         }
         
@@ -1493,19 +1493,19 @@ namespace ExcludedEditor
                                     // A sub-object is listed only if it is not a Component or if
                                     // it is owned by AObject. Other sub-components are reached
                                     // through the components tree instead.
-                                    if (!(((ASubComp as object) is System.ComponentModel.Component)) || object.Equals(Borland.Vcl.TComponentHelper.get_Owner(ASubComp as System.ComponentModel.Component), AObject))
+                                    if (!((ASubComp is System.ComponentModel.Component)) || object.Equals(Borland.Vcl.TComponentHelper.get_Owner(ASubComp as System.ComponentModel.Component), AObject))
                                     {
                                         Borland.Vcl.TTreeNode TmpItem = Self.tvProperties.Items.AddChild(Node, PropList[i].Name);
                                         TmpItem.ImageIndex = 6;
                                         TmpItem.SelectedIndex = 6;
                                         TmpItem.Data = new TPropertyData(Self);
                                         (TmpItem.Data as TPropertyData).TypeKind = TTypeKind.tkClass;
-                                        if ((ASubComp as object) is Borland.Vcl.TStrings)
+                                        if (ASubComp is Borland.Vcl.TStrings)
                                         {
                                             (TmpItem.Data as TPropertyData).PropertyDescription = TPropertyDescription.pdTStrings;
                                             (TmpItem.Data as TPropertyData).TypeName = "TStrings";
                                         }
-                                        else if ((ASubComp as object) is Borland.Vcl.TCollection)
+                                        else if (ASubComp is Borland.Vcl.TCollection)
                                         {
                                             (TmpItem.Data as TPropertyData).PropertyDescription = TPropertyDescription.pdCollection;
                                             (TmpItem.Data as TPropertyData).TypeName = Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.TObjectHelper.ClassType(ASubComp));
@@ -1519,7 +1519,7 @@ namespace ExcludedEditor
                                         // nested properties before the empty-node check below.
                                         FillPropertyTree(ref NamedItemVar, Self, ASubComp, TmpItem);
                                         // Handle TCollection class here
-                                        if ((ASubComp as object) is Borland.Vcl.TCollection)
+                                        if (ASubComp is Borland.Vcl.TCollection)
                                         {
                                             var stop__26 = (ASubComp as Borland.Vcl.TCollection).Count - 1;
                                             for (int j = 0; j <= stop__26; j ++ )
@@ -1542,7 +1542,7 @@ namespace ExcludedEditor
                                         // Class nodes that ended up with no listable children are
                                         // removed. Fonts and TStrings are kept even when empty,
                                         // because they can still be excluded as a whole.
-                                        if (TmpItem.Count == 0 && !((ASubComp as object) is Borland.Vcl.TFont) && (TmpItem.Data as TPropertyData).PropertyDescription != TPropertyDescription.pdTStrings)
+                                        if (TmpItem.Count == 0 && !(ASubComp is Borland.Vcl.TFont) && (TmpItem.Data as TPropertyData).PropertyDescription != TPropertyDescription.pdTStrings)
                                         {
                                             TmpItem.Free();
                                         }

@@ -146,7 +146,7 @@ namespace  _deffonts
          string _result = "";
          var _with1 = this;
          
-         for (int I = 0, __end = _with1.Count - 1, __inc = 1; (__inc >= 0 ? I <= (int)__end : I >= (int)__end); I += __inc)
+         for (int I = 0, __end = _with1.Count - 1, __inc = 1; (__inc >= 0 ? I <= __end : I >= __end); I += __inc)
          {
             if (Borland.Vcl.Units.SysUtils.AnsiCompareText(Borland.Delphi.Units.System.ShortStringToDelphiString((_with1.get_Items(I) as TDefFontListItem ).FLanguage.Data), Borland.Delphi.Units.System.ShortStringToDelphiString(ALanguage.Data)) == 0)
             {
@@ -165,7 +165,7 @@ namespace  _deffonts
          Borland.Vcl.TFontCharset _result = Borland.Vcl.TFontCharset.DEFAULT_CHARSET;
          var _with1 = this;
          
-         for (int I = 0, __end = _with1.Count - 1, __inc = 1; (__inc >= 0 ? I <= (int)__end : I >= (int)__end); I += __inc)
+         for (int I = 0, __end = _with1.Count - 1, __inc = 1; (__inc >= 0 ? I <= __end : I >= __end); I += __inc)
          {
             if (Borland.Vcl.Units.SysUtils.AnsiCompareText(Borland.Delphi.Units.System.ShortStringToDelphiString((_with1.get_Items(I) as TDefFontListItem ).FLanguage.Data), Borland.Delphi.Units.System.ShortStringToDelphiString(ALanguage.Data)) == 0)
             {
@@ -684,14 +684,14 @@ namespace  _deffonts
       [TMethodAttribute(4u)]
       public static string ClassName(TDefFontListItem.DefFontListItemFactory Self)
       {
-         string _result = TObjectHelper.ClassName((ClassReference)Self);
+         string _result = TObjectHelper.ClassName(Self);
          return _result;
       }
       
       [TMethodAttribute(4u)]
       public static bool ClassNameIs(TDefFontListItem.DefFontListItemFactory Self, [In]string Name)
       {
-         bool _result = TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+         bool _result = TObjectHelper.ClassNameIs(Self, Name);
          return _result;
       }
       
@@ -699,35 +699,35 @@ namespace  _deffonts
       [return: TAliasType(typeof(ClassReference))]
       public static ClassReference ClassParent(TDefFontListItem.DefFontListItemFactory Self)
       {
-         ClassReference _result = TObjectHelper.ClassParent((ClassReference)Self);
+         ClassReference _result = TObjectHelper.ClassParent(Self);
          return _result;
       }
       
       [TMethodAttribute(4u)]
       public static System.Type ClassInfo(TDefFontListItem.DefFontListItemFactory Self)
       {
-         System.Type _result = TObjectHelper.ClassInfo((ClassReference)Self);
+         System.Type _result = TObjectHelper.ClassInfo(Self);
          return _result;
       }
       
       [TMethodAttribute(4u)]
       public static bool InheritsFrom(TDefFontListItem.DefFontListItemFactory Self, ClassReference AClass)
       {
-         bool _result = TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+         bool _result = TObjectHelper.InheritsFrom(Self, AClass);
          return _result;
       }
       
       [TMethodAttribute(4u)]
       public static MemberInfo MethodAddress(TDefFontListItem.DefFontListItemFactory Self, [In]string AName)
       {
-         MemberInfo _result = TObjectHelper.MethodAddress((ClassReference)Self, AName);
+         MemberInfo _result = TObjectHelper.MethodAddress(Self, AName);
          return _result;
       }
       
       [TMethodAttribute(4u)]
       public static string MethodName(TDefFontListItem.DefFontListItemFactory Self, MemberInfo ACode)
       {
-         string _result = TObjectHelper.MethodName((ClassReference)Self, ACode);
+         string _result = TObjectHelper.MethodName(Self, ACode);
          return _result;
       }
       

@@ -79,7 +79,7 @@ namespace _siComboPropEd
             /// </summary>
             public void cbFlagsDrawItem(TWinControl Control, Int32 Index, TRect Rect, TOwnerDrawState State)
             {
-                TCanvas cv = ((TCustomCombo)((Control as TComboBox))).Canvas;
+                TCanvas cv = (Control as TComboBox).Canvas;
                 cv.FillRect(Rect);
                 if (Index < 2)
                 {
@@ -112,7 +112,7 @@ namespace _siComboPropEd
                   {
                     ilFlags.DrawingStyle = TDrawingStyle.dsNormal;
                   }
-                  ilFlags.Draw(((TCustomCombo)(Control as TComboBox)).Canvas, 
+                  ilFlags.Draw((Control as TComboBox).Canvas, 
           					Rect.Left + 4, 
                       Rect.Top + 1, Index - 2, true);
                 }
@@ -134,12 +134,12 @@ namespace _siComboPropEd
                 else if (this.cbFlags.ItemIndex == 1)
                 {
                     this.pnImage.Caption = "(No image)";
-                    this.imgLangImage.Picture.Bitmap = (TBitmap)null;
+                    this.imgLangImage.Picture.Bitmap = null;
                 }
                 else if (this.cbFlags.ItemIndex > 1)
                 {
                     this.pnImage.Caption = "(No image)";
-                    this.imgLangImage.Picture.Bitmap = (TBitmap)null;
+                    this.imgLangImage.Picture.Bitmap = null;
                     // Normal style is forced here because the draw handler may have left dsFocus
                     // set, and GetBitmap would otherwise copy the focused look.
                     this.ilFlags.DrawingStyle = TDrawingStyle.dsNormal;
@@ -212,7 +212,7 @@ namespace _siComboPropEd
                 }
                 else
                 {
-                    imgLangImage.Picture.Bitmap = (TBitmap)null;
+                    imgLangImage.Picture.Bitmap = null;
                     pnImage.Caption = "(No image)";
                 }
             }

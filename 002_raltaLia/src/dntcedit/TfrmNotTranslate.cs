@@ -65,8 +65,8 @@ namespace dntcedit
         /// </summary>
         public void lbCompsClick(object Sender)
         {
-            sbAdd.Enabled = ((TCustomMultiSelectListControl)this.lbComps).SelCount > 0;
-            sbRemove.Enabled = ((TCustomMultiSelectListControl)this.lbSelected).SelCount > 0;
+            sbAdd.Enabled = lbComps.SelCount > 0;
+            sbRemove.Enabled = lbSelected.SelCount > 0;
             sbAddAll.Enabled = this.lbComps.Items.Count > 0;
             sbRemoveAll.Enabled = this.lbSelected.Items.Count > 0;
         }
@@ -85,7 +85,7 @@ namespace dntcedit
                 Reg.WriteInteger("Height", this.Height);
                 Reg.WriteInteger("Top", this.Top);
                 Reg.WriteInteger("Left", this.Left);
-                Reg.WriteInteger("LeftWidth", ((TControl)this.Panel4).Width);
+                Reg.WriteInteger("LeftWidth", Panel4.Width);
             }
             finally
             {
@@ -115,7 +115,7 @@ namespace dntcedit
                 if (Reg.ValueExists("Left"))
                     this.Left = Reg.ReadInteger("Left");
                 if (Reg.ValueExists("LeftWidth"))
-                    ((TControl)this.Panel4).Width = Reg.ReadInteger("LeftWidth");
+                    Panel4.Width = Reg.ReadInteger("LeftWidth");
             }
             finally
             {
@@ -132,8 +132,8 @@ namespace dntcedit
         /// </summary>
         public void FormResize(object Sender)
         {
-            ((TControl)this.btOK).Left = ((TControl)this.Panel2).Width / 2 - ((TControl)this.btOK).Width - 8;
-            ((TControl)this.btCancel).Left = ((TControl)this.Panel2).Width / 2 + 8;
+            btOK.Left = Panel2.Width / 2 - btOK.Width - 8;
+            btCancel.Left = Panel2.Width / 2 + 8;
         }
 
         /// <summary>
@@ -179,7 +179,7 @@ namespace dntcedit
         {
             for (int index = 0; index <= SrcLB.Items.Count - 1; index++)
             {
-                if (((TCustomListBox)SrcLB).get_Selected(index))
+                if (SrcLB.get_Selected(index))
                 {
                     DestLB.Items.Add(SrcLB.Items.get_Strings(index));
                     SrcLB.Items.Delete(index);

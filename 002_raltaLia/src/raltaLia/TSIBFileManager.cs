@@ -134,8 +134,8 @@ namespace raltaLia
 			
 			if (LCount > 0)
 			{
-				ba = System.Array.CreateInstance(typeof(System.Byte), (int)(LCount)) as byte[];
-				AStream.Read(ref ba, (int)(LCount));
+				ba = System.Array.CreateInstance(typeof(System.Byte), LCount) as byte[];
+				AStream.Read(ref ba, LCount);
 				s = Borland.Delphi.Ansi.Default.GetString(ba);
 				this.FFixedLanguages.Text = s;
 			}
@@ -155,19 +155,19 @@ namespace raltaLia
 				{
 					// On the first pass PosStore is 0, so the stream stays where the
 					// fixed-language text ended.
-					AStream.Position = (long)(PosStore);
+					AStream.Position = PosStore;
 				}
 				
 				AStream.Read(ref LCount, 2);
 				
-				ba = System.Array.CreateInstance(typeof(System.Byte), (int)(LCount)) as byte[];
-				AStream.Read(ref ba, (int)(LCount));
+				ba = System.Array.CreateInstance(typeof(System.Byte), LCount) as byte[];
+				AStream.Read(ref ba, LCount);
 				s = Borland.Delphi.Ansi.Default.GetString(ba);
 				this.Owners.Add(s);
 				AStream.Read(ref CompPos, 4);
 				PosStore = (uint)(AStream.Position);
 				
-				AStream.Position = (long)(CompPos);
+				AStream.Position = CompPos;
 				TsiCustomLang si = default(TsiCustomLang);
 				si = AStream.ReadComponent(null) as TsiCustomLang;
 				this.siList.Add(si);
@@ -489,11 +489,11 @@ namespace raltaLia
 				
 				for (i = 0; i <= (this.siList.Count - 1); i++)
 				{
-					AStream.Position = (long)(compPoss[i]);
+					AStream.Position = compPoss[i];
 					AStream.Write(ItemTableRef[i], 4);
 				}
 				// Leaves the position one byte before the end of the stream, not at the end.
-				AStream.Position = (long)(AStream.Size - 1);
+				AStream.Position = AStream.Size - 1;
 				
 			}
 			finally
@@ -574,8 +574,8 @@ namespace raltaLia
 			
 			if (PropLen > 0)
 			{
-				ba = System.Array.CreateInstance(typeof(System.Byte), (int)(PropLen)) as byte[];
-				AStream.Read(ref ba, (int)(PropLen));
+				ba = System.Array.CreateInstance(typeof(System.Byte), PropLen) as byte[];
+				AStream.Read(ref ba, PropLen);
 				s = Borland.Delphi.Ansi.Default.GetString(ba);
 				this.FFixedLanguages.Text = s;
 			}
@@ -590,8 +590,8 @@ namespace raltaLia
 				
 				AStream.Read(ref PropLen, 2);
 				
-				ba = System.Array.CreateInstance(typeof(System.Byte), (int)(PropLen)) as byte[];
-				AStream.Read(ref ba, (int)(PropLen));
+				ba = System.Array.CreateInstance(typeof(System.Byte), PropLen) as byte[];
+				AStream.Read(ref ba, PropLen);
 				s = Borland.Delphi.Ansi.Default.GetString(ba);
 				// Only the entry whose name matches AOwnerClassName exactly, with ordinal
 				// comparison, is loaded. A null name is compared as an empty string, so it matches
@@ -612,7 +612,7 @@ namespace raltaLia
 					
 					try
 					{
-						AStream.Position = (long)(PosStore);
+						AStream.Position = PosStore;
 						// FSIBLoading is set on both components while reading and merging, and it
 						// is reset in finally even when loading fails.
 						si.FSIBLoading = true;
@@ -733,7 +733,7 @@ namespace raltaLia
 			// A scratch component of the same class is created with no owner, then inserted into
 			// AComp's owner. It is filled from the file, and only the PropType list is copied into
 			// AComp.
-			AStorage = TComponentHelper.CreateFromClass(AComp.ClassType(), (System.ComponentModel.Component)null) as TsiCustomLang;
+			AStorage = TComponentHelper.CreateFromClass(AComp.ClassType(), null) as TsiCustomLang;
 			
 			try
 			{

@@ -237,7 +237,7 @@ namespace raltaLia
                                                 // a shift, and it is used again for "Properties"
                                                 // sub-objects below, so both places read
                                                 // sub-properties with the same kind set.
-                                                OPList = new TsiPropInfoList(bO, (Borland.Vcl.TTypeKinds)(int)(uint)Borland.Delphi.Units.System.ResizeSmallSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
+                                                OPList = new TsiPropInfoList(bO, (Borland.Vcl.TTypeKinds)(int)(uint)Borland.Delphi.Units.System.ResizeSmallSet((uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
                                                 try {
                                                     for (int SubIdx = 0; SubIdx < OPList.Count; SubIdx++) {
                                                         if (OPList[SubIdx] == null) {
@@ -709,7 +709,7 @@ namespace raltaLia
                                     }
                                 }
                                 else if (PropKind == Borland.Vcl.TTypeKind.tkClass && Borland.Delphi.Units.System.DelphiStringCompare(PList2[PropIdx].Name, "Properties") == 0) {
-                                    PList = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(Comp, PList2[PropIdx]), (Borland.Vcl.TTypeKinds)(int)(uint)Borland.Delphi.Units.System.ResizeSmallSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
+                                    PList = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(Comp, PList2[PropIdx]), (Borland.Vcl.TTypeKinds)(int)(uint)Borland.Delphi.Units.System.ResizeSmallSet((uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
                                     try {
                                         for (int K = 0; K < PList.Count; K++) {
                                             if (PList[K] == null) {

@@ -61,7 +61,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 					lS=MainStrs.get_Strings(i);
 					// The key is the text before the first FLangDelim. If the delimiter is
 					// missing, AnsiPos returns 0, so the length is -1 and the key comes out empty.
-					lValue=Borland.Delphi.Units.System.Copy(lS,1,Borland.Vcl.Units.SysUtils.AnsiPos((string)Borland.Delphi.Units.System.Char((char)FLangDelim),lS)-1);
+					lValue=Borland.Delphi.Units.System.Copy(lS,1,Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.Units.System.Char((char)FLangDelim), lS)-1);
 					// Collection and item keys contain brackets, which would be read as section
 					// headers in the INI text. They are stored as '-' and '+', and
 					// LoadLanguageByProp maps them back.
@@ -77,7 +77,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 					}
 					// Drops the key and the first delimiter, leaving only the per-language values.
 					// Those values are then rejoined with the caller's Delimiter.
-					Borland.Delphi.Units.System.Delete(ref lS,1,Borland.Vcl.Units.SysUtils.AnsiPos((string)Borland.Delphi.Units.System.Char((char)FLangDelim),lS));
+					Borland.Delphi.Units.System.Delete(ref lS,1,Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.Units.System.Char((char)FLangDelim), lS));
 					lS=raltaLia.Units.raltaLia.ReplaceStr(lS,Borland.Delphi.Units.System.Char((char)FLangDelim),Delimiter,true);
 					// Each CR or LF is swapped for a control character, so one value stays on one
 					// INI line.
@@ -90,7 +90,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 					}
 					// Keys are the owner's class name plus "." plus the item key. Example:
 					// "TForm1.Button1.Caption".
-					OldMemIni.WriteString(PropName,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+"."+lValue,lS);
+					OldMemIni.WriteString(PropName,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this)))+"."+lValue,lS);
 				}
 				OldMemIni.GetStrings(lTmpStr);
 				// Index of the first line after this property's section header. When the header is
@@ -102,7 +102,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 				while ( i < lTmpStr.Count-1 )
 				{
 					AnsiString OwnerPrefix;
-					OwnerPrefix.Data=Borland.Delphi.Units.System.BytesOf(Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))+".");
+					OwnerPrefix.Data=Borland.Delphi.Units.System.BytesOf(Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner(this))+".");
 					AnsiString Line;
 					Line.Data=Borland.Delphi.Units.System.BytesOf(lTmpStr.get_Strings(i));
 					if ( Borland.Vcl.Units.SysUtils.AnsiPos(OwnerPrefix,Line) == 1 )
@@ -209,10 +209,10 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 			Sections.Clear();
 			Delim=Storage.ReadString("Options","Delimiter","~!@#");
 			Storage.ReadSection("Extended",Sections);
-			cb=Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).Length;
+			cb=Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this))).Length;
 			for ( i=0; i <= Sections.Count-1; i++ )
 			{
-				if ( Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+".",Sections.get_Strings(i)) == 1 )
+				if ( Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this)))+".",Sections.get_Strings(i)) == 1 )
 				{
 					// This skips keys that end in "_TypeKind". The 9 is the length of that suffix.
 					if ( Borland.Vcl.Units.SysUtils.AnsiPos("_TypeKind",Sections.get_Strings(i)) != ( Sections.get_Strings(i) == null ? 0 : Sections.get_Strings(i).Length )-9+1 )
@@ -277,8 +277,8 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 			for ( i=0; i <= FExtendedTranslations.Count-1; i++ )
 			{
 				RepVal=raltaLia.Units.raltaLia.ReplaceStr(FExtendedTranslations[i].Values,Borland.Delphi.Units.System.Char((char)FLangDelim),Delimiter,true);
-				Storage.WriteString("Extended",Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+"."+FExtendedTranslations[i].Identifier,RepVal);
-				Storage.WriteString("Extended",Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+"."+FExtendedTranslations[i].Identifier+"_TypeKind",Borland.Vcl.Units.TypInfo.GetEnumName(typeof(TTypeKind),(byte)FExtendedTranslations[i].PropertyType));
+				Storage.WriteString("Extended",Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this)))+"."+FExtendedTranslations[i].Identifier,RepVal);
+				Storage.WriteString("Extended",Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this)))+"."+FExtendedTranslations[i].Identifier+"_TypeKind",Borland.Vcl.Units.TypInfo.GetEnumName(typeof(TTypeKind),(byte)FExtendedTranslations[i].PropertyType));
 			}
 			Storage.GetStrings(Strings);
 			AStream.Size=0;
@@ -600,7 +600,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 		FileManager=new TSIBFileManager();
 		try
 		{
-			FileManager.LoadPropFromFile(PropType,FileName,this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))));
+			FileManager.LoadPropFromFile(PropType,FileName,this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this))));
 			if ( PropType == TStringsType.stStrings )
 				UpdateStrCollections();
 		}
@@ -619,7 +619,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 		TSIBFileManager FileManager;
 		bool SameFile;
 		
-		if ( Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this) != null )
+		if ( Borland.Vcl.TComponentHelper.get_Owner(this) != null )
 		{
 			SameFile=false;
 			if ( FLangDispatcher != null && FLangDispatcher.FSIBManager != null )
@@ -631,13 +631,13 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 				SameFile=Borland.Vcl.Units.SysUtils.AnsiCompareText(DispatcherFile,RequestedFile) == 0;
 			}
 			if ( SameFile )
-				FLangDispatcher.FSIBManager.LoadFromFile(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))),FileName);
+				FLangDispatcher.FSIBManager.LoadFromFile(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this))),FileName);
 			else
 			{
 				FileManager=new TSIBFileManager();
 				try
 				{
-					FileManager.LoadFromFile(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))),FileName);
+					FileManager.LoadFromFile(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this))),FileName);
 				}
 				finally
 				{
@@ -653,12 +653,12 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 	{
 		TSIBFileManager FileManager;
 		
-		if ( Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this) != null )
+		if ( Borland.Vcl.TComponentHelper.get_Owner(this) != null )
 		{
 			FileManager=new TSIBFileManager();
 			try
 			{
-				FileManager.LoadFromStream(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))),AStream);
+				FileManager.LoadFromStream(this,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this))),AStream);
 			}
 			finally
 			{
@@ -735,7 +735,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 						for ( i=0; i <= Source.Count-1; i++ )
 						{
 							Str=Source.get_Strings(i);
-							if ( Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)))+".",Str) == 1 )
+							if ( Borland.Vcl.Units.SysUtils.AnsiPos(Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this)))+".",Str) == 1 )
 							{
 								if ( PropType == TStringsType.stCollections || PropType == TStringsType.stListView_TreeView_Items )
 								{
@@ -757,7 +757,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 									Borland.Delphi.Units.System.Delete(ref S,cc,65535);
 								// Removes the class name and the "." so the key matches the format
 								// of the in-memory list.
-								Borland.Delphi.Units.System.Delete(ref Str,1,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference((object)Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).Length+1);
+								Borland.Delphi.Units.System.Delete(ref Str,1,Borland.Delphi.TObjectHelper.ClassName(Borland.Delphi.Units.System.GetClassReference(Borland.Vcl.TComponentHelper.get_Owner(this))).Length+1);
 								Finded=false;
 								for ( j=0; j <= Dest.Count-1; j++ )
 								{
@@ -861,7 +861,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
                 // translations. They are read below through the untrimmed key.
                 if (Borland.Vcl.Units.SysUtils.AnsiPos("_TypeKind", key) != ((key?.Length ?? 0) - 9) + 1)
                 {
-                  value = ((Borland.Vcl.TStrings)sectionValues).get_Strings(keyIndex);
+                  value = sectionValues.get_Strings(keyIndex);
                   // Each value holds every language's text joined by the file delimiter, in file
                   // order. Dropping langIndex-1 leading segments leaves this language's text
                   // first. For langIndex 3 and "a~!@#b~!@#c", two passes leave "c". If a segment
@@ -929,7 +929,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
         {
           iniFile.Free();
           sectionKeys.Free();
-          ((Borland.Vcl.TStrings)sectionValues).Free();
+          sectionValues.Free();
         }
       }
     }
@@ -961,7 +961,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
     {
       if (Borland.Vcl.Units.SysUtils.FileExists(FileName))
       {
-        Borland.Vcl.TFileStream stream = new Borland.Vcl.TFileStream(FileName, (ushort)(0));
+        Borland.Vcl.TFileStream stream = new Borland.Vcl.TFileStream(FileName, 0);
         try
         {
           this.LoadExtendedFromStream(stream, CanRewrite);
@@ -992,11 +992,11 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
       {
         // An existing file is opened with mode 2 and new ones are created with mode 65535. The
         // stream must be freed even if saving fails.
-        stream = new Borland.Vcl.TFileStream(FileName, (ushort)(2));
+        stream = new Borland.Vcl.TFileStream(FileName, 2);
       }
       else
       {
-        stream = new Borland.Vcl.TFileStream(FileName, (ushort)(65535));
+        stream = new Borland.Vcl.TFileStream(FileName, 65535);
       }
       try
       {

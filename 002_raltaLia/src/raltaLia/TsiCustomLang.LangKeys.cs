@@ -185,7 +185,7 @@ namespace raltaLia
 		private static void PadLanguageLines([In] TsiCustomLang Self, [In] TStrings AList)
 		{
 			string delim = Convert.ToString((char)Self.FLangDelim);
-			int delimCode = (int)Self.FLangDelim;
+			int delimCode = Self.FLangDelim;
 			byte[] delimSet = new byte[32];
 			// Sets the bit for the delimiter character in a 256-bit (32-byte) set, byte = code / 8
 			// and bit = code mod 8. For example, code 124 sets bit 4 of byte 15.

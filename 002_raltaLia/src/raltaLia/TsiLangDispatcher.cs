@@ -46,7 +46,7 @@ namespace raltaLia
 
     public TsiLangDispatcher(Component AOwner)
     {
-      TComponentHelper.Create((Component)this, AOwner);
+      TComponentHelper.Create(this, AOwner);
       FSIComponents = new TList();
       FTestModeInfo = new TTestModeInfo();
       FSIBManager = null;
@@ -134,7 +134,7 @@ namespace raltaLia
 
     protected internal virtual void Notification(Component AComponent, TOperation Operation)
     {
-      TComponentHelper.Notification((Component)this, AComponent, Operation);
+      TComponentHelper.Notification(this, AComponent, Operation);
       if (Operation == TOperation.opRemove && AComponent is TsiCustomLang)
       {
         RemovePossibleReference(AComponent as TsiCustomLang);
@@ -148,7 +148,7 @@ namespace raltaLia
 
     protected internal virtual void Loaded()
     {
-      TComponentHelper.Loaded((Component)this);
+      TComponentHelper.Loaded(this);
       if (FActLang > FNumLang)
       {
         FActLang = FNumLang;
@@ -467,44 +467,44 @@ namespace raltaLia
     // ---------------------------------------------------------------------------------------
     // TComponent
 
-    public void FreeNotification(Component AComponent) => TComponentHelper.FreeNotification((Component)this, AComponent);
+    public void FreeNotification(Component AComponent) => TComponentHelper.FreeNotification(this, AComponent);
 
-    public void Free() => TObjectHelper.Free((object)this);
+    public void Free() => TObjectHelper.Free(this);
 
-    void IVclComponent.SetName(string NewName) => TComponentHelper.SetName((Component)this, NewName);
+    void IVclComponent.SetName(string NewName) => TComponentHelper.SetName(this, NewName);
 
-    void IVclComponent.GetChildren(TGetChildProc Proc, Component Root) => TComponentHelper.GetChildren((Component)this, Proc, Root);
+    void IVclComponent.GetChildren(TGetChildProc Proc, Component Root) => TComponentHelper.GetChildren(this, Proc, Root);
 
-    Component IVclComponent.GetChildOwner() => TComponentHelper.GetChildOwner((Component)this);
+    Component IVclComponent.GetChildOwner() => TComponentHelper.GetChildOwner(this);
 
-    Component IVclComponent.GetChildParent() => TComponentHelper.GetChildParent((Component)this);
+    Component IVclComponent.GetChildParent() => TComponentHelper.GetChildParent(this);
 
-    void IVclComponent.PaletteCreated() => TComponentHelper.PaletteCreated((Component)this);
+    void IVclComponent.PaletteCreated() => TComponentHelper.PaletteCreated(this);
 
-    void IVclComponent.ReadState(TReader Reader) => TComponentHelper.ReadState((Component)this, Reader);
+    void IVclComponent.ReadState(TReader Reader) => TComponentHelper.ReadState(this, Reader);
 
-    void IVclComponent.SetChildOrder(Component Child, int Order) => TComponentHelper.SetChildOrder((Component)this, Child, Order);
+    void IVclComponent.SetChildOrder(Component Child, int Order) => TComponentHelper.SetChildOrder(this, Child, Order);
 
-    void IVclComponent.Updating() => TComponentHelper.Updating((Component)this);
+    void IVclComponent.Updating() => TComponentHelper.Updating(this);
 
-    void IVclComponent.Updated() => TComponentHelper.Updated((Component)this);
+    void IVclComponent.Updated() => TComponentHelper.Updated(this);
 
     void IVclComponent.ValidateRename(Component AComponent, string CurName, string NewName)
     {
-      TComponentHelper.ValidateRename((Component)this, AComponent, CurName, NewName);
+      TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
     }
 
-    void IVclComponent.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer((Component)this, AComponent);
+    void IVclComponent.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
 
-    void IVclComponent.ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert((Component)this, AComponent);
+    void IVclComponent.ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
 
-    void IVclComponent.WriteState(TWriter Writer) => TComponentHelper.WriteState((Component)this, Writer);
+    void IVclComponent.WriteState(TWriter Writer) => TComponentHelper.WriteState(this, Writer);
 
-    void IVclPersistent.AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo((MarshalByRefObject)this, Dest);
+    void IVclPersistent.AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo(this, Dest);
 
-    void IVclPersistent.DefineProperties(TFiler Filer) => TComponentHelper.DefineProperties((Component)this, Filer);
+    void IVclPersistent.DefineProperties(TFiler Filer) => TComponentHelper.DefineProperties(this, Filer);
 
-    MarshalByRefObject IVclPersistent.GetOwner() => TComponentHelper.GetOwner((Component)this);
+    MarshalByRefObject IVclPersistent.GetOwner() => TComponentHelper.GetOwner(this);
 
     [CLSCompliant(false)]
     [ComVisible(false)]

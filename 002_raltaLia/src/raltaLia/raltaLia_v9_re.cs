@@ -133,10 +133,10 @@ public TsiExtendedItem(Borland.Vcl.TCollection Collection) : base(Collection) {
     FRelComponent = null;
   }
 }
-[System.ComponentModel.Browsable(false)]public System.ComponentModel.Component RelComponent { get { System.ComponentModel.Component Result = FRelComponent; return (System.ComponentModel.Component)Result; } [param: System.Runtime.InteropServices.In]set { SetRelComponent(value); } }
-[System.ComponentModel.Browsable(true)]public Boolean IsRoot { get { Boolean Result = GetIsRoot(); return (Boolean)Result; } }
-[System.ComponentModel.Browsable(true)]public string Identifier { get { String Result = GetIdentifier(); return (string)Result; } [param: System.Runtime.InteropServices.In]set { SetIdentifier(value); } }
-[System.ComponentModel.Browsable(true)]public Borland.Vcl.TTypeKind PropertyType { get { Borland.Vcl.TTypeKind Result = FPropertyType; return (Borland.Vcl.TTypeKind)Result; } [param: System.Runtime.InteropServices.In]set { SetPropertyType(value); } }
+[System.ComponentModel.Browsable(false)]public System.ComponentModel.Component RelComponent { get { System.ComponentModel.Component Result = FRelComponent; return Result; } [param: System.Runtime.InteropServices.In]set { SetRelComponent(value); } }
+[System.ComponentModel.Browsable(true)]public Boolean IsRoot { get { Boolean Result = GetIsRoot(); return Result; } }
+[System.ComponentModel.Browsable(true)]public string Identifier { get { String Result = GetIdentifier(); return Result; } [param: System.Runtime.InteropServices.In]set { SetIdentifier(value); } }
+[System.ComponentModel.Browsable(true)]public Borland.Vcl.TTypeKind PropertyType { get { Borland.Vcl.TTypeKind Result = FPropertyType; return Result; } [param: System.Runtime.InteropServices.In]set { SetPropertyType(value); } }
 public string Values
 {
 get
@@ -212,7 +212,7 @@ public class TsiStringsCollectionItem : Borland.Vcl.TCollectionItem {
   /// FValues stays owned by this item.
   /// </summary>
   internal void SetValues(Borland.Vcl.TStrings Value) {
-      FValues.Assign(Value as System.MarshalByRefObject);
+      FValues.Assign(Value);
   }
 
 public TsiStringsCollectionItem(Borland.Vcl.TCollection Collection) : base(Collection) {
@@ -233,8 +233,8 @@ public override void Destroy() {
       this.Disposed_ = true;
     }
 }
-[System.ComponentModel.Browsable(false)]public Borland.Vcl.TStrings Values { get { Borland.Vcl.TStrings Result = FValues; return (Borland.Vcl.TStrings)Result; } [param: System.Runtime.InteropServices.In]set { SetValues(value); } }
-[System.ComponentModel.Browsable(false)]public System.String ID { get { System.String Result = FID; return (System.String)Result; } set { FID = value; } }
+[System.ComponentModel.Browsable(false)]public Borland.Vcl.TStrings Values { get { Borland.Vcl.TStrings Result = FValues; return Result; } [param: System.Runtime.InteropServices.In]set { SetValues(value); } }
+[System.ComponentModel.Browsable(false)]public System.String ID { get { System.String Result = FID; return Result; } set { FID = value; } }
 
 static TsiStringsCollectionItem() {
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);
@@ -265,7 +265,7 @@ public partial class TsiPropInfoList : System.IDisposable {
   protected internal Boolean Disposed_;
   internal System.Reflection.MemberInfo Get(Int32 Index) {
       System.Reflection.MemberInfo Result = FList[Index];
-      return (System.Reflection.MemberInfo)Result;
+      return Result;
   }
 
 /// <summary>
@@ -325,7 +325,7 @@ public void Delete(Int32 Index) {
 /// </summary>
 public void Intersect(raltaLia.TsiPropInfoList List) { for (var I = FCount - 1; I >= 0; I--) if (!List.Contains(FList[I])) Delete(I);
 }
-[System.ComponentModel.Browsable(false)]public Int32 Count { get { Int32 Result = FCount; return (Int32)Result; } }
+[System.ComponentModel.Browsable(false)]public Int32 Count { get { Int32 Result = FCount; return Result; } }
 [System.Runtime.CompilerServices.IndexerName("Items")] [System.ComponentModel.Browsable(false)] public System.Reflection.MemberInfo this[Int32 Index] { get { return Get(Index); } }
 
   public void Free() { Borland.Delphi.TObjectHelper.Free(this); }
@@ -507,13 +507,13 @@ public override void Destroy() {
       this.Disposed_ = true;
     }
 }
-[System.ComponentModel.DefaultValue(-16777200)][System.ComponentModel.Browsable(true)]public Borland.Vcl.TColor ShadowColor { get { Borland.Vcl.TColor Result = FShadowColor; return (Borland.Vcl.TColor)Result; } set { SetShadowColor(value); } }
-[System.ComponentModel.DefaultValue(-16777196)][System.ComponentModel.Browsable(true)]public Borland.Vcl.TColor ThreeDColor { get { Borland.Vcl.TColor Result = FThreeDColor; return (Borland.Vcl.TColor)Result; } set { SetThreeDColor(value); } }
-[System.ComponentModel.DefaultValue(2)][System.ComponentModel.Browsable(true)]public Int32 ShadowDepth { get { Int32 Result = FShadowDepth; return (Int32)Result; } set { SetShadowDepth(value); } }
-[System.ComponentModel.DefaultValue(-1)][System.ComponentModel.Browsable(true)]public Int32 WidthDepth { get { Int32 Result = FWidthDepth; return (Int32)Result; } set { SetWidthDepth(value); } }
-[System.ComponentModel.DefaultValue((Int16)0)][System.ComponentModel.Browsable(true)]public System.Boolean ShadowUp { get { System.Boolean Result = FShadowUp; return (System.Boolean)Result; } set { SetShadowUp(value); } }
-[System.ComponentModel.DefaultValue((Int16)0)][System.ComponentModel.Browsable(true)]public System.Boolean ThreeDLeft { get { System.Boolean Result = FThreeDLeft; return (System.Boolean)Result; } set { SetThreeDLeft(value); } }
-[System.ComponentModel.DefaultValue((Int16)2)][System.ComponentModel.Browsable(true)]public raltaLia.TTextStyle TextStyle { get { raltaLia.TTextStyle Result = FTextStyle; return (raltaLia.TTextStyle)Result; } set { SetTextStyle(value); } }
+[System.ComponentModel.DefaultValue(-16777200)][System.ComponentModel.Browsable(true)]public Borland.Vcl.TColor ShadowColor { get { Borland.Vcl.TColor Result = FShadowColor; return Result; } set { SetShadowColor(value); } }
+[System.ComponentModel.DefaultValue(-16777196)][System.ComponentModel.Browsable(true)]public Borland.Vcl.TColor ThreeDColor { get { Borland.Vcl.TColor Result = FThreeDColor; return Result; } set { SetThreeDColor(value); } }
+[System.ComponentModel.DefaultValue(2)][System.ComponentModel.Browsable(true)]public Int32 ShadowDepth { get { Int32 Result = FShadowDepth; return Result; } set { SetShadowDepth(value); } }
+[System.ComponentModel.DefaultValue(-1)][System.ComponentModel.Browsable(true)]public Int32 WidthDepth { get { Int32 Result = FWidthDepth; return Result; } set { SetWidthDepth(value); } }
+[System.ComponentModel.DefaultValue((Int16)0)][System.ComponentModel.Browsable(true)]public System.Boolean ShadowUp { get { System.Boolean Result = FShadowUp; return Result; } set { SetShadowUp(value); } }
+[System.ComponentModel.DefaultValue((Int16)0)][System.ComponentModel.Browsable(true)]public System.Boolean ThreeDLeft { get { System.Boolean Result = FThreeDLeft; return Result; } set { SetThreeDLeft(value); } }
+[System.ComponentModel.DefaultValue((Int16)2)][System.ComponentModel.Browsable(true)]public raltaLia.TTextStyle TextStyle { get { raltaLia.TTextStyle Result = FTextStyle; return Result; } set { SetTextStyle(value); } }
 
 static TsiLabel() {
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(raltaLia.Units.raltaLia).TypeHandle);

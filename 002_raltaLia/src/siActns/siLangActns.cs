@@ -15,7 +15,7 @@ namespace siActns
 		/// </summary>
 		internal void SetsiLang(raltaLia.TsiCustomLang Value)
 		{
-			if ((object)Value != FsiLang)
+			if (Value != FsiLang)
 			{
 				FsiLang = Value;
 				if (Value != null)
@@ -29,7 +29,7 @@ namespace siActns
 		}
 		internal void SetsiLangDispatcher([In] raltaLia.TsiLangDispatcher Value)
 		{
-			if ((object)Value != FsiLangDispatcher)
+			if (Value != FsiLangDispatcher)
 			{
 				FsiLangDispatcher = Value;
 				if (Value != null)
@@ -102,11 +102,11 @@ namespace siActns
 		protected internal override void Notification(Component AComponent, TOperation Operation)
 		{
 			base.Notification(AComponent, Operation);
-			if (Operation == TOperation.opRemove && (object)AComponent == siLang)
+			if (Operation == TOperation.opRemove && AComponent == siLang)
 			{
 				siLang = null;
 			}
-			if (Operation == TOperation.opRemove && (object)AComponent == siLangDispatcher)
+			if (Operation == TOperation.opRemove && AComponent == siLangDispatcher)
 			{
 				siLangDispatcher = null;
 			}
@@ -189,7 +189,7 @@ namespace siActns
 				}
 				else
 				{
-					sl = GetsiLang(Target) as raltaLia.TsiCustomLang;
+					sl = GetsiLang(Target);
 				}
 			}
 			else
@@ -225,7 +225,7 @@ namespace siActns
 				}
 				else
 				{
-					sl = GetsiLang(Target) as raltaLia.TsiCustomLang;
+					sl = GetsiLang(Target);
 				}
 			}
 			else

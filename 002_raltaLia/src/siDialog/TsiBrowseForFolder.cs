@@ -73,12 +73,12 @@ namespace siDialog
 
     protected internal virtual void Notification(Component AComponent, TOperation Operation)
     {
-      TComponentHelper.Notification((Component) this, AComponent, Operation);
+      TComponentHelper.Notification(this, AComponent, Operation);
       // Only the removal of the linked language component matters here. Clearing the reference
       // stops DoShow from touching a component that is being destroyed.
-      if (Operation != TOperation.opRemove || !object.Equals((object) AComponent, (object) this.FsiCustomLang))
+      if (Operation != TOperation.opRemove || !object.Equals(AComponent, FsiCustomLang))
         return;
-      this.FsiCustomLang = (TsiCustomLang) null;
+      this.FsiCustomLang = null;
     }
 
     void IVclComponent.Notification(
@@ -100,9 +100,9 @@ namespace siDialog
       [MethodImpl(MethodImplOptions.Synchronized)] remove
       {
         // Removing clears the handler only when it is the same delegate that is stored now.
-        if ((object) this.get_OnShow() != (object) value)
+        if (this.get_OnShow() != (object) value)
           return;
-        this.set_OnShow((TNotifyEvent) null);
+        this.set_OnShow(null);
       }
     }
 
@@ -124,14 +124,14 @@ namespace siDialog
         Borland.Vcl.Units.Windows.SetDlgItemText(this.FHandle, 14150, this.FsiCustomLang.GetTextFrom(this.FsiCustomLang.DlgsCaptions, "New Folder", true));
         Borland.Vcl.Units.Windows.SetDlgItemText(this.FHandle, 14152, this.FsiCustomLang.GetTextFrom(this.FsiCustomLang.DlgsCaptions, "Folder:", true));
         // The owner's font is applied only when the language component is owned by a TForm.
-        if (TComponentHelper.get_Owner((Component) this.FsiCustomLang) is TForm owner)
+        if (TComponentHelper.get_Owner(FsiCustomLang) is TForm owner)
         {
           int index = 0;
           do
           {
             // Sends the font to exactly four dialog controls, taken from the first four entries of
             // FolderControlsArray.
-            Borland.Vcl.Units.Windows.SendDlgItemMessage(this.FHandle, Units.siDialog.FolderControlsArray[index], 48U, (int) owner.Font.Handle, 1);
+            Borland.Vcl.Units.Windows.SendDlgItemMessage(this.FHandle, Units.siDialog.FolderControlsArray[index], 48U, owner.Font.Handle, 1);
             ++index;
           }
           while (index != 4);
@@ -141,7 +141,7 @@ namespace siDialog
       // localized texts.
       if (this.FOnShow == null)
         return;
-      this.FOnShow((object) this);
+      this.FOnShow(this);
     }
 
     protected internal void DoSelectionChanged(IntPtr PIDL)
@@ -155,7 +155,7 @@ namespace siDialog
         Borland.Vcl.Units.ShlObj.SHGetPathFromIDList(PIDL, hglobal);
         // The handler gets the raw PIDL as well as the path string, so it still has the item when
         // that item has no file-system path.
-        this.FOnSelectionChanged((object) this, Marshal.PtrToStringAuto(hglobal), PIDL);
+        this.FOnSelectionChanged(this, Marshal.PtrToStringAuto(hglobal), PIDL);
       }
       finally
       {
@@ -167,7 +167,7 @@ namespace siDialog
     {
       if (this.FOnValidateFailed == null)
         return;
-      this.FOnValidateFailed((object) this, Path);
+      this.FOnValidateFailed(this, Path);
     }
 
     /// <summary>
@@ -192,7 +192,7 @@ namespace siDialog
     {
       // Defaults: the browse tree is rooted at the desktop and only file-system folders are
       // returned.
-      TComponentHelper.Create((Component) this, AOwner);
+      TComponentHelper.Create(this, AOwner);
       this.FSelectedPIDL = IntPtr.Zero;
       this.FRootFolder = TCSIDL.csDesktop;
       this.FFlags = TBIFlags.ReturnFSAncestors | TBIFlags.ReturnOnlyFSDirs;
@@ -367,9 +367,9 @@ namespace siDialog
 
       [MethodImpl(MethodImplOptions.Synchronized)] remove
       {
-        if ((object) this.get_OnSelectionChanged() != (object) value)
+        if (this.get_OnSelectionChanged() != (object) value)
           return;
-        this.set_OnSelectionChanged((TSelectionChangedEvent) null);
+        this.set_OnSelectionChanged(null);
       }
     }
 
@@ -392,14 +392,14 @@ namespace siDialog
 
       [MethodImpl(MethodImplOptions.Synchronized)] remove
       {
-        if ((object) this.get_OnValidateFailed() != (object) value)
+        if (this.get_OnValidateFailed() != (object) value)
           return;
-        this.set_OnValidateFailed((TValidateFailedEvent) null);
+        this.set_OnValidateFailed(null);
       }
     }
 
     [return: TComponentName]
-    protected internal string GetName() => TComponentHelper.GetName((Component) this);
+    protected internal string GetName() => TComponentHelper.GetName(this);
 
     [SpecialName]
     [return: TComponentName]
@@ -411,7 +411,7 @@ namespace siDialog
 
     protected internal virtual void SetName([In] [TComponentName] string NewName)
     {
-      TComponentHelper.SetName((Component) this, NewName);
+      TComponentHelper.SetName(this, NewName);
     }
 
     void IVclComponent.SetName(string NewName)
@@ -422,10 +422,10 @@ namespace siDialog
     [SpecialName]
     public void set_Name([In] [TComponentName] string NewName) => this.SetName(NewName);
 
-    public bool stored_Name() => TComponentHelper.stored_Name((Component) this);
+    public bool stored_Name() => TComponentHelper.stored_Name(this);
 
     [return: Variant]
-    protected internal object GetTag() => TComponentHelper.GetTag((Component) this);
+    protected internal object GetTag() => TComponentHelper.GetTag(this);
 
     [Browsable(true)]
     [Variant]
@@ -440,16 +440,16 @@ namespace siDialog
       [param: Variant] set => this.SetTag(value);
     }
 
-    protected internal void SetTag([Variant] object Value) => TComponentHelper.SetTag((Component) this, Value);
+    protected internal void SetTag([Variant] object Value) => TComponentHelper.SetTag(this, Value);
 
     protected internal void ChangeName([In] [TComponentName] string NewName)
     {
-      TComponentHelper.ChangeName((Component) this, NewName);
+      TComponentHelper.ChangeName(this, NewName);
     }
 
     protected internal virtual void DefineProperties(TFiler Filer)
     {
-      TComponentHelper.DefineProperties((Component) this, Filer);
+      TComponentHelper.DefineProperties(this, Filer);
     }
 
     void IVclPersistent.DefineProperties(TFiler Filer)
@@ -459,7 +459,7 @@ namespace siDialog
 
     protected internal virtual void GetChildren(TGetChildProc Proc, Component Root)
     {
-      TComponentHelper.GetChildren((Component) this, Proc, Root);
+      TComponentHelper.GetChildren(this, Proc, Root);
     }
 
     void IVclComponent.GetChildren(TGetChildProc Proc, Component Root)
@@ -467,51 +467,51 @@ namespace siDialog
       this.GetChildren(Proc, Root);
     }
 
-    protected internal virtual Component GetChildOwner() => TComponentHelper.GetChildOwner((Component) this);
+    protected internal virtual Component GetChildOwner() => TComponentHelper.GetChildOwner(this);
 
     Component IVclComponent.GetChildOwner() => this.GetChildOwner();
 
-    protected internal virtual Component GetChildParent() => TComponentHelper.GetChildParent((Component) this);
+    protected internal virtual Component GetChildParent() => TComponentHelper.GetChildParent(this);
 
     Component IVclComponent.GetChildParent() => this.GetChildParent();
 
-    protected internal virtual MarshalByRefObject GetOwner() => TComponentHelper.GetOwner((Component) this);
+    protected internal virtual MarshalByRefObject GetOwner() => TComponentHelper.GetOwner(this);
 
     MarshalByRefObject IVclPersistent.GetOwner() => this.GetOwner();
 
-    protected internal TComponentSite GetSiteObject() => TComponentHelper.GetSiteObject((Component) this);
+    protected internal TComponentSite GetSiteObject() => TComponentHelper.GetSiteObject(this);
 
     protected internal void HandleDisposed(object Sender, EventArgs Args)
     {
-      TComponentHelper.HandleDisposed((Component) this, Sender, Args);
+      TComponentHelper.HandleDisposed(this, Sender, Args);
     }
 
-    protected internal virtual void Loaded() => TComponentHelper.Loaded((Component) this);
+    protected internal virtual void Loaded() => TComponentHelper.Loaded(this);
 
     void IVclComponent.Loaded() => this.Loaded();
 
-    protected internal virtual void PaletteCreated() => TComponentHelper.PaletteCreated((Component) this);
+    protected internal virtual void PaletteCreated() => TComponentHelper.PaletteCreated(this);
 
     void IVclComponent.PaletteCreated() => this.PaletteCreated();
 
-    protected internal virtual void ReadState(TReader Reader) => TComponentHelper.ReadState((Component) this, Reader);
+    protected internal virtual void ReadState(TReader Reader) => TComponentHelper.ReadState(this, Reader);
 
     void IVclComponent.ReadState(TReader Reader) => this.ReadState(Reader);
 
-    protected internal void SetAncestor(bool Value) => TComponentHelper.SetAncestor((Component) this, Value);
+    protected internal void SetAncestor(bool Value) => TComponentHelper.SetAncestor(this, Value);
 
     protected internal void SetDesigning(bool Value, [DefaultParameterValue(true)] bool SetChildren)
     {
-      TComponentHelper.SetDesigning((Component) this, Value, SetChildren);
+      TComponentHelper.SetDesigning(this, Value, SetChildren);
     }
 
-    protected internal void SetInline(bool Value) => TComponentHelper.SetInline((Component) this, Value);
+    protected internal void SetInline(bool Value) => TComponentHelper.SetInline(this, Value);
 
-    protected internal void SetDesignInstance(bool Value) => TComponentHelper.SetDesignInstance((Component) this, Value);
+    protected internal void SetDesignInstance(bool Value) => TComponentHelper.SetDesignInstance(this, Value);
 
     protected internal virtual void SetChildOrder(Component Child, int Order)
     {
-      TComponentHelper.SetChildOrder((Component) this, Child, Order);
+      TComponentHelper.SetChildOrder(this, Child, Order);
     }
 
     void IVclComponent.SetChildOrder(Component Child, int Order)
@@ -519,11 +519,11 @@ namespace siDialog
       this.SetChildOrder(Child, Order);
     }
 
-    protected internal virtual void Updating() => TComponentHelper.Updating((Component) this);
+    protected internal virtual void Updating() => TComponentHelper.Updating(this);
 
     void IVclComponent.Updating() => this.Updating();
 
-    protected internal virtual void Updated() => TComponentHelper.Updated((Component) this);
+    protected internal virtual void Updated() => TComponentHelper.Updated(this);
 
     void IVclComponent.Updated() => this.Updated();
 
@@ -532,7 +532,7 @@ namespace siDialog
       [In] string CurName,
       [In] string NewName)
     {
-      TComponentHelper.ValidateRename((Component) this, AComponent, CurName, NewName);
+      TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
     }
 
     void IVclComponent.ValidateRename(
@@ -545,7 +545,7 @@ namespace siDialog
 
     protected internal virtual void ValidateContainer(Component AComponent)
     {
-      TComponentHelper.ValidateContainer((Component) this, AComponent);
+      TComponentHelper.ValidateContainer(this, AComponent);
     }
 
     void IVclComponent.ValidateContainer(Component AComponent)
@@ -555,7 +555,7 @@ namespace siDialog
 
     protected internal virtual void ValidateInsert(Component AComponent)
     {
-      TComponentHelper.ValidateInsert((Component) this, AComponent);
+      TComponentHelper.ValidateInsert(this, AComponent);
     }
 
     void IVclComponent.ValidateInsert(Component AComponent)
@@ -563,48 +563,48 @@ namespace siDialog
       this.ValidateInsert(AComponent);
     }
 
-    protected internal virtual void WriteState(TWriter Writer) => TComponentHelper.WriteState((Component) this, Writer);
+    protected internal virtual void WriteState(TWriter Writer) => TComponentHelper.WriteState(this, Writer);
 
     void IVclComponent.WriteState(TWriter Writer) => this.WriteState(Writer);
 
-    public void DestroyComponents() => TComponentHelper.DestroyComponents((Component) this);
+    public void DestroyComponents() => TComponentHelper.DestroyComponents(this);
 
-    public void Destroying() => TComponentHelper.Destroying((Component) this);
+    public void Destroying() => TComponentHelper.Destroying(this);
 
-    public virtual bool ExecuteAction(TBasicAction Action) => TComponentHelper.ExecuteAction((Component) this, Action);
+    public virtual bool ExecuteAction(TBasicAction Action) => TComponentHelper.ExecuteAction(this, Action);
 
-    public Component FindComponent([In] string AName) => TComponentHelper.FindComponent((Component) this, AName);
+    public Component FindComponent([In] string AName) => TComponentHelper.FindComponent(this, AName);
 
-    public void FreeNotification(Component AComponent) => TComponentHelper.FreeNotification((Component) this, AComponent);
+    public void FreeNotification(Component AComponent) => TComponentHelper.FreeNotification(this, AComponent);
 
     public void RemoveFreeNotification(Component AComponent)
     {
-      TComponentHelper.RemoveFreeNotification((Component) this, AComponent);
+      TComponentHelper.RemoveFreeNotification(this, AComponent);
     }
 
-    public TComponentEnumerator GetEnumerator() => TComponentHelper.GetEnumerator((Component) this);
+    public TComponentEnumerator GetEnumerator() => TComponentHelper.GetEnumerator(this);
 
-    public virtual Component GetParentComponent() => TComponentHelper.GetParentComponent((Component) this);
+    public virtual Component GetParentComponent() => TComponentHelper.GetParentComponent(this);
 
-    public virtual string GetNamePath() => TComponentHelper.GetNamePath((Component) this);
+    public virtual string GetNamePath() => TComponentHelper.GetNamePath(this);
 
-    public virtual bool HasParent() => TComponentHelper.HasParent((Component) this);
+    public virtual bool HasParent() => TComponentHelper.HasParent(this);
 
-    public void InsertComponent(Component AComponent) => TComponentHelper.InsertComponent((Component) this, AComponent);
+    public void InsertComponent(Component AComponent) => TComponentHelper.InsertComponent(this, AComponent);
 
-    public void RemoveComponent(Component AComponent) => TComponentHelper.RemoveComponent((Component) this, AComponent);
+    public void RemoveComponent(Component AComponent) => TComponentHelper.RemoveComponent(this, AComponent);
 
-    public virtual void SetParentComponent(Component Value) => TComponentHelper.SetParentComponent((Component) this, Value);
+    public virtual void SetParentComponent(Component Value) => TComponentHelper.SetParentComponent(this, Value);
 
-    public void SetSubComponent(bool IsSubComponent) => TComponentHelper.SetSubComponent((Component) this, IsSubComponent);
+    public void SetSubComponent(bool IsSubComponent) => TComponentHelper.SetSubComponent(this, IsSubComponent);
 
-    public virtual bool UpdateAction(TBasicAction Action) => TComponentHelper.UpdateAction((Component) this, Action);
+    public virtual bool UpdateAction(TBasicAction Action) => TComponentHelper.UpdateAction(this, Action);
 
-    public bool IsImplementorOf([In] [IInterface] object I) => TComponentHelper.IsImplementorOf((Component) this, I);
+    public bool IsImplementorOf([In] [IInterface] object I) => TComponentHelper.IsImplementorOf(this, I);
 
     public bool ReferenceInterface([In] [IInterface] object I, TOperation Operation)
     {
-      return TComponentHelper.ReferenceInterface((Component) this, I, Operation);
+      return TComponentHelper.ReferenceInterface(this, I, Operation);
     }
 
     public static void ChangeComponentName(Component Instance, [In] string NewName)
@@ -617,74 +617,74 @@ namespace siDialog
       TComponentHelper.SetComponentParent(Instance, Parent);
     }
 
-    protected internal virtual void AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo((MarshalByRefObject) this, Dest);
+    protected internal virtual void AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo(this, Dest);
 
     void IVclPersistent.AssignTo(MarshalByRefObject Dest) => this.AssignTo(Dest);
 
-    public virtual void Assign(MarshalByRefObject Source) => TPersistentHelper.Assign((MarshalByRefObject) this, Source);
+    public virtual void Assign(MarshalByRefObject Source) => TPersistentHelper.Assign(this, Source);
 
-    public virtual IDesignerNotify GetRootDesigner() => TPersistentHelper.GetRootDesigner((MarshalByRefObject) this);
+    public virtual IDesignerNotify GetRootDesigner() => TPersistentHelper.GetRootDesigner(this);
 
-    public void Free() => TObjectHelper.Free((object) this);
+    public void Free() => TObjectHelper.Free(this);
 
     [return: TAliasType(typeof (ClassReference))]
-    public ClassReference ClassType() => TObjectHelper.ClassType((object) this);
+    public ClassReference ClassType() => TObjectHelper.ClassType(this);
 
     [TMethod(4U)]
     public static string ClassName(TsiBrowseForFolder.BrowseForFolderClass Self)
     {
-      string str = TObjectHelper.ClassName((ClassReference) Self);
+      string str = TObjectHelper.ClassName(Self);
       return str;
     }
 
     [TMethod(4U)]
     public static bool ClassNameIs(TsiBrowseForFolder.BrowseForFolderClass Self, [In] string Name)
     {
-      return TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [return: TAliasType(typeof (ClassReference))]
     [TMethod(4U)]
     public static ClassReference ClassParent(TsiBrowseForFolder.BrowseForFolderClass Self)
     {
-      ClassReference classReference = TObjectHelper.ClassParent((ClassReference) Self);
+      ClassReference classReference = TObjectHelper.ClassParent(Self);
       return classReference;
     }
 
     [TMethod(4U)]
     public static Type ClassInfo(TsiBrowseForFolder.BrowseForFolderClass Self)
     {
-      Type type = TObjectHelper.ClassInfo((ClassReference) Self);
+      Type type = TObjectHelper.ClassInfo(Self);
       return type;
     }
 
     [TMethod(4U)]
     public static bool InheritsFrom(TsiBrowseForFolder.BrowseForFolderClass Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom((ClassReference) Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod(4U)]
     public static MemberInfo MethodAddress(TsiBrowseForFolder.BrowseForFolderClass Self, [In] string AName)
     {
-      MemberInfo memberInfo = TObjectHelper.MethodAddress((ClassReference) Self, AName);
+      MemberInfo memberInfo = TObjectHelper.MethodAddress(Self, AName);
       return memberInfo;
     }
 
     [TMethod(4U)]
     public static string MethodName(TsiBrowseForFolder.BrowseForFolderClass Self, MemberInfo ACode)
     {
-      string str = TObjectHelper.MethodName((ClassReference) Self, ACode);
+      string str = TObjectHelper.MethodName(Self, ACode);
       return str;
     }
 
     public object FieldAddress([In] string AName)
     {
-      object obj = TObjectHelper.FieldAddress((object) this, AName);
+      object obj = TObjectHelper.FieldAddress(this, AName);
       return obj;
     }
 
-    public void Dispatch(ref object Message) => TObjectHelper.Dispatch((object) this, ref Message);
+    public void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
 
     [CLSCompliant(false)]
     [ComVisible(false)]
@@ -705,7 +705,7 @@ namespace siDialog
       /// </summary>
       public virtual object CreateFolderBrowser(Component AOwner)
       {
-        object obj = (object) new TsiBrowseForFolder(AOwner);
+        object obj = new TsiBrowseForFolder(AOwner);
         return obj;
       }
 
@@ -714,7 +714,7 @@ namespace siDialog
         [In] string ClassID,
         [In] string ProgID)
       {
-        TComponentHelper.UpdateRegistry((ClassReference) this, Register, ClassID, ProgID);
+        TComponentHelper.UpdateRegistry(this, Register, ClassID, ProgID);
       }
     }
   }

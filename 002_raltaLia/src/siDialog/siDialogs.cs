@@ -215,10 +215,10 @@ namespace siDialog.Units
             Browser.DoShow();
             break;
           case BFFM_SELCHANGED:
-            Browser.DoSelectionChanged((IntPtr)lParam);
+            Browser.DoSelectionChanged(lParam);
             break;
           case BFFM_VALIDATEFAILED:
-            Browser.DoValidateFailed(Marshal.PtrToStringAnsi((IntPtr)lParam));
+            Browser.DoValidateFailed(Marshal.PtrToStringAnsi(lParam));
             // Returning nonzero after a failed validation keeps the dialog open; 0 lets it close.
             Result = 1;
             break;

@@ -87,7 +87,7 @@ namespace siLangCombo
     /// </summary>
     protected internal override void DrawItem(Int32 Index,[In]TRect Rect,[In]TOwnerDrawState State)
     {
-      (Canvas as TControlCanvas).UpdateTextFlags();
+      Canvas.UpdateTextFlags();
       if (OnDrawItem != null)
         OnDrawItem(this, Index, Rect, State);
       else

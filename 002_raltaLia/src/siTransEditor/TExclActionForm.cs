@@ -92,7 +92,7 @@ namespace siTransEditor
 		/// because every caption reads its text from FDialog.siLangRT1. If the owner is not a
 		/// TsiTransEditFrm, FDialog is null and the first caption lookup fails.
 		/// </summary>
-		public TExclActionForm(System.ComponentModel.Component AOwner) : this(AOwner, 0, (Borland.Vcl.FormCreateOptions) 0)
+		public TExclActionForm(System.ComponentModel.Component AOwner) : this(AOwner, 0, 0)
 		{
 			ClientWidth = 284;
 			ClientHeight = 152;
@@ -104,28 +104,28 @@ namespace siTransEditor
 			Font.Name = "Tahoma";
 			Scaled = true;
 			Borland.Vcl.TRadioGroup with_1 = rgpAction;
-			((Borland.Vcl.TControl) with_1).Parent = this;
-			((Borland.Vcl.TControl) with_1).Left = 8;
-			((Borland.Vcl.TControl) with_1).Top = 8;
-			((Borland.Vcl.TControl) with_1).Width = 272;
-			((Borland.Vcl.TControl) with_1).Height = 98;
+			with_1.Parent = this;
+			with_1.Left = 8;
+			with_1.Top = 8;
+			with_1.Width = 272;
+			with_1.Height = 98;
 			with_1.Caption = FDialog.siLangRT1.GetTextOrDefault("STR_50");
 			with_1.ItemIndex = 0;
 			btnOK = new Borland.Vcl.TButton(this);
 			Borland.Vcl.TButton with_2 = btnOK;
-			((Borland.Vcl.TControl) with_2).Parent = this;
-			((Borland.Vcl.TControl) with_2).Height = 23;
-			((Borland.Vcl.TControl) with_2).Left = 64;
-			((Borland.Vcl.TControl) with_2).Top = 120;
+			with_2.Parent = this;
+			with_2.Height = 23;
+			with_2.Left = 64;
+			with_2.Top = 120;
 			with_2.Default = true;
 			with_2.Caption = FDialog.siLangRT1.GetTextOrDefault("STR_38");
 			with_2.ModalResult = Borland.Vcl.TModalResult.mrOk;
 			btnCancel = new Borland.Vcl.TButton(this);
 			Borland.Vcl.TButton with_3 = btnCancel;
-			((Borland.Vcl.TControl) with_3).Parent = this;
-			((Borland.Vcl.TControl) with_3).Left = 150;
-			((Borland.Vcl.TControl) with_3).Height = 23;
-			((Borland.Vcl.TControl) with_3).Top = 120;
+			with_3.Parent = this;
+			with_3.Left = 150;
+			with_3.Height = 23;
+			with_3.Top = 120;
 			with_3.Cancel = true;
 			with_3.Caption = FDialog.siLangRT1.GetTextOrDefault("STR_52");
 			with_3.ModalResult = Borland.Vcl.TModalResult.mrCancel;

@@ -413,7 +413,7 @@ public partial class TsiTransEditFrm : TForm
                 {
                     this.View1.get_Items(i).Enabled = true;
                 }
-                this.miUndo.Enabled = (this.Grid1.EditorMode && ((TControl)((object)this.Grid1 as THackGrid).InplaceEditor).Perform(0xC6, 0, 0) != 0);
+                this.miUndo.Enabled = (this.Grid1.EditorMode && ((object)Grid1 as THackGrid).InplaceEditor.Perform(0xC6, 0, 0) != 0);
                 // Editing actions need at least one row below the fixed rows.
                 this.acEditCut.Enabled = this.Grid1.RowCount > this.Grid1.FixedRows;
                 this.acEditCopy.Enabled = this.acEditCut.Enabled;

@@ -30,7 +30,7 @@ namespace siTransEditor
 					
 					if (wGrid.Row != 0)
 					{
-						if (Dialogs.MessageDlg(SysUtils.Format(siLangRT1.GetTextOrDefault("STR_48"), new System.Object[]{wGrid.get_Cells(0, wGrid.Row)}), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbYes) | (1 << (int) TMsgDlgBtn.mbNo)), 0) == (int) TModalResult.mrYes)
+						if (Dialogs.MessageDlg(SysUtils.Format(siLangRT1.GetTextOrDefault("STR_48"), new System.Object[]{wGrid.get_Cells(0, wGrid.Row)}), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbYes) | (1 << (int) TMsgDlgBtn.mbNo)), 0) == TModalResult.mrYes)
 						{
 							Windows.LockWindowUpdate(wGrid.Handle);
 							try
@@ -96,7 +96,7 @@ namespace siTransEditor
 					{
 						// Only the remove-row action asks for confirmation; when called from
 						// sbClearClick the prompt was already answered once for all rows.
-						if (Sender == this.acRemoveRow && Dialogs.MessageDlg(SysUtils.Format(siLangRT1.GetTextOrDefault("STR_48"), new System.Object[]{wGrid.get_Cells(0, wGrid.Row)}), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbYes) | (1 << (int) TMsgDlgBtn.mbNo)), 0) != (int) TModalResult.mrYes)
+						if (Sender == this.acRemoveRow && Dialogs.MessageDlg(SysUtils.Format(siLangRT1.GetTextOrDefault("STR_48"), new System.Object[]{wGrid.get_Cells(0, wGrid.Row)}), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbYes) | (1 << (int) TMsgDlgBtn.mbNo)), 0) != TModalResult.mrYes)
 						{
 							return;
 						}
@@ -181,7 +181,7 @@ namespace siTransEditor
 		public void sbClearClick(System.Object Sender)
 		{
 			
-			if (Dialogs.MessageDlg(siLangRT1.GetTextOrDefault("STR_49"), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbYes) | (1 << (int) TMsgDlgBtn.mbNo)), 0) == (int) TModalResult.mrYes)
+			if (Dialogs.MessageDlg(siLangRT1.GetTextOrDefault("STR_49"), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbYes) | (1 << (int) TMsgDlgBtn.mbNo)), 0) == TModalResult.mrYes)
 			{
 				this.WasChanged = true;
 				this.ApplyFilter(0);
@@ -454,7 +454,7 @@ namespace siTransEditor
 			
 			
 			// Excluding is offered only outside run time, where the exclusion lists can be edited.
-			if ((int) ((int) this.Flags & (int) (TShowFlags.sfRunTime)) == 0)
+			if (((int)this.Flags & (int)(TShowFlags.sfRunTime)) == 0)
 			{
 				
 				this.pmiExclude.Enabled = hRows > 0;
@@ -490,7 +490,7 @@ namespace siTransEditor
 						else
 						{
 							this.FCompName = s;
-							s = TypInfo.GetEnumName(typeof(raltaLia.TStringsType), (int) (byte) ((byte) this.FCurrentProperty));
+							s = TypInfo.GetEnumName(typeof(raltaLia.TStringsType), (byte)this.FCurrentProperty);
 							this.FPropName = s.Substring(3 - 1, s.Length - 3);
 						}
 						
@@ -535,7 +535,7 @@ namespace siTransEditor
 			
 			if (!this.tvExtended.Visible)
 			{
-				if (Dialogs.MessageDlg(siLangRT1.GetTextOrDefault("STR_56"), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbYes) | (1 << (int) TMsgDlgBtn.mbNo)), 0) == (int) TModalResult.mrYes)
+				if (Dialogs.MessageDlg(siLangRT1.GetTextOrDefault("STR_56"), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbYes) | (1 << (int) TMsgDlgBtn.mbNo)), 0) == TModalResult.mrYes)
 				{
 					wGrid = this.Grid1;
 					
@@ -587,7 +587,7 @@ namespace siTransEditor
 										// The ini name without its last character gives the
 										// property name; for example an entry of length 6 keeps
 										// its first 5 characters.
-										s2 = raltaLia.Units.raltaLia.IniNames[(int) (byte) this.FCurrentProperty];
+										s2 = raltaLia.Units.raltaLia.IniNames[(byte)this.FCurrentProperty];
 										m = s2.Length - 1;
 										s2 = s2.PadRight(m).Substring(0, m);
 										this.FComp.SmartExcludeProps.Add(wGrid.get_Cells(0, i) + "." + s2);
@@ -818,7 +818,7 @@ namespace siTransEditor
 		public void miHelpTopicsClick(System.Object Sender)
 		{
 			
-			if ((int) ((int) this.Flags & (int) (TShowFlags.sfDesignTime)) != 0)
+			if (((int)this.Flags & (int)(TShowFlags.sfDesignTime)) != 0)
 			{
 				raltaLia.Units.raltaLia.DisplayHelpTopic(this.Handle, this.HelpContext);
 			}
@@ -887,7 +887,7 @@ namespace siTransEditor
 						s = "Charset";
 					}
 					
-					if (Dialogs.MessageDlg(SysUtils.Format(siLangRT1.GetTextOrDefault("STR_57"), new System.Object[]{s}), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbYes) | (1 << (int) TMsgDlgBtn.mbNo)), 0) == (int) TModalResult.mrYes)
+					if (Dialogs.MessageDlg(SysUtils.Format(siLangRT1.GetTextOrDefault("STR_57"), new System.Object[]{s}), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbYes) | (1 << (int) TMsgDlgBtn.mbNo)), 0) == TModalResult.mrYes)
 					{
 						
 						// The value in the current column of row 1 is copied to every row below
@@ -954,7 +954,7 @@ namespace siTransEditor
 						{
 							// Any answer except Ignore stops the check and scrolls to the row that
 							// failed.
-							if (siLangRT1.MessageDlg(SysUtils.Format(siLangRT1.GetTextOrDefault("STR_68") + "\r\n\r\n" + "\"%s\"" + "\r\n\r\n" + siLangRT1.GetTextOrDefault("STR_70"), new System.Object[]{wGrid.get_Cells(0, i), s1}), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbAbort) | (1 << (int) TMsgDlgBtn.mbIgnore)), 0, TMsgDlgBtn.mbOK, TMsgDlgBtn.mbCancel) != (int) TModalResult.mrIgnore)
+							if (siLangRT1.MessageDlg(SysUtils.Format(siLangRT1.GetTextOrDefault("STR_68") + "\r\n\r\n" + "\"%s\"" + "\r\n\r\n" + siLangRT1.GetTextOrDefault("STR_70"), new System.Object[]{wGrid.get_Cells(0, i), s1}), TMsgDlgType.mtWarning, (TMsgDlgButtons) ((1 << (int) TMsgDlgBtn.mbAbort) | (1 << (int) TMsgDlgBtn.mbIgnore)), 0, TMsgDlgBtn.mbOK, TMsgDlgBtn.mbCancel) != TModalResult.mrIgnore)
 							{
 								wGrid.Row = i;
 								wGrid.TopRow = i;
@@ -1143,7 +1143,7 @@ namespace siTransEditor
 		#region acGeneralLoadUpdate
 		public void acGeneralLoadUpdate(System.Object Sender)
 		{
-			(Sender as Borland.Vcl.TAction).Enabled = ((int) ((int) this.Flags & (int) (TShowFlags.sfDisableLoad)) == 0);
+			(Sender as Borland.Vcl.TAction).Enabled = (((int)this.Flags & (int)(TShowFlags.sfDisableLoad)) == 0);
 			return;
 		}
 		#endregion

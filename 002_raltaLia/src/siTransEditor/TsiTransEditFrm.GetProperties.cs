@@ -133,7 +133,7 @@ namespace siTransEditor
 				EditorUnit.InputMemo.Tag = 0;
 				F.ActiveControl = EditorUnit.InputMemo;
 				MemoEditor = true;
-				if (F.ShowModal() == (int)TModalResult.mrOk && Convert.ToInt32(EditorUnit.InputMemo.Tag) == 1)
+				if (F.ShowModal() == TModalResult.mrOk && Convert.ToInt32(EditorUnit.InputMemo.Tag) == 1)
 				{
 					Result = Mode == TMemoReturnText.mrtCommaText ? EditorUnit.InputMemo.Lines.CommaText : EditorUnit.InputMemo.Text;
 					Changed = true;
@@ -175,7 +175,7 @@ namespace siTransEditor
 				Windows.LockWindowUpdate(0);
 			}
 			for (int I = 0; I < miViewSort.Count; I++)
-				if (miViewSort.get_Items(I).OnClick == (TNotifyEvent)SortColumn)
+				if (miViewSort.get_Items(I).OnClick == SortColumn)
 					miViewSort.get_Items(I).Checked = Convert.ToInt32(miViewSort.get_Items(I).Tag) == Tag;
 			Grid1.Repaint();
 		}

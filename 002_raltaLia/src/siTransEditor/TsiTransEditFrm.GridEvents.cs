@@ -15,7 +15,7 @@ namespace siTransEditor
     private const int CsDestroyingFlag = 8;
     private const int MrYes = 6;
     private const int MrNoToAll = 9;
-    private const Borland.Vcl.TShiftState NoShift = (Borland.Vcl.TShiftState)0;
+    private const Borland.Vcl.TShiftState NoShift = 0;
     private const Borland.Vcl.TShiftState ShiftOnly = (Borland.Vcl.TShiftState)1;
     private const Borland.Vcl.TShiftState CtrlOnly = (Borland.Vcl.TShiftState)4;
     private const Borland.Vcl.TGridOptions EditingOption = (Borland.Vcl.TGridOptions)(1 << (int)Borland.Vcl.TGridOption.goEditing);
@@ -68,7 +68,7 @@ namespace siTransEditor
           break;
         case VkEscape:
           if(Grid1.EditorMode)
-            ((Borland.Vcl.TControl)((object)Grid1 as THackGrid).InplaceEditor).Perform(WmUndo, 0, 0);
+            ((object)Grid1 as THackGrid).InplaceEditor.Perform(WmUndo, 0, 0);
           break;
         case VkPrior:
           if(Grid1.Row > 1)

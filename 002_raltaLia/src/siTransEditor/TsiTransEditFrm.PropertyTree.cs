@@ -353,7 +353,7 @@ namespace siTransEditor
             short lastIndex = (short)(AStrings.Count - 1);
             for (short index = 0; index <= lastIndex; index++)
             {
-                string line = AStrings.get_Strings((int)index);
+                string line = AStrings.get_Strings(index);
                 // The item name is the part of the line before the first LangDelim. For example, a
                 // delimiter at position 9 gives the first 8 characters.
                 short delimPos = (short)SysUtils.AnsiPos(System.Char((char)Self.FComp.LangDelim), line);
@@ -447,22 +447,22 @@ namespace siTransEditor
                 {
                     grid.set_ColWidths(0, grid.Canvas.TextWidth(Self.List1.get_Strings(index - 1)) + 8);
                 }
-                grid.set_Cells(0, (int)index, Self.List1.get_Strings(index - 1));
+                grid.set_Cells(0, index, Self.List1.get_Strings(index - 1));
             }
             short langCount = (short)Self.FComp.NumOfLanguages;
             for (short lang = 1; lang <= langCount; lang++)
             {
                 // Existing language headers are kept. An empty header takes the language name, or
                 // "Language N" followed by the language number when no name is set.
-                if (System.DelphiStringCompare(Self.Grid1.get_Cells((int)lang, 0), SysUtils.EmptyStr) == 0)
+                if (System.DelphiStringCompare(Self.Grid1.get_Cells(lang, 0), SysUtils.EmptyStr) == 0)
                 {
                     if (Self.FComp.LangNames.Count > lang - 1 && System.DelphiStringCompare(Self.FComp.LangNames.get_Strings(lang - 1), SysUtils.EmptyStr) != 0)
                     {
-                        Self.Grid1.set_Cells((int)lang, 0, Self.FComp.LangNames.get_Strings(lang - 1));
+                        Self.Grid1.set_Cells(lang, 0, Self.FComp.LangNames.get_Strings(lang - 1));
                     }
                     else
                     {
-                        Self.Grid1.set_Cells((int)lang, 0, "Language N" + SysUtils.IntToStr((int)lang));
+                        Self.Grid1.set_Cells(lang, 0, "Language N" + SysUtils.IntToStr(lang));
                     }
                 }
             }
@@ -483,9 +483,9 @@ namespace siTransEditor
                     {
                     }
                     string translation = MemIni.Units.MemIni.ExtractTranslation(translations, Self.FComp.LangDelim, lang);
-                    Self.Grid1.set_Cells((int)lang, (int)index, translation);
+                    Self.Grid1.set_Cells(lang, index, translation);
                     // Each line's object is kept in column 0 of its row, so it stays with the row.
-                    Self.Grid1.set_Objects(0, (int)index, AStrings.get_Objects(index - 1));
+                    Self.Grid1.set_Objects(0, index, AStrings.get_Objects(index - 1));
                 }
             }
         }

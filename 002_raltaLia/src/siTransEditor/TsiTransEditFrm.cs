@@ -581,7 +581,7 @@ namespace siTransEditor
 			{
 				switch (siLangRT1.MessageDlg(siLangRT1.GetTextOrDefault("STR_14"), TMsgDlgType.mtWarning, Dialogs.mbYesNoCancel, 0, TMsgDlgBtn.mbOK, TMsgDlgBtn.mbCancel))
 				{
-					case (int)TModalResult.mrYes:
+					case TModalResult.mrYes:
 					if (FCurrentProperty == TStringsType.stStrings)
 					{
 						// When saving the strings group, the close goes ahead only if the string
@@ -590,7 +590,7 @@ namespace siTransEditor
 					}
 					ModalResult = TModalResult.mrOk;
 					break;
-					case (int)TModalResult.mrNo:
+					case TModalResult.mrNo:
 					ModalResult = TModalResult.mrCancel;
 					break;
 					// Cancel, or closing the dialog, keeps the form open.

@@ -27,10 +27,10 @@ namespace siTransEditor
 			string H;
 			// With a single cell selected, the whole edited text goes into the current cell
 			// unsplit, so tabs and line breaks stay as typed.
-			if (((TCustomDrawGrid)Grid).Selection.Left == ((TCustomDrawGrid)Grid).Selection.Right && ((TCustomDrawGrid)Grid).Selection.Top == ((TCustomDrawGrid)Grid).Selection.Bottom)
+			if (Grid.Selection.Left == Grid.Selection.Right && Grid.Selection.Top == Grid.Selection.Bottom)
 			{
-				Grid.set_Cells(((TCustomDrawGrid)Grid).Col, ((TCustomDrawGrid)Grid).Row, Text);
-				Self.AdjustRowHeight(((TCustomDrawGrid)Grid).Row);
+				Grid.set_Cells(Grid.Col, Grid.Row, Text);
+				Self.AdjustRowHeight(Grid.Row);
 			}
 			else
 			{
@@ -40,17 +40,17 @@ namespace siTransEditor
 				Content = new TStringList();
 				try
 				{
-					((TStrings)Content).Text = Text;
-					I = ((TCustomDrawGrid)Grid).Selection.Top;
+					Content.Text = Text;
+					I = Grid.Selection.Top;
 					// This stops at whichever ends first, the lines or the selection. For example,
 					// five lines pasted into a three-row selection fill three rows and drop the
 					// last two lines.
-					while (((TStrings)Content).Count > 0 && I <= ((TCustomDrawGrid)Grid).Selection.Bottom)
+					while (Content.Count > 0 && I <= Grid.Selection.Bottom)
 					{
 						// The appended tab means the last field on a line also ends in a tab, so
 						// the search for a tab finds one for it too.
 						H = ((TStrings)Content)[0] + "\t";
-						for (ColCount = ((TCustomDrawGrid)Grid).Selection.Left; ColCount <= ((TCustomDrawGrid)Grid).Selection.Right; ColCount++)
+						for (ColCount = Grid.Selection.Left; ColCount <= Grid.Selection.Right; ColCount++)
 						{
 							Grid.set_Cells(ColCount, I, Borland.Delphi.Units.System.Copy(H, 1, SysUtils.AnsiPos("\t", H) - 1));
 							// This removes the field just written and its tab, so the next column
@@ -71,7 +71,7 @@ namespace siTransEditor
 				}
 				finally
 				{
-					((TStrings)Content).Free();
+					Content.Free();
 				}
 			}
 		}
@@ -126,7 +126,7 @@ namespace siTransEditor
 			{
 				// Unicode clipboard text is narrowed with the charset of the grid cell being
 				// edited, so the characters match that cell's language.
-				CP = (siTransEditor.Units.siTransEditor.frmInputMemo.Tag as TsiTransEditFrm/*FI:ANW*/).GetAppropriateCharset(((TCustomDrawGrid)Grid).Col, ((TCustomDrawGrid)Grid).Row);
+				CP = (siTransEditor.Units.siTransEditor.frmInputMemo.Tag as TsiTransEditFrm/*FI:ANW*/).GetAppropriateCharset(Grid.Col, Grid.Row);
 				S = Borland.Delphi.Units.System.StringOf(raltaLia.Units.raltaLia.WideStringToAnsiStringCP(siTransEditor.Units.siTransEditor.GetClipboardWideText(), CP).Data);
 			}
 			else

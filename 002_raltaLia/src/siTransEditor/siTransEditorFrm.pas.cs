@@ -44,7 +44,7 @@ namespace siTransEditor
 		/// </summary>
 		public void acGeneralSaveUpdate(System.Object Sender)
 		{
-			(Sender as Borland.Vcl.TAction).Enabled = !((this.Flags & siTransEditor.TShowFlags.sfDisableSave) != (siTransEditor.TShowFlags)(0));
+			(Sender as Borland.Vcl.TAction).Enabled = !((this.Flags & siTransEditor.TShowFlags.sfDisableSave) != 0);
 		}
 
 		public void acAddRowUpdate(System.Object Sender)
@@ -146,7 +146,7 @@ namespace siTransEditor
 		/// </summary>
 		public void tvExtendedDblClick(System.Object Sender)
 		{
-			((Borland.Vcl.TCustomAction)this.acAddRow).Execute();
+			acAddRow.Execute();
 		}
 
 		public void acExtendedFindByNameUpdate(System.Object Sender)
@@ -262,7 +262,7 @@ namespace siTransEditor
 			// and HideCounter = 11, the bar shows 40 visible and 10 hidden.
 			if (this.HideCounter > 1)
 			{
-				this.StatusBar.Panels.get_Items(1).Text = Borland.Vcl.Units.SysUtils.Format(this.siLangRT1.GetTextOrDefault("STR_19"), new System.Object [] {(object) (this.FItemsCount - this.HideCounter + 1),(object) (this.HideCounter - 1)});
+				this.StatusBar.Panels.get_Items(1).Text = Borland.Vcl.Units.SysUtils.Format(this.siLangRT1.GetTextOrDefault("STR_19"), new System.Object [] { this.FItemsCount - this.HideCounter + 1, this.HideCounter - 1 });
 			}
 			else
 			{
@@ -292,7 +292,7 @@ namespace siTransEditor
 			AComp.LangNames = this.FComp.LangNames;
 			AComp.NumOfLanguages = this.FComp.NumOfLanguages;
 			AComp.LangDelim = this.FComp.LangDelim;
-			if ((this.Flags & siTransEditor.TShowFlags.sfDesignTime) != (siTransEditor.TShowFlags)(0))
+			if ((this.Flags & siTransEditor.TShowFlags.sfDesignTime) != 0)
 			{
 				// assign lists which are modifed at designtime
 				AComp.DoNotTranslate.Assign(this.FComp.DoNotTranslate);
@@ -302,7 +302,7 @@ namespace siTransEditor
 
 			// update current TStrings property
 			this.UpdateProperty(this.FCurrentProperty, this.tvExtended.Visible);
-			if ((this.Flags & siTransEditor.TShowFlags.sfFull) != (siTransEditor.TShowFlags)(0))
+			if ((this.Flags & siTransEditor.TShowFlags.sfFull) != 0)
 			{
 				// copy all TStrings
 				for (i = (int)raltaLia.TStringsType.stCaptions; i <= (int)raltaLia.TStringsType.stListView_TreeView_Items; i++)
@@ -327,7 +327,7 @@ namespace siTransEditor
 				}
 			}
 
-			if ((this.Flags & siTransEditor.TShowFlags.sfRunTime) != (siTransEditor.TShowFlags)(0))
+			if ((this.Flags & siTransEditor.TShowFlags.sfRunTime) != 0)
 			{
 				// update collections in compiled program at runtime
 				AComp.UpdateStrCollections();

@@ -64,7 +64,7 @@ namespace MemIni.Units
 					// Each pattern character except the last maps to its distance from the pattern
 					// end; e.g. with "abc", 'a' gets 2 and 'b' gets 1, and any other character
 					// shifts by 3.
-					dx[unchecked((int)pat[J - 1]) & 0xFF] = N - J;
+					dx[unchecked(pat[J - 1]) & 0xFF] = N - J;
 					J = J + 1;
 				} while (!(J == tmp0));
 			}
@@ -104,7 +104,7 @@ namespace MemIni.Units
 				} // if: exit while loop
 				
 				// The shift comes from the text character under the pattern's last position.
-				J = J + dx[unchecked((int)Text[J - 1]) & 0xFF];
+				J = J + dx[unchecked(Text[J - 1]) & 0xFF];
 			} // while: more loop iterations to go
 			
 			return Result;
@@ -127,7 +127,7 @@ namespace MemIni.Units
 			&& NumFound != N)
 			{
 				while (I <= (S?.Length ?? 0)
-				&& global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked((int)S[I - 1]), (int)32))
+				&& global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked(S[I - 1]), 32))
 				{
 					I = I + 1;
 				} // while: more loop iterations to go
@@ -138,7 +138,7 @@ namespace MemIni.Units
 				if (NumFound != N)
 				{
 					while (I <= (S?.Length ?? 0)
-					&& !global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked((int)S[I - 1]), (int)32))
+					&& !global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked(S[I - 1]), 32))
 					{
 						I = I + 1;
 					} // while: more loop iterations to go
@@ -166,7 +166,7 @@ namespace MemIni.Units
 			{
 				I2 = I;
 				while (I <= (S?.Length ?? 0)
-				&& !global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked((int)S[I - 1]), (int)32))
+				&& !global::Borland.Delphi.Units.System.ElementInSet(WordDelims, unchecked(S[I - 1]), 32))
 				{
 					I = I + 1;
 				} // while: more loop iterations to go

@@ -66,7 +66,7 @@ namespace _siComboPropEd.Units
 				{
 					// Each entry is a detached copy, so edits in the dialog do not touch the combo
 					// until OK.
-					LangInfo = new TLanguageInfo((TCollection)null);
+					LangInfo = new TLanguageInfo(null);
 					LangInfo.FontName = Combo.LanguageInfos[i].FontName;
 					LangInfo.FontCharset = Combo.LanguageInfos[i].FontCharset;
 					LangInfo.LanguageName = Combo.LanguageInfos[i].LanguageName;

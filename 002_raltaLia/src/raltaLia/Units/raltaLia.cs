@@ -420,7 +420,7 @@ namespace raltaLia.Units
 
     private static bool InSet(byte[] CharSet, char C)
     {
-      return Borland.Delphi.Units.@System.ElementInSet(CharSet, (int)C, 32);
+      return Borland.Delphi.Units.@System.ElementInSet(CharSet, C, 32);
     }
 
     private static int WordStart(int N, string S, byte[] WordDelims)
@@ -760,7 +760,7 @@ namespace raltaLia.Units
       {
         Manager.Free();
       }
-      TFileStream Stream = new TFileStream(FileName, (ushort)(TFileStream.fmOpenRead | TFileStream.fmShareDenyNone));
+      TFileStream Stream = new TFileStream(FileName, TFileStream.fmOpenRead | TFileStream.fmShareDenyNone);
       try
       {
         byte[] Bytes = new byte[Header.Length];

@@ -43,7 +43,7 @@ namespace siLangRT.Units
 		{
 			if (Borland.Vcl.Units.Classes.GetClass("TsiLangRT") == null)
 			{
-				Borland.Vcl.Units.Classes.RegisterClass((Borland.Delphi.ClassReference)TsiLangRT.RTLangFactory.Instance);
+				Borland.Vcl.Units.Classes.RegisterClass(TsiLangRT.RTLangFactory.Instance);
 			}
 		}
 	}

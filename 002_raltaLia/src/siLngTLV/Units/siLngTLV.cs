@@ -24,7 +24,7 @@ namespace siLngTLV.Units {
         public static void RegisterLangTLV() {
             // Initialize none local typed values for unit siLngTLV.
             // Invoke Register of units defined here
-            if ((object)Borland.Vcl.Units.Classes.GetClass("TsiLangTLV") == null)
+            if (Borland.Vcl.Units.Classes.GetClass("TsiLangTLV") == null)
                 Borland.Vcl.Units.Classes.RegisterClass(TsiLangTLV.TranslatorFactory.Instance);
         }
     }

@@ -191,14 +191,14 @@ namespace ExcludedEditor.Units {
             bool DisplayExcludeDialogRet = default(bool);
             // The form is owned by Application and stored in the unit-level field. Only one dialog
             // instance is expected at a time, because a second call would overwrite the field.
-            frmExcludeFromTranslation = new TfrmExcludeFromTranslation((System.ComponentModel.Component)Forms.Application);
+            frmExcludeFromTranslation = new TfrmExcludeFromTranslation(Forms.Application);
             try {
                 // FSiLang is set before AddComponent, so the tree-building code can already refer
                 // to the component being edited.
                 frmExcludeFromTranslation.FSiLang = SiLang;
                 // The tree starts from SiLang's owner, usually the form or data module, with a nil
                 // parent node. This lets sibling components appear as candidates for exclusion.
-                frmExcludeFromTranslation.AddComponent(null, Borland.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)SiLang));
+                frmExcludeFromTranslation.AddComponent(null, Borland.Vcl.TComponentHelper.get_Owner(SiLang));
                 // Items[0] is expected to be the root node produced by AddComponent. If the owner
                 // adds no node, this index has nothing to refer to. Sorting with true recurses
                 // into all child levels.
