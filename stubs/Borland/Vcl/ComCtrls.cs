@@ -15,7 +15,7 @@ namespace Borland.Vcl
   public class TStatusPanels : TCollection
   {
     public TStatusPanels() : base(new TCollectionItem.TCollectionItemClass(typeof(TStatusPanel))) { }
-    public TStatusPanel this[int Index] => (TStatusPanel)get_Items(Index);
+    public TStatusPanel this[int Index] => get_Items(Index);
     public new TStatusPanel get_Items(int Index) => (TStatusPanel)base.get_Items(Index);
   }
 

@@ -49,7 +49,7 @@ namespace Borland.Vcl
           Type P = Method.GetParameters()[0].ParameterType.GetElementType();
           object Arg = P == typeof(TWMMenuSelect) ? new TWMMenuSelect { Msg = M.Msg, IDItem = (ushort)M.WParam, MenuFlag = (ushort)(M.WParam >> 16), Menu = (uint)M.LParam }
             : P == typeof(TWMShowWindow) ? new TWMShowWindow { Msg = M.Msg, Show = M.WParam != 0, Status = M.LParam }
-            : (object)M;
+            : M;
           object[] Args = { Arg };
           Method.Invoke(Target, Args);
           if (Args[0] is TMessage R) M.Result = R.Result;
@@ -71,6 +71,6 @@ namespace Borland.Vcl.Units
 
     /// <summary>Sends a message whose lParam is a text (WM_SETTEXT and the like) to a window.</summary>
     public static int SendTextMessage(uint Handle, uint Msg, int WParam, string LParam) =>
-      (int)SendMessage(Handle, Msg, (System.IntPtr)WParam, LParam ?? "");
+      (int)SendMessage(Handle, Msg, WParam, LParam ?? "");
   }
 }

@@ -133,7 +133,7 @@ namespace Borland.Vcl.Units
     public static void SetOrdProp(object Instance, MemberInfo PropInfo, int Value)
     {
       Type T = TPropInfoHelper.PropType(PropInfo);
-      object V = T == typeof(bool) ? Value != 0 : T == typeof(char) ? (object)(char)Value
+      object V = T == typeof(bool) ? Value != 0 : T == typeof(char) ? (char)Value
         : T.IsEnum ? Enum.ToObject(T, Value)
         : T.GetMethod("op_Implicit", new[] { typeof(int) }) is MethodInfo M && M.ReturnType == T ? M.Invoke(null, new object[] { Value }) : Convert.ChangeType(Value, T);
       Set(Instance, PropInfo, V);
@@ -150,7 +150,7 @@ namespace Borland.Vcl.Units
     }
 
     public static void SetStrProp(object Instance, MemberInfo PropInfo, string Value) =>
-      Set(Instance, PropInfo, TPropInfoHelper.PropType(PropInfo) == typeof(AnsiString) ? (object)new AnsiString(Value) : Value);
+      Set(Instance, PropInfo, TPropInfoHelper.PropType(PropInfo) == typeof(AnsiString) ? new AnsiString(Value) : Value);
 
     public static void SetStrProp(object Instance, string PropName, string Value) => SetStrProp(Instance, P(Instance, PropName), Value);
     public static void SetWideStrProp(object Instance, string PropName, string Value) => SetStrProp(Instance, P(Instance, PropName), Value);
