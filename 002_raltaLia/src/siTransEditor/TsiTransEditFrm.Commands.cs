@@ -420,8 +420,6 @@ namespace siTransEditor
 			
 			byte bt;
 			
-			int temp_0;
-			
 			raltaLia.TStringsType wProp;
 			
 			hCols = 0;
@@ -432,10 +430,8 @@ namespace siTransEditor
 			// cell other than the selected one.
 			this.Grid1.MouseToCell(p.X, p.Y, ref hCols, ref hRows);
 			
-			temp_0 = this.Grid1.FixedCols;
-			temp_1 = this.Grid1.FixedRows;
 			// Editing items are enabled only for cells outside the fixed row and column.
-			this.pmiCut.Enabled = (hRows > temp_1 - 1 && hCols > temp_0 - 1);
+			this.pmiCut.Enabled = (hRows > this.Grid1.FixedRows - 1 && hCols > this.Grid1.FixedCols - 1);
 			
 			
 			this.pmiCopy.Enabled = this.pmiCut.Enabled;
