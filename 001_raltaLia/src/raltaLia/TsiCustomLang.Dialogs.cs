@@ -188,18 +188,18 @@ namespace raltaLia
   Borland.Vcl.TMsgDlgBtn DefaultButton;
   // Without a DefaultBtn override, the default is OK if present, else Yes, else Retry. The cancel
   // button is Cancel if present, else No, else OK.
-  if (((int)Buttons & 4) != 0)
+  if ((Buttons & Borland.Vcl.TMsgDlgButtons.mbOK) != 0)
     DefaultButton = Borland.Vcl.TMsgDlgBtn.mbOK;
   else
-  if (((int)Buttons & 0x1) != 0)
+  if ((Buttons & Borland.Vcl.TMsgDlgButtons.mbYes) != 0)
     DefaultButton =  Borland.Vcl.TMsgDlgBtn.mbYes;
   else
     DefaultButton =  Borland.Vcl.TMsgDlgBtn.mbRetry;
   Borland.Vcl.TMsgDlgBtn CancelButton;
-  if (((int)Buttons & 0x8) != 0)
+  if ((Buttons & Borland.Vcl.TMsgDlgButtons.mbCancel) != 0)
     CancelButton =  Borland.Vcl.TMsgDlgBtn.mbCancel;
   else
-  if (((int)Buttons & 0x2) != 0)
+  if ((Buttons & Borland.Vcl.TMsgDlgButtons.mbNo) != 0)
     CancelButton =  Borland.Vcl.TMsgDlgBtn.mbNo;
   else
     CancelButton =  Borland.Vcl.TMsgDlgBtn.mbOK;
