@@ -32,7 +32,7 @@ namespace raltaLia
   LResult.Position = Borland.Vcl.TPosition.poDesigned;
   TMessageForm MessageFormHolder = new TMessageForm(LResult);
   MessageFormHolder.MessageForm = LResult;
- System.Reflection.MemberInfo piKeyPreview = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(LResult) as Borland.Vcl.TControl.TControlClass), "KeyPreview");
+ System.Reflection.MemberInfo piKeyPreview = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(LResult) as Borland.Vcl.TControl.TControlClass), "KeyPreview");
   if (piKeyPreview != null)
     Borland.Vcl.Units.TypInfo.SetOrdProp(LResult, piKeyPreview, 1);
   Borland.Vcl.TPoint ts = raltaLia.Units.raltaLia.SiGetAveCharSize(LResult.Canvas);
@@ -163,13 +163,13 @@ namespace raltaLia
     {
   // These properties are set through RTTI so that any label class stored in MsgDlgLabelClass
   // works; a class lacking a property is simply skipped.
-  System.Reflection.MemberInfo pi_WordWrap = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(MessageLabel) as Borland.Vcl.TControl.TControlClass), "WordWrap");
+  System.Reflection.MemberInfo pi_WordWrap = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(MessageLabel) as Borland.Vcl.TControl.TControlClass), "WordWrap");
         if (pi_WordWrap != null)
         Borland.Vcl.Units.TypInfo.SetOrdProp(MessageLabel, pi_WordWrap, 1);
-  System.Reflection.MemberInfo pi_Transparent = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(MessageLabel) as Borland.Vcl.TControl.TControlClass), "Transparent");
+  System.Reflection.MemberInfo pi_Transparent = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(MessageLabel) as Borland.Vcl.TControl.TControlClass), "Transparent");
         if (pi_Transparent != null)
         Borland.Vcl.Units.TypInfo.SetOrdProp(MessageLabel, pi_Transparent, 1);
-  System.Reflection.MemberInfo pi_Layout = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(MessageLabel) as Borland.Vcl.TControl.TControlClass), "Layout");
+  System.Reflection.MemberInfo pi_Layout = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(MessageLabel) as Borland.Vcl.TControl.TControlClass), "Layout");
         if (pi_Layout != null)
         Borland.Vcl.Units.TypInfo.SetOrdProp(MessageLabel, pi_Layout, 1);
     }
@@ -222,17 +222,17 @@ namespace raltaLia
         string Caption = GetDlgButtonCaption(mb);
         IntSetStringProp(NewButton, "Caption", Caption);
     {
-      System.Reflection.MemberInfo piModalResult = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(NewButton) as Borland.Vcl.TControl.TControlClass), "ModalResult");
+      System.Reflection.MemberInfo piModalResult = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(NewButton) as Borland.Vcl.TControl.TControlClass), "ModalResult");
         if (piModalResult != null)
         Borland.Vcl.Units.TypInfo.SetOrdProp(NewButton, piModalResult, raltaLia.Units.raltaLia.DelphiModalResults[ (int) mb]);
-      System.Reflection.MemberInfo piDefault = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(NewButton) as Borland.Vcl.TControl.TControlClass), "Default");
+      System.Reflection.MemberInfo piDefault = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(NewButton) as Borland.Vcl.TControl.TControlClass), "Default");
         if (piDefault != null && mb == DefaultButton)
         {
           Borland.Vcl.Units.TypInfo.SetOrdProp(NewButton, piDefault, 1);
           // The default button also receives focus so that Enter activates it.
           LResult.ActiveControl = NewButton as Borland.Vcl.TWinControl;
         }
-      System.Reflection.MemberInfo piCancel = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(NewButton) as Borland.Vcl.TControl.TControlClass), "Cancel");
+      System.Reflection.MemberInfo piCancel = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(NewButton) as Borland.Vcl.TControl.TControlClass), "Cancel");
         if (piCancel != null && mb == CancelButton)
         Borland.Vcl.Units.TypInfo.SetOrdProp(NewButton, piCancel, 1);
     }
@@ -349,7 +349,7 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
         if (FStoreAsUTF8)
           {
             Borland.Delphi.AnsiString d = new Borland.Delphi.AnsiString();
-            d.Data = Borland.Delphi.Units.System.StringToAnsiData(Caption);
+            d.Data = Borland.Delphi.Units.System.BytesOf(Caption);
             Caption = raltaLia.Units.raltaLia.siUTF8Decode(d);
           }
         Borland.Vcl.TRect LRect = Borland.Vcl.Units.Types.Rect(0, 0, 0, 0);
@@ -376,7 +376,7 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
     // The prompt wraps within the client width minus equal left and right margins.
     Prompt.Constraints.MaxWidth = dlgForm.ClientWidth - 2 * Prompt.Left;
   {
-    System.Reflection.MemberInfo piWordWrap = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(Prompt) as Borland.Vcl.TControl.TControlClass), "WordWrap");
+    System.Reflection.MemberInfo piWordWrap = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(Prompt) as Borland.Vcl.TControl.TControlClass), "WordWrap");
         if (piWordWrap != null)
         Borland.Vcl.Units.TypInfo.SetOrdProp(Prompt, piWordWrap, 1);
     }
@@ -386,13 +386,13 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
     Edit.Top = Prompt.Top + Prompt.Height + 5;
     Edit.Width = dlgForm.ClientWidth - 2 * Edit.Left;
   {
-    System.Reflection.MemberInfo piMaxLength = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(Edit) as Borland.Vcl.TControl.TControlClass), "MaxLength");
+    System.Reflection.MemberInfo piMaxLength = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(Edit) as Borland.Vcl.TControl.TControlClass), "MaxLength");
         if (piMaxLength != null)
         Borland.Vcl.Units.TypInfo.SetOrdProp(Edit, piMaxLength, 255);
         }
     IntSetStringProp(Edit, "Text", Value);
   {
-    System.Reflection.MemberInfo piPasswordChar = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(Edit) as Borland.Vcl.TControl.TControlClass), "PasswordChar");
+    System.Reflection.MemberInfo piPasswordChar = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(Edit) as Borland.Vcl.TControl.TControlClass), "PasswordChar");
         if (piPasswordChar != null)
         Borland.Vcl.Units.TypInfo.SetOrdProp(Edit, piPasswordChar, APasswordChar);
     }
@@ -404,10 +404,10 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
     btn.Parent = dlgForm;
     IntSetStringProp(btn, "Caption", GetTextFrom(FDlgsCaptions, "OK", true));
     {
-    System.Reflection.MemberInfo piModalResult = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(btn) as Borland.Vcl.TControl.TControlClass), "ModalResult");
+    System.Reflection.MemberInfo piModalResult = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(btn) as Borland.Vcl.TControl.TControlClass), "ModalResult");
         if (piModalResult != null)
     Borland.Vcl.Units.TypInfo.SetOrdProp(btn, piModalResult, 1);
-    System.Reflection.MemberInfo piDefault = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(btn) as Borland.Vcl.TControl.TControlClass), "Default");
+    System.Reflection.MemberInfo piDefault = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(btn) as Borland.Vcl.TControl.TControlClass), "Default");
         if (piDefault != null)
     Borland.Vcl.Units.TypInfo.SetOrdProp(btn, piDefault, 1);
     }
@@ -417,10 +417,10 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
     btn.Parent = dlgForm;
     IntSetStringProp(btn, "Caption", GetTextFrom(FDlgsCaptions, "Cancel", true));
     {
-    System.Reflection.MemberInfo piModalResult = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(btn) as Borland.Vcl.TControl.TControlClass), "ModalResult");
+    System.Reflection.MemberInfo piModalResult = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(btn) as Borland.Vcl.TControl.TControlClass), "ModalResult");
         if (piModalResult != null)
     Borland.Vcl.Units.TypInfo.SetOrdProp(btn, piModalResult, 2);
-    System.Reflection.MemberInfo piCancel = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(btn) as Borland.Vcl.TControl.TControlClass), "Cancel");
+    System.Reflection.MemberInfo piCancel = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(btn) as Borland.Vcl.TControl.TControlClass), "Cancel");
         if (piCancel != null)
     Borland.Vcl.Units.TypInfo.SetOrdProp(btn, piCancel, 1);
     }
@@ -430,7 +430,7 @@ public bool InputQuery( [In] string ACaption,  [In] string APrompt, ref string V
     if (dlgForm.ShowModal() == Borland.Vcl.Units.Controls.mrOk)
     {
     {
-        System.Reflection.MemberInfo piText = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.ClassOf(Edit) as Borland.Vcl.TControl.TControlClass), "Text");
+        System.Reflection.MemberInfo piText = Borland.Vcl.Units.TypInfo.GetPropInfo(Borland.Vcl.TControl.ClassInfo(Borland.Delphi.Units.System.GetClassReference(Edit) as Borland.Vcl.TControl.TControlClass), "Text");
         if (piText != null)
       {
             if (FStoreAsUTF8)

@@ -191,7 +191,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
     int iRec;
     for (iRec = 1; iRec < 16; iRec++)
     {
-      if (Borland.Delphi.Units.System.string_compare(raltaLia.Units.raltaLia.ReplaceStr(raltaLia.Units.raltaLia.DelphiCaptions[iRec-1],"&","",true),ID)==0)
+      if (Borland.Delphi.Units.System.DelphiStringCompare(raltaLia.Units.raltaLia.ReplaceStr(raltaLia.Units.raltaLia.DelphiCaptions[iRec-1],"&","",true),ID)==0)
       {
         return false;
       }
@@ -372,7 +372,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
           
         }
       }
-      if (Borland.Delphi.Units.System.string_compare(r,"")==0)
+      if (Borland.Delphi.Units.System.DelphiStringCompare(r,"")==0)
       {
         // Deleting shifts the following lines up one index, so i is decremented to check the line
         // now at i. The loop bound reads Count again on each pass.
@@ -382,7 +382,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
       };
       // An entry names the form itself either by its component name or by its class name. Both
       // select the owner, and any other name is searched among the owner's components.
-      if (((Borland.Delphi.Units.System.string_compare(r,Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner((Component)Self))))==0)||(Borland.Delphi.Units.System.string_compare(r,Borland.Delphi.TObjectHelper.ClassName
+      if (((Borland.Delphi.Units.System.DelphiStringCompare(r,Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner((Component)Self))))==0)||(Borland.Delphi.Units.System.DelphiStringCompare(r,Borland.Delphi.TObjectHelper.ClassName
       (Borland.Delphi.TObjectHelper.ClassType(Borland.Vcl.TComponentHelper.get_Owner((Component)Self))))==0))
       {
         c = new TsiPropInfoList(Borland.Vcl.TComponentHelper.get_Owner((Component)Self),PropertyTypeKinds);
@@ -393,7 +393,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
       };
       try
       {
-        if (((Borland.Delphi.Units.System.string_compare(r,Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner((Component)Self))))==0)||(Borland.Delphi.Units.System.string_compare(r,Borland.Delphi.TObjectHelper
+        if (((Borland.Delphi.Units.System.DelphiStringCompare(r,Borland.Vcl.TComponentHelper.get_Name(Borland.Vcl.TComponentHelper.get_Owner((Component)Self))))==0)||(Borland.Delphi.Units.System.DelphiStringCompare(r,Borland.Delphi.TObjectHelper
         .ClassName(Borland.Delphi.TObjectHelper.ClassType(Borland.Vcl.TComponentHelper.get_Owner((Component)Self))))==0))
         {
           o = Borland.Vcl.TComponentHelper.get_Owner((Component)Self);
@@ -460,7 +460,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
     Result = "";
     for (i = 0; i <= Self.FTmpStrings.Count-1; i++)
     {
-      if (Borland.Delphi.Units.System.string_compare(Self.GetTextFromByIndex(Self.FTmpStrings,i,true),NewValue)==0)
+      if (Borland.Delphi.Units.System.DelphiStringCompare(Self.GetTextFromByIndex(Self.FTmpStrings,i,true),NewValue)==0)
       {
         Result = Self.FTmpStrings.get_Strings(i);
         break;

@@ -608,7 +608,7 @@ namespace raltaLia
 					byte[] Data = new byte[DataSize < 0 ? 0 : DataSize];
 					Stream.Read(ref Data, (int) Stream.Size);
 					TempS.Data = Borland.Delphi.Units.System.DelphiStringToAnsiString(Borland.Delphi.Units.System.StringOf(Data));
-					((TStrings) S).Text = Borland.Delphi.Units.System.AnsiStringToDelphiString(TempS.Data);
+					((TStrings) S).Text = Borland.Delphi.Units.System.StringOf(TempS.Data);
 					for (int I = 0; I <= ((TStrings) S).Count - 1; I += 1) {
 						if (((TStrings) PropTypes).IndexOf(((TStrings) S).get_Strings(I)) > -1) {
 							I += 1;
@@ -623,11 +623,11 @@ namespace raltaLia
 									// Restores the line breaks that WriteOurStrProps encoded as
 									// 0x19 and 0x1A.
 									TempS.Data = Borland.Delphi.Units.System.DelphiStringToAnsiString(raltaLia.Units.raltaLia.ReplaceStr(((TStrings) S).get_Strings(I), "\x0019", "\x000D", true));
-									TempS.Data = Borland.Delphi.Units.System.DelphiStringToAnsiString(raltaLia.Units.raltaLia.ReplaceStr(Borland.Delphi.Units.System.AnsiStringToDelphiString(TempS.Data), "\x001A", "\x000A", true));
-									TempS1 = raltaLia.Units.raltaLia.IndexOfExistingTranslation(ps, Borland.Delphi.Units.System.AnsiStringToDelphiString(TempS.Data), ((char) this.FLangDelim).ToString());
+									TempS.Data = Borland.Delphi.Units.System.DelphiStringToAnsiString(raltaLia.Units.raltaLia.ReplaceStr(Borland.Delphi.Units.System.StringOf(TempS.Data), "\x001A", "\x000A", true));
+									TempS1 = raltaLia.Units.raltaLia.IndexOfExistingTranslation(ps, Borland.Delphi.Units.System.StringOf(TempS.Data), ((char) this.FLangDelim).ToString());
 									if (TempS1 > -1 && IsInheritedOwner) {
 										S1 = ps.get_Strings(TempS1);
-										S2 = raltaLia.Units.raltaLia.MergeTranslation(S1, Borland.Delphi.Units.System.AnsiStringToDelphiString(TempS.Data), ((char) this.FLangDelim).ToString());
+										S2 = raltaLia.Units.raltaLia.MergeTranslation(S1, Borland.Delphi.Units.System.StringOf(TempS.Data), ((char) this.FLangDelim).ToString());
 										ps.Delete(TempS1);
 										ps.Insert(TempS1, S2);
 									}
@@ -641,10 +641,10 @@ namespace raltaLia
 											AtTop = Borland.Delphi.Units.System.Pos(OwnerPrefix, TempS) == 1;
 										}
 										if (AtTop) {
-											ps.Insert(0, Borland.Delphi.Units.System.AnsiStringToDelphiString(TempS.Data));
+											ps.Insert(0, Borland.Delphi.Units.System.StringOf(TempS.Data));
 										}
 										else {
-											ps.Add(Borland.Delphi.Units.System.AnsiStringToDelphiString(TempS.Data));
+											ps.Add(Borland.Delphi.Units.System.StringOf(TempS.Data));
 										}
 									}
 								}

@@ -34,7 +34,7 @@ namespace siDialog
     {
       IMalloc ppMalloc = null;
       // An unchanged path returns early, so the current PIDL is neither freed nor parsed again.
-      if (Borland.Delphi.Units.System._LStrCmp(Value, this.FSelectedDir) == 0)
+      if (Borland.Delphi.Units.System.DelphiStringCompare(Value, this.FSelectedDir) == 0)
         return;
       this.FSelectedDir = Value;
       // The old PIDL is freed through the shell allocator before it is replaced. This object owns
@@ -110,10 +110,10 @@ namespace siDialog
     {
       // Runs after the dialog window exists, since it uses FHandle. The caption is sent only when
       // set, so an empty DialogCaption keeps the dialog's own title.
-      if (Borland.Delphi.Units.System._LStrCmp(this.FDialogCaption, "") != 0)
+      if (Borland.Delphi.Units.System.DelphiStringCompare(this.FDialogCaption, "") != 0)
         Borland.Vcl.Units.Messages.SendTextMessage(this.FHandle, 12U, 0, this.FDialogCaption);
       // Preselects SelectedDir only when it is non-empty.
-      if (Borland.Delphi.Units.System._LStrCmp(this.FSelectedDir, "") != 0)
+      if (Borland.Delphi.Units.System.DelphiStringCompare(this.FSelectedDir, "") != 0)
         Borland.Vcl.Units.Messages.SendTextMessage(this.FHandle, 1127U, 1, this.FSelectedDir);
       // Button and label texts are replaced only while a language component is linked. Each text
       // is looked up in DlgsCaptions by its English key.
@@ -229,7 +229,7 @@ namespace siDialog
         browseInfo.hwndOwner = Borland.Vcl.Units.Forms.Application.Handle;
         browseInfo.lParam = GCHandle.ToIntPtr(self);
         // lpszTitle is filled only for a non-empty Title.
-        if (Borland.Delphi.Units.System._LStrCmp(this.FTitle, "") != 0)
+        if (Borland.Delphi.Units.System.DelphiStringCompare(this.FTitle, "") != 0)
           browseInfo.lpszTitle = this.FTitle;
         browseInfo.pszDisplayName = displayName;
         // RootFolder indexes CSIDLArray by its ordinal, so every TCSIDL value needs an entry
@@ -258,7 +258,7 @@ namespace siDialog
           // returned one. A cancelled dialog returns zero here.
           this.SelectedPIDL = Borland.Vcl.Units.ShlObj.SHBrowseForFolder(ref browseInfo);
           // The display name is used only when no path has been stored at all.
-          if (Borland.Delphi.Units.System._LStrCmp(this.FSelectedDir, "") == 0)
+          if (Borland.Delphi.Units.System.DelphiStringCompare(this.FSelectedDir, "") == 0)
             this.FSelectedDir = Marshal.PtrToStringAuto(displayName);
         }
         finally

@@ -1,6 +1,6 @@
 // Stand-in for VCL.NET's unit class Borland.Delphi.Units.System: the run-time library routines this
 // project calls (strings are 1-based as in Delphi; sets are byte arrays, element e at bit e % 8 of byte e / 8).
-// The obfuscated names are the ones the project's files call; each does what its callers need.
+// Each member does what the project's files that call it need.
 namespace Borland.Delphi.Units
 {
   /// <summary>A unit's finalization.</summary>
@@ -26,8 +26,6 @@ namespace Borland.Delphi.Units
 
     /// <summary>Ordinal string compare: below, at or above zero. A null string is the empty string.</summary>
     public static int DelphiStringCompare(string S1, string S2) => string.CompareOrdinal(S1 ?? "", S2 ?? "");
-    public static int string_compare(string S1, string S2) => DelphiStringCompare(S1, S2);
-    public static int _LStrCmp(string S1, string S2) => DelphiStringCompare(S1, S2);
 
     /// <summary>A character as a one-character string.</summary>
     public static string Char(char C) => C.ToString();
@@ -42,13 +40,10 @@ namespace Borland.Delphi.Units
 
     /// <summary>The class reference of an object (TObject.ClassType).</summary>
     public static global::Borland.Delphi.ClassReference GetClassReference(object Obj) => global::Borland.Delphi.TObjectHelper.ClassType(Obj);
-    public static global::Borland.Delphi.ClassReference ClassOf(object Obj) => global::Borland.Delphi.TObjectHelper.ClassType(Obj);
 
     /// <summary>BytesOf / StringOf: a string as ANSI bytes, and ANSI bytes as a string (the system ANSI code page).</summary>
     public static byte[] BytesOf(string S) => global::Borland.Delphi.Ansi.Default.GetBytes(S ?? "");
     public static string StringOf(byte[] Data) => Data == null ? "" : global::Borland.Delphi.Ansi.Default.GetString(Data);
-    public static byte[] StringToAnsiData(string S) => BytesOf(S);
-    public static string AnsiStringToDelphiString(byte[] Data) => StringOf(Data);
     public static global::Borland.Delphi.AnsiString DelphiStringToAnsiString(string S) => new global::Borland.Delphi.AnsiString(S);
 
     /// <summary>Short strings are byte arrays: the length, then the ANSI bytes.</summary>
