@@ -52,6 +52,13 @@ namespace raltaLia.Tests
       AssertGHoldsFsTranslations();
       G.siLang1.ActiveLanguage = 2;
       Assert.Equal(("Beispiel", "Grüß dich", "NAME_DE"), (G.Caption, G.Label1.Caption, G.Field1.FieldName));
+      using (TMemoryStream S = new TMemoryStream())
+      {
+        F.siLang1.SaveAllToStream(S, Delim);
+        ClearG();
+        G.siLang1.LoadAllFromStream(S, true);
+        AssertGHoldsFsTranslations();
+      }
     }
 
     [Fact]
@@ -97,6 +104,9 @@ namespace raltaLia.Tests
       Assert.Equal(("Servus", "Gruess Gott", "NAME_AT"), (G.Label1.Caption, G.siLang1.GetText("Greeting"), G.Field1.FieldName));
       G.siLang1.ActiveLanguage = 3;
       Assert.Equal(("Bonjour", "Bonjour", "NAME_FR"), (G.Label1.Caption, G.siLang1.GetText("Greeting"), G.Field1.FieldName));
+      G.siLang1.LoadLanguage(T, "Klingon");
+      G.siLang1.DoRaiseExceptions = true;
+      Assert.Equal("Klingon not found in " + T, Assert.Throws<Exception>(() => G.siLang1.LoadLanguage(T, "Klingon")).Message);
     }
 
     [Fact]

@@ -38,6 +38,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 			OldMemIni=new MemIni.TMemIniFile("");
 			try
 			{
+				AStream.Position=0;
 				lTmpStr.LoadFromStream(AStream);
 				OldMemIni.SetStrings(lTmpStr);
 				lTmpStr.Clear();
@@ -785,6 +786,8 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 					}
 					catch ( System.Exception )
 					{
+						if ( FRaiseExc )
+							throw;
 					}
 				}
 				finally
@@ -923,6 +926,10 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
           }
           catch (System.Exception)
           {
+            if (FRaiseExc)
+            {
+              throw;
+            }
           }
         }
         finally

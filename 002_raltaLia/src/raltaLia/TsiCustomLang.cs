@@ -323,9 +323,10 @@ namespace raltaLia
             if (FLangNames != Value)
             {
                 FLangNames.Assign(Value);
-                // FActLang must still be within the new list, because it is used as a 1-based
-                // index before FNumLang is reset to the list's count.
-                FLanguage = FLangNames[FActLang - 1];
+                // FActLang is a 1-based index into the new list; it is used only while it is still
+                // within the list, before FNumLang is reset to the list's count.
+                if (FActLang <= FLangNames.Count)
+                    FLanguage = FLangNames[FActLang - 1];
                 FNumLang = FLangNames.Count;
             }
         }

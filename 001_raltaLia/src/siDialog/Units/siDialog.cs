@@ -74,19 +74,19 @@ namespace siDialog.Units
         /// Shell browse callback. lpData carries the TsiBrowseForFolder that started the dialog;
         /// when it is zero, every message is ignored and 0 is returned.
         /// </summary>
-        internal static int BrowseCallbackProc([HWND] uint hDlg, uint uMsg, int lParam, int lpData)
+        internal static int BrowseCallbackProc([HWND] uint hDlg, uint uMsg, IntPtr lParam, IntPtr lpData)
         {
             int num = 0;
             if (lpData != 0)
             {
-                TsiBrowseForFolder folder = (object) lpData as TsiBrowseForFolder;
+                TsiBrowseForFolder folder = GCHandle.FromIntPtr(lpData).Target as TsiBrowseForFolder;
                 if (uMsg != 2)
                 {
                     // Validation failure: lParam points to the text that was typed in. Returning 1
                     // keeps the dialog open after the event fires.
                     if (uMsg == 3)
                     {
-                        folder.DoValidateFailed(Marshal.PtrToStringAnsi((IntPtr) lParam));
+                        folder.DoValidateFailed(Marshal.PtrToStringAnsi(lParam));
                         num = 1;
                     }
                     else
@@ -103,7 +103,7 @@ namespace siDialog.Units
                 else
                 {
                     // Selection change: lParam is the new item's ID list, passed on unchanged.
-                    folder.DoSelectionChanged((IntPtr) lParam);
+                    folder.DoSelectionChanged(lParam);
                 }
             }
             return num;
